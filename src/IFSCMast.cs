@@ -23,17 +23,17 @@ namespace Mid
         public bool insert(IFSCMastDS iFSCMastDS, ErrorData errorData)
         {
             // setData is a no-op here, so nothing is filled in before validation runs.
-            setData(iFSCMastDS, EntryEnum.EntryType.InsertAsNew);
+            setData(iFSCMastDS, EntryEnum.InsertAsNew);
 
             //Validate this record
-            isValidated = validate(iFSCMastDS, errorData, EntryEnum.EntryType.InsertAsNew);
+            isValidated = validate(iFSCMastDS, errorData, EntryEnum.InsertAsNew);
 
             // Posting happens only when validation passed; the returned flag is the post result,
             // or false from validation.
             if (isValidated)
             {
                 IFSCMastDB iFSCMastDB = new IFSCMastDB();
-                isValidated = iFSCMastDB.post(iFSCMastDS, EntryEnum.EntryType.InsertAsNew);
+                isValidated = iFSCMastDB.post(iFSCMastDS, EntryEnum.InsertAsNew);
             }
             return isValidated;
         }
@@ -47,15 +47,15 @@ namespace Mid
         {
             // setData is called with InsertAsNew even on update; it has no effect here because the
             // method body is empty.
-            setData(iFSCMastDS, EntryEnum.EntryType.InsertAsNew);
+            setData(iFSCMastDS, EntryEnum.InsertAsNew);
 
             //Validate this record
-            isValidated = validate(iFSCMastDS, errorData, EntryEnum.EntryType.Update);
+            isValidated = validate(iFSCMastDS, errorData, EntryEnum.Update);
 
             if (isValidated)
             {
                 IFSCMastDB iFSCMastDB = new IFSCMastDB();
-                isValidated = iFSCMastDB.post(iFSCMastDS, EntryEnum.EntryType.Update);
+                isValidated = iFSCMastDB.post(iFSCMastDS, EntryEnum.Update);
             }
             return isValidated;
         }
@@ -73,7 +73,7 @@ namespace Mid
 
                 // The boolean result of post is ignored; only an exception makes this method
                 // return false.
-                iFSCMastDB.post(iFSCMastDS, EntryEnum.EntryType.Delete);
+                iFSCMastDB.post(iFSCMastDS, EntryEnum.Delete);
                 return true;
             }
             catch
@@ -88,7 +88,7 @@ namespace Mid
         /// Posts through DataBase.postanyway without calling setData or validate; any exception is
         /// swallowed and reported as false.
         /// </summary>
-        public bool postAnyWay(IFSCMastDS iFSCMastDS, EntryEnum.EntryType entry)
+        public bool postAnyWay(IFSCMastDS iFSCMastDS, EntryEnum entry)
         {
             try
             {
@@ -102,12 +102,12 @@ namespace Mid
             }
         }
 
-        private void setData(IFSCMastDS iFSCMastDS, EntryEnum.EntryType entry)
+        private void setData(IFSCMastDS iFSCMastDS, EntryEnum entry)
         {
         }
 
         /// Validate the record based on user entry
-        private bool validate(IFSCMastDS iFSCMastDS, ErrorData errorData, EntryEnum.EntryType entry)
+        private bool validate(IFSCMastDS iFSCMastDS, ErrorData errorData, EntryEnum entry)
         {
             bool isValidated = true;
             return isValidated;
@@ -227,7 +227,7 @@ namespace Mid
                 }
             }
             // Branch rows and the new bank rows are posted together in a single postBulk call.
-            return iFSCMastDB.postBulk(ifscMastds, ifscBKMastds, EntryEnum.EntryType.InsertAsNew);
+            return iFSCMastDB.postBulk(ifscMastds, ifscBKMastds, EntryEnum.InsertAsNew);
          }
 
         /// <summary>

@@ -25,15 +25,15 @@ namespace Mid
         /// Insert a record into IntAmend table
         public bool insert(IntAmendDS intAmendDS, ErrorData errorData)
         {
-            setData(intAmendDS, EntryEnum.EntryType.InsertAsNew);
+            setData(intAmendDS, EntryEnum.InsertAsNew);
 
             //Validate this record
-            isValidated = validate(intAmendDS, errorData, EntryEnum.EntryType.InsertAsNew);
+            isValidated = validate(intAmendDS, errorData, EntryEnum.InsertAsNew);
 
             if (isValidated)
             {
                 IntAmendDB intAmendDB = new IntAmendDB();
-                isValidated = intAmendDB.post(intAmendDS, EntryEnum.EntryType.InsertAsNew);
+                isValidated = intAmendDB.post(intAmendDS, EntryEnum.InsertAsNew);
             }
             return isValidated;
         }
@@ -45,15 +45,15 @@ namespace Mid
         /// Update a record in IntAmend table
         public bool update(IntAmendDS intAmendDS, ErrorData errorData)
         {
-            setData(intAmendDS, EntryEnum.EntryType.InsertAsNew);
+            setData(intAmendDS, EntryEnum.InsertAsNew);
 
             //Validate this record
-            isValidated = validate(intAmendDS, errorData, EntryEnum.EntryType.Update);
+            isValidated = validate(intAmendDS, errorData, EntryEnum.Update);
 
             if (isValidated)
             {
                 IntAmendDB intAmendDB = new IntAmendDB();
-                isValidated = intAmendDB.post(intAmendDS, EntryEnum.EntryType.Update);
+                isValidated = intAmendDB.post(intAmendDS, EntryEnum.Update);
             }
             return isValidated;
         }
@@ -69,7 +69,7 @@ namespace Mid
                 BusinessHelper.FillDeleteFlag(intAmendDS, "IntAmend", "IntAmendId");
                 IntAmendDB intAmendDB = new IntAmendDB();
 
-                intAmendDB.post(intAmendDS, EntryEnum.EntryType.Delete);
+                intAmendDB.post(intAmendDS, EntryEnum.Delete);
                 return true;
             }
             catch
@@ -79,7 +79,7 @@ namespace Mid
         }
 
         #endregion
-        public bool postAnyWay(IntAmendDS intAmendDS, EntryEnum.EntryType entry)
+        public bool postAnyWay(IntAmendDS intAmendDS, EntryEnum entry)
         {
             try
             {
@@ -92,7 +92,7 @@ namespace Mid
                 return false;
             }
         }
-        private void setData(IntAmendDS intAmendDS, EntryEnum.EntryType entry)
+        private void setData(IntAmendDS intAmendDS, EntryEnum entry)
         {
             DataRow[] foundRow = null;
             // Only the first IntAmend row is read; the dataset must hold at least one row, or
@@ -123,7 +123,7 @@ namespace Mid
 
         }
         /// Validate the record based on user entry
-        private bool validate(IntAmendDS intAmendDS, ErrorData errorData, EntryEnum.EntryType entry)
+        private bool validate(IntAmendDS intAmendDS, ErrorData errorData, EntryEnum entry)
         {
             bool isValidated = true;
 

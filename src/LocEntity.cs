@@ -20,15 +20,15 @@ namespace Mid
 		/// Insert a record into LocEntity table
         public bool insert(LocEntityDS locEntityDS, ErrorData errorData)
 		{
-            setData(locEntityDS, EntryEnum.EntryType.InsertAsNew);
+            setData(locEntityDS, EntryEnum.InsertAsNew);
 			
             //Validate this record
-		    isValidated =validate(locEntityDS, errorData,EntryEnum.EntryType.InsertAsNew);
+		    isValidated =validate(locEntityDS, errorData,EntryEnum.InsertAsNew);
 
             if (isValidated)
             {
                 LocEntityDB locEntityDB = new LocEntityDB();
-                isValidated = locEntityDB.post(locEntityDS, EntryEnum.EntryType.InsertAsNew);
+                isValidated = locEntityDB.post(locEntityDS, EntryEnum.InsertAsNew);
             }
             return isValidated;
 		}
@@ -42,15 +42,15 @@ namespace Mid
 		{
             // setData is passed InsertAsNew on update as well; the empty body makes the argument
             // irrelevant.
-            setData(locEntityDS, EntryEnum.EntryType.InsertAsNew);
+            setData(locEntityDS, EntryEnum.InsertAsNew);
 
             //Validate this record
-            isValidated = validate(locEntityDS, errorData, EntryEnum.EntryType.Update);
+            isValidated = validate(locEntityDS, errorData, EntryEnum.Update);
 
             if (isValidated)
             {
                 LocEntityDB locEntityDB = new LocEntityDB();
-                isValidated = locEntityDB.post(locEntityDS, EntryEnum.EntryType.Update);
+                isValidated = locEntityDB.post(locEntityDS, EntryEnum.Update);
             }
 			return isValidated;
 		}
@@ -68,7 +68,7 @@ namespace Mid
                 LocEntityDB locEntityDB = new LocEntityDB();
 
                 // The result of post is ignored; only an exception gives false.
-                locEntityDB.post(locEntityDS, EntryEnum.EntryType.Delete);
+                locEntityDB.post(locEntityDS, EntryEnum.Delete);
 				return true;
 			}
 			catch
@@ -81,7 +81,7 @@ namespace Mid
         /// <summary>
         /// Bypasses setData and validate; any exception is reported as false.
         /// </summary>
-        public bool postAnyWay(LocEntityDS locEntityDS, EntryEnum.EntryType entry)
+        public bool postAnyWay(LocEntityDS locEntityDS, EntryEnum entry)
         {
             try
             {
@@ -95,12 +95,12 @@ namespace Mid
             }
         }
 		
-        private void setData(LocEntityDS locEntityDS, EntryEnum.EntryType entry)
+        private void setData(LocEntityDS locEntityDS, EntryEnum entry)
 		{  
 		}
 		
 		/// Validate the record based on user entry
-        private bool validate(LocEntityDS locEntityDS, ErrorData errorData, EntryEnum.EntryType entry)
+        private bool validate(LocEntityDS locEntityDS, ErrorData errorData, EntryEnum entry)
 		{
 			bool isValidated=true;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using Common;
 using BusinessRules;
 using SmUtils;
-using System.Windows;
 using Mid.DS;
 using Mid.DAL;
 

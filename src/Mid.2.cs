@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using Mid.DS;
 using Mid.DAL;
 using DataAccess;

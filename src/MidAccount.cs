@@ -2,7 +2,6 @@ using System.Data;
 using Common;
 using BusinessRules;
 using SmUtils;
-using System.Windows;
 using Mid.DS;
 using Mid.DAL;
 

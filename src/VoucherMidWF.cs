@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using Common;
 using DataAccess;
 using Mid.DAL;

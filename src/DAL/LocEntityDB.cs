@@ -2,7 +2,6 @@ namespace Mid.DAL
 {
     using System;
     using System.Data;
-    using System.Data.SqlClient;
 
     using DataAccess;
     using Common;

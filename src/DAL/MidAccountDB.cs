@@ -8,7 +8,6 @@ namespace Mid.DAL
     using DataAccess;
 
     using Common;
-    using System.Data.SqlClient;
 
     public class MidAccountDB
     {

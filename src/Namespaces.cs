@@ -1,0 +1,6 @@
+// Namespaces of the product's other modules that files of this tree import without using any
+// of their types; they are declared here so that those imports resolve.
+namespace BIL { }
+namespace Midas { }
+namespace Mid.BO { }
+namespace Mid.BS { }
