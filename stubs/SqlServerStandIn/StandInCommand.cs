@@ -18,6 +18,7 @@ namespace SqlServerStandIn
         private CommandType commandType = CommandType.Text;
         private StandInConnection connection;
         private StandInTransaction transaction;
+        private string lastSql, lastPostgres;   // the last rewrite, for a command run many times
 
         public StandInCommand()
         {
@@ -44,7 +45,16 @@ namespace SqlServerStandIn
         /// The PostgreSQL text that runs for CommandText.
         public string PostgresText
         {
-            get { return TSqlRewriter.Rewrite(commandType == CommandType.StoredProcedure ? ProcedureCall() : commandText); }
+            get
+            {
+                string sql = commandType == CommandType.StoredProcedure ? ProcedureCall() : commandText;
+                if (sql != lastSql)
+                {
+                    lastPostgres = TSqlRewriter.Rewrite(sql);
+                    lastSql = sql;
+                }
+                return lastPostgres;
+            }
         }
 
         public override CommandType CommandType
