@@ -2094,3 +2094,22 @@ CREATE TABLE IntTran (
     WefDt datetime,
     IntRate decimal(18,4)
 );
+
+-- Number series (DataAccess.NomastDB): NoEntryType 0 numbers automatically, 1 by hand.
+CREATE TABLE NoMast (
+    NoMastId varchar(50) NOT NULL PRIMARY KEY,
+    Name varchar(200),
+    NoEntryType smallint NOT NULL DEFAULT 0,
+    Pfix varchar(20),
+    Sfix varchar(20),
+    R smallint NOT NULL DEFAULT 0
+);
+
+-- The last number given per series, location and financial year.
+CREATE TABLE NoTrack (
+    NoTrackId varchar(120) NOT NULL PRIMARY KEY,
+    NoMastId varchar(50),
+    LocId varchar(50),
+    YrStartDt varchar(20),
+    LastNo int NOT NULL DEFAULT 0
+);
