@@ -3,7 +3,7 @@ using Common;
 using Midas;
 namespace Mid.DS
 {
-    public class VoucherMidDS : DataSet
+    public partial class VoucherMidDS : DataSet
     {
         /// <summary>
         /// All tables come from Common.Schema except billmastDet, which is built by the local
