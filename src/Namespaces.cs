@@ -4,3 +4,5 @@ namespace BIL { }
 namespace Midas { }
 namespace Mid.BO { }
 namespace Mid.BS { }
+namespace Deposit { }
+namespace Inventory { }

@@ -84,7 +84,7 @@ namespace Mid
 		/// </summary>
 		private void setData(RepItemDS repItemDS,EntryEnum entry)
 		{
-			foreach (DataRow dr in repItemDS.RepItemDet)
+			foreach (DataRow dr in repItemDS.Tables["RepItemDet"].Rows)
 			{
 				if(dr.RowState == DataRowState.Deleted)
 				{}
@@ -118,25 +118,25 @@ namespace Mid
 			DataRow[] drSelected;
 			//validate RepItemDet
 			strCondition = "RepSourceType = 1 AND (AcmastId IS NULL OR Acmastid ='')";
-			drSelected = repItemDS.RepItemDet.Select(strCondition);			
+			drSelected = repItemDS.Tables["RepItemDet"].Select(strCondition);			
 			if(drSelected.Length > 0)
 			{isValied &= BusinessRules.BusinessHelper.logerror(string.Empty,"Blank Account ref. is found Verify",errorData);}		
 			strCondition = "RepSourceType = 2 AND (CalcRepMastId IS NULL OR CalcRepMastId = '' OR CalcRepDetId IS NULL OR CalcRepDetId ='')";
-			drSelected = repItemDS.RepItemDet.Select(strCondition);
+			drSelected = repItemDS.Tables["RepItemDet"].Select(strCondition);
 			if(drSelected.Length > 0)
 			{isValied &= BusinessRules.BusinessHelper.logerror(string.Empty,"Blank Report ref. is found Verify",errorData);}
 			// The cycle check runs only after the blank reference checks pass, since it looks up
 			// every CalcRepDetId.
 			if(isValied)
 			{
-				drSelected = repItemDS.RepItemDet.Select("RepSourceType = 2");
+				drSelected = repItemDS.Tables["RepItemDet"].Select("RepSourceType = 2");
 				if(drSelected.Length > 0)
 				{
 					foreach(DataRow dr in drSelected)
 					{
 						// Only the first item master row's id is compared, so
-						// repItemDS.RepItemMast must hold at least one row.
-						isValied = validateCalcRepDetRecurrssive(repItemDS.RepItemMast.Rows[0]["RepItemMastId"].ToString(),dr["CalcRepDetId"].ToString());
+						// repItemDS.Tables["RepItemMast"] must hold at least one row.
+						isValied = validateCalcRepDetRecurrssive(repItemDS.Tables["RepItemMast"].Rows[0]["RepItemMastId"].ToString(),dr["CalcRepDetId"].ToString());
 						if(!isValied)
 						{
 							// isValied is already false here, so &= keeps it false whatever

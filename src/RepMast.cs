@@ -16,6 +16,13 @@ namespace Mid
 	{
 		private bool isValidated;
 		/// <summary>
+		/// Where a report item line takes its amount from (RepItemDet.RepSourceType).
+		/// </summary>
+		public class RepSourceType
+		{
+			public enum enumRepositorySourceType { Account = 1, Report = 2 }
+		}
+		/// <summary>
 		/// Normalises, validates, and posts only when validation passes.
 		/// </summary>
 		public bool insert(RepMastDS repMastDS, ErrorData errorData)
@@ -77,7 +84,7 @@ namespace Mid
 		/// </summary>
 		private void setData(RepMastDS repMastDS,EntryEnum entry)
 		{
-			foreach (DataRow dr in repMastDS.RepDet)
+			foreach (DataRow dr in repMastDS.Tables["RepDet"].Rows)
 			{
 				if(dr.RowState == DataRowState.Deleted)
 				{}
@@ -97,12 +104,12 @@ namespace Mid
 		{
 			bool isValied = true;
 			//select if IsOwnRepItem is set as TRUE But RepItemMastId is not set
-			DataRow[] drSelected = repMastDS.RepDet.Select("IsOwnRepItem = 1 AND (RepItemMastId IS NULL OR RepItemMastId ='')");			
+			DataRow[] drSelected = repMastDS.Tables["RepDet"].Select("IsOwnRepItem = 1 AND (RepItemMastId IS NULL OR RepItemMastId ='')");			
 			if(drSelected.Length > 0)
 			{isValied &= BusinessRules.BusinessHelper.logerror(string.Empty,"You have Selected Own item = YES,But Own Item.Ref is not mentioned,Verify",errorData);}
 			// An id equal to the base means no separate own item was chosen, so this check logs
 			// the same message as the blank check above.
-			drSelected = repMastDS.RepDet.Select("IsOwnRepItem = 1 AND RepItemMastId = RepItemBaseId");			
+			drSelected = repMastDS.Tables["RepDet"].Select("IsOwnRepItem = 1 AND RepItemMastId = RepItemBaseId");			
 			if(drSelected.Length > 0)
 			{isValied &= BusinessRules.BusinessHelper.logerror(string.Empty,"You have Selected Own item = YES,But Own Item.Ref is not mentioned,Verify",errorData);}									
 			return isValied;

@@ -1,0 +1,37 @@
+using System;
+using System.Data;
+using System.Data.Common;
+
+using DataAccess;
+
+namespace Share
+{
+    /// The customers (PartyMast) as the tax rules read them.
+    public class PartyMast
+    {
+        /// What TDS depends on for the party: PanNo, BirthDt, AgeOnOpDt (the age given when the
+        /// party was opened, 0 where none was) and OrgTypeId (the kind of organisation).
+        public DataSet getPartyTDSProperty(string partyMastId)
+        {
+            return query("SELECT PartyMastId, PanNo, BirthDt, isnull(AgeOnOpDt, 0) AS AgeOnOpDt, OrgTypeId FROM PartyMast WHERE PartyMastId = @id", partyMastId);
+        }
+
+        /// The age given when the party was opened; 0 where none was.
+        public int getAgeOnOpDt(string partyMastId)
+        {
+            DataSet ds = query("SELECT isnull(AgeOnOpDt, 0) FROM PartyMast WHERE PartyMastId = @id", partyMastId);
+            return ds.Tables[0].Rows.Count == 0 ? 0 : Convert.ToInt32(ds.Tables[0].Rows[0][0]);
+        }
+
+        private static DataSet query(string sql, string partyMastId)
+        {
+            DataBase dataBase = new DataBase();
+            DbCommand command = dataBase.getSqlStringCommand(sql);
+            dataBase.addInParameter(command, "@id", DbType.String, partyMastId);
+            using (IDbConnection connection = dataBase.GetConnection())
+            {
+                return dataBase.ExecuteDataset(connection, command);
+            }
+        }
+    }
+}
