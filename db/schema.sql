@@ -2113,3 +2113,161 @@ CREATE TABLE NoTrack (
     YrStartDt varchar(20),
     LastNo int NOT NULL DEFAULT 0
 );
+
+-- Numbered masters (issue 4, branch masters): configuration values, general masters, the
+-- company, and what the notices, reports, document issues, interest amendments, TDS documents
+-- and voucher transaction types read.
+
+-- Configuration values by id (BusinessRules.ConfigMast): NumValue a number, AnyValue a text or
+-- a date.
+CREATE TABLE ConfigMast (
+    ConfigMastId varchar(50) NOT NULL PRIMARY KEY,
+    Name varchar(200),
+    NumValue decimal(18,4) NOT NULL DEFAULT 0,
+    AnyValue varchar(500),
+    R smallint NOT NULL DEFAULT 0
+);
+
+-- A configuration's number for one account (AcMastId) or one user (UserId).
+CREATE TABLE ConfigDet (
+    ConfigDetId varchar(50) NOT NULL PRIMARY KEY,
+    ConfigMastId varchar(50),
+    AcMastId varchar(50),
+    UserId varchar(50),
+    NumValue decimal(18,4) NOT NULL DEFAULT 0,
+    R smallint NOT NULL DEFAULT 0
+);
+
+-- General masters (BusinessRules.Allmast): types and their sub-types (ParentId), each with the
+-- number series and the section of the entries made under it.
+CREATE TABLE AllMast (
+    AllMastId varchar(50) NOT NULL PRIMARY KEY,
+    Name varchar(200),
+    ParentId varchar(50),
+    NoMastId varchar(50),
+    SecId varchar(50),
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0
+);
+
+-- The company (BusinessRules.Company), one row per head office.
+CREATE TABLE Company (
+    CompanyId varchar(50) NOT NULL PRIMARY KEY,
+    Name varchar(200),
+    ActivePHID varchar(50),
+    OrgBrMastId varchar(50),
+    LastLogDt datetime,
+    R smallint NOT NULL DEFAULT 0
+);
+
+-- Locations and their sections.
+CREATE TABLE LocSec (
+    LocSecId varchar(50) NOT NULL PRIMARY KEY,
+    Name varchar(200),
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0
+);
+
+-- Ledger accounts and sub-accounts (type 3) both live in AcMast.
+CREATE VIEW Account AS SELECT AcMast.* FROM AcMast WHERE AcMast.Type <> 3;
+
+CREATE VIEW AcSub AS SELECT AcMast.* FROM AcMast;
+
+-- Elements of an account's amount (principal, interest, ...; CRR/SLR ratios).
+CREATE TABLE Element (
+    ElementId varchar(50) NOT NULL PRIMARY KEY,
+    ElementName varchar(200),
+    R smallint NOT NULL DEFAULT 0
+);
+
+-- What a notice is for: loans (#ACMASLOANSASSET) or deposits (#ACMASDEPOSITLIABILITIES).
+CREATE TABLE NoticeAct (
+    NoticeActId varchar(50) NOT NULL PRIMARY KEY,
+    Name varchar(200),
+    AcSuperId varchar(50),
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0
+);
+
+-- Report names (RBI, BDP and other returns) and the report formats under each name.
+CREATE TABLE RepName (
+    RepNameId varchar(50) NOT NULL PRIMARY KEY,
+    Name varchar(200),
+    NameK varchar(200),
+    ParentId varchar(50),
+    RepOrder smallint NOT NULL DEFAULT 0,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0
+);
+
+CREATE TABLE RepNameDet (
+    RepNameDetId varchar(50) NOT NULL PRIMARY KEY,
+    RepNameId varchar(50),
+    RepMastId varchar(50),
+    R smallint NOT NULL DEFAULT 0
+);
+
+-- Customers (Share.PartyMast): AgeOnOpDt is the age given when the party was opened,
+-- OrgTypeId the kind of organisation (#INSTITUTIONS, ...).
+CREATE TABLE PartyMast (
+    PartyMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    PartyNo varchar(50),
+    Name varchar(200),
+    Add1 varchar(200),
+    Add2 varchar(200),
+    Add3 varchar(200),
+    Post varchar(100),
+    PinCode varchar(20),
+    PanNo varchar(20),
+    BirthDt datetime,
+    AgeOnOpDt int,
+    OrgTypeId varchar(50)
+);
+
+-- The income-tax forms of TDSDocM.FormType (IntCode).
+CREATE TABLE TDSFormType (
+    TDSFormTypeId varchar(50) NOT NULL PRIMARY KEY,
+    IntCode smallint NOT NULL,
+    TDSFormTypeName varchar(100)
+);
+
+-- Voucher transaction type groups (type 1) with the account acts that their transaction types
+-- (type 2, VoParentId the group) are linked to in VoTrAc.
+CREATE VIEW VoTrTypeGrpWithAcAct AS
+SELECT Grp.VoTrTypeId, Grp.Name, Grp.DrCr, Grp.VoActId, Grp.PrintOrder, VoTrAc.AcActId
+FROM VoTrAc
+INNER JOIN VoTrType Tr ON VoTrAc.VoTrTypeId = Tr.VoTrTypeId
+INNER JOIN VoTrType Grp ON Tr.VoParentId = Grp.VoTrTypeId
+WHERE VoTrAc.R = 0 AND Tr.R = 0 AND Tr.T = 0 AND Grp.Type = 1 AND Grp.R = 0 AND Grp.T = 0;
+
+-- The procedure getTDSFormBasicDetails (TDSDocMDB.getITBasicDetails): the forms of the type
+-- received from fdt to tdt for the financial years from yrstartdt to yrenddt that meet the
+-- condition wheremastcondi (on TDSDocM and PartyMast), each with its party, and the number and
+-- the declared amount of the forms of the type that the party gave for the years from
+-- PvYrStartDt to the year before yrstartdt.
+CREATE FUNCTION getTDSFormBasicDetails(wheremastcondi varchar, fdt datetime, tdt datetime,
+    formtype int, yrstartdt datetime, yrenddt datetime, PvYrStartDt datetime)
+RETURNS TABLE (TDSDocMId varchar, PartyMastId varchar, PartyNo varchar, Name varchar,
+    PanNo varchar, BirthDt datetime, Add1 varchar, Add2 varchar, Add3 varchar, Post varchar,
+    PinCode varchar, Dt datetime, FYSdt datetime, FYEdt datetime, Amount decimal,
+    PvYrFormCount bigint, PvYrAmount decimal)
+LANGUAGE plpgsql STABLE AS $$
+BEGIN
+    RETURN QUERY EXECUTE
+        'SELECT TDSDocM.TDSDocMId, TDSDocM.PartyMastId, PartyMast.PartyNo, PartyMast.Name, PartyMast.PanNo,'
+        || ' PartyMast.BirthDt, PartyMast.Add1, PartyMast.Add2, PartyMast.Add3, PartyMast.Post, PartyMast.PinCode,'
+        || ' TDSDocM.Dt, TDSDocM.FYSdt, TDSDocM.FYEdt, TDSDocM.Amount,'
+        || ' coalesce(PvYr.FormCount, 0), coalesce(PvYr.Amount, 0)'
+        || ' FROM TDSDocM INNER JOIN PartyMast ON TDSDocM.PartyMastId = PartyMast.PartyMastId'
+        || ' LEFT OUTER JOIN (SELECT PartyMastId, count(*) AS FormCount, sum(Amount) AS Amount FROM TDSDocM'
+        || '   WHERE R = 0 AND FormType = $3 AND FYSdt >= $6 AND FYSdt < $4 GROUP BY PartyMastId) PvYr'
+        || '   ON TDSDocM.PartyMastId = PvYr.PartyMastId'
+        || ' WHERE TDSDocM.R = 0 AND TDSDocM.T = 0 AND TDSDocM.FormType = $3'
+        || ' AND TDSDocM.Dt >= $1 AND TDSDocM.Dt <= $2 AND TDSDocM.FYSdt >= $4 AND TDSDocM.FYEdt <= $5'
+        || CASE WHEN coalesce(wheremastcondi, '') = '' THEN '' ELSE ' AND ' || wheremastcondi END
+        || ' ORDER BY TDSDocM.Dt, PartyMast.PartyNo'
+    USING fdt, tdt, formtype, yrstartdt, yrenddt, PvYrStartDt;
+END $$;

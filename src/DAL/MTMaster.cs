@@ -338,6 +338,7 @@ namespace Mid.DAL
                 database.updateDataSetDirect(dataSet, EntryEnum.Edit, tran);
 
                 database.UpdateDataForHO(dataSet, EntryEnum.Edit, tran, "NoticeMast", "NoticeMastID");
+                tran.Commit();
             }
         }
     }

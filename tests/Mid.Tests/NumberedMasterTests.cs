@@ -1,0 +1,307 @@
+using System;
+using System.Data;
+using System.Linq;
+
+using Common;
+using BusinessRules;
+using Mid.DS;
+using Xunit;
+
+namespace Mid.Tests
+{
+    /// The masters of the numbered-masters issue: notices, report formats and items, document
+    /// issues and interest amendments, through their public classes as the user interface calls
+    /// them.
+    [Collection("Database")]
+    public class NumberedMasterTests
+    {
+        private readonly TestDatabase db;
+
+        public NumberedMasterTests(TestDatabase db)
+        {
+            this.db = db;
+        }
+
+        /// A new row of the table with the stamps a form fills and the values given in pairs
+        /// (column, value), added to the table.
+        private static DataRow newRow(DataSet ds, string table, string idColumn, string id, params object[] values)
+        {
+            DataRow row = ds.Tables[table].NewRow();
+            row[idColumn] = id;
+            row["LocID"] = TestDatabase.LocID;
+            row["PhID"] = "PH01";
+            row["EDt"] = DateTime.Now;
+            if (row.Table.Columns.Contains("MID")) row["MID"] = "M1";
+            if (row.Table.Columns.Contains("UN")) row["UN"] = "tester";
+            row["TNo"] = BusinessHelper.getTranNumber();
+            for (int i = 0; i < values.Length; i += 2)
+                row[(string)values[i]] = values[i + 1] ?? DBNull.Value;
+            ds.Tables[table].Rows.Add(row);
+            return row;
+        }
+
+        private static string errors(ErrorData errorData)
+        {
+            return string.Join("|", errorData.Tables[0].Rows.Cast<DataRow>().Select(r => r["ErrorMsg"].ToString()));
+        }
+
+        private static DataRow single(DataSet ds)
+        {
+            return Assert.Single(ds.Tables[0].Rows.Cast<DataRow>());
+        }
+
+        #region Notices
+
+        private static NoticeMastDS newNotice(string id, string name, string actID)
+        {
+            NoticeMastDS ds = new NoticeMastDS();
+            newRow(ds, "NoticeMast", "NoticeMastID", id, "Name", name, "NoticeActId", actID, "RepName", name + ".rpt");
+            return ds;
+        }
+
+        [Fact]
+        public void NoticesForLoansAndDepositsAreKeptAndADuplicateNameIsRefused()
+        {
+            db.Execute("INSERT INTO NoticeAct (NoticeActId, Name, AcSuperId) VALUES ('NAL', 'Loan notice', '#ACMASLOANSASSET'), ('NAD', 'Deposit notice', '#ACMASDEPOSITLIABILITIES')");
+            db.Execute("INSERT INTO LocSec (LocSecId, Name) VALUES ('PH01', 'Head office')");
+            NoticeMast notice = new NoticeMast();
+            Assert.True(notice.insert(newNotice("NM1", "Overdue loan", "NAL"), new ErrorData()));
+            Assert.True(notice.insert(newNotice("NM2", "Deposit maturity", "NAD"), new ErrorData()));
+
+            ErrorData errorData = new ErrorData();
+            Assert.False(notice.insert(newNotice("NM3", "Overdue loan", "NAD"), errorData));
+            Assert.Equal("Duplicate Notice Name,Verify", errors(errorData));
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM NoticeMast WHERE NoticeMastId = 'NM3'"));
+
+            Assert.Equal("NM1", single(notice.getLoanNoticeList("NoticeMast.LocId = 'L01'"))["NoticeMastID"]);
+            Assert.Equal("NM2", single(notice.getDepositNoticeList("NoticeMast.LocId = 'L01'"))["NoticeMastID"]);
+            Assert.Equal("NAD", single(notice.getDepositNoticeAct())["NoticeActID"]);
+            Assert.Equal("NM2", notice.getNoticeMastIdByName("Deposit maturity"));
+            Assert.Equal("Head office", notice.getNoticeListWithLoc().Tables[0].Select("NoticeMastID = 'NM1'")[0]["BrName"]);
+
+            notice.updateLocalDevLayout("NM1", "overdue-local.rpt");
+            DataRow layout = notice.getByNoticeMastID("NM1").Tables[0].Rows[0];
+            Assert.Equal("overdue-local.rpt", layout["RepName"]);
+            Assert.Equal(1, Convert.ToInt32(layout["LayoutType"]));
+
+            NoticeMastDS ds = new NoticeMastDS();
+            notice.fillByID(ds, "NM1");
+            Assert.True(notice.delete(ds, new ErrorData()));
+            Assert.Empty(notice.getLoanNoticeList("NoticeMast.LocId = 'L01'").Tables[0].Rows);
+            Assert.Null(notice.getNoticeMastIdByName("Overdue loan"));
+        }
+
+        #endregion
+
+        #region Reports
+
+        private static void newRepDet(RepMastDS ds, string id, string description, int isOwn, string baseID, string ownID, int order)
+        {
+            newRow(ds, "RepDet", "RepDetID", id, "RepMastID", ds.Tables["RepMast"].Rows[0]["RepMastID"], "Description", description,
+                "IsOwnRepItem", isOwn, "RepItemBaseId", baseID, "RepItemMastId", ownID, "PrintOrder", order);
+        }
+
+        private static RepItemDS newRepItem(string id, string name, string repMastID)
+        {
+            RepItemDS ds = new RepItemDS();
+            newRow(ds, "RepItemMast", "RepItemMastID", id, "Name", name, "RepMastId", repMastID);
+            // The user interface shows the name of the report line an item is computed from.
+            ds.Tables["RepItemDet"].Columns.Add("CalcRepDetName");
+            return ds;
+        }
+
+        private static DataRow newRepItemDet(RepItemDS ds, string id, int sourceType, string acMastID, string calcRepDetID)
+        {
+            return newRow(ds, "RepItemDet", "RepItemDetID", id, "RepItemMastID", ds.Tables["RepItemMast"].Rows[0]["RepItemMastID"],
+                "RepSourceType", sourceType, "AcmastId", acMastID, "CalcRepMastId", calcRepDetID == null ? null : ds.Tables["RepItemMast"].Rows[0]["RepMastId"],
+                "CalcRepDetId", calcRepDetID, "CalcRepDetName", calcRepDetID);
+        }
+
+        [Fact]
+        public void ReportFormatsAndTheirItemsAreKeptAndListed()
+        {
+            db.Execute("INSERT INTO RepName (RepNameId, Name, ParentId, RepOrder) VALUES ('RN1', 'Form IX', '#RBIREP', 1), ('RN2', 'BDP 1', '#BDPREP', 2)");
+            db.Execute("INSERT INTO RepNameDet (RepNameDetId, RepNameId, RepMastId) VALUES ('RND1', 'RN1', 'RM1')");
+            db.Execute("INSERT INTO AcMast (AcMastId, Account, Name, Type, AcActId, DrCr) VALUES ('AC1', 'Cash', 'Cash', 1, '#CASH', 1)");
+
+            RepMast repMast = new RepMast();
+            RepMastDS format = new RepMastDS();
+            newRow(format, "RepMast", "RepMastID", "RM1", "Name", "Balance sheet");
+            newRepDet(format, "RD1", "Cash in hand", 0, "RI1", null, 1);
+            newRepDet(format, "RD2", "Total assets", 0, "RI2", null, 2);
+            Assert.True(repMast.insert(format, new ErrorData()));
+            Assert.Equal("RI1", repMast.getRepItemMastID("RD1"));
+
+            RepItemMast repItem = new RepItemMast();
+            RepItemDS cash = newRepItem("RI1", "Cash", "RM1");
+            newRepItemDet(cash, "RID1", 1, "AC1", null);
+            Assert.True(repItem.insert(cash, new ErrorData()));
+            RepItemDS total = newRepItem("RI2", "Total", "RM1");
+            newRepItemDet(total, "RID2", 2, null, "RD1");
+            Assert.True(repItem.insert(total, new ErrorData()));
+
+            Assert.Equal("Balance sheet", single(repMast.getRepMastList("RepName.ParentId = '#RBIREP'"))["Name"]);
+            Assert.Equal("RN1", single(repMast.getRBIRepNames())["RepNameID"]);
+            Assert.Equal(new[] { "RD1", "RD2" }, repMast.getRepDetListByRepMastID("RM1").Tables[0].Rows.Cast<DataRow>().Select(r => r["RepDetID"].ToString()));
+            Assert.Equal(2, repItem.getRepItemMastList("RepName.RepNameId = 'RN1'").Tables[0].Rows.Count);
+            Assert.Equal("Cash", single(repItem.getRepItems("RI1"))["Account"]);
+            Assert.Equal("Cash in hand", single(repItem.getCalcRepItems("RI2"))["Description"]);
+
+            RepMastDS read = new RepMastDS();
+            repMast.fillByID(read, "RM1");
+            Assert.Equal(2, read.Tables["RepDet"].Rows.Count);
+            read.Tables["RepMast"].Rows[0]["Remark"] = "Annual";
+            Assert.True(repMast.update(read, new ErrorData()));
+            Assert.Equal("Annual", repMast.getentityproperty("RM1").Tables[0].Rows[0]["Remark"]);
+        }
+
+        [Fact]
+        public void AReportLineWithOwnItemNeedsAnItemOfItsOwn()
+        {
+            RepMastDS format = new RepMastDS();
+            newRow(format, "RepMast", "RepMastID", "RMX", "Name", "Own items");
+            newRepDet(format, "RDX1", "No own item", 1, "RIX", null, 1);
+            newRepDet(format, "RDX2", "Own item is the base", 1, "RIX", "RIX", 2);
+            ErrorData errorData = new ErrorData();
+            Assert.False(new RepMast().insert(format, errorData));
+            Assert.Equal(2, errorData.Tables[0].Rows.Count);
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM RepMast WHERE RepMastId = 'RMX'"));
+        }
+
+        [Fact]
+        public void ReportItemsRefuseBlankReferencesDuplicateNamesAndCycles()
+        {
+            RepMastDS format = new RepMastDS();
+            newRow(format, "RepMast", "RepMastID", "RM1C", "Name", "Cycle");
+            newRepDet(format, "RC1", "First", 0, "RIC1", null, 1);
+            newRepDet(format, "RC2", "Second", 0, "RIC2", null, 2);
+            Assert.True(new RepMast().insert(format, new ErrorData()));
+
+            RepItemMast repItem = new RepItemMast();
+            ErrorData errorData = new ErrorData();
+            RepItemDS blank = newRepItem("RIC1", "First item", "RM1C");
+            newRepItemDet(blank, "RICD1", 1, null, null);
+            newRepItemDet(blank, "RICD2", 2, null, null);
+            Assert.False(repItem.insert(blank, errorData));
+            Assert.Equal("Blank Account ref. is found Verify|Blank Report ref. is found Verify", errors(errorData));
+
+            RepItemDS first = newRepItem("RIC1", "First item", "RM1C");
+            newRepItemDet(first, "RICD1", 1, "AC9", null);
+            Assert.True(repItem.insert(first, new ErrorData()));
+            RepItemDS same = newRepItem("RIC9", "First item", "RM1C");
+            newRepItemDet(same, "RICD9", 1, "AC9", null);
+            Assert.Throws<Exception>(() => repItem.insert(same, new ErrorData()));
+
+            // The second item is computed from the first line, whose item is the first item.
+            RepItemDS second = newRepItem("RIC2", "Second item", "RM1C");
+            DataRow fromFirst = newRepItemDet(second, "RICD3", 2, null, "RC1");
+            Assert.True(repItem.insert(second, new ErrorData()));
+
+            // The first item may then not be computed from the second line.
+            first = new RepItemDS();
+            repItem.fillByID(first, "RIC1");
+            first.Tables["RepItemDet"].Columns.Add("CalcRepDetName");
+            newRepItemDet(first, "RICD4", 2, null, "RC2");
+            errorData = new ErrorData();
+            Assert.False(repItem.update(first, errorData));
+            Assert.Equal("Recursively mentioned Report Item RC2", errors(errorData));
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM RepItemDet WHERE RepItemDetId = 'RICD4'"));
+        }
+
+        #endregion
+
+        #region Document issues
+
+        private static DocIssueRegDS newIssue(string id, int docType, string acSubID, string ledgerSlNo)
+        {
+            DocIssueRegDS ds = new DocIssueRegDS();
+            newRow(ds, "DocIssueReg", "DocIssueRegID", id, "AcMastID", "SHARE", "AcHeadID", "SHARE", "AcSubID", acSubID,
+                "Dt", new DateTime(2024, 6, 1), "IssueDt", new DateTime(2024, 6, 3), "DocType", docType, "LedgerSlno", ledgerSlNo);
+            return ds;
+        }
+
+        [Fact]
+        public void DocumentIssuesAreRegisteredAndListedPerType()
+        {
+            db.Execute("INSERT INTO LocSec (LocSecId, Name) VALUES ('L01', 'Main branch') ON CONFLICT DO NOTHING");
+            db.Execute("INSERT INTO AcMast (AcMastId, Account, Name, Type) VALUES ('SHARE', 'Share capital', 'Share capital', 1), ('SH-1', 'A1', 'Member one', 3), ('SH-2', 'A2', 'Member two', 3)");
+            DocumentIssueRegister register = new DocumentIssueRegister();
+            Assert.True(register.insert(newIssue("DI1", 0, "SH-1", "ID-7"), new ErrorData()));
+            Assert.True(register.insert(newIssue("DI2", 1, "SH-2", "SC-3"), new ErrorData()));
+
+            DataRow card = single(register.getDocIssueList("DocIssueReg.DocType = 0"));
+            Assert.Equal("Member one", card["Name"]);
+            Assert.Equal("Share capital", card["AcHead"]);
+            Assert.Equal("Main branch", card["Branch"]);
+            Assert.Equal("ID CARD ISSUE", card["DocType"]);
+            Assert.Equal("SHARE CERTIFICATE ISSUE", single(register.getDocIssueList("DocIssueReg.AcSubId = 'SH-2'"))["DocType"]);
+
+            DocIssueRegDS ds = new DocIssueRegDS();
+            register.fillByID(ds, "DI2");
+            ds.Tables["DocIssueReg"].Rows[0]["Remark"] = "Reissued";
+            Assert.True(register.update(ds, new ErrorData()));
+            Assert.Equal("Reissued", register.getentityproperty("DI2").Tables[0].Rows[0]["Remark"]);
+            Assert.True(register.delete(ds, new ErrorData()));
+            Assert.Empty(register.getDocIssueList("DocIssueReg.AcSubId = 'SH-2'").Tables[0].Rows);
+            Assert.Equal(3L, db.Scalar("SELECT count(*) FROM LogMast WHERE TableName = 'DocIssueReg' AND FactId = 'DI2'"));
+        }
+
+        #endregion
+
+        #region Interest amendments
+
+        private static IntAmendDS newAmendment(string id, string typeID, object date, params string[] lines)
+        {
+            IntAmendDS ds = new IntAmendDS();
+            newRow(ds, "IntAmend", "IntAmendId", id, "AmendTypeId", typeID, "Dt", date);
+            foreach (string line in lines)
+            {
+                // A line is "account:rate" or, for ratios, "element:rate"; an empty account is a
+                // blank line of the grid.
+                string[] parts = line.Split(':');
+                newRow(ds, "IntTran", "IntTranId", BusinessHelper.NewPrimaryID("IntTran"), "IntAmendId", id, "AcParentId", "LOANS",
+                    "AcMastId", parts[0], "ElementId", typeID == "#RBICLR" ? parts[0] : "INT", "WefDt", date ?? new DateTime(2024, 6, 1),
+                    "IntRate", decimal.Parse(parts[1]));
+            }
+            return ds;
+        }
+
+        [Fact]
+        public void InterestAmendmentsAreNumberedInSequenceAndListedPerType()
+        {
+            db.Execute("INSERT INTO NoMast (NoMastId, Name, NoEntryType) VALUES ('#INTAMEND', 'Interest amendment', 0)");
+            db.Execute("INSERT INTO NoTrack (NoTrackId, NoMastId, LocId, YrStartDt, LastNo) VALUES ('#INTAMEND|L01|2024-04-01', '#INTAMEND', 'L01', '2024-04-01', 10)");
+            db.Execute("INSERT INTO Element (ElementId, ElementName) VALUES ('INT', 'Interest'), ('#CRR', 'CRR')");
+            db.Execute("INSERT INTO AcMast (AcMastId, Account, Name, Type) VALUES ('LN-1', 'L1', 'Loanee one', 3), ('LN-2', 'L2', 'Loanee two', 3)");
+            IntAmend amend = new IntAmend();
+            Assert.True(amend.insert(newAmendment("IA1", "#LNINT", new DateTime(2024, 6, 1), "LN-1:11.5", "LN-2:12", ":9"), new ErrorData()));
+            Assert.True(amend.insert(newAmendment("IA2", "#RBICLR", new DateTime(2024, 7, 1), "#CRR:4.5"), new ErrorData()));
+
+            ErrorData errorData = new ErrorData();
+            Assert.False(amend.insert(newAmendment("IA3", "#LNINT", null, ":10"), errorData));
+            Assert.Equal("Enter Reference Date|Interest Amendment not found,Verify", errors(errorData));
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM IntAmend WHERE IntAmendId = 'IA3'"));
+
+            Assert.Equal("11", db.Scalar("SELECT RefNo FROM IntAmend WHERE IntAmendId = 'IA1'"));
+            Assert.Equal("12", db.Scalar("SELECT RefNo FROM IntAmend WHERE IntAmendId = 'IA2'"));
+            Assert.Equal(2L, db.Scalar("SELECT count(*) FROM IntTran WHERE IntAmendId = 'IA1'"));
+            Assert.Equal("IA1", single(amend.getLoanIntAmendMentList("IntAmend.LocId = 'L01'"))["IntAmendId"]);
+            Assert.Equal("Interest", single(amend.getIntAmendStatus("LN-2"))["ElementName"]);
+            Assert.Equal(new[] { "Loanee one", "Loanee two" }, amend.getSubNoValuelistByIntAmendId("IA1").Tables[0].Rows.Cast<DataRow>().Select(r => r["Name"].ToString()).OrderBy(n => n));
+            DataRow crr = single(amend.getCRRSLRPercentage("#CRR"));
+            Assert.Equal(4.5m, Convert.ToDecimal(crr["IntRate"]));
+            Assert.Equal(1L, db.Scalar("SELECT count(*) FROM IntTran WHERE IntAmendId = 'IA2' AND AcMastId IS NULL"));
+
+            IntAmendDS ds = new IntAmendDS();
+            amend.fillByID(ds, "IA1");
+            ds.Tables["IntTran"].Select("AcMastId = 'LN-2'")[0]["IntRate"] = 12.25m;
+            Assert.True(amend.update(ds, new ErrorData()));
+            Assert.Equal(12.25m, db.Scalar("SELECT IntRate FROM IntTran WHERE IntAmendId = 'IA1' AND AcMastId = 'LN-2'"));
+            Assert.Equal("11", db.Scalar("SELECT RefNo FROM IntAmend WHERE IntAmendId = 'IA1'"));
+            Assert.True(amend.delete(ds, new ErrorData()));
+            Assert.Empty(amend.getIntAmendStatus("LN-2").Tables[0].Rows);
+        }
+
+        #endregion
+    }
+}
