@@ -2138,16 +2138,20 @@ CREATE TABLE ConfigDet (
     R smallint NOT NULL DEFAULT 0
 );
 
--- General masters (BusinessRules.Allmast): types and their sub-types (ParentId), each with the
--- number series and the section of the entries made under it.
+-- General masters (BusinessRules.Allmast): types and their sub-types (AllParentId), each with
+-- the number series and the section of the entries made under it.
 CREATE TABLE AllMast (
     AllMastId varchar(50) NOT NULL PRIMARY KEY,
-    Name varchar(200),
-    ParentId varchar(50),
-    NoMastId varchar(50),
-    SecId varchar(50),
     R smallint NOT NULL DEFAULT 0,
-    T smallint NOT NULL DEFAULT 0
+    T smallint NOT NULL DEFAULT 0,
+    Type int DEFAULT 0,
+    AllParentId varchar(50),
+    Name varchar(200),
+    NameK varchar(200),
+    PhId varchar(50),
+    EDt datetime,
+    NoMastId varchar(50),
+    SecId varchar(50)
 );
 
 -- The company (BusinessRules.Company), one row per head office.
@@ -2159,19 +2163,6 @@ CREATE TABLE Company (
     LastLogDt datetime,
     R smallint NOT NULL DEFAULT 0
 );
-
--- Locations and their sections.
-CREATE TABLE LocSec (
-    LocSecId varchar(50) NOT NULL PRIMARY KEY,
-    Name varchar(200),
-    R smallint NOT NULL DEFAULT 0,
-    T smallint NOT NULL DEFAULT 0
-);
-
--- Ledger accounts and sub-accounts (type 3) both live in AcMast.
-CREATE VIEW Account AS SELECT AcMast.* FROM AcMast WHERE AcMast.Type <> 3;
-
-CREATE VIEW AcSub AS SELECT AcMast.* FROM AcMast;
 
 -- Elements of an account's amount (principal, interest, ...; CRR/SLR ratios).
 CREATE TABLE Element (
@@ -2207,22 +2198,58 @@ CREATE TABLE RepNameDet (
     R smallint NOT NULL DEFAULT 0
 );
 
--- Customers (Share.PartyMast): AgeOnOpDt is the age given when the party was opened,
--- OrgTypeId the kind of organisation (#INSTITUTIONS, ...).
+-- Customers (Share.PartyMast; the accounts area reads the same table): AgeOnOpDt is the age
+-- given when the party was opened, OrgTypeId the kind of organisation (#INSTITUTIONS, ...).
 CREATE TABLE PartyMast (
     PartyMastId varchar(50) NOT NULL PRIMARY KEY,
     R smallint NOT NULL DEFAULT 0,
     T smallint NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
     LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    SecID varchar(50),
+    Pfix varchar(20),
+    Vcno int DEFAULT 0,
+    Sfix varchar(20),
     PartyNo varchar(50),
+    salute varchar(20),
     Name varchar(200),
+    Pname varchar(200),
+    Prelation varchar(20),
+    DoorNo varchar(200),
     Add1 varchar(200),
     Add2 varchar(200),
     Add3 varchar(200),
-    Post varchar(100),
+    Post varchar(200),
     PinCode varchar(20),
-    PanNo varchar(20),
+    PinMastId varchar(50),
+    VillageId varchar(50),
+    AreaId varchar(50),
+    OccupationId varchar(50),
+    DesignationId varchar(50),
+    CasteId varchar(50),
+    CategoryId varchar(50),
+    sex varchar(20),
     BirthDt datetime,
+    MobileCode varchar(20),
+    MobileNo varchar(50),
+    ResPhoneCode varchar(20),
+    ResPhoneNo varchar(50),
+    OfficePhoneCode varchar(20),
+    OfficePhoneNo varchar(50),
+    Email varchar(200),
+    faxNo varchar(50),
+    PanNo varchar(50),
+    AadharIdNo varchar(50),
+    RationCrdNo varchar(50),
+    VoterIdNo varchar(50),
+    IdNtMark1 varchar(200),
+    IdNtMark2 varchar(200),
+    Minor smallint DEFAULT 0,
+    GnPartyMastId varchar(50),
+    MemId varchar(50),
     AgeOnOpDt int,
     OrgTypeId varchar(50)
 );
@@ -2271,3 +2298,22 @@ BEGIN
         || ' ORDER BY TDSDocM.Dt, PartyMast.PartyNo'
     USING fdt, tdt, formtype, yrstartdt, yrenddt, PvYrStartDt;
 END $$;
+
+-- Read by the jobs above and defined by the accounts area (branch accounts), whose definitions
+-- take the place of these when both are merged: the locations, and the ledger accounts and
+-- sub-accounts (type 3), which both live in AcMast.
+CREATE TABLE LocSec (
+    LocSecId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    Name varchar(200),
+    NameK varchar(200),
+    BrPfix varchar(20),
+    VillageId varchar(50),
+    PhId varchar(50),
+    EDt datetime
+);
+
+CREATE VIEW Account AS SELECT AcMast.* FROM AcMast WHERE AcMast.R = 0 AND AcMast.Type IN (1, 2);
+
+CREATE VIEW AcSub AS SELECT AcMast.* FROM AcMast WHERE AcMast.R = 0;

@@ -5,8 +5,8 @@ using DataAccess;
 
 namespace BusinessRules
 {
-    /// The general masters (AllMast): types and sub-types, each with the number series (NoMastId)
-    /// and the section (SecId) of the entries made under it.
+    /// The general masters (AllMast): types and sub-types (AllParentId), each with the number
+    /// series (NoMastId) and the section (SecId) of the entries made under it.
     public class Allmast
     {
         /// The number series of the sub-type; empty where it has none.

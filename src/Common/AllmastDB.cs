@@ -12,12 +12,12 @@ namespace Common
         public string getParentById(string allMastId)
         {
             DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand("SELECT ParentId FROM AllMast WHERE AllMastId = @id");
+            DbCommand command = dataBase.getSqlStringCommand("SELECT AllParentId FROM AllMast WHERE AllMastId = @id");
             dataBase.addInParameter(command, "@id", DbType.String, allMastId);
             using (IDbConnection connection = dataBase.GetConnection())
             {
                 DataSet ds = dataBase.ExecuteDataset(connection, command);
-                return ds.Tables[0].Rows.Count == 0 ? string.Empty : ds.Tables[0].Rows[0]["ParentId"].ToString();
+                return ds.Tables[0].Rows.Count == 0 ? string.Empty : ds.Tables[0].Rows[0]["AllParentId"].ToString();
             }
         }
     }

@@ -275,12 +275,11 @@ namespace Mid.Tests
             db.Execute("INSERT INTO AcMast (AcMastId, Account, Name, Type) VALUES ('LN-1', 'L1', 'Loanee one', 3), ('LN-2', 'L2', 'Loanee two', 3)");
             IntAmend amend = new IntAmend();
             Assert.True(amend.insert(newAmendment("IA1", "#LNINT", new DateTime(2024, 6, 1), "LN-1:11.5", "LN-2:12", ":9"), new ErrorData()));
-            Assert.True(amend.insert(newAmendment("IA2", "#RBICLR", new DateTime(2024, 7, 1), "#CRR:4.5"), new ErrorData()));
-
             ErrorData errorData = new ErrorData();
             Assert.False(amend.insert(newAmendment("IA3", "#LNINT", null, ":10"), errorData));
             Assert.Equal("Enter Reference Date|Interest Amendment not found,Verify", errors(errorData));
             Assert.Equal(0L, db.Scalar("SELECT count(*) FROM IntAmend WHERE IntAmendId = 'IA3'"));
+            Assert.True(amend.insert(newAmendment("IA2", "#RBICLR", new DateTime(2024, 7, 1), "#CRR:4.5"), new ErrorData()));
 
             Assert.Equal("11", db.Scalar("SELECT RefNo FROM IntAmend WHERE IntAmendId = 'IA1'"));
             Assert.Equal("12", db.Scalar("SELECT RefNo FROM IntAmend WHERE IntAmendId = 'IA2'"));
