@@ -2113,3 +2113,366 @@ CREATE TABLE NoTrack (
     YrStartDt varchar(20),
     LastNo int NOT NULL DEFAULT 0
 );
+
+-- Accounts and sub-accounts (BusinessRules.Account, SubAccount, Party, UserConfig; Mid.MidSubAc,
+-- Mkt_SubAc, BookMast, SubAcMaintenance, MidAccount). Every account is an AcMast row: Type 1 a
+-- group, Type 2 a ledger account (head), Type 3 a sub-account under its head (AcParentId).
+-- Balances are Cr - Dr of the posted (R = 0, T = 0) Voucher lines: a ledger account's lines carry
+-- its id in AcMastId, a sub-account's lines carry the head in AcMastId and AcHeadId and the
+-- sub-account in AcSubId (a line of a plain ledger has all three the same).
+
+-- The NPA classification (A, B, C, D) of a loan sub-account; on a head, the one its accounts
+-- take. The tax kind of a ledger account.
+ALTER TABLE AcMast ADD COLUMN NpaLnCode varchar(10);
+ALTER TABLE AcMast ADD COLUMN TaxActId varchar(50);
+
+-- Extra attributes of an account read by the lists: the booking purpose of a booking account
+-- (#BM), the education of a staff member, the account's code in an imported book.
+ALTER TABLE AcExtra ADD COLUMN BookPurposeId varchar(50);
+ALTER TABLE AcExtra ADD COLUMN EduId varchar(50);
+ALTER TABLE AcExtra ADD COLUMN ExtCode varchar(50);
+
+-- The local-language name and address of an account (SubAccountDS, Mkt_SubAcDS AcmastK).
+CREATE TABLE AcmastK (
+    AcMastKId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    BID varchar(50),
+    SlNo int NOT NULL DEFAULT 0,
+    LocId varchar(50),
+    EDT datetime,
+    PhId varchar(50),
+    Tno varchar(30) NOT NULL DEFAULT '',
+    AcMastId varchar(50),
+    PartyMastId varchar(50),
+    SaluteK varchar(50),
+    NameK varchar(200),
+    PNameK varchar(200),
+    DoorNoK varchar(200),
+    Add1K varchar(200),
+    Add2K varchar(200),
+    Add3K varchar(200),
+    PostK varchar(200),
+    Lang varchar(20)
+);
+
+-- The opening figures of an account taken over when the books began (SubAccountDS AcOp): OpAmt
+-- is OpCr, or -OpDr.
+CREATE TABLE AcOp (
+    AcOpId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    AcMastId varchar(50),
+    BookBeginDT datetime,
+    OpAmt decimal(18,2) DEFAULT 0,
+    OpCr decimal(18,2) DEFAULT 0,
+    OpDr decimal(18,2) DEFAULT 0,
+    OpInt decimal(18,2) DEFAULT 0,
+    OpProduct decimal(18,2) DEFAULT 0,
+    OpIntDt datetime,
+    OpActualInt decimal(18,2) DEFAULT 0,
+    OpPaidInt decimal(18,2) DEFAULT 0,
+    OpIntDiff decimal(18,2) DEFAULT 0,
+    OpTDSInt decimal(18,2) DEFAULT 0,
+    DivDue decimal(18,2) DEFAULT 0,
+    LastTranDt datetime
+);
+
+-- Accounts picked for a configuration (BusinessRules.UserConfig): AcMastId is in the list of
+-- ConfigMastId; AnyValue holds a value of the pick.
+CREATE TABLE UserConfig (
+    UserConfigId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    ConfigMastId varchar(50),
+    AcMastId varchar(50),
+    UserId varchar(50),
+    AnyValue varchar(200)
+);
+
+-- The kinds of account (AcMast.AcActId).
+CREATE TABLE AcAct (
+    AcActId varchar(50) NOT NULL PRIMARY KEY,
+    Name varchar(200),
+    R smallint NOT NULL DEFAULT 0
+);
+
+-- Tables of other modules that the account lists read; each is created here only where its
+-- module has not created it.
+-- Branches and sections (locations).
+CREATE TABLE IF NOT EXISTS LocSec (
+    LocSecId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    Name varchar(200),
+    NameK varchar(200),
+    BrPfix varchar(20),
+    VillageId varchar(50),
+    PhId varchar(50),
+    EDt datetime
+);
+
+-- Customers (parties): the fields that an account of the party shares with it.
+CREATE TABLE IF NOT EXISTS PartyMast (
+    PartyMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    SecID varchar(50),
+    Pfix varchar(20),
+    Vcno int DEFAULT 0,
+    Sfix varchar(20),
+    PartyNo varchar(50),
+    salute varchar(20),
+    Name varchar(200),
+    Pname varchar(200),
+    Prelation varchar(20),
+    DoorNo varchar(200),
+    Add1 varchar(200),
+    Add2 varchar(200),
+    Add3 varchar(200),
+    Post varchar(200),
+    PinCode varchar(20),
+    PinMastId varchar(50),
+    VillageId varchar(50),
+    AreaId varchar(50),
+    OccupationId varchar(50),
+    DesignationId varchar(50),
+    CasteId varchar(50),
+    CategoryId varchar(50),
+    sex varchar(20),
+    BirthDt datetime,
+    MobileCode varchar(20),
+    MobileNo varchar(50),
+    ResPhoneCode varchar(20),
+    ResPhoneNo varchar(50),
+    OfficePhoneCode varchar(20),
+    OfficePhoneNo varchar(50),
+    Email varchar(200),
+    faxNo varchar(50),
+    PanNo varchar(50),
+    AadharIdNo varchar(50),
+    RationCrdNo varchar(50),
+    VoterIdNo varchar(50),
+    IdNtMark1 varchar(200),
+    IdNtMark2 varchar(200),
+    Minor smallint DEFAULT 0,
+    GnPartyMastId varchar(50),
+    MemId varchar(50)
+);
+
+-- General masters (areas, occupations, designations, ...).
+CREATE TABLE IF NOT EXISTS AllMast (
+    AllMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    Type int DEFAULT 0,
+    AllParentId varchar(50),
+    Name varchar(200),
+    NameK varchar(200),
+    PhId varchar(50),
+    EDt datetime
+);
+
+-- Service details of staff and directors (AcActId #STAFFAC, #DIRECTORS) with their designations.
+CREATE TABLE HrAcExtra (
+    HrAcExtraId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    AcMastId varchar(50),
+    ServEntryDt datetime,
+    ServLveDt datetime,
+    EmpType int,
+    EmpDesigId varchar(50),
+    Basic decimal(18,2) DEFAULT 0,
+    ElectPlace varchar(200),
+    ElectPlaceK varchar(200),
+    Period int DEFAULT 0,
+    PeriodType int DEFAULT 0
+);
+
+CREATE TABLE EmpDesig (
+    EmpDesigId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    Name varchar(200),
+    NameK varchar(200),
+    PrintOrder int DEFAULT 0
+);
+
+CREATE TABLE EmpType (
+    IntCode int NOT NULL PRIMARY KEY,
+    EmpTypeName varchar(200),
+    EmpTypeNameK varchar(200)
+);
+
+-- Ledger heads and groups: the AcMast rows of Type 1 and 2 with their parent's name.
+CREATE VIEW Account AS
+SELECT Ac.AcMastId, Ac.Account, Ac.Accountk, Ac.Name, Ac.Pname, Ac.Type, Ac.AcSuperId, Ac.AcActId, Ac.AcParentId,
+    Ac.BalSheet, Ac.HasSubAc, Ac.LinkSub, Ac.Inveffect, Ac.Pfix, Ac.Vcno, Ac.Sfix, Ac.DrCr, Ac.PrintOrder,
+    Ac.vatClassId, Ac.isvatHead, Ac.NomastId, Ac.NpaLnCode, Ac.TaxActId, Ac.Grade, Ac.RefAcmastId, Ac.BillToBill,
+    Ac.LocID, Ac.SecID, Ac.PhID, Ac.R, Ac.T, Ac.EDt, Ac.TNo,
+    Pr.Account AS AcParentName, Pr.Accountk AS AcParentNameK, Pr.Type AS AcParentType, Pr.PrintOrder AS AcParentPrintOrder
+FROM AcMast Ac
+    LEFT OUTER JOIN AcMast Pr ON Pr.AcMastId = Ac.AcParentId
+WHERE Ac.R = 0 AND Ac.Type IN (1, 2);
+
+-- The live accounts with their head's names and kind, their extra attributes and their branch.
+-- AcSuperId and AcActId are the head's where the account has a head.
+CREATE VIEW AcSub AS
+SELECT Sub.AcMastId, Sub.R, Sub.T, Sub.SlNo, Sub.LocID, Sub.EDt, Sub.PhID, Sub.MID, Sub.OID, Sub.UN, Sub.UCID, Sub.UC,
+    Sub.AID, Sub.AP, Sub.SecID, Sub.TNo, Sub.UID, Sub.BID, Sub.CDT, Sub.Account, Sub.Accountk, Sub.Account AS ShortAc,
+    Sub.Name, Sub.Pname, Sub.AcParentId, Sub.PartyMastId, Sub.PartyMastId AS PriPartyMastId, Sub.Pfix, Sub.Sfix,
+    Sub.Pzero, Sub.DoorNo, Sub.Add1, Sub.Add2, Sub.Add3, Sub.Post, Sub.PinCode, Sub.PinMastId, Sub.VillageId,
+    Sub.AreaId, Sub.OccupationId, Sub.DesignationId, Sub.vatClassId, Sub.TinNo, Sub.CstNo, Sub.EccNo, Sub.TaxNo,
+    Sub.PanNo, Sub.Contactperson, Sub.faxNo, Sub.Email, Sub.Prelation, Sub.CasteId, Sub.MobileCode, Sub.MobileNo,
+    Sub.ResPhoneCode, Sub.ResPhoneNo, Sub.OfficePhoneCode, Sub.OfficePhoneNo, Sub.CategoryId, Sub.salute,
+    Sub.RefAcmastId, Sub.RefAcSubId, Sub.NoLocid, Sub.sex, Sub.Grade, Sub.KindId, Sub.BillMastId, Sub.NomastId,
+    Sub.AcOpenDt, Sub.BirthDt, Sub.PrintOrder, Sub.Type, Sub.BalSheet, Sub.HasSubAc, Sub.LinkSub, Sub.Vcno,
+    Sub.isvatHead, Sub.BillToBill, Sub.QuickAdd, Sub.ShrinkType, Sub.isFromCenter, Sub.DrCr, Sub.Inveffect,
+    Sub.PartyRefType, Sub.NoEntryType, Sub.AddToParty, coalesce(Sub.IsClosed, 0) AS IsClosed, Sub.NpaLnCode,
+    coalesce(Hd.AcSuperId, Sub.AcSuperId) AS AcSuperId, coalesce(Hd.AcActId, Sub.AcActId) AS AcActId,
+    Hd.Account AS AcParentName, Hd.Accountk AS AcParentNameK, Hd.Pfix AS AcPfix, Hd.PrintOrder AS AcPrintOrder,
+    Ex.AcExtraId, Ex.ReferPartyId, Ex.AcSubBaseId, Ex.AcSubParentId, Ex.CollectorAcId, Ex.CollectorSubId,
+    Ex.DpAcMastId, Ex.DpAcParentId, Ex.LicExpDt, Ex.ActiveType, Ex.IsStndInstuYN, Ex.IgnorePay, Ex.BookPurposeId,
+    Ex.EduId, Ex.ExtCode,
+    Loc.BrPfix, Loc.Name AS BrName,
+    Party.PartyNo, Party.MemId, Mem.Account AS MemberNo, MemHd.Pfix AS MemHdPfix
+FROM AcMast Sub
+    LEFT OUTER JOIN AcMast Hd ON Hd.AcMastId = Sub.AcParentId
+    LEFT OUTER JOIN AcExtra Ex ON Ex.AcMastId = Sub.AcMastId AND Ex.R = 0
+    LEFT OUTER JOIN LocSec Loc ON Loc.LocSecId = Sub.LocID
+    LEFT OUTER JOIN PartyMast Party ON Party.PartyMastId = Sub.PartyMastId
+    LEFT OUTER JOIN AcMast Mem ON Mem.AcMastId = Party.MemId
+    LEFT OUTER JOIN AcMast MemHd ON MemHd.AcMastId = Mem.AcParentId
+WHERE Sub.R = 0;
+
+-- The live accounts with the whole of their customer: its numbers, member account, guardian
+-- and the names of its area, occupation and designation.
+CREATE VIEW AcSubAll AS
+SELECT AcSub.*, Party.AadharIdNo, Party.RationCrdNo, Party.VoterIdNo, Party.IdNtMark1, Party.IdNtMark2,
+    coalesce(Party.Minor, 0) AS Minor, Party.GnPartyMastId, Mem.Account AS MemShortAc, MemHd.Pfix AS MemAcPfix,
+    MemHd.Account AS MemAcParentName, MemHd.Accountk AS MemAcParentNameK, AcSub.KindId AS OrgTypeId,
+    AcSub.AcPrintOrder AS PartyPrintOrder, Area.Name AS AreaName, Occupation.Name AS OccupationName,
+    Designation.Name AS DesignationName, CASE WHEN AcSub.LicExpDt < getdate() THEN 1 ELSE 0 END AS IsExpired
+FROM AcSub
+    LEFT OUTER JOIN PartyMast Party ON Party.PartyMastId = AcSub.PartyMastId
+    LEFT OUTER JOIN AcMast Mem ON Mem.AcMastId = Party.MemId
+    LEFT OUTER JOIN AcMast MemHd ON MemHd.AcMastId = Mem.AcParentId
+    LEFT OUTER JOIN AllMast Area ON Area.AllMastId = AcSub.AreaId
+    LEFT OUTER JOIN AllMast Occupation ON Occupation.AllMastId = AcSub.OccupationId
+    LEFT OUTER JOIN AllMast Designation ON Designation.AllMastId = AcSub.DesignationId;
+
+-- The local-language names of the live accounts.
+CREATE VIEW AcSubK AS
+SELECT AcMastId, PartyMastId, SaluteK, NameK, PNameK, DoorNoK, Add1K, Add2K, Add3K, PostK, Lang,
+    CAST(NULL AS varchar(20)) AS PartyLang
+FROM AcmastK
+WHERE R = 0;
+
+-- The posted voucher lines summed per ledger account, head, sub-account, branch and day: Bal is
+-- Cr - Dr.
+CREATE VIEW AcSubSum AS
+SELECT AcMastId, AcHeadId, AcSubId, LocID, SecID, Dt, sum(coalesce(Dr, 0)) AS Dr, sum(coalesce(Cr, 0)) AS Cr,
+    sum(coalesce(Cr, 0) - coalesce(Dr, 0)) AS Bal
+FROM Voucher
+WHERE R = 0 AND T = 0
+GROUP BY AcMastId, AcHeadId, AcSubId, LocID, SecID, Dt;
+
+-- The columns of the user tables, upper case, as SQL Server's catalog gives them (TblType 'U').
+CREATE VIEW FieldList AS
+SELECT upper(c.table_name) AS TblName, upper(c.column_name) AS Name, 'U' AS TblType
+FROM information_schema.columns c
+    INNER JOIN information_schema.tables t ON t.table_schema = c.table_schema AND t.table_name = c.table_name
+WHERE t.table_type = 'BASE TABLE' AND c.table_schema NOT IN ('pg_catalog', 'information_schema');
+
+-- Sum of the posted lines (Cr - Dr) of a ledger account (p_sub empty) or of a sub-account under
+-- its head, dated before p_before; a ledger account that is not a balance-sheet account (an
+-- income or expense account, BalSheet 0) counts from the financial year start p_yrstart. '#ALL'
+-- takes every branch or section.
+CREATE FUNCTION dbo.acBalBefore(p_ac varchar, p_sub varchar, p_before timestamp, p_yrstart varchar, p_loc varchar, p_sec varchar)
+    RETURNS decimal(18,2) LANGUAGE sql STABLE AS $$
+    SELECT coalesce(sum(coalesce(V.Cr, 0) - coalesce(V.Dr, 0)), 0) FROM Voucher V
+    WHERE V.AcMastId = p_ac AND (p_sub = '' OR V.AcSubId = p_sub) AND V.R = 0 AND V.T = 0 AND V.Dt < p_before
+      AND (p_loc = '#ALL' OR V.LocID = p_loc) AND (p_sec = '#ALL' OR V.SecID = p_sec)
+      AND (coalesce(p_yrstart, '') = '' OR V.Dt >= CAST(p_yrstart AS timestamp)
+           OR (SELECT coalesce(BalSheet, 1) FROM AcMast WHERE AcMastId = p_ac) <> 0)
+$$;
+
+-- Opening balance of a sub-account under its head on a date (before the date).
+CREATE FUNCTION dbo.SubAcOpBal(p_sub varchar, p_parent varchar, p_date varchar, p_yrstart varchar, p_loc varchar, p_sec varchar)
+    RETURNS decimal(18,2) LANGUAGE sql STABLE AS $$
+    SELECT dbo.acBalBefore(p_parent, p_sub, CAST(CAST(p_date AS timestamp) AS date), p_yrstart, p_loc, p_sec)
+$$;
+
+-- Closing balance of a sub-account under its head on a date (the date's lines included).
+CREATE FUNCTION dbo.SubAcClBal(p_sub varchar, p_parent varchar, p_date varchar, p_yrstart varchar, p_loc varchar, p_sec varchar)
+    RETURNS decimal(18,2) LANGUAGE sql STABLE AS $$
+    SELECT dbo.acBalBefore(p_parent, p_sub, CAST(CAST(p_date AS timestamp) AS date) + 1, p_yrstart, p_loc, p_sec)
+$$;
+
+-- The closing balance with the collections the agent has taken (PmcDet) and not yet posted.
+CREATE FUNCTION dbo.SubAcClBalWithShadow(p_sub varchar, p_parent varchar, p_date varchar, p_yrstart varchar, p_loc varchar, p_sec varchar)
+    RETURNS decimal(18,2) LANGUAGE sql STABLE AS $$
+    SELECT dbo.SubAcClBal(p_sub, p_parent, p_date, p_yrstart, p_loc, p_sec)
+        + coalesce((SELECT sum(coalesce(Cr, 0) - coalesce(Dr, 0)) FROM PmcDet
+                    WHERE AcSubId = p_sub AND AcMastId = p_parent AND R = 0
+                      AND Dt < CAST(CAST(p_date AS timestamp) AS date) + 1), 0)
+$$;
+
+-- Opening and closing balance of a ledger account, all its lines (its sub-accounts') together.
+CREATE FUNCTION dbo.AcOpBal(p_ac varchar, p_date varchar, p_yrstart varchar, p_loc varchar, p_sec varchar)
+    RETURNS decimal(18,2) LANGUAGE sql STABLE AS $$
+    SELECT dbo.acBalBefore(p_ac, '', CAST(CAST(p_date AS timestamp) AS date), p_yrstart, p_loc, p_sec)
+$$;
+
+CREATE FUNCTION dbo.AcClBal(p_ac varchar, p_date varchar, p_yrstart varchar, p_loc varchar, p_sec varchar)
+    RETURNS decimal(18,2) LANGUAGE sql STABLE AS $$
+    SELECT dbo.acBalBefore(p_ac, '', CAST(CAST(p_date AS timestamp) AS date) + 1, p_yrstart, p_loc, p_sec)
+$$;
+
+-- The date of the last debit of a sub-account on or before a date.
+CREATE FUNCTION dbo.subAcLastDrDt(p_parent varchar, p_sub varchar, p_date varchar, p_loc varchar, p_sec varchar)
+    RETURNS timestamp LANGUAGE sql STABLE AS $$
+    SELECT max(Dt) FROM Voucher
+    WHERE AcMastId = p_parent AND AcSubId = p_sub AND R = 0 AND T = 0 AND coalesce(Dr, 0) > 0
+      AND Dt < CAST(CAST(p_date AS timestamp) AS date) + 1
+      AND (p_loc = '#ALL' OR LocID = p_loc) AND (p_sec = '#ALL' OR SecID = p_sec)
+$$;
+
+-- Balances of the customers' accounts picked by wheremastcondi (a condition on AcSub) on tdt,
+-- for the customers whose accounts come to ctrlimitamount or more either way: one row per
+-- account, or with issummerised 1 one row per customer with the total.
+CREATE FUNCTION getPartyWiseLBal(wheremastcondi varchar, tdt timestamp, ctrlimitamount numeric, issummerised int, yrstartdt varchar)
+    RETURNS TABLE (PartyMastId varchar, PartyNo varchar, Name varchar, AcParentId varchar, AcParentName varchar,
+                   AcMastId varchar, Account varchar, Bal decimal(18,2))
+    LANGUAGE plpgsql STABLE AS $$
+BEGIN
+    RETURN QUERY EXECUTE
+        'WITH B AS (SELECT AcSub.PartyMastId, AcSub.PartyNo, AcSub.Name, AcSub.AcParentId, AcSub.AcParentName,'
+        || ' AcSub.AcMastId, AcSub.Account, dbo.SubAcClBal(AcSub.AcMastId, AcSub.AcParentId, $1, $2, ''#ALL'', ''#ALL'') AS Bal'
+        || ' FROM AcSub WHERE AcSub.Type = 3 AND AcSub.PartyMastId IS NOT NULL AND (' || wheremastcondi || ')),'
+        || ' P AS (SELECT B.PartyMastId FROM B GROUP BY B.PartyMastId HAVING abs(sum(B.Bal)) >= $3)'
+        || CASE WHEN issummerised = 1 THEN
+              ' SELECT B.PartyMastId, max(B.PartyNo)::varchar, max(B.Name)::varchar, NULL::varchar, NULL::varchar, NULL::varchar,'
+           || ' NULL::varchar, sum(B.Bal)::decimal(18,2) FROM B WHERE B.PartyMastId IN (SELECT P.PartyMastId FROM P)'
+           || ' GROUP BY B.PartyMastId ORDER BY B.PartyMastId'
+           ELSE
+              ' SELECT B.PartyMastId, B.PartyNo, B.Name, B.AcParentId, B.AcParentName, B.AcMastId, B.Account, B.Bal'
+           || ' FROM B WHERE B.PartyMastId IN (SELECT P.PartyMastId FROM P) ORDER BY B.PartyMastId, B.AcParentId, B.Account'
+           END
+        USING to_char(tdt, 'YYYY-MM-DD'), yrstartdt, ctrlimitamount;
+END $$;

@@ -4,3 +4,7 @@ namespace BIL { }
 namespace Midas { }
 namespace Mid.BO { }
 namespace Mid.BS { }
+namespace Deposit { }
+namespace Inventory { }
+namespace Share { }
+namespace Asset { }
