@@ -6,3 +6,4 @@ namespace Mid.BO { }
 namespace Mid.BS { }
 namespace Deposit { }
 namespace Inventory { }
+namespace Asset { }
