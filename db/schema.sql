@@ -2113,3 +2113,351 @@ CREATE TABLE NoTrack (
     YrStartDt varchar(20),
     LastNo int NOT NULL DEFAULT 0
 );
+
+-- Loan, deposit and share modules (Loan.*, Deposit.*, Share.*): their masters, the views that
+-- join them to the sub-account (AcMast, AcParentId = the ledger head, also an AcMast row) and
+-- the dbo. loan functions. Balances come from the Voucher lines of the sub-account
+-- (AcHeadId = head, AcSubId = sub-account), element-wise figures from VoLoanDet/VoDepoDet.
+
+-- Loan master: one row per loan sub-account.
+CREATE TABLE LoanMast (
+    LoanMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    TNo varchar(30) NOT NULL DEFAULT '',
+    AcMastId varchar(50),
+    AcParentId varchar(50),
+    MemId varchar(50),
+    PaySalDmdMastId varchar(50),
+    LnSourceId varchar(50),
+    LnPurpDesc varchar(200),
+    NpaLnCode varchar(5),
+    SancDt datetime,
+    DueDt datetime,
+    SancAmt decimal(18,2) DEFAULT 0,
+    InstAmt decimal(18,2) DEFAULT 0,
+    PayDmdPrincipalAmt decimal(18,2) DEFAULT 0,
+    PayDmdIntAmt decimal(18,2) DEFAULT 0,
+    IntRate decimal(18,4) DEFAULT 0,
+    PIntRate decimal(18,4) DEFAULT 0,
+    NoOfInst int DEFAULT 0,
+    LnTermType int DEFAULT 0,
+    IsAgriculture int DEFAULT 0
+);
+
+-- Repayment schedules of a loan (RepayMast) and their instalments.
+CREATE TABLE RPayMast (
+    RPayMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    AcMastId varchar(50),
+    Dt datetime,
+    FirstDt datetime,
+    EndDt datetime,
+    InstAmt decimal(18,2) DEFAULT 0,
+    EMIAmt decimal(18,2) DEFAULT 0,
+    NoOfInst int DEFAULT 0
+);
+
+CREATE TABLE RPayDet (
+    RPayDetId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    RPayMastId varchar(50),
+    AcMastId varchar(50),
+    DueDt datetime,
+    Principal decimal(18,2) DEFAULT 0,
+    Interest decimal(18,2) DEFAULT 0,
+    InstNo int DEFAULT 0
+);
+
+-- Release of a loan's security (written by VoucherMid when a loan is closed).
+CREATE TABLE SecurityOut (
+    SecurityOutId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    MID varchar(50),
+    UID varchar(50),
+    UN varchar(50),
+    UCID varchar(50),
+    UC varchar(50),
+    AID varchar(50),
+    AP varchar(50),
+    SecID varchar(50),
+    TNo varchar(30),
+    BillMastId varchar(50),
+    VoMastId varchar(50),
+    AcMastId varchar(50),
+    AcHeadId varchar(50),
+    Dt datetime,
+    IsSecuirtyOut int DEFAULT 0,
+    IsAuction int DEFAULT 0
+);
+
+-- Disbursement stages of a loan; DispTrack rows fulfil them.
+CREATE TABLE DispMast (
+    DispMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    AcMastId varchar(50),
+    SlNo int DEFAULT 0,
+    DispName varchar(200),
+    Amount decimal(18,2) DEFAULT 0
+);
+
+-- Loan usage purposes and tools (VoLnUsedDet).
+CREATE TABLE LnUsedMast (
+    LnUsedMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    Name varchar(200)
+);
+
+CREATE TABLE LnToolMast (
+    LnToolMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    Name varchar(200)
+);
+
+-- Salary demands of a pay organisation and their elements; the employees of the organisation.
+CREATE TABLE PaySalDmdMast (
+    PaySalDmdMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    PayOrgMastId varchar(50),
+    Name varchar(200)
+);
+
+CREATE TABLE PaySalDmdDet (
+    PaySalDmdDetId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    PaySalDmdMastId varchar(50),
+    AcMastId varchar(50),
+    DmdElementCode varchar(10),
+    AmountType int DEFAULT 0,
+    Amount decimal(18,2) DEFAULT 0,
+    RcptAdjOrder int DEFAULT 0
+);
+
+CREATE TABLE PayOrgEmp (
+    PayOrgEmpId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    PayOrgMastId varchar(50),
+    PartyMastId varchar(50),
+    PayDeptId varchar(50),
+    PaySubDeptId varchar(50),
+    DesignationId varchar(50),
+    EmpNo varchar(50),
+    PrintOrdName varchar(200)
+);
+
+-- Period slabs (overdue and maturity periods): a slab set per date, its slabs in days (or, for
+-- an amount slab set, in amounts).
+CREATE TABLE PrdSlabTr (
+    PrdSlabTrId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    PrdSlabActId varchar(50),
+    Dt datetime
+);
+
+CREATE TABLE PrdSlabTrDet (
+    PrdSlabTrDetId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    PrdSlabTrId varchar(50),
+    SlNo int DEFAULT 0,
+    Name varchar(200),
+    PrdSlabSubId varchar(50),
+    PrdSlabSubName varchar(200),
+    FromDays int DEFAULT 0,
+    ToDays int DEFAULT 0,
+    FromAmt decimal(18,2) DEFAULT 0,
+    ToAmt decimal(18,2) DEFAULT 0
+);
+
+-- Deposit master: one row per deposit sub-account. RenewedFromId is the account renewed into
+-- this one; LnAcMastId the loan that holds a lien on it until ReleaseDt.
+CREATE TABLE DepoMast (
+    DepoMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    TNo varchar(30) NOT NULL DEFAULT '',
+    AcMastId varchar(50),
+    AcParentId varchar(50),
+    RenewedFromId varchar(50),
+    LnAcMastId varchar(50),
+    IntFromDt datetime,
+    MatDt datetime,
+    ReleaseDt datetime,
+    DpAmt decimal(18,2) DEFAULT 0,
+    InstAmt decimal(18,2) DEFAULT 0,
+    DpUnitRate decimal(18,2) DEFAULT 0,
+    IntRate decimal(18,4) DEFAULT 0,
+    InstPrd int DEFAULT 0,
+    InstPrdType int DEFAULT 0,
+    NoOfInst int DEFAULT 0,
+    IntPrd int DEFAULT 0,
+    AcFreezeType int DEFAULT 0,
+    IsCqFacilty int DEFAULT 0
+);
+
+-- Interest rates of current and cash-credit accounts from a date (Deposit.IntSlab).
+CREATE TABLE IntSlab (
+    IntSlabId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    PhID varchar(50),
+    AcMastId varchar(50),
+    Dt datetime,
+    DrIntRate decimal(18,4) DEFAULT 0,
+    CrIntRate decimal(18,4) DEFAULT 0,
+    IntRate decimal(18,4) DEFAULT 0
+);
+
+-- Cheque books issued to an account (CqType 1 deposit, 2 cash-credit loan).
+CREATE TABLE CqMast (
+    CqMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    AcMastId varchar(50),
+    CqDocNo varchar(50),
+    CqType int DEFAULT 1
+);
+
+-- Freezes of an account: FreezeStatus 1 freezes, 0 releases; the details allow a debit
+-- (FreezeActionType 1) or credit (2) only within FAmount..TAmount.
+CREATE TABLE AcFreezeMast (
+    AcFreezeMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    AcMastId varchar(50),
+    EffectDt datetime,
+    FreezeStatus int DEFAULT 1,
+    IsMinBal int DEFAULT 0,
+    Remark varchar(200)
+);
+
+CREATE TABLE AcFreezeDet (
+    AcFreezeDetId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    AcFreezeMastId varchar(50),
+    FreezeActionType int,
+    FAmount decimal(18,2) DEFAULT 0,
+    TAmount decimal(18,2) DEFAULT 0
+);
+
+-- Lockers rented to a sub-account, with the deposit pledged for them until ReleaseDt.
+CREATE TABLE AcRentMast (
+    AcRentMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    AcMastId varchar(50),
+    DpAcSubId varchar(50),
+    Dt datetime,
+    ReleaseDt datetime,
+    RentAmt decimal(18,2) DEFAULT 0
+);
+
+-- Share instalment plan of a share sub-account.
+CREATE TABLE ShareMast (
+    ShareMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    AcMastId varchar(50),
+    FaceValue decimal(18,2) DEFAULT 0,
+    PayInstAmt decimal(18,2) DEFAULT 0
+);
+
+-- The sub-accounts of each module with their head and master. AcSuperId and AcActId are the
+-- head's; the member (share) account of a loan is MemId.
+CREATE VIEW LoanViewAll AS
+SELECT Sub.AcMastId, Sub.AcMastId AS AcSubId, Sub.LocID, Sub.SecID, Sub.R, Sub.T, Sub.Account, Sub.Account AS ShortAc,
+    Sub.Accountk, Sub.Name, Sub.Pname, Sub.Prelation, Sub.salute, Sub.DoorNo, Sub.Add1, Sub.Add2, Sub.Add3, Sub.Post,
+    Sub.PinCode, Sub.PinMastId, Sub.VillageId, Sub.AreaId, Sub.Email, Sub.MobileNo, Sub.sex, Sub.CasteId,
+    Sub.CategoryId, Sub.KindId AS OrgTypeId, Sub.PartyMastId, Sub.PartyMastId AS PriPartyMastId, Sub.PartyMastId AS PartyNo,
+    Sub.Pfix, Sub.Vcno, Sub.Sfix, Sub.AcOpenDt, Sub.BirthDt, Sub.PrintOrder, ISNULL(Sub.IsClosed, 0) AS IsClosed,
+    Sub.AcParentId, Hd.Account AS AcParentName, Hd.Accountk AS AcParentNameK, Hd.Pfix AS AcPfix, Hd.PrintOrder AS AcPrintOrder,
+    Hd.AcSuperId, Hd.AcActId, CAST('' AS varchar(20)) AS BrPfix, CAST(NULL AS varchar(50)) AS ComAddressId,
+    CAST(NULL AS varchar(200)) AS AreaName,
+    LoanMast.LoanMastId, LoanMast.MemId, Mem.AcParentId AS MemHdId, Mem.Account AS MemberNo, Mem.Account AS MemShortAc,
+    MemHd.Pfix AS MemAcPfix, Mem.Pfix AS MemNoPfix, Mem.Vcno AS MemNoVcno, Mem.Sfix AS MemNoSfix,
+    LoanMast.SancAmt, LoanMast.SancDt, LoanMast.DueDt, LoanMast.IntRate, LoanMast.PIntRate, LoanMast.InstAmt,
+    LoanMast.NoOfInst, LoanMast.LnPurpDesc, LoanMast.LnSourceId, LoanMast.LnTermType, LoanMast.IsAgriculture,
+    LoanMast.NpaLnCode, LoanMast.PaySalDmdMastId
+FROM LoanMast
+    INNER JOIN AcMast Sub ON Sub.AcMastId = LoanMast.AcMastId
+    INNER JOIN AcMast Hd ON Hd.AcMastId = Sub.AcParentId
+    LEFT OUTER JOIN AcMast Mem ON Mem.AcMastId = LoanMast.MemId
+    LEFT OUTER JOIN AcMast MemHd ON MemHd.AcMastId = Mem.AcParentId
+WHERE LoanMast.R = 0 AND Sub.R = 0;
+
+CREATE VIEW DepositViewAll AS
+SELECT Sub.AcMastId, Sub.AcMastId AS AcSubId, Sub.LocID, Sub.SecID, Sub.R, Sub.T, Sub.Account, Sub.Account AS ShortAc,
+    Sub.Name, Sub.sex, Sub.CasteId, Sub.CategoryId, Sub.KindId AS OrgTypeId, Sub.PartyMastId,
+    Sub.PartyMastId AS PriPartyMastId, Sub.Pfix, Sub.Vcno, Sub.Sfix, Sub.AcOpenDt, Sub.BirthDt, Sub.PrintOrder,
+    ISNULL(Sub.IsClosed, 0) AS IsClosed, Sub.AcParentId, Hd.Account AS AcParentName, Hd.Accountk AS AcParentNameK,
+    Hd.Pfix AS AcPfix, Hd.PrintOrder AS AcPrintOrder, Hd.AcSuperId, Hd.AcActId,
+    DepoMast.DepoMastId, DepoMast.DpAmt, DepoMast.InstAmt, DepoMast.InstPrd, DepoMast.InstPrdType, DepoMast.NoOfInst,
+    DepoMast.IntRate, DepoMast.IntFromDt, DepoMast.MatDt, DepoMast.IntPrd, DepoMast.RenewedFromId,
+    DepoMast.LnAcMastId, DepoMast.ReleaseDt, DepoMast.AcFreezeType
+FROM DepoMast
+    INNER JOIN AcMast Sub ON Sub.AcMastId = DepoMast.AcMastId
+    INNER JOIN AcMast Hd ON Hd.AcMastId = Sub.AcParentId
+WHERE DepoMast.R = 0 AND Sub.R = 0;
+
+CREATE VIEW ShareViewAll AS
+SELECT Sub.AcMastId, Sub.AcMastId AS AcSubId, Sub.LocID, Sub.SecID, Sub.R, Sub.T, Sub.Account, Sub.Account AS ShortAc,
+    Sub.Accountk, Sub.Name, Sub.Pname, Sub.Prelation, Sub.salute, Sub.DoorNo, Sub.Add1, Sub.Add2, Sub.Add3, Sub.Post,
+    Sub.PinCode, Sub.Email, Sub.MobileCode, Sub.MobileNo, Sub.ResPhoneCode, Sub.ResPhoneNo, Sub.OfficePhoneCode,
+    Sub.OfficePhoneNo, Sub.sex, Sub.CasteId, Sub.CategoryId, Sub.KindId AS OrgTypeId, Sub.PartyMastId,
+    Sub.PartyMastId AS PartyNo, Sub.Pfix, Sub.Vcno, Sub.Sfix, Sub.AcOpenDt, Sub.BirthDt, Sub.PrintOrder,
+    ISNULL(Sub.IsClosed, 0) AS IsClosed, Sub.AcParentId, Hd.Account AS AcParentName, Hd.Accountk AS AcParentNameK,
+    Hd.Pfix AS AcPfix, Hd.PrintOrder AS AcPrintOrder, Hd.AcSuperId, Hd.AcActId,
+    ShareMast.FaceValue, ISNULL(ShareMast.PayInstAmt, 0) AS PayInstAmt
+FROM AcMast Sub
+    INNER JOIN AcMast Hd ON Hd.AcMastId = Sub.AcParentId
+    LEFT OUTER JOIN ShareMast ON ShareMast.AcMastId = Sub.AcMastId AND ShareMast.R = 0
+WHERE Sub.R = 0 AND Hd.AcSuperId = '#ACMASSHARECAPITAL';
+
+-- The loan's issues (debits of its Voucher lines) as of a date.
+-- First issue date, else the sanction date.
+CREATE FUNCTION dbo.LnIssueDt(p_acmastid varchar, p_sancdt timestamp, p_statusdt timestamp) RETURNS timestamp
+    LANGUAGE sql STABLE AS $$
+    SELECT coalesce((SELECT min(Dt) FROM Voucher WHERE AcSubId = p_acmastid AND R = 0 AND Dr > 0 AND Dt <= p_statusdt), p_sancdt)
+$$;
+
+-- Last issue date, else the sanction date.
+CREATE FUNCTION dbo.LnLastIssueDt(p_acmastid varchar, p_sancdt timestamp, p_statusdt timestamp) RETURNS timestamp
+    LANGUAGE sql STABLE AS $$
+    SELECT coalesce((SELECT max(Dt) FROM Voucher WHERE AcSubId = p_acmastid AND R = 0 AND Dr > 0 AND Dt <= p_statusdt), p_sancdt)
+$$;
+
+-- The amount issued on the last issue date.
+CREATE FUNCTION dbo.LnLastIssueAmt(p_acparentid varchar, p_acmastid varchar, p_statusdt timestamp) RETURNS decimal(18,2)
+    LANGUAGE sql STABLE AS $$
+    SELECT coalesce(sum(Dr), 0) FROM Voucher
+    WHERE AcHeadId = p_acparentid AND AcSubId = p_acmastid AND R = 0 AND Dr > 0
+      AND Dt = (SELECT max(Dt) FROM Voucher WHERE AcHeadId = p_acparentid AND AcSubId = p_acmastid AND R = 0 AND Dr > 0 AND Dt <= p_statusdt)
+$$;
+
+-- For a cash-credit loan: the date of the oldest issue still in the balance, taking the issues
+-- from the latest back until they make up the balance; not before the book begin date.
+CREATE FUNCTION dbo.GetIssuedtForBal(p_acmastid varchar, p_statusdt timestamp, p_bal decimal, p_bookbegindt timestamp) RETURNS timestamp
+    LANGUAGE sql STABLE AS $$
+    SELECT greatest(coalesce(
+        (SELECT min(Dt) FROM (SELECT Dt, sum(Dr) OVER (ORDER BY Dt DESC, VoucherId DESC) - Dr AS Before
+                              FROM Voucher WHERE AcSubId = p_acmastid AND R = 0 AND Dr > 0 AND Dt <= p_statusdt) I
+         WHERE Before < abs(p_bal)), p_statusdt), p_bookbegindt)
+$$;
+
+-- For a cash-credit loan: the part of the balance made up by those issues.
+CREATE FUNCTION dbo.GetIssueAmtForBal(p_acmastid varchar, p_statusdt timestamp, p_bal decimal) RETURNS decimal(18,2)
+    LANGUAGE sql STABLE AS $$
+    SELECT least(abs(p_bal), coalesce((SELECT sum(Dr) FROM Voucher WHERE AcSubId = p_acmastid AND R = 0 AND Dr > 0 AND Dt <= p_statusdt), 0))
+$$;
+
+-- Collections taken by the agent (PmcDet) for a sub-account up to a date: the shadow balance.
+CREATE FUNCTION dbo.PmcSubAcBal(p_acsubid varchar, p_acparentid varchar, p_collectorsubid varchar, p_dt timestamp) RETURNS decimal(18,2)
+    LANGUAGE sql STABLE AS $$
+    SELECT coalesce(sum(coalesce(Cr, 0) - coalesce(Dr, 0)), 0) FROM PmcDet
+    WHERE AcSubId = p_acsubid AND AcMastId = p_acparentid AND R = 0
+      AND (p_collectorsubid IS NULL OR CollectorSubId = p_collectorsubid) AND Dt <= p_dt
+$$;
