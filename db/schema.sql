@@ -2417,25 +2417,51 @@ FROM AcMast Sub
     LEFT OUTER JOIN ShareMast ON ShareMast.AcMastId = Sub.AcMastId AND ShareMast.R = 0
 WHERE Sub.R = 0 AND Hd.AcSuperId = '#ACMASSHARECAPITAL';
 
+-- The posted loan and deposit lines with their voucher's date (VoDt) and type, the sub-account's
+-- number and its head's name; the ...Pr views hold the principal lines alone.
+CREATE VIEW VoLoanDetAll AS
+SELECT VoLoanDet.*, BillMast.Dt AS VoDt, VoMast.VoTrTypeId, VoMast.Remark, Sub.Account, Sub.Name,
+    Hd.Account AS AcParentName, Hd.Accountk AS AcParentNameK, Hd.Pfix AS AcPfix
+FROM VoLoanDet
+    INNER JOIN BillMast ON BillMast.BillMastId = VoLoanDet.BillMastId
+    LEFT OUTER JOIN VoMast ON VoMast.VoMastId = VoLoanDet.VoMastId
+    LEFT OUTER JOIN AcMast Sub ON Sub.AcMastId = VoLoanDet.AcSubId
+    LEFT OUTER JOIN AcMast Hd ON Hd.AcMastId = VoLoanDet.AcHeadId
+WHERE VoLoanDet.R = 0 AND BillMast.R = 0 AND BillMast.T = 0;
+
+CREATE VIEW VoDepoDetAll AS
+SELECT VoDepoDet.*, BillMast.Dt AS VoDt, VoMast.VoTrTypeId, VoMast.Remark, Sub.Account, Sub.Name,
+    Hd.Account AS AcParentName, Hd.Accountk AS AcParentNameK, Hd.Pfix AS AcPfix
+FROM VoDepoDet
+    INNER JOIN BillMast ON BillMast.BillMastId = VoDepoDet.BillMastId
+    LEFT OUTER JOIN VoMast ON VoMast.VoMastId = VoDepoDet.VoMastId
+    LEFT OUTER JOIN AcMast Sub ON Sub.AcMastId = VoDepoDet.AcSubId
+    LEFT OUTER JOIN AcMast Hd ON Hd.AcMastId = VoDepoDet.AcHeadId
+WHERE VoDepoDet.R = 0 AND BillMast.R = 0 AND BillMast.T = 0;
+
+CREATE VIEW VoLoanDetPr AS SELECT * FROM VoLoanDetAll WHERE ElementId = '#PRINCIPLE';
+
+CREATE VIEW VoDepoDetPr AS SELECT * FROM VoDepoDetAll WHERE ElementId = '#PRINCIPLE';
+
 -- The loan's issues (debits of its Voucher lines) as of a date.
 -- First issue date, else the sanction date.
 CREATE FUNCTION dbo.LnIssueDt(p_acmastid varchar, p_sancdt timestamp, p_statusdt timestamp) RETURNS timestamp
     LANGUAGE sql STABLE AS $$
-    SELECT coalesce((SELECT min(Dt) FROM Voucher WHERE AcSubId = p_acmastid AND R = 0 AND Dr > 0 AND Dt <= p_statusdt), p_sancdt)
+    SELECT coalesce((SELECT min(Dt) FROM Voucher WHERE AcSubId = p_acmastid AND R = 0 AND T = 0 AND Dr > 0 AND Dt <= p_statusdt), p_sancdt)
 $$;
 
 -- Last issue date, else the sanction date.
 CREATE FUNCTION dbo.LnLastIssueDt(p_acmastid varchar, p_sancdt timestamp, p_statusdt timestamp) RETURNS timestamp
     LANGUAGE sql STABLE AS $$
-    SELECT coalesce((SELECT max(Dt) FROM Voucher WHERE AcSubId = p_acmastid AND R = 0 AND Dr > 0 AND Dt <= p_statusdt), p_sancdt)
+    SELECT coalesce((SELECT max(Dt) FROM Voucher WHERE AcSubId = p_acmastid AND R = 0 AND T = 0 AND Dr > 0 AND Dt <= p_statusdt), p_sancdt)
 $$;
 
 -- The amount issued on the last issue date.
 CREATE FUNCTION dbo.LnLastIssueAmt(p_acparentid varchar, p_acmastid varchar, p_statusdt timestamp) RETURNS decimal(18,2)
     LANGUAGE sql STABLE AS $$
     SELECT coalesce(sum(Dr), 0) FROM Voucher
-    WHERE AcHeadId = p_acparentid AND AcSubId = p_acmastid AND R = 0 AND Dr > 0
-      AND Dt = (SELECT max(Dt) FROM Voucher WHERE AcHeadId = p_acparentid AND AcSubId = p_acmastid AND R = 0 AND Dr > 0 AND Dt <= p_statusdt)
+    WHERE AcHeadId = p_acparentid AND AcSubId = p_acmastid AND R = 0 AND T = 0 AND Dr > 0
+      AND Dt = (SELECT max(Dt) FROM Voucher WHERE AcHeadId = p_acparentid AND AcSubId = p_acmastid AND R = 0 AND T = 0 AND Dr > 0 AND Dt <= p_statusdt)
 $$;
 
 -- For a cash-credit loan: the date of the oldest issue still in the balance, taking the issues
@@ -2444,14 +2470,14 @@ CREATE FUNCTION dbo.GetIssuedtForBal(p_acmastid varchar, p_statusdt timestamp, p
     LANGUAGE sql STABLE AS $$
     SELECT greatest(coalesce(
         (SELECT min(Dt) FROM (SELECT Dt, sum(Dr) OVER (ORDER BY Dt DESC, VoucherId DESC) - Dr AS Before
-                              FROM Voucher WHERE AcSubId = p_acmastid AND R = 0 AND Dr > 0 AND Dt <= p_statusdt) I
+                              FROM Voucher WHERE AcSubId = p_acmastid AND R = 0 AND T = 0 AND Dr > 0 AND Dt <= p_statusdt) I
          WHERE Before < abs(p_bal)), p_statusdt), p_bookbegindt)
 $$;
 
 -- For a cash-credit loan: the part of the balance made up by those issues.
 CREATE FUNCTION dbo.GetIssueAmtForBal(p_acmastid varchar, p_statusdt timestamp, p_bal decimal) RETURNS decimal(18,2)
     LANGUAGE sql STABLE AS $$
-    SELECT least(abs(p_bal), coalesce((SELECT sum(Dr) FROM Voucher WHERE AcSubId = p_acmastid AND R = 0 AND Dr > 0 AND Dt <= p_statusdt), 0))
+    SELECT least(abs(p_bal), coalesce((SELECT sum(Dr) FROM Voucher WHERE AcSubId = p_acmastid AND R = 0 AND T = 0 AND Dr > 0 AND Dt <= p_statusdt), 0))
 $$;
 
 -- Collections taken by the agent (PmcDet) for a sub-account up to a date: the shadow balance.

@@ -14,7 +14,7 @@ namespace BusinessRules
         public DataSet getShareDividendStatusByCondi(string filterCondiString, string balCondiString, string statusDate, string divAcMastId, string orderString, string yrStartDt)
         {
             return ModuleDB.query(null, "SELECT ShareViewAll.*, ISNULL(LEDGBALANCE.BAL, 0) AS BAL, ISNULL((SELECT SUM(ISNULL(Voucher.Cr, 0) - ISNULL(Voucher.Dr, 0))"
-                + " FROM Voucher WHERE Voucher.AcMastId = @p1 AND Voucher.AcSubId = ShareViewAll.AcMastId AND Voucher.R = 0 AND Voucher.Dt <= @p0), 0) AS DivBal"
+                + " FROM Voucher WHERE Voucher.AcMastId = @p1 AND Voucher.AcSubId = ShareViewAll.AcMastId AND Voucher.R = 0 AND Voucher.T = 0 AND Voucher.Dt <= @p0), 0) AS DivBal"
                 + " FROM ShareViewAll LEFT OUTER JOIN " + Deposit.DpStatus.ledgerBalance
                 + " ON LEDGBALANCE.AcSubId = ShareViewAll.AcMastId AND LEDGBALANCE.AcMastId = ShareViewAll.AcParentId"
                 + " WHERE " + filterCondiString + (string.IsNullOrEmpty(balCondiString) || balCondiString == "#ALL" ? string.Empty : " AND " + balCondiString)

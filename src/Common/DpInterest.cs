@@ -14,7 +14,7 @@ namespace Common
         {
             return ModuleDB.dec(ModuleDB.scalar(null, "SELECT SUM(ISNULL(DpInt.Dr, 0)) FROM (SELECT VoDepoDet.*, BillMast.Dt AS VoDt,"
                 + " AcMast.PartyMastId FROM VoDepoDet INNER JOIN BillMast ON BillMast.BillMastId = VoDepoDet.BillMastId"
-                + " INNER JOIN AcMast ON AcMast.AcMastId = VoDepoDet.AcSubId WHERE VoDepoDet.R = 0 AND BillMast.R = 0) DpInt WHERE " + filterString));
+                + " INNER JOIN AcMast ON AcMast.AcMastId = VoDepoDet.AcSubId WHERE VoDepoDet.R = 0 AND BillMast.R = 0 AND BillMast.T = 0) DpInt WHERE " + filterString));
         }
     }
 }

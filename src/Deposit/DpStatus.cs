@@ -16,7 +16,7 @@ namespace Deposit
 
         /// The ledger balance of each sub-account on its account up to @p0 (credit balance positive).
         internal const string ledgerBalance = "(SELECT Voucher.AcMastId, Voucher.AcSubId, SUM(ISNULL(Voucher.Cr, 0) - ISNULL(Voucher.Dr, 0)) AS BAL"
-            + " FROM Voucher WHERE Voucher.R = 0 AND Voucher.Dt <= @p0 GROUP BY Voucher.AcMastId, Voucher.AcSubId) LEDGBALANCE";
+            + " FROM Voucher WHERE Voucher.R = 0 AND Voucher.T = 0 AND Voucher.Dt <= @p0 GROUP BY Voucher.AcMastId, Voucher.AcSubId) LEDGBALANCE";
 
         /// Deposits of the condition (on DepositViewAll) whose balance meets balCondiString
         /// ("#ALL": any), with their BAL; withInterest adds the interest due (BALINT).
@@ -110,7 +110,7 @@ namespace Deposit
         {
             return ModuleDB.query(connection, "SELECT LoanViewAll.AcMastId, LoanViewAll.AcParentId AS LnAcParentId, LoanViewAll.AcParentName AS LnAcParentName,"
                 + " LoanViewAll.Account AS LnAccount, DepoMast.ReleaseDt, ISNULL((SELECT SUM(ISNULL(Voucher.Dr, 0) - ISNULL(Voucher.Cr, 0)) FROM Voucher"
-                + " WHERE Voucher.AcSubId = LoanViewAll.AcMastId AND Voucher.AcMastId = LoanViewAll.AcParentId AND Voucher.R = 0 AND Voucher.Dt <= @p1), 0) AS Bal"
+                + " WHERE Voucher.AcSubId = LoanViewAll.AcMastId AND Voucher.AcMastId = LoanViewAll.AcParentId AND Voucher.R = 0 AND Voucher.T = 0 AND Voucher.Dt <= @p1), 0) AS Bal"
                 + " FROM DepoMast INNER JOIN LoanViewAll ON LoanViewAll.AcMastId = DepoMast.LnAcMastId"
                 + " WHERE DepoMast.AcMastId = @p0 AND DepoMast.R = 0", dpAcSubId, ModuleDB.date(date));
         }
@@ -121,7 +121,7 @@ namespace Deposit
         {
             return ModuleDB.dec(ModuleDB.scalar(connection, "SELECT SUM(ISNULL(VoDepoDet.Cr, 0) - ISNULL(VoDepoDet.Dr, 0)) FROM VoDepoDet"
                 + " INNER JOIN BillMast ON BillMast.BillMastId = VoDepoDet.BillMastId WHERE VoDepoDet.AcSubId = @p0 AND VoDepoDet.R = 0"
-                + " AND BillMast.R = 0 AND VoDepoDet.TrIntPrince = 1 AND BillMast.Dt <= @p1", acSubId, ModuleDB.date(toDt)));
+                + " AND BillMast.R = 0 AND BillMast.T = 0 AND VoDepoDet.TrIntPrince = 1 AND BillMast.Dt <= @p1", acSubId, ModuleDB.date(toDt)));
         }
 
         /// One row: the deposit's balance and interest up to the date.
@@ -136,7 +136,7 @@ namespace Deposit
             DateTime from = deposit.Rows.Count == 0 || deposit.Rows[0]["IntFromDt"] == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(deposit.Rows[0]["IntFromDt"]);
 
             DataTable lines = ModuleDB.table(connection, "SELECT Dt, ISNULL(Dr, 0) AS Dr, ISNULL(Cr, 0) AS Cr FROM Voucher"
-                + " WHERE AcSubId = @p0 AND AcMastId = @p1 AND R = 0 AND Dt <= @p2 ORDER BY Dt", acSubId, acParentId, upTo);
+                + " WHERE AcSubId = @p0 AND AcMastId = @p1 AND R = 0 AND T = 0 AND Dt <= @p2 ORDER BY Dt", acSubId, acParentId, upTo);
             decimal balance = 0, product = 0;
             DateTime last = DateTime.MinValue;
             foreach (DataRow line in lines.Rows)
@@ -153,7 +153,7 @@ namespace Deposit
                 product += balance * (upTo - tail).Days;
             DataTable paid = ModuleDB.table(connection, "SELECT VoDepoDet.ElementId, SUM(ISNULL(VoDepoDet.Dr, 0)) AS Dr FROM VoDepoDet"
                 + " INNER JOIN BillMast ON BillMast.BillMastId = VoDepoDet.BillMastId WHERE VoDepoDet.AcSubId = @p0 AND VoDepoDet.R = 0"
-                + " AND BillMast.R = 0 AND BillMast.Dt <= @p1 GROUP BY VoDepoDet.ElementId", acSubId, upTo);
+                + " AND BillMast.R = 0 AND BillMast.T = 0 AND BillMast.Dt <= @p1 GROUP BY VoDepoDet.ElementId", acSubId, upTo);
             decimal accrued = Math.Round(product * rate / 36500, 2);
             decimal intPaid = ModuleDB.dec(paid.Compute("SUM(Dr)", "ElementId = '" + ElementTypeVar.InterestNormal + "'"));
             DataRow row = table.NewRow();

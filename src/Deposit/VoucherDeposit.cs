@@ -34,7 +34,7 @@ namespace Deposit
                     continue;
                 }
                 decimal balance = ModuleDB.dec(ModuleDB.table(transaction, "SELECT SUM(ISNULL(Cr, 0) - ISNULL(Dr, 0)) FROM Voucher WHERE AcSubId = @p0"
-                    + " AND AcMastId = @p1 AND R = 0 AND Dt <= @p2 AND BillMastId <> @p3", acSubId, depositRow["AcParentId"].ToString(), tranDate,
+                    + " AND AcMastId = @p1 AND R = 0 AND T = 0 AND Dt <= @p2 AND BillMastId <> @p3", acSubId, depositRow["AcParentId"].ToString(), tranDate,
                     billMast["BillMastId"].ToString()).Rows[0][0]);
                 string filter = "AcSubId = '" + acSubId.Replace("'", "''") + "' AND AcHeadId = '" + depositRow["AcParentId"].ToString().Replace("'", "''") + "'";
                 decimal debits = ModuleDB.dec(lines.Compute("SUM(Dr)", filter));

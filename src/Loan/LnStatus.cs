@@ -61,7 +61,7 @@ namespace Loan
 
             // Principal: the loan's lines on its head, and the interest on the daily balance.
             DataTable lines = ModuleDB.table(connection, "SELECT Dt, ISNULL(Dr, 0) AS Dr, ISNULL(Cr, 0) AS Cr FROM Voucher"
-                + " WHERE AcSubId = @p0 AND AcMastId = @p1 AND R = 0 AND Dt <= @p2 ORDER BY Dt", acSubId, head, upTo > intUpTo ? upTo : intUpTo);
+                + " WHERE AcSubId = @p0 AND AcMastId = @p1 AND R = 0 AND T = 0 AND Dt <= @p2 ORDER BY Dt", acSubId, head, upTo > intUpTo ? upTo : intUpTo);
             decimal issued = 0, repaid = 0, balance = 0, product = 0;
             DateTime last = DateTime.MinValue;
             object firstIssue = DBNull.Value;
@@ -123,7 +123,7 @@ namespace Loan
             // Interest and charges received and charged, by element.
             DataTable elements = ModuleDB.table(connection, "SELECT VoLoanDet.ElementId, SUM(ISNULL(VoLoanDet.Dr, 0)) AS Dr, SUM(ISNULL(VoLoanDet.Cr, 0)) AS Cr"
                 + " FROM VoLoanDet INNER JOIN BillMast ON BillMast.BillMastId = VoLoanDet.BillMastId"
-                + " WHERE VoLoanDet.AcSubId = @p0 AND VoLoanDet.R = 0 AND BillMast.R = 0 AND BillMast.Dt <= @p1 GROUP BY VoLoanDet.ElementId", acSubId, upTo);
+                + " WHERE VoLoanDet.AcSubId = @p0 AND VoLoanDet.R = 0 AND BillMast.R = 0 AND BillMast.T = 0 AND BillMast.Dt <= @p1 GROUP BY VoLoanDet.ElementId", acSubId, upTo);
             decimal intDue = 0, pIntDue = 0;
             if (config.processInterest)
             {

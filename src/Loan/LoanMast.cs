@@ -102,7 +102,7 @@ namespace Loan
 
         /// The ledger balance of each sub-account on its account up to @p0.
         internal const string ledgerBalance = "(SELECT Voucher.AcMastId, Voucher.AcSubId, SUM(ISNULL(Voucher.Dr, 0) - ISNULL(Voucher.Cr, 0)) AS BAL"
-            + " FROM Voucher WHERE Voucher.R = 0 AND Voucher.Dt <= @p0 GROUP BY Voucher.AcMastId, Voucher.AcSubId) LEDGBALANCE";
+            + " FROM Voucher WHERE Voucher.R = 0 AND Voucher.T = 0 AND Voucher.Dt <= @p0 GROUP BY Voucher.AcMastId, Voucher.AcSubId) LEDGBALANCE";
 
         internal static string balanceCondition(string balCondiString)
         {

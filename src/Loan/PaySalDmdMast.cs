@@ -26,7 +26,7 @@ namespace Loan
                 + " Mem.Account AS MemberNo, MemHd.Pfix AS MemAcPfix, ISNULL(DepoMast.InstAmt, LoanMast.InstAmt) AS InstAmt,"
                 + " ISNULL(DepoMast.InstPrd, 0) AS InstPrd, ISNULL(DepoMast.InstPrdType, 0) AS InstPrdType, ISNULL(ShareMast.PayInstAmt, 0) AS PayInstAmt,"
                 + " (SELECT SUM(ISNULL(Cr, 0) - ISNULL(Dr, 0)) FROM Voucher WHERE Voucher.AcSubId = Sub.AcMastId AND Voucher.AcMastId = Sub.AcParentId"
-                + " AND Voucher.R = 0 AND Voucher.Dt <= @p0) AS Bal"
+                + " AND Voucher.R = 0 AND Voucher.T = 0 AND Voucher.Dt <= @p0) AS Bal"
                 + " FROM AcMast Sub INNER JOIN AcMast Hd ON Hd.AcMastId = Sub.AcParentId"
                 + " LEFT OUTER JOIN LoanMast ON LoanMast.AcMastId = Sub.AcMastId AND LoanMast.R = 0"
                 + " LEFT OUTER JOIN DepoMast ON DepoMast.AcMastId = Sub.AcMastId AND DepoMast.R = 0"

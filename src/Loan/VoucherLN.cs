@@ -36,7 +36,7 @@ namespace Loan
                     continue;
                 }
                 DataTable ledger = ModuleDB.table(transaction, "SELECT SUM(ISNULL(Dr, 0)) AS Dr, SUM(ISNULL(Cr, 0)) AS Cr FROM Voucher"
-                    + " WHERE AcSubId = @p0 AND AcMastId = @p1 AND R = 0 AND Dt <= @p2 AND BillMastId <> @p3", acSubId, loanRow["AcParentId"].ToString(), tranDate, billMast["BillMastId"].ToString());
+                    + " WHERE AcSubId = @p0 AND AcMastId = @p1 AND R = 0 AND T = 0 AND Dt <= @p2 AND BillMastId <> @p3", acSubId, loanRow["AcParentId"].ToString(), tranDate, billMast["BillMastId"].ToString());
                 decimal issued = ModuleDB.dec(ledger.Rows[0]["Dr"]);
                 decimal balance = issued - ModuleDB.dec(ledger.Rows[0]["Cr"]);
                 string filter = "ElementId = '" + LnStatus.Principal + "' AND AcSubId = '" + acSubId.Replace("'", "''") + "'";

@@ -22,7 +22,7 @@ namespace Share
             {
                 string acSubId = line["AcSubId"].ToString(), head = line["AcHeadId"].ToString();
                 decimal balance = ModuleDB.dec(ModuleDB.table(transaction, "SELECT SUM(ISNULL(Cr, 0) - ISNULL(Dr, 0)) FROM Voucher WHERE AcSubId = @p0"
-                    + " AND AcMastId = @p1 AND R = 0 AND Dt <= @p2 AND BillMastId <> @p3", acSubId, head, Convert.ToDateTime(billMast["Dt"]),
+                    + " AND AcMastId = @p1 AND R = 0 AND T = 0 AND Dt <= @p2 AND BillMastId <> @p3", acSubId, head, Convert.ToDateTime(billMast["Dt"]),
                     billMast["BillMastId"].ToString()).Rows[0][0]);
                 string filter = "AcSubId = '" + acSubId.Replace("'", "''") + "' AND AcHeadId = '" + head.Replace("'", "''") + "'";
                 decimal debits = ModuleDB.dec(lines.Compute("SUM(Dr)", filter));
