@@ -2366,6 +2366,54 @@ CREATE TABLE ShareMast (
     PayInstAmt decimal(18,2) DEFAULT 0
 );
 
+-- Code lists that the returns of the loan and share modules group by: castes and categories of
+-- members (AllActId: #SC, #ST, #MINORITY, #SF, #MF, ...), sources of loan funds, and the
+-- coded answers of the returns (PLCodeMast: one list per PLEntityId).
+CREATE TABLE Caste (
+    CasteId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    Name varchar(200),
+    AllActId varchar(50)
+);
+
+CREATE TABLE Category (
+    CategoryId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    Name varchar(200),
+    AllActId varchar(50)
+);
+
+CREATE TABLE LoanSource (
+    AllMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    Name varchar(200),
+    NameK varchar(200),
+    AllActId varchar(50)
+);
+
+CREATE TABLE PLCodeMast (
+    PLCodeMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    PLEntityId varchar(50),
+    StrCode varchar(50),
+    IntCode int,
+    PlCodeName varchar(200),
+    Type int DEFAULT 0
+);
+
+-- How each ledger head is reported in the P20 return (loan, deposit/investment and trade types).
+CREATE TABLE P20AcHdExtra (
+    P20AcHdExtraId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    AcMastId varchar(50),
+    LnP20Type int,
+    LnP20AreaType int,
+    DpInvP20Type int,
+    TradeP20Type int
+);
+
 -- The sub-accounts of each module with their head and master. AcSuperId and AcActId are the
 -- head's; the member (share) account of a loan is MemId.
 CREATE VIEW LoanViewAll AS
