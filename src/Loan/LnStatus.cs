@@ -130,14 +130,15 @@ namespace Loan
                 intDue = Math.Round(product * intRate / 36500, 2);
                 pIntDue = Math.Round(od * pIntRate * odDays / 36500, 2);
             }
-            decimal intRcv = received(elements, IntNormal);
-            row["RunCurTotInt"] = intDue + charged(elements, IntNormal);
+            // Interest is taken in only where the configuration asks for it.
+            decimal intRcv = config.processInterest ? received(elements, IntNormal) : 0;
+            row["RunCurTotInt"] = config.processInterest ? intDue + charged(elements, IntNormal) : 0;
             row["TotIntRcv"] = intRcv;
-            row["BalInt"] = intDue + charged(elements, IntNormal) - intRcv;
-            row["BalPInt"] = pIntDue + charged(elements, IntPenal) - received(elements, IntPenal);
-            row["BalOdInt"] = charged(elements, IntOd) - received(elements, IntOd);
-            row["BalOthrInt"] = charged(elements, IntOtherCharge) - received(elements, IntOtherCharge);
-            row["BalRInt"] = charged(elements, IntRebate) - received(elements, IntRebate);
+            row["BalInt"] = config.processInterest ? intDue + charged(elements, IntNormal) - intRcv : 0;
+            row["BalPInt"] = config.processInterest ? pIntDue + charged(elements, IntPenal) - received(elements, IntPenal) : 0;
+            row["BalOdInt"] = config.processInterest ? charged(elements, IntOd) - received(elements, IntOd) : 0;
+            row["BalOthrInt"] = config.processInterest ? charged(elements, IntOtherCharge) - received(elements, IntOtherCharge) : 0;
+            row["BalRInt"] = config.processInterest ? charged(elements, IntRebate) - received(elements, IntRebate) : 0;
             row["TotalInt"] = (decimal)row["BalInt"] + (decimal)row["BalPInt"] + (decimal)row["BalOdInt"] + (decimal)row["BalOthrInt"];
             decimal others = 0;
             if (config.processOtherCharges)

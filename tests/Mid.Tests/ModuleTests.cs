@@ -85,6 +85,10 @@ namespace Mid.Tests
             Assert.Equal(366.85m, status["BalInt"]);
             Assert.Equal(6.79m, status["BalPInt"]);
 
+            // Without interest processing no interest is shown.
+            config.processInterest = false;
+            Assert.Equal(0m, new Loan.LnStatus().getLnStatusByID("LN7", config, "L01", "2024-01-01").Tables[0].Rows[0]["BalInt"]);
+
             // Before any instalment falls due nothing is overdue.
             config.lnStatusUpToDate = "2024-03-30";
             Assert.Equal(0m, new Loan.LnStatus().getLoanTotOD("LN7", config, "L01", "2024-01-01"));
