@@ -22,7 +22,7 @@ namespace Mid.Tests
         }
 
         /// A head and a sub-account under it (AcMast).
-        private void account(string id, string parent, string superId, string actId, string number, string party)
+        private static void account(TestDatabase db, string id, string parent, string superId, string actId, string number, string party)
         {
             db.Execute("INSERT INTO AcMast (AcMastId, LocID, Account, Name, AcParentId, AcSuperId, AcActId, PartyMastId, AcOpenDt, IsClosed) VALUES ('"
                 + id + "', 'L01', '" + number + "', 'Name " + number + "', " + (parent == null ? "NULL" : "'" + parent + "'") + ", '" + superId + "', '"
@@ -30,7 +30,7 @@ namespace Mid.Tests
         }
 
         /// A posted voucher of one line on the sub-account, with its element line.
-        private void voucher(string id, string date, string head, string sub, decimal dr, decimal cr, string detTable, string element)
+        private static void voucher(TestDatabase db, string id, string date, string head, string sub, decimal dr, decimal cr, string detTable, string element)
         {
             db.Execute("INSERT INTO BillMast (BillMastId, LocID, Dt) VALUES ('" + id + "', 'L01', '" + date + "')");
             if (element == LnStatusPrincipal || element == null)
@@ -46,32 +46,32 @@ namespace Mid.Tests
         /// Member P7 with shares (SH7), a loan (LN7: 12 000 issued on 1 Jan 2024 at 12%, two
         /// instalments of 6 000 due 31 Mar and 30 Jun, 2 000 repaid and 100 interest received on
         /// 15 Apr) and a savings deposit (SB7: 5 000 in, 1 500 out).
-        private void member7()
+        internal static void member7(TestDatabase db)
         {
             if (db.Scalar("SELECT count(*) FROM AcMast WHERE AcMastId = 'LN7'").ToString() != "0")
                 return;
-            account("HLN", null, Constants.ACMASLOANSASSET, "#LPL", "Personal loans", null);
-            account("HSB", null, Constants.ACMASDEPOSITLIABILITIES, "#SB", "Savings", null);
-            account("HSH", null, Constants.ACMASSHARECAPITAL, "#ACLASSSHARE", "A class shares", null);
-            account("SH7", "HSH", Constants.ACMASSHARECAPITAL, "#ACLASSSHARE", "M7", "P7");
-            account("LN7", "HLN", Constants.ACMASLOANSASSET, "#LPL", "PL7", "P7");
-            account("SB7", "HSB", Constants.ACMASDEPOSITLIABILITIES, "#SB", "SB7", "P7");
+            account(db, "HLN", null, Constants.ACMASLOANSASSET, "#LPL", "Personal loans", null);
+            account(db, "HSB", null, Constants.ACMASDEPOSITLIABILITIES, "#SB", "Savings", null);
+            account(db, "HSH", null, Constants.ACMASSHARECAPITAL, "#ACLASSSHARE", "A class shares", null);
+            account(db, "SH7", "HSH", Constants.ACMASSHARECAPITAL, "#ACLASSSHARE", "M7", "P7");
+            account(db, "LN7", "HLN", Constants.ACMASLOANSASSET, "#LPL", "PL7", "P7");
+            account(db, "SB7", "HSB", Constants.ACMASDEPOSITLIABILITIES, "#SB", "SB7", "P7");
             db.Execute("INSERT INTO LoanMast (LoanMastId, LocID, AcMastId, AcParentId, MemId, SancAmt, SancDt, DueDt, IntRate, PIntRate, NpaLnCode)"
                 + " VALUES ('LM7', 'L01', 'LN7', 'HLN', 'SH7', 12000, '2024-01-01', '2024-06-30', 12, 2, 'C')");
             db.Execute("INSERT INTO RPayDet (RPayDetId, AcMastId, DueDt, Principal, Interest) VALUES ('R71', 'LN7', '2024-03-31', 6000, 0), ('R72', 'LN7', '2024-06-30', 6000, 0)");
             db.Execute("INSERT INTO DepoMast (DepoMastId, LocID, AcMastId, AcParentId, IntRate, IntFromDt, LnAcMastId) VALUES ('DM7', 'L01', 'SB7', 'HSB', 4, '2024-01-01', 'LN7')");
-            voucher("B71", "2024-01-01", "HLN", "LN7", 12000, 0, "VoLoanDet", LnStatusPrincipal);
-            voucher("B72", "2024-04-15", "HLN", "LN7", 0, 2000, "VoLoanDet", LnStatusPrincipal);
-            voucher("B73", "2024-04-15", "HIN", "LN7", 0, 100, "VoLoanDet", "#INT-NORMAL");
-            voucher("B74", "2024-01-01", "HSH", "SH7", 0, 1000, "VoShareDet", LnStatusPrincipal);
-            voucher("B75", "2024-02-01", "HSB", "SB7", 0, 5000, "VoDepoDet", LnStatusPrincipal);
-            voucher("B76", "2024-03-01", "HSB", "SB7", 1500, 0, "VoDepoDet", LnStatusPrincipal);
+            voucher(db, "B71", "2024-01-01", "HLN", "LN7", 12000, 0, "VoLoanDet", LnStatusPrincipal);
+            voucher(db, "B72", "2024-04-15", "HLN", "LN7", 0, 2000, "VoLoanDet", LnStatusPrincipal);
+            voucher(db, "B73", "2024-04-15", "HIN", "LN7", 0, 100, "VoLoanDet", "#INT-NORMAL");
+            voucher(db, "B74", "2024-01-01", "HSH", "SH7", 0, 1000, "VoShareDet", LnStatusPrincipal);
+            voucher(db, "B75", "2024-02-01", "HSB", "SB7", 0, 5000, "VoDepoDet", LnStatusPrincipal);
+            voucher(db, "B76", "2024-03-01", "HSB", "SB7", 1500, 0, "VoDepoDet", LnStatusPrincipal);
         }
 
         [Fact]
         public void LoanStatusComesFromTheVouchersAndTheSchedule()
         {
-            member7();
+            member7(db);
             Loan.LnStatusConfig config = new Loan.LnStatusConfig();
             config.lnStatusUpToDate = "2024-05-01";
             DataRow status = new Loan.LnStatus().getLnStatusByID("LN7", config, "L01", "2024-01-01").Tables[0].Rows[0];
@@ -97,7 +97,7 @@ namespace Mid.Tests
         [Fact]
         public void DcbSplitsDemandAndCollectionOverThePeriod()
         {
-            member7();
+            member7(db);
             Loan.LnStatusConfig config = new Loan.LnStatusConfig();
             config.lnStatusUpToDate = "2024-06-30";
             DataSet dcb = new Loan.LnDcB().getDCB("LoanViewAll.AcMastId = 'LN7'", "2024-04-01", "2024-06-30", "1=1", null, config, "L01", "2024-04-01", "2024-01-01");
@@ -112,7 +112,7 @@ namespace Mid.Tests
         [Fact]
         public void DepositShareAndLienFigures()
         {
-            member7();
+            member7(db);
             DataSet deposits = new Deposit.DpStatus().getDepositMastStatusByCondi("DepositViewAll.PartyMastId = 'P7'", "LEDGBALANCE.BAL<>0", "2024-06-01", null, false, "2024-04-01");
             Assert.Equal(3500m, deposits.Tables[0].Rows[0]["BAL"]);
             DataSet lien = new Deposit.DpStatus().getLeanedLoanAcListWithBal("SB7", "2024-06-01", "2024-04-01");
@@ -125,7 +125,7 @@ namespace Mid.Tests
         [Fact]
         public void LoanLineBeyondSanctionOrBalanceIsRefused()
         {
-            member7();
+            member7(db);
             VoucherMidDS ds = new MidDSCollection().getVoucherMidDS();
             DataRow bill = ds.Tables["Billmast"].NewRow();
             bill["BillMastId"] = "B79";
