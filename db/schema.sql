@@ -2598,3 +2598,25 @@ BEGIN
            END
         USING to_char(tdt, 'YYYY-MM-DD'), yrstartdt, ctrlimitamount;
 END $$;
+
+-- Customers as the TDS documents and other lists read them (issue 4, branch masters2).
+-- The live customers with the number of their member (share) account: MemberNo and MemShortAc
+-- the member account, MemNoPfix/MemNoVcno/MemNoSfix its number's parts, MemHdPfix the prefix of
+-- its head.
+CREATE VIEW PartyList AS
+SELECT Party.*, Mem.Account AS MemberNo, Mem.Account AS MemShortAc, Mem.Pfix AS MemNoPfix, Mem.Vcno AS MemNoVcno,
+    Mem.Sfix AS MemNoSfix, MemHd.Pfix AS MemHdPfix
+FROM PartyMast Party
+    LEFT OUTER JOIN AcMast Mem ON Mem.AcMastId = Party.MemId
+    LEFT OUTER JOIN AcMast MemHd ON MemHd.AcMastId = Mem.AcParentId
+WHERE Party.R = 0;
+
+-- The live customers with their member account and the names of their area, occupation and
+-- designation.
+CREATE VIEW PartyAll AS
+SELECT PartyList.*, Area.Name AS AreaName, Area.NameK AS AreaNameK, Occupation.Name AS OccupationName,
+    Designation.Name AS DesignationName
+FROM PartyList
+    LEFT OUTER JOIN AllMast Area ON Area.AllMastId = PartyList.AreaId
+    LEFT OUTER JOIN AllMast Occupation ON Occupation.AllMastId = PartyList.OccupationId
+    LEFT OUTER JOIN AllMast Designation ON Designation.AllMastId = PartyList.DesignationId;

@@ -89,7 +89,7 @@ namespace Mid
             bool isValidated = true;
 
             DataRow drVoTrTypeMast = voTrTypeDS.Tables["VoTrType"].Rows[0];
-            string strVoTrTypeIdByName = getVoTrTypeIdByName(Utility.CleanString(drVoTrTypeMast["Name"].ToString()));
+            string strVoTrTypeIdByName = getVoTrTypeIdByName(drVoTrTypeMast["Name"].ToString().Trim());
             if (strVoTrTypeIdByName != null && strVoTrTypeIdByName != string.Empty)
             {
                 if (strVoTrTypeIdByName != drVoTrTypeMast["VoTrTypeId"].ToString())

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 
@@ -9,9 +10,10 @@ using Xunit;
 
 namespace Mid.Tests
 {
-    /// The masters of the numbered-masters issue: notices, report formats and items, document
-    /// issues and interest amendments, through their public classes as the user interface calls
-    /// them.
+    /// The masters of the numbered-masters issue: notices, report formats and items (and the
+    /// report-definition lists of MidReportHelper), document issues, interest amendments, voucher
+    /// transaction types and TDS documents, through their public classes as the user interface
+    /// calls them.
     [Collection("Database")]
     public class NumberedMasterTests
     {
@@ -48,6 +50,11 @@ namespace Mid.Tests
         private static DataRow single(DataSet ds)
         {
             return Assert.Single(ds.Tables[0].Rows.Cast<DataRow>());
+        }
+
+        private static string[] values(DataSet ds, string column)
+        {
+            return ds.Tables[0].Rows.Cast<DataRow>().Select(r => r[column].ToString()).ToArray();
         }
 
         #region Notices
@@ -210,6 +217,62 @@ namespace Mid.Tests
 
         #endregion
 
+        #region Report-definition lists
+
+        [Fact]
+        public void ReportItemsListTheirAccountsThroughTheLinesTheyAreComputedFrom()
+        {
+            db.Execute("INSERT INTO AcMast (AcMastId, Account, Name, Type, AcActId, DrCr, BalSheet, AcParentId) VALUES " +
+                "('RH-CASH', 'Cash', 'Cash', 2, '#CASH', 1, 1, 'RH-GRP'), ('RH-BK1', 'Bank one', 'Bank one', 2, '#BANK', 1, 1, 'RH-GRP'), " +
+                "('RH-BK2', 'Bank two', 'Bank two', 2, '#BANK', 1, 1, 'RH-GRP')");
+            // A heading without an item over the cash and bank lines, a total of those two lines and
+            // a total of the heading.
+            RepMastDS format = new RepMastDS();
+            newRow(format, "RepMast", "RepMastID", "RH", "Name", "Cash position");
+            string[,] lines = { { "RH0", null, "RH1" }, { "RH1", "RHI1", "RH1.1" }, { "RH2", "RHI2", "RH1.2" }, { "RH3", "RHI3", "RH2" }, { "RH4", "RHI4", "RH3" } };
+            for (int i = 0; i < lines.GetLength(0); i++)
+            {
+                newRepDet(format, lines[i, 0], lines[i, 0], 0, lines[i, 1], null, i + 1);
+                format.Tables["RepDet"].Rows[i]["Pname"] = lines[i, 2];
+            }
+            Assert.True(new RepMast().insert(format, new ErrorData()));
+            RepItemMast repItem = new RepItemMast();
+            RepItemDS item = newRepItem("RHI1", "Cash", "RH");
+            newRepItemDet(item, "RHD1", 1, "RH-CASH", null);
+            Assert.True(repItem.insert(item, new ErrorData()));
+            item = newRepItem("RHI2", "Banks", "RH");
+            newRepItemDet(item, "RHD2", 1, "RH-BK1", null);
+            newRepItemDet(item, "RHD3", 1, "RH-BK2", null);
+            Assert.True(repItem.insert(item, new ErrorData()));
+            item = newRepItem("RHI3", "Cash and banks", "RH");
+            newRepItemDet(item, "RHD4", 2, null, "RH1");
+            newRepItemDet(item, "RHD5", 2, null, "RH2");
+            Assert.True(repItem.insert(item, new ErrorData()));
+            item = newRepItem("RHI4", "Under the heading", "RH");
+            newRepItemDet(item, "RHD6", 2, null, "RH0");
+            Assert.True(repItem.insert(item, new ErrorData()));
+
+            MidReportHelper helper = new MidReportHelper();
+            DataSet reportLines = helper.getRepItemListByReportMastID("RH");
+            Assert.Equal(new[] { "RH0", "RH1", "RH2", "RH3", "RH4" }, values(reportLines, "RepDetID"));
+            Assert.True(reportLines.Tables[0].Columns.Contains("BalRound"));
+            Assert.Equal(new[] { "RH0", "RH1", "RH2" }, values(helper.getRepItemList("Pname LIKE 'RH1%'"), "RepDetID"));
+
+            Assert.Equal(new[] { "RH-BK1", "RH-BK2" }, values(helper.getRepItAcList("RHI2", false), "AcmastId"));
+            // Each account is tagged with the item asked for and the item line it came through.
+            DataSet total = helper.getRepItAcList("RHI3", false);
+            Assert.Equal(new[] { "RH-CASH", "RH-BK1", "RH-BK2" }, values(total, "AcmastId"));
+            Assert.Equal(new[] { "RHD4", "RHD5", "RHD5" }, values(total, "RepItemDetID"));
+            Assert.All(values(total, "RepItemMastID"), id => Assert.Equal("RHI3", id));
+            Assert.Equal(new[] { "RH-CASH", "RH-BK1", "RH-BK2" }, values(helper.getRepItAcList("RHI4", false), "AcmastId"));
+
+            Assert.Equal(new[] { "RHI1", "RHI2", "RHI2", "RHI3", "RHI3", "RHI3", "RHI4", "RHI4", "RHI4" },
+                values(helper.getRepItAcListByRepMastID("RH"), "RepItemMastID"));
+            Assert.Equal(new[] { "RH-CASH", "RH-BK1", "RH-BK2" }, values(helper.getRepItAcListByFilterCondiString("RepDetId IN ('RH1', 'RH2')"), "AcmastId"));
+        }
+
+        #endregion
+
         #region Document issues
 
         private static DocIssueRegDS newIssue(string id, int docType, string acSubID, string ledgerSlNo)
@@ -299,6 +362,163 @@ namespace Mid.Tests
             Assert.Equal("11", db.Scalar("SELECT RefNo FROM IntAmend WHERE IntAmendId = 'IA1'"));
             Assert.True(amend.delete(ds, new ErrorData()));
             Assert.Empty(amend.getIntAmendStatus("LN-2").Tables[0].Rows);
+        }
+
+        #endregion
+        #region Voucher transaction types
+
+        private static VoTrTypeDS newTrType(string id, string name, string groupID, string acActID)
+        {
+            VoTrTypeDS ds = new VoTrTypeDS();
+            newRow(ds, "VoTrType", "VoTrTypeId", id, "Name", name, "VoParentId", groupID);
+            if (acActID != null)
+                newRow(ds, "VoTrAc", "VoTrAcID", id + "A", "VoTrTypeId", id, "AcActID", acActID);
+            return ds;
+        }
+
+        [Fact]
+        public void VoucherTransactionTypesTakeTheirGroupsSideAndAreListedPerAccount()
+        {
+            db.Execute("INSERT INTO VoTrType (VoTrTypeId, Name, Type, VoSuperId, DrCr, VoActId, PrintOrder, LocId, PhId, Mid, EDT) VALUES " +
+                "('VG1', 'Receipts', 1, '#RCPT', 2, '#SBGRP', 1, 'L01', 'PH01', 'M1', now()), ('VG2', 'Payments', 1, '#PAY', 1, '#SBGRP', 2, 'L01', 'PH01', 'M1', now()), " +
+                "('VG3', 'General', 1, '#GEN', 2, '#GENERAL', 3, 'L01', 'PH01', 'M1', now()), ('VG4', 'Common', 1, '#COM', 1, '#HASSUBCOMMON', 4, 'L01', 'PH01', 'M1', now())");
+            db.Execute("INSERT INTO AcMast (AcMastId, Account, Name, Type, AcActId, HasSubAc) VALUES ('VT-SB', 'Savings', 'Savings', 2, '#VTSB', 1), ('VT-RENT', 'Rent', 'Rent', 2, '#VTRENT', 0)");
+            VoTrType trType = new VoTrType();
+            Assert.True(trType.insert(newTrType("VT1", "Cash deposit", "VG1", "#VTSB"), new ErrorData()));
+            Assert.True(trType.insert(newTrType("VT2", "Member's withdrawal", "VG2", "#VTSB"), new ErrorData()));
+            ErrorData errorData = new ErrorData();
+            Assert.False(trType.insert(newTrType("VT3", "Member's withdrawal", "VG1", null), errorData));
+            Assert.Equal("Duplicate Name,Verify", errors(errorData));
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM VoTrType WHERE VoTrTypeId = 'VT3'"));
+
+            // A type takes the side (DrCr) and the super id of its group.
+            DataRow deposit = single(trType.getByID("VT1"));
+            Assert.Equal(2, Convert.ToInt32(deposit["Type"]));
+            Assert.Equal(2, Convert.ToInt32(deposit["DrCr"]));
+            Assert.Equal("#RCPT", deposit["VoSuperId"]);
+            Assert.Equal("VT2", trType.getVoTrTypeIdByName("Member's withdrawal"));
+            Assert.Equal("VT1", single(trType.getVoTrTypeListByParentID("VG1"))["VoTrTypeId"]);
+            Assert.Equal(new[] { "VT1", "VT2" }, values(trType.getVoTrTypeList("VoParentId LIKE 'VG%' ORDER BY VoTrTypeId"), "VoTrTypeId"));
+            string[] groups = values(trType.getVoTrTypeParentList(), "VoTrTypeId");
+            Assert.Subset(new HashSet<string>(groups), new HashSet<string> { "VG1", "VG2", "VG3", "VG4" });
+            Assert.DoesNotContain("VT1", groups);
+
+            // Receipts (#1) offer the credit groups of the account's kind, payments (#2) the debit
+            // ones; an account with sub-accounts may add the common groups, and an account of a kind
+            // no type is linked to gets the general groups.
+            Assert.Equal("VG1", single(trType.getVoTrTypeGrpList("VT-SB", "#1"))["VoTrTypeId"]);
+            Assert.Equal("VG2", single(trType.getVoTrTypeGrpList("VT-SB", "#2"))["VoTrTypeId"]);
+            Assert.Equal(new[] { "VG1", "VG2" }, values(trType.getVoTrTypeGrpList("VT-SB", "#3"), "VoTrTypeId"));
+            Assert.Contains("VG4", values(trType.getVoTrTypeGrpListWithCommon("VT-SB", "#3"), "VoTrTypeId"));
+            Assert.Contains("VG3", values(trType.getVoTrTypeGrpList("VT-RENT", "#1"), "VoTrTypeId"));
+
+            VoTrTypeDS ds = new VoTrTypeDS();
+            trType.fillByID(ds, "VT1");
+            Assert.Single(ds.Tables["VoTrAc"].Rows);
+            ds.Tables["VoTrType"].Rows[0]["Name"] = "Cash deposit at counter";
+            Assert.True(trType.update(ds, new ErrorData()));
+            Assert.Equal("Cash deposit at counter", single(trType.getentityproperty("VT1"))["Name"]);
+            Assert.True(trType.delete(ds, new ErrorData()));
+            Assert.Null(trType.getVoTrTypeIdByName("Cash deposit at counter"));
+            Assert.Equal("VG2", single(trType.getVoTrTypeGrpList("VT-SB", "#3"))["VoTrTypeId"]);
+        }
+
+        #endregion
+
+        #region TDS documents
+
+        /// The customers of the TDS forms: a senior citizen who is a member, a trust, a second
+        /// senior citizen, a young customer and one without a PAN.
+        private void taxCustomers()
+        {
+            db.Execute("INSERT INTO TDSFormType (TDSFormTypeId, IntCode, TDSFormTypeName) VALUES ('TF1', 1, 'Form 15G'), ('TF2', 2, 'Form 15H'), ('TF3', 3, 'Form 80G') ON CONFLICT DO NOTHING");
+            db.Execute("INSERT INTO ConfigMast (ConfigMastId, Name, NumValue) VALUES ('#CM401', 'Senior citizen age', 60) ON CONFLICT DO NOTHING");
+            db.Execute("INSERT INTO AcMast (AcMastId, Account, Name, Type, Pfix, AcParentId, PartyMastId) VALUES ('TX-SHARE', 'Share capital', 'Share capital', 2, 'A', NULL, NULL), " +
+                "('TX-SH1', 'A7', 'Ravi', 3, NULL, 'TX-SHARE', 'TX-P1') ON CONFLICT DO NOTHING");
+            db.Execute("INSERT INTO PartyMast (PartyMastId, PartyNo, Name, PanNo, BirthDt, MemId, OrgTypeId, Vcno) VALUES " +
+                "('TX-P1', 'C1', 'Ravi', 'ABCDE1234F', '1950-05-10', 'TX-SH1', NULL, 1), ('TX-P2', 'C2', 'Temple trust', 'TRUST1234T', NULL, NULL, '#INSTITUTIONS', 2), " +
+                "('TX-P3', 'C3', 'Meena', 'MEENA1234M', '1955-01-01', NULL, NULL, 3), ('TX-P4', 'C4', 'Young', 'YOUNG1234Y', '1990-01-01', NULL, NULL, 4), " +
+                "('TX-P5', 'C5', 'No PAN', NULL, NULL, NULL, NULL, 5) ON CONFLICT DO NOTHING");
+        }
+
+        private static TDSDocMDS newForm(string id, string partyID, int formType, string received, string yearStart, decimal amount)
+        {
+            TDSDocMDS ds = new TDSDocMDS();
+            DateTime start = DateTime.Parse(yearStart);
+            newRow(ds, "TDSDocM", "TDSDocMID", id, "PartyMastId", partyID, "FormType", formType, "Dt", DateTime.Parse(received),
+                "FYSdt", start, "FYEdt", start.AddYears(1).AddDays(-1), "Amount", amount);
+            return ds;
+        }
+
+        [Fact]
+        public void TaxFormsAreKeptOncePerCustomerAndYearAndListed()
+        {
+            taxCustomers();
+            TDSDocM tds = new TDSDocM();
+            Assert.True(tds.insert(newForm("TX1", "TX-P1", 2, "2023-06-01", "2023-04-01", 150000), new ErrorData()));
+            Assert.True(tds.insert(newForm("TX2", "TX-P1", 2, "2024-05-20", "2024-04-01", 180000), new ErrorData()));
+            Assert.True(tds.insert(newForm("TX3", "TX-P3", 2, "2024-05-25", "2024-04-01", 90000), new ErrorData()));
+            Assert.True(tds.insert(newForm("TX4", "TX-P2", 3, "2024-05-21", "2024-04-01", 0), new ErrorData()));
+            Assert.Throws<Exception>(() => tds.insert(newForm("TX5", "TX-P1", 2, "2024-07-01", "2024-04-01", 1), new ErrorData()));
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM TDSDocM WHERE TDSDocMId = 'TX5'"));
+
+            // A 15H form counts in its own year; an 80G form in any year; the customer may be found
+            // through an account.
+            Assert.True(tds.isFormReceived("TX-P1", null, "2024-06-01"));
+            Assert.True(tds.isFormReceived(null, "TX-SH1", "2024-06-01"));
+            Assert.False(tds.isFormReceived("TX-P1", null, "2022-06-01"));
+            Assert.True(tds.isFormReceived("TX-P2", null, "2022-06-01"));
+            Assert.False(tds.isFormReceived("TX-P4", null, "2024-06-01"));
+
+            Assert.Equal("Form 80G", single(tds.getTDSDocMList("TDSDocM.PartyMastId = 'TX-P2'"))["TDSFormTypeName"]);
+            string thisYear = "TDSDocM.FormType = 2 AND TDSDocM.FYSdt = '2024-04-01'";
+            DataSet received = tds.getTDSFormReceivedList(thisYear);
+            Assert.Equal(new[] { "C1", "C3" }, values(received, "PartyNo"));
+            Assert.Equal("A7", received.Tables[0].Rows[0]["MemberNo"]);
+            Assert.Equal("A", received.Tables[0].Rows[0]["MemHdPfix"]);
+            Assert.Equal("TX-P3", single(tds.getTDSFormComparisonList(thisYear, "TDSDocM.FormType = 2 AND TDSDocM.FYSdt = '2023-04-01'"))["PartyMastId"]);
+            DataRow basic = single(tds.getITBasicDetails("PartyMast.PartyMastId = 'TX-P1'", 2, "2024-04-01", "2025-03-31", "2024-04-01", "2025-03-31", "2020-04-01"));
+            Assert.Equal(180000m, basic["Amount"]);
+            Assert.Equal(1L, basic["PvYrFormCount"]);
+            Assert.Equal(150000m, basic["PvYrAmount"]);
+
+            TDSDocMDS ds = new TDSDocMDS();
+            tds.fillByID(ds, "TX3");
+            ds.Tables["TDSDocM"].Rows[0]["Amount"] = 95000m;
+            Assert.True(tds.update(ds, new ErrorData()));
+            Assert.Equal(95000m, single(tds.getentityproperty("TX3"))["Amount"]);
+            Assert.True(tds.delete(ds, new ErrorData()));
+            Assert.False(tds.isFormReceived("TX-P3", null, "2024-06-01"));
+        }
+
+        [Fact]
+        public void ATaxFormNeedsAPanAndTheRightCustomerAndYear()
+        {
+            taxCustomers();
+            TDSDocM tds = new TDSDocM();
+            string[] refused =
+            {
+                refusal(tds, newForm("TXE1", "TX-P5", 2, "2024-05-21", "2024-04-01", 0)),
+                refusal(tds, newForm("TXE2", "TX-P4", 2, "2024-05-21", "2024-04-01", 0)),
+                refusal(tds, newForm("TXE3", "TX-P3", 3, "2024-05-21", "2024-04-02", 0)),
+                refusal(tds, newForm("TXE4", "TX-P3", 2, "2024-05-21", "2023-04-01", 0)),
+            };
+            Assert.Equal(new[]
+            {
+                "PAN NO. IS not found for this customer, So without PAN Form 15H/15G/80G Receive is restriceted|" +
+                    "Form NO.15H Applicable only for Senior Citizen,In this Customer Master Date of birth not mentioned, So without DOB Form 15H Receive is restriceted",
+                "Form No.15H Only for Senior Citizen,This Customer Age is not fullfilling Senior Citizen Age Limit",
+                "Received for the period(Fin.Year) Start date is not valid,Verify |80G Applicable only for INSTITUTION,Verify Customer Master organisation type",
+                "Previous financial period entry is restricted,Verify ",
+            }, refused);
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM TDSDocM WHERE TDSDocMId LIKE 'TXE%'"));
+        }
+
+        private static string refusal(TDSDocM tds, TDSDocMDS form)
+        {
+            ErrorData errorData = new ErrorData();
+            Assert.False(tds.insert(form, errorData));
+            return errors(errorData);
         }
 
         #endregion
