@@ -2207,6 +2207,101 @@ CREATE TABLE AcAct (
     R smallint NOT NULL DEFAULT 0
 );
 
+-- The order, AMC and module details of an Mkt_ sub-account (Mid.DS.Mkt_SubAcDS).
+CREATE TABLE Mkt_OrdDet (
+    Mkt_OrdDetId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    AcMastId varchar(50),
+    PayToPartyID varchar(50),
+    VoAcMastID varchar(50),
+    VoAcHeadID varchar(50),
+    VoAcSubID varchar(50)
+);
+
+CREATE TABLE Mkt_AmcDet (
+    Mkt_AmcDetId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    AcMastId varchar(50),
+    ContractCode varchar(50),
+    ConPartyID varchar(50),
+    StartDt datetime,
+    IsSubContract int DEFAULT 0
+);
+
+CREATE TABLE Mkt_Module (
+    Mkt_ModuleId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    AcMastId varchar(50),
+    ModuleID varchar(50)
+);
+
+-- The masters whose local-language names MIScClass keeps (AcMast, AllMast, PinMast), the
+-- documents it lists (DocMast) and the entries waiting to be undone (UndoRule).
+CREATE TABLE PinMast (
+    PinMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    PhId varchar(50),
+    EDt datetime,
+    Post varchar(200),
+    PostK varchar(200),
+    PinCode varchar(20)
+);
+
+CREATE TABLE DocMast (
+    DocMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    Type int DEFAULT 0,
+    PhId varchar(50),
+    EDt datetime,
+    DocName varchar(200)
+);
+
+CREATE TABLE UndoRule (
+    UndoRuleId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    FactId varchar(50),
+    mid varchar(50),
+    Reason varchar(500),
+    EDT datetime,
+    UN varchar(50)
+);
+
+-- Securities given out against loan accounts (the loan module's; created here only where that
+-- module has not created it).
+CREATE TABLE IF NOT EXISTS SecurityOut (
+    SecurityOutId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    TNo varchar(30),
+    BillMastId varchar(50),
+    AcMastId varchar(50),
+    AcHeadId varchar(50),
+    Dt datetime
+);
+
 -- Tables of other modules that the account lists read; each is created here only where its
 -- module has not created it.
 -- Branches and sections (locations).

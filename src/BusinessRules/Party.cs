@@ -22,7 +22,7 @@ namespace BusinessRules
         /// The PAN of the customer; empty where it has none.
         public string getPanNO(string partyMastId, IDbTransaction transaction)
         {
-            return value(transaction, "SELECT PanNo FROM PartyMast WHERE PartyMastId = @p0", partyMastId);
+            return new Common.PartyDB().getPanNO(partyMastId, null, transaction);
         }
 
         /// The customer of the account.
