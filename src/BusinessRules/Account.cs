@@ -194,7 +194,7 @@ namespace BusinessRules
             List<object> values = new List<object>();
             string sql = "SELECT Account.AcMastId, Account.AcParentId, Account.Account, Account.Accountk, Account.AcActId, "
                 + "ISNULL(RandD.Dr, 0) AS Dr, ISNULL(RandD.Cr, 0) AS Cr FROM Account LEFT OUTER JOIN "
-                + periodSums("AcSubSum.AcMastId", fromDate, toDate, locId, secId, values) + " AS RandD ON RandD.AcMastId = Account.AcMastId"
+                + periodSums(fromDate, toDate, locId, secId, values) + " AS RandD ON RandD.AcMastId = Account.AcMastId"
                 + " WHERE Account.AcMastId IN (" + (acMastIdInList ?? "''") + ") ORDER BY Account.PrintOrder, Account.Account";
             return query(null, null, sql, values.ToArray());
         }
@@ -209,7 +209,7 @@ namespace BusinessRules
                 + "Account.AcParentNameK AS AcHeadK, Account.AcActId, Account.AcSuperId, Account.Pname, Account.PrintOrder, "
                 + "Account.DrCr, Account.BalSheet, ISNULL(" + Settings.dbFuncPfix + "AcOpBal(Account.AcMastId, @p0, @p1, @p2, @p3), 0) AS OpBal, "
                 + "ISNULL(RandD.Dr, 0) AS Dr, ISNULL(RandD.Cr, 0) AS Cr FROM Account LEFT OUTER JOIN "
-                + periodSums("AcSubSum.AcMastId", fromDate, toDate, locId, secId, values) + " AS RandD ON RandD.AcMastId = Account.AcMastId"
+                + periodSums(fromDate, toDate, locId, secId, values) + " AS RandD ON RandD.AcMastId = Account.AcMastId"
                 + " WHERE Account.Type = 2";
             if (acParentId != null)
             {
@@ -283,11 +283,11 @@ namespace BusinessRules
 
         #region SQL
 
-        /// The Dr and Cr sums per the column grouped of the posted lines from one date to the other.
-        private static string periodSums(string groupColumn, string fromDate, string toDate, string locId, string secId, List<object> values)
+        /// The Dr and Cr sums per ledger account of the posted lines from one date to the other.
+        private static string periodSums(string fromDate, string toDate, string locId, string secId, List<object> values)
         {
-            return "(SELECT " + groupColumn + ", SUM(AcSubSum.Dr) AS Dr, SUM(AcSubSum.Cr) AS Cr FROM AcSubSum WHERE 1 = 1"
-                + periodCondi(fromDate, toDate, locId, secId, values) + " GROUP BY " + groupColumn + ")";
+            return "(SELECT AcSubSum.AcMastId, SUM(AcSubSum.Dr) AS Dr, SUM(AcSubSum.Cr) AS Cr FROM AcSubSum WHERE 1 = 1"
+                + periodCondi(fromDate, toDate, locId, secId, values) + " GROUP BY AcSubSum.AcMastId)";
         }
 
         private static string periodCondi(string fromDate, string toDate, string locId, string secId, List<object> values)
