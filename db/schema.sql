@@ -2287,21 +2287,6 @@ CREATE TABLE UndoRule (
     UN varchar(50)
 );
 
--- Securities given out against loan accounts (the loan module's; created here only where that
--- module has not created it).
-CREATE TABLE IF NOT EXISTS SecurityOut (
-    SecurityOutId varchar(50) NOT NULL PRIMARY KEY,
-    R smallint NOT NULL DEFAULT 0,
-    T smallint NOT NULL DEFAULT 0,
-    LocID varchar(50),
-    EDt datetime,
-    TNo varchar(30),
-    BillMastId varchar(50),
-    AcMastId varchar(50),
-    AcHeadId varchar(50),
-    Dt datetime
-);
-
 -- Tables of other modules that the account lists read; each is created here only where its
 -- module has not created it.
 -- Branches and sections (locations).
@@ -2571,3 +2556,18 @@ BEGIN
            END
         USING to_char(tdt, 'YYYY-MM-DD'), yrstartdt, ctrlimitamount;
 END $$;
+
+-- Securities given out against loan accounts: the loan module's table, which SubAcMaintenance
+-- updates; created here only where that module's part of this file has not created it.
+CREATE TABLE IF NOT EXISTS SecurityOut (
+    SecurityOutId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    TNo varchar(30),
+    BillMastId varchar(50),
+    AcMastId varchar(50),
+    AcHeadId varchar(50),
+    Dt datetime
+);
