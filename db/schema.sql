@@ -2559,15 +2559,6 @@ END $$;
 
 -- Securities given out against loan accounts: the loan module's table, which SubAcMaintenance
 -- updates; created here only where that module's part of this file has not created it.
-CREATE TABLE IF NOT EXISTS SecurityOut (
-    SecurityOutId varchar(50) NOT NULL PRIMARY KEY,
-    R smallint NOT NULL DEFAULT 0,
-    T smallint NOT NULL DEFAULT 0,
-    LocID varchar(50),
-    EDt datetime,
-    TNo varchar(30),
-    BillMastId varchar(50),
-    AcMastId varchar(50),
-    AcHeadId varchar(50),
-    Dt datetime
-);
+CREATE TABLE IF NOT EXISTS SecurityOut (SecurityOutId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0, LocID varchar(50), EDt datetime, TNo varchar(30), BillMastId varchar(50),
+    AcMastId varchar(50), AcHeadId varchar(50), Dt datetime);
