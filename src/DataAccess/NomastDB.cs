@@ -75,11 +75,18 @@ namespace DataAccess
         }
 
         /// Gives an account row (AcMast) the next number of its series: Vcno, and Account made
-        /// of the series' prefix, the number and its suffix.
+        /// of the series' prefix, the number and its suffix; a number entered by hand stays.
         public Number createNewAccountNumber(DataRow acMastRow, IDbTransaction transaction, DataBase dataBase)
         {
             string noMastId = acMastRow["NomastId"].ToString();
             Number number = getNoConfig(noMastId, DateTime.Today, acMastRow["LocId"].ToString(), transaction, dataBase);
+            if (acMastRow.Table.Columns.Contains("NoEntryType") && acMastRow["NoEntryType"].ToString() == "1")
+            {
+                number.noEntryType = 1;
+                number.no = acMastRow["Account"].ToString();
+                number.vcNo = acMastRow["Vcno"] == DBNull.Value ? 0 : Convert.ToInt32(acMastRow["Vcno"]);
+                return number;
+            }
             number.vcNo = nextNumber(noMastId, acMastRow["LocId"].ToString(), string.Empty, transaction, dataBase);
             number.no = number.pPfix + number.vcNo + number.sPfix;
             acMastRow["Vcno"] = number.vcNo;
