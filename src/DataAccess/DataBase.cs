@@ -206,10 +206,12 @@ namespace DataAccess
 
         #region Writing
 
-        /// Stamps the changed rows with the entry time before they are written.
+        /// Stamps the changed rows with the entry time before they are written; the stamps
+        /// replaced are kept for rivertUpdateDs.
         public void prepareDsForUpdation(DataSet dataSet, string tableName, EntryEnum entry)
         {
             DateTime entryDt = DateTime.Now;
+            List<KeyValuePair<DataRow, object>> stamped = new List<KeyValuePair<DataRow, object>>();
             foreach (DataTable table in dataSet.Tables)
             {
                 if (!table.Columns.Contains("EDt") || table.Columns["EDt"].ReadOnly)
@@ -217,10 +219,16 @@ namespace DataAccess
                 foreach (DataRow row in table.Rows)
                 {
                     if (row.RowState == DataRowState.Added || row.RowState == DataRowState.Modified)
+                    {
+                        stamped.Add(new KeyValuePair<DataRow, object>(row, row["EDt"]));
                         row["EDt"] = entryDt;
+                    }
                 }
             }
+            dataSet.ExtendedProperties[PreparedStamps] = stamped;
         }
+
+        private const string PreparedStamps = "DataBase.PreparedStamps";
 
         public void prepareDsForUpdation(DataSet dataSet, string tableName, EntryEnum entry, IDbConnection connection)
         {
@@ -308,10 +316,19 @@ namespace DataAccess
             }
         }
 
-        /// Takes back the changes made to the DataSet since it was last written or filled.
+        /// Takes back what prepareDsForUpdation did to the DataSet, when the post is refused.
         public void rivertUpdateDs(DataSet dataSet)
         {
-            dataSet.RejectChanges();
+            List<KeyValuePair<DataRow, object>> stamped = dataSet.ExtendedProperties[PreparedStamps] as List<KeyValuePair<DataRow, object>>;
+            if (stamped == null)
+                return;
+            foreach (KeyValuePair<DataRow, object> stamp in stamped)
+            {
+                if (stamp.Key.RowState != DataRowState.Deleted && stamp.Key.RowState != DataRowState.Detached
+                    && (stamp.Value != DBNull.Value || stamp.Key.Table.Columns["EDt"].AllowDBNull))
+                    stamp.Key["EDt"] = stamp.Value;
+            }
+            dataSet.ExtendedProperties.Remove(PreparedStamps);
         }
 
         private void writeRow(DataRow row, List<string> columns, string keyColumn, IDbTransaction transaction)
