@@ -176,6 +176,123 @@ namespace Mid
 
         }
 
+        public void autoFillServiceTax(DataTable trTable, string vomastID, string dt, string locID, string myElementID,
+            string taxElementID, string stateCode, decimal roundOffType)
+        {
+            autoFillServiceTax(trTable, vomastID, dt, locID, myElementID, taxElementID, stateCode, roundOffType, (int)DrCr.Cr);
+        }
+
+        /// <summary>
+        /// GST on the charges of a detail table, in the steps of the service tax above: the rate is
+        /// the account's tax group's rate of the GST head (taxElementID) for the state, the tax
+        /// row carries that head as its element, the tax is rounded to roundOffType, and it goes
+        /// on Dr where the voucher master is a debit (drCrType 1), else on Cr.
+        /// </summary>
+        public void autoFillServiceTax(DataTable trTable, string vomastID, string dt, string locID, string myElementID,
+            string taxElementID, string stateCode, decimal roundOffType, int drCrType)
+        {
+            string strSql = "VomastId ='" + vomastID + "' AND TotDmd > 0 AND (ElementID IS NULL OR ElementID <> '" + taxElementID + "')";
+            if (trTable.Columns.Contains("IsManualFed"))
+                strSql += " AND IsManualFed = 0";
+            if (myElementID == "LOAN" || myElementID == "DEPOSIT")
+                strSql += " AND ElementID ='#OTHER-CH'";
+            else if (myElementID == "SHARE")
+                strSql += " AND ElementID <> '#PRINCIPLE'";
+
+            ServiceTaxDB sTaxDB = new ServiceTaxDB();
+            foreach (DataRow dr in trTable.Select(strSql))
+            {
+                string itVatGrpId = sTaxDB.getItVatGrpID(dr["AcmastId"].ToString());
+                DataSet dsGST = itVatGrpId == string.Empty ? null : sTaxDB.getGSTProperties(itVatGrpId, Utility.CleanDate(dt), locID, taxElementID, stateCode);
+                if (dsGST == null || dsGST.Tables[0].Rows.Count == 0 || dsGST.Tables[0].Rows[0].IsNull("outputTaxAcmastid")
+                    || decimal.Parse(dsGST.Tables[0].Rows[0]["TaxRate"].ToString()) == 0)
+                {
+                    dr["TAcmastId"] = DBNull.Value;
+                    continue;
+                }
+                DataRow drGST = dsGST.Tables[0].Rows[0];
+                DataRow[] taxRows = trTable.Select("VomastId ='" + vomastID + "' AND ElementId ='" + taxElementID + "' AND TAcmastId ='" + dr["AcmastId"] + "'");
+                DataRow drNew = taxRows.Length > 0 ? taxRows[0] : trTable.NewRow();
+                if (taxRows.Length == 0)
+                {
+                    drNew[trTable.TableName + "Id"] = BusinessHelper.NewPrimaryID(trTable.TableName);
+                    trTable.Rows.Add(drNew);
+                }
+                decimal tax = Utility.roundToNearest(decimal.Parse(dr["Amount"].ToString()) * decimal.Parse(drGST["TaxRate"].ToString()) / 100, roundOffType);
+                drNew["BillMastId"] = dr["BillMastId"];
+                drNew["VoMastId"] = vomastID;
+                drNew["AcMastID"] = drGST["outputTaxAcmastid"];
+                drNew["AcHeadID"] = dr["AcHeadId"];
+                drNew["AcSubID"] = dr["AcSubId"];
+                drNew["Pt"] = 1;
+                drNew["ElementID"] = taxElementID;
+                drNew["TAcmastId"] = dr["AcmastId"];
+                drNew["Amount"] = tax;
+                drNew["TotDmd"] = tax;
+                drNew["Dr"] = drCrType == (int)DrCr.Dr ? tax : 0;
+                drNew["Cr"] = drCrType == (int)DrCr.Dr ? 0 : tax;
+                if (trTable.Columns.Contains("TaxRefId"))
+                {
+                    drNew["TaxRefId"] = drGST["VatClassId"];
+                    drNew["TaxRate"] = drGST["TaxRate"];
+                    dr["TaxRate"] = drGST["TaxRate"];
+                }
+                if (trTable.Columns.Contains("IsManualFed"))
+                    drNew["IsManualFed"] = 0;
+                if (trTable.Columns.Contains("ElementOrd"))
+                    drNew["ElementOrd"] = -1;
+            }
+        }
+
+        /// <summary>
+        /// The multiple that GST amounts are rounded to (configuration #CMGSTROUNDOFF); 0 rounds
+        /// to whole rupees.
+        /// </summary>
+        public decimal getRoundOffType()
+        {
+            return (decimal)new ConfigMast().getConfigNByID("#CMGSTROUNDOFF");
+        }
+
+        /// <summary>
+        /// Puts the GST of the charges on their Voucher lines: each GST row of the detail tables
+        /// (element #GSTW, TAcMastId the charged account) adds half its amount to SgstAmt and the
+        /// rest to CgstAmt of the line of the charged account in the same voucher master.
+        /// </summary>
+        public void setVoucherGSTDataFromDetTable(DataSet voucherMidDS)
+        {
+            DataTable voucherTable = voucherMidDS.Tables["Voucher"];
+            foreach (DataRow voucherRow in voucherTable.Select(null, null, DataViewRowState.CurrentRows))
+            {
+                voucherRow["SgstAmt"] = 0;
+                voucherRow["CgstAmt"] = 0;
+            }
+            foreach (string tableName in new string[] { "VoDepoDet", "VoLoanDet", "VoShareDet" })
+            {
+                DataTable detTable = voucherMidDS.Tables[tableName];
+                if (detTable == null)
+                    continue;
+                foreach (DataRow taxRow in detTable.Select("ElementId ='" + Constants._GSTW + "' AND TAcMastId IS NOT NULL"))
+                {
+                    DataRow[] lines = voucherTable.Select("VoMastId ='" + taxRow["VoMastId"] + "' AND AcMastId ='" + taxRow["TAcMastId"] + "'");
+                    if (lines.Length == 0)
+                        continue;
+                    decimal tax = decimal.Parse(taxRow["Amount"].ToString());
+                    decimal sgst = Math.Round(tax / 2, 2);
+                    lines[0]["SgstAmt"] = decimal.Parse(lines[0]["SgstAmt"].ToString()) + sgst;
+                    lines[0]["CgstAmt"] = decimal.Parse(lines[0]["CgstAmt"].ToString()) + tax - sgst;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The output tax accounts of the GST classes (column OUTPUTTAXACMASTID).
+        /// </summary>
+        public DataSet getGSTOutPutAcmastIdList()
+        {
+            ServiceTaxDB sTaxDB = new ServiceTaxDB();
+            return sTaxDB.getGSTOutPutAcmastIdList(Constants._GSTW);
+        }
+
         /// <summary>
         /// Returns 0 when no tax applies.
         /// </summary>

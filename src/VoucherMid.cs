@@ -270,7 +270,7 @@ namespace Mid
                 if (strEntryType == "#1" || strEntryType == "#7" ||
                     (strEntryType == "#2" && Common.Settings.generalSetting.isGSTInputEnabled))
                 {
-                    BusinessRules.ServiceTax serviceTax = new BusinessRules.ServiceTax();
+                    ServiceTax serviceTax = new ServiceTax();
                     serviceTax.setVoucherGSTDataFromDetTable(voucherMidDS);
                 }
             }

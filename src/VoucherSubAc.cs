@@ -15,7 +15,7 @@ namespace Mid
         /// returning false if any rule fails. Failures are logged into errorData and evaluation
         /// goes on, so one call can report several errors. When myconnection is null, most lookups
         /// run outside the transaction, though some (CM787, CM809, the party-wide configs,
-        /// getEntityproperty) always take tran.
+        /// getEntityproperty, the cash totals) always take tran.
         /// </summary>
         public bool voucherOtherSubAcTranValidate(DataSet vSubAcDS, IDbTransaction tran, EntryEnum entry, ErrorData errorData,IDbConnection myconnection)     
         {
@@ -180,7 +180,7 @@ namespace Mid
                                 // The day total leaves out this bill's saved rows and adds the
                                 // current debit, so editing a voucher never counts its amount
                                 // twice.
-                                TotalCashReceiptAmount = vmObj.getTotCashDrOneDayAcWise(acMastID, acSubID, vodate, billMastID)
+                                TotalCashReceiptAmount = vmObj.getTotCashDrOneDayAcWise(acMastID, acSubID, vodate, billMastID, tran)
                                                     + drAmt;
                             }
                             else
@@ -210,7 +210,7 @@ namespace Mid
                             {
                                 if (myconnection == null)
                                 {
-                                    TotalCashReceiptAmount = vmObj.getTotCashDrOneWeekAcWise(acMastID, acSubID, vodate, billMastID)
+                                    TotalCashReceiptAmount = vmObj.getTotCashDrOneWeekAcWise(acMastID, acSubID, vodate, billMastID, tran)
                                                         + drAmt;
                                 }
                                 else
@@ -240,7 +240,7 @@ namespace Mid
                         {
                             if (myconnection == null)
                             {
-                                TotalCashReceiptAmount = vmObj.getTotCashCrOneDayAcWise(acMastID, acSubID, vodate, billMastID)
+                                TotalCashReceiptAmount = vmObj.getTotCashCrOneDayAcWise(acMastID, acSubID, vodate, billMastID, tran)
                                                     + crAmt;
                             }
                             else
@@ -280,7 +280,7 @@ namespace Mid
                                 
                                 if (myconnection == null)
                                 {
-                                    TotalCashReceiptAmount = vmObj.getTotCashCrOneDayPartyWise(myDataRow["TEMPPARTYMASTID"].ToString(), vodate, billMastID);
+                                    TotalCashReceiptAmount = vmObj.getTotCashCrOneDayPartyWise(myDataRow["TEMPPARTYMASTID"].ToString(), vodate, billMastID, tran);
                                 }
                                 else
                                 {
@@ -350,7 +350,7 @@ namespace Mid
                                 if (myconnection == null)
                                 {
                                     TotalCashReceiptAmount =
-                                    vmObj.getTotCashCrOneFinYearPartyWise(myDataRow["TEMPPARTYMASTID"].ToString(),billMastID);
+                                    vmObj.getTotCashCrOneFinYearPartyWise(myDataRow["TEMPPARTYMASTID"].ToString(),billMastID, tran);
                                 }
                                 else
                                 {
@@ -408,7 +408,7 @@ namespace Mid
                                 
                                 if (myconnection == null)
                                 {
-                                    TotalCashReceiptAmount = vmObj.getTotCashDrOneDayPartyWise(myDataRow["TEMPPARTYMASTID"].ToString(), vodate, billMastID);
+                                    TotalCashReceiptAmount = vmObj.getTotCashDrOneDayPartyWise(myDataRow["TEMPPARTYMASTID"].ToString(), vodate, billMastID, tran);
                                 }
                                 else
                                 {
@@ -473,7 +473,7 @@ namespace Mid
                                 {
                                     TotalCashReceiptAmount =
                                     vmObj.getTotCashCrOneFinYearPartyWise(myDataRow["TEMPPARTYMASTID"].ToString(),
-                                                                          billMastID);
+                                                                          billMastID, tran);
                                 }
                                 else
                                 {
@@ -586,7 +586,7 @@ namespace Mid
                             {
                                 TotalCashReceiptAmount =
                                      vmObj.getTotCashCrCtrlAcPartyWise(drtemp["TEMPPARTYMASTID"].ToString(), vodate,
-                                                                       drtemp["BillmastId"].ToString());
+                                                                       drtemp["BillmastId"].ToString(), tran);
                             }
                             else
                             {

@@ -205,6 +205,16 @@ namespace BusinessRules
             return logerror(errorCode, withDetail ? errorCode + " " + detail : errorCode, errorData);
         }
 
+        public static bool logerror(string errorCode, ErrorData errorData, bool withDetail, string detail, IDbConnection connection)
+        {
+            return logerror(errorCode, errorData, withDetail, detail);
+        }
+
+        public static bool logerror(string errorCode, ErrorData errorData, bool withDetail, string detail, IDbTransaction transaction)
+        {
+            return logerror(errorCode, errorData, withDetail, detail);
+        }
+
         #endregion
 
         /// True when the date lies in the financial year of the location's books.

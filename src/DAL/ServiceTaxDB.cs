@@ -56,6 +56,54 @@ namespace Mid.DAL
             return dsSTax;
         }
 
+        /// <summary>
+        /// The GST rate of the tax group under the tax head (VatClassHeadId) in force on the date,
+        /// for the state (a class with no state is for every state): the branch's own row, else
+        /// the '#ALL' row; the result may hold no row.
+        /// </summary>
+        public DataSet getGSTProperties(string itVatGrpId, string wefDt, string locID, string taxHeadId, string stateCode)
+        {
+            DataBase db = new DataBase();
+            DataSet dsGST = null;
+            using (IDbConnection dbCon = db.GetConnection())
+            {
+                foreach (string loc in new string[] { locID, "#ALL" })
+                {
+                    System.Data.Common.DbCommand command = db.getSqlStringCommand("SELECT TOP 1 VatClass.TaxRate, VatClass.outputTaxAcmastid, VatClass.inputTaxAcmastid,"
+                        + " ItVatGrpDet.VatClassId, ItVatGrpDet.ItVatGrpDetId FROM ItVatGrpDet INNER JOIN VatClass ON ItVatGrpDet.VatClassId = VatClass.VatClassId"
+                        + " AND VatClass.R = 0 AND VatClass.T = 0 WHERE ItVatGrpDet.R = 0 AND ItVatGrpDet.T = 0 AND ItVatGrpDet.ItVatGrpId = @grp"
+                        + " AND ItVatGrpDet.VatClassHeadId = @head AND ItVatGrpDet.WefDt <= @wef AND ItVatGrpDet.LocId = @loc"
+                        + " AND (VatClass.StateCode IS NULL OR VatClass.StateCode = @state) ORDER BY ItVatGrpDet.WefDt DESC");
+                    db.addInParameter(command, "@grp", DbType.String, itVatGrpId);
+                    db.addInParameter(command, "@head", DbType.String, taxHeadId);
+                    db.addInParameter(command, "@wef", DbType.DateTime, DateTime.Parse(wefDt));
+                    db.addInParameter(command, "@loc", DbType.String, loc);
+                    db.addInParameter(command, "@state", DbType.String, stateCode ?? string.Empty);
+                    dsGST = db.ExecuteDataset(dbCon, command);
+                    if (dsGST.Tables[0].Rows.Count != 0)
+                        break;
+                }
+            }
+            return dsGST;
+        }
+
+        /// <summary>
+        /// The output tax accounts (OUTPUTTAXACMASTID) of the classes that the rates of the tax
+        /// head name.
+        /// </summary>
+        public DataSet getGSTOutPutAcmastIdList(string taxHeadId)
+        {
+            DataBase db = new DataBase();
+            System.Data.Common.DbCommand command = db.getSqlStringCommand("SELECT DISTINCT VatClass.outputTaxAcmastid AS OUTPUTTAXACMASTID FROM ItVatGrpDet"
+                + " INNER JOIN VatClass ON ItVatGrpDet.VatClassId = VatClass.VatClassId WHERE ItVatGrpDet.R = 0 AND VatClass.R = 0"
+                + " AND ItVatGrpDet.VatClassHeadId = @head AND VatClass.outputTaxAcmastid IS NOT NULL");
+            db.addInParameter(command, "@head", DbType.String, taxHeadId);
+            using (IDbConnection dbCon = db.GetConnection())
+            {
+                return db.ExecuteDataset(dbCon, command);
+            }
+        }
+
         private static string SqlQuote(string value)
         {
             // A null value stays null and so adds nothing to the concatenated SQL.

@@ -1,0 +1,24 @@
+using System.Data;
+using System.Data.Common;
+
+using BillsCollection.DS;
+using DataAccess;
+
+namespace BIllsCollection
+{
+    /// The clearing houses the society presents cheques through.
+    public class CCClHouseMast
+    {
+        /// The live clearing houses that are active (isActive 1) or not (0).
+        public DataSet getClHouseMastList(int isActive)
+        {
+            DataBase dataBase = new DataBase();
+            DbCommand command = dataBase.getSqlStringCommand("SELECT * FROM " + CcTrMastDS.CCClHouseMastTable + " WHERE R = 0 AND IsActive = @active ORDER BY Name");
+            dataBase.addInParameter(command, "@active", DbType.Int32, isActive);
+            using (IDbConnection connection = dataBase.GetConnection())
+            {
+                return dataBase.ExecuteDataset(connection, command);
+            }
+        }
+    }
+}

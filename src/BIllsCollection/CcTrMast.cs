@@ -1,0 +1,114 @@
+using System;
+using System.Data;
+using System.Data.Common;
+
+using BillsCollection.DS;
+using DataAccess;
+
+namespace BIllsCollection
+{
+    /// The cheques presented in clearing (CCTrMast rows) and their totals for a day: inward
+    /// (CCIN 1) or outward (CCIN 0), opened (presented, Dt) or realised (RealiseDt).
+    public class CcTrMast
+    {
+        /// The inward cheques presented on the day: one row, Amount.
+        public DataSet getInWardOpenSummary(string dt)
+        {
+            return summary(1, "Dt", dt);
+        }
+
+        /// The inward cheques realised on the day.
+        public DataSet getInwardRealiseSummary(string dt)
+        {
+            return summary(1, "RealiseDt", dt);
+        }
+
+        /// The outward cheques presented on the day.
+        public DataSet getOutwardOpenSummary(string dt)
+        {
+            return summary(0, "Dt", dt);
+        }
+
+        /// The outward cheques realised on the day.
+        public DataSet getOutwardRealiseSummary(string dt)
+        {
+            return summary(0, "RealiseDt", dt);
+        }
+
+        /// The inward cheques presented on the day through the clearing house itself (not
+        /// through a member bank).
+        public decimal GetTotClINAmountByClHouseMastId(string dt, string ccClHouseMastId)
+        {
+            return houseTotal(1, dt, ccClHouseMastId);
+        }
+
+        /// The outward cheques presented on the day through the clearing house itself.
+        public decimal GetTotClOUTAmountByClHouseMastId(string dt, string ccClHouseMastId)
+        {
+            return houseTotal(0, dt, ccClHouseMastId);
+        }
+
+        /// The member banks that clear through the bank branch (their OrgBrMastId).
+        public DataSet getSubMembersList(string orgBrMastId)
+        {
+            DataBase dataBase = new DataBase();
+            DbCommand command = dataBase.getSqlStringCommand("SELECT OrgBrMastId, Name FROM " + CcTrMastDS.OrgBrMastTable + " WHERE R = 0 AND OrgBrParentId = @id ORDER BY Name");
+            dataBase.addInParameter(command, "@id", DbType.String, orgBrMastId);
+            return execute(dataBase, command);
+        }
+
+        /// The inward cheques of the member bank presented on the day, per account they are
+        /// posted to (Amount, AcMastID, ACHEADID, AcSubID).
+        public DataSet getSubMembersClearingINAmt(string dt, string orgBrMastId)
+        {
+            return memberTotal(1, dt, orgBrMastId);
+        }
+
+        /// The outward cheques of the member bank presented on the day, per account.
+        public DataSet getSubMembersClearingOUTAmt(string dt, string orgBrMastId)
+        {
+            return memberTotal(0, dt, orgBrMastId);
+        }
+
+        private decimal houseTotal(int ccIn, string dt, string ccClHouseMastId)
+        {
+            DataBase dataBase = new DataBase();
+            DbCommand command = dataBase.getSqlStringCommand("SELECT ISNULL(SUM(Amount), 0) FROM " + CcTrMastDS.CCTrMastTable
+                + " WHERE R = 0 AND T = 0 AND CCIN = @in AND Dt = @dt AND CCClHouseMastId = @house AND OrgBrMastId IS NULL");
+            dataBase.addInParameter(command, "@in", DbType.Int32, ccIn);
+            dataBase.addInParameter(command, "@dt", DbType.DateTime, DateTime.Parse(dt));
+            dataBase.addInParameter(command, "@house", DbType.String, ccClHouseMastId);
+            return Convert.ToDecimal(execute(dataBase, command).Tables[0].Rows[0][0]);
+        }
+
+        private DataSet memberTotal(int ccIn, string dt, string orgBrMastId)
+        {
+            DataBase dataBase = new DataBase();
+            DbCommand command = dataBase.getSqlStringCommand("SELECT SUM(Amount) AS Amount, AcMastId AS AcMastID, AcHeadId AS ACHEADID, AcSubId AS AcSubID FROM "
+                + CcTrMastDS.CCTrMastTable + " WHERE R = 0 AND T = 0 AND CCIN = @in AND Dt = @dt AND OrgBrMastId = @org GROUP BY AcMastId, AcHeadId, AcSubId");
+            dataBase.addInParameter(command, "@in", DbType.Int32, ccIn);
+            dataBase.addInParameter(command, "@dt", DbType.DateTime, DateTime.Parse(dt));
+            dataBase.addInParameter(command, "@org", DbType.String, orgBrMastId);
+            return execute(dataBase, command);
+        }
+
+        /// The total (Amount) of the inward or outward cheques of the day by the date column.
+        private DataSet summary(int ccIn, string dateColumn, string dt)
+        {
+            DataBase dataBase = new DataBase();
+            DbCommand command = dataBase.getSqlStringCommand("SELECT SUM(Amount) AS Amount FROM " + CcTrMastDS.CCTrMastTable
+                + " WHERE R = 0 AND T = 0 AND CCIN = @in AND " + dateColumn + " = @dt");
+            dataBase.addInParameter(command, "@in", DbType.Int32, ccIn);
+            dataBase.addInParameter(command, "@dt", DbType.DateTime, DateTime.Parse(dt));
+            return execute(dataBase, command);
+        }
+
+        private static DataSet execute(DataBase dataBase, DbCommand command)
+        {
+            using (IDbConnection connection = dataBase.GetConnection())
+            {
+                return dataBase.ExecuteDataset(connection, command);
+            }
+        }
+    }
+}
