@@ -3020,3 +3020,172 @@ CREATE FUNCTION dbo.PmcSubAcBal(p_acsubid varchar, p_acparentid varchar, p_colle
     WHERE AcSubId = p_acsubid AND AcMastId = p_acparentid AND R = 0
       AND (p_collectorsubid IS NULL OR CollectorSubId = p_collectorsubid) AND Dt <= p_dt
 $$;
+
+-- Vouchers (issue 6, branch vouchers): what entering, posting, listing and deleting a voucher
+-- reads besides the voucher tables above; the GST of the charges; the cheque clearing totals
+-- of the day end.
+
+-- The GST of a charge on its Voucher line (ServiceTax.setVoucherGSTDataFromDetTable), half
+-- state GST and half central GST.
+ALTER TABLE Voucher ADD COLUMN SgstAmt decimal(18,2) DEFAULT 0;
+ALTER TABLE Voucher ADD COLUMN CgstAmt decimal(18,2) DEFAULT 0;
+
+-- The working dates of a location (BusinessRules.Loc): the day its books began, the day it last
+-- began and ended.
+ALTER TABLE LocSec ADD COLUMN IF NOT EXISTS BookBeginDT datetime;
+ALTER TABLE LocSec ADD COLUMN IF NOT EXISTS DayBeginDt datetime;
+ALTER TABLE LocSec ADD COLUMN IF NOT EXISTS DayEndDt datetime;
+
+-- The name and address a voucher is made out to.
+CREATE TABLE BillAdd (
+    BillAddId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    BillMastId varchar(50),
+    Name varchar(200),
+    Address varchar(400)
+);
+
+-- The voucher types (Type 1: #1 receipt, #2 payment, #7 adjustment, ...) and their sub-types
+-- (Type 2, BillMast.VcTypeSubId, under VoucherBillTypeParentId): AskPayMode 1 where a voucher of
+-- the sub-type is paid out at a counter after it is posted (T -1 until then), IsEnbPmode 1 where
+-- the mode of payment is asked.
+CREATE TABLE VoucherBillType (
+    VoucherBillTypeId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    Type int NOT NULL DEFAULT 2,
+    VoucherBillTypeParentId varchar(50),
+    Name varchar(200),
+    AskPayMode int NOT NULL DEFAULT 0,
+    IsEnbPmode int NOT NULL DEFAULT 0
+);
+
+CREATE VIEW VoucherBillTypeGrp AS
+SELECT * FROM VoucherBillType WHERE Type = 1;
+
+-- An account that a voucher of report #VT24 closes when it has expired (Common.CFMast).
+CREATE TABLE CfMast (
+    CfMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    CfAcmastId varchar(50),
+    IsClosed smallint NOT NULL DEFAULT 0
+);
+
+-- Tax: the tax group of an account (VoServTaxAc), the classes of the group in force from a date
+-- per tax head (ItVatGrpDet: VatClassHeadId '#S' service tax, '#GSTW' GST) and location ('#ALL'
+-- for every location), and the classes (VatClass) with their rate, their tax accounts and the
+-- state they are for (none: every state). TaxAct: the tax codes of the charged accounts
+-- (AcMast.TaxActId) that the GST returns group by.
+CREATE TABLE VoServTaxAc (
+    VoServTaxAcId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    AcMastId varchar(50),
+    ItVatGrpId varchar(50)
+);
+
+CREATE TABLE ItVatGrpDet (
+    ItVatGrpDetId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    ItVatGrpId varchar(50),
+    VatClassId varchar(50),
+    VatClassHeadId varchar(50),
+    WefDt datetime,
+    LocId varchar(50)
+);
+
+CREATE TABLE VatClass (
+    VatClassId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    Name varchar(200),
+    VatParentId varchar(50),
+    StateCode varchar(10),
+    TaxRate decimal(18,2) DEFAULT 0,
+    ETaxRate decimal(18,2) DEFAULT 0,
+    HTaxRate decimal(18,2) DEFAULT 0,
+    inputTaxAcmastid varchar(50),
+    inputTaxAcSubid varchar(50),
+    outputTaxAcmastid varchar(50),
+    outputTaxAcsubid varchar(50)
+);
+
+CREATE TABLE TaxAct (
+    TaxActId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    TaxCode varchar(50),
+    Name varchar(200)
+);
+
+-- An inventory bill (BillMastId) that refers to a voucher of the books (RefBillMastId).
+CREATE TABLE InvAcRef (
+    InvAcRefId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    BillMastId varchar(50),
+    RefBillMastId varchar(50),
+    AcMastId varchar(50),
+    Amount decimal(18,2) DEFAULT 0
+);
+
+-- The executions of a standing instruction's reference, by voucher (DS/StInstruTranTables.cs);
+-- created here only where the standing instructions have not created it.
+CREATE TABLE IF NOT EXISTS StiRefExe (
+    StiRefExeId varchar(50) NOT NULL PRIMARY KEY,
+    R int NOT NULL DEFAULT 0,
+    T int NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30),
+    BillMastId varchar(50),
+    StinstTrID varchar(50),
+    StiReason varchar(400),
+    StiSysError varchar(400),
+    StiActiontype int,
+    ToUserId varchar(50),
+    StiRemTrMastID varchar(50),
+    Remark varchar(400)
+);
+
+-- Cheque clearing (BIllsCollection.CcTrMast, CCClHouseMast): the clearing houses, the banks and
+-- their branches (a member bank's OrgBrParentId is the branch it clears through) and the cheques
+-- presented: inward (CCIN 1) or outward (CCIN 0), on Dt, realised on RealiseDt, through a house
+-- or a member bank (OrgBrMastId), posted to an account.
+CREATE TABLE CCClHouseMast (
+    CCClHouseMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    Name varchar(200),
+    IsActive int NOT NULL DEFAULT 1
+);
+
+CREATE TABLE IF NOT EXISTS OrgBrMast (
+    OrgBrMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    Name varchar(200),
+    OrgBrParentId varchar(50),
+    VillageId varchar(50)
+);
+
+CREATE TABLE CCTrMast (
+    CCTrMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    CCIN int NOT NULL DEFAULT 1,
+    CCClHouseMastId varchar(50),
+    OrgBrMastId varchar(50),
+    Dt datetime,
+    RealiseDt datetime,
+    Amount decimal(18,2) DEFAULT 0,
+    AcMastId varchar(50),
+    AcHeadId varchar(50),
+    AcSubId varchar(50)
+);

@@ -324,7 +324,7 @@ namespace Common
                 "VcTypeId", "VcTypeSubId", "PrefixId", "AcMastId", "AcHeadId", "AcSubId", "DescAcMastId",
                 "DescAcSubId", "VatClassId", "MandiMastId", "CCMastId", "CCTrId", "CqLeafNo", "Remark");
             addColumns(dataTable, "System.DateTime", "Dt", "Tm");
-            addColumns(dataTable, "System.Decimal", "Dr", "Cr");
+            addColumns(dataTable, "System.Decimal", "Dr", "Cr", "SgstAmt", "CgstAmt");
             addColumns(dataTable, "System.Int32", "Pt", "PtAccount", "PtDrCr", "PtPrefix", "PtSubAc", "Flag");
             return dataTable;
         }
