@@ -84,6 +84,7 @@ namespace Mid.Tests
             bill["VcTypeSubId"] = vcTypeSubId;
             bill["Dt"] = date;
             bill["Tm"] = DateTime.Now;
+            bill["TNo"] = BusinessHelper.getTranNumber();
             stamp(bill);
             ds.Tables["BillMast"].Rows.Add(bill);
             DataRow extra = ds.Tables["BillExtra"].NewRow();
@@ -184,6 +185,13 @@ namespace Mid.Tests
             return new VoucherMidWF().insert(ds, errors, TestDatabase.LocID, YrStart, YrEnd, date, 1, YrStart);
         }
 
+        private static VoucherMidDS read(string billMastId)
+        {
+            VoucherMidDS ds = new MidDSCollection().getVoucherMidDS();
+            new VoucherMid().fillByID(ds, billMastId);
+            return ds;
+        }
+
         private static string errorText(ErrorData errors)
         {
             string text = string.Empty;
@@ -241,6 +249,162 @@ namespace Mid.Tests
             Assert.Equal(1000m, moved("VSB1", "2024-06-10", "2024-06-10"));
             Assert.Equal(-750m, new Account().getClbal("VCASH", "2024-06-11", "#ALL", "#ALL") - new Account().getOpbal("VCASH", "2024-06-10", "#ALL", "#ALL"));
             Assert.Equal(moved("VSB1", "2024-04-01", "2024-06-11"), Convert.ToDecimal(db.Scalar("SELECT dbo.SubAcClBal('VSB1', 'VHSB', '2024-06-11', '2024-04-01', '#ALL', '#ALL')")));
+        }
+
+        [Fact]
+        public void TransferIssuesTheLoanIntoTheDepositAndAReceiptRepaysIt()
+        {
+            // The loan of 2 000 is issued into the savings account, fulfilling its first stage.
+            VoucherMidDS transfer = newVoucher("#7", "VADJ", "2024-07-01");
+            string voMastId = loan(transfer, "#LNISSUE", 2000, 0, 0);
+            DataRow track = transfer.Tables["DispTrack"].NewRow();
+            track["DispTrackId"] = BusinessHelper.NewPrimaryID("DispTrack");
+            track["DispMastId"] = "VDSP1";
+            track["VoMastId"] = voMastId;
+            track["AcMastId"] = "VLN1";
+            track["FulfillAmount"] = 2000;
+            transfer.Tables["DispTrack"].Rows.Add(track);
+            deposit(transfer, "VSB2", 0, 2000);
+            posted(transfer);
+            Assert.Equal(-2000m, moved("VLN1", "2024-07-01", "2024-07-01"));
+            Assert.Equal(2000m, moved("VSB2", "2024-07-01", "2024-07-01"));
+            Assert.Equal(2000m, Convert.ToDecimal(db.Scalar("SELECT FulfillAmount FROM DispTrack WHERE VoMastId = '" + voMastId + "'")));
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM Voucher WHERE AcMastId = 'VCASH' AND BillMastId = '" + billId(transfer) + "'"));
+
+            // 500 of principal and 50 of interest come back in cash.
+            VoucherMidDS receipt = newVoucher("#1", "VRCPT", "2024-07-15");
+            loan(receipt, "#LNRCPT", 0, 500, 50);
+            posted(receipt);
+            Assert.Equal(500m, moved("VLN1", "2024-07-15", "2024-07-15"));
+            Assert.Equal(50m, Convert.ToDecimal(db.Scalar("SELECT TotInt FROM BillExtra WHERE BillMastId = '" + billId(receipt) + "'")));
+            Assert.Equal(550m, Convert.ToDecimal(db.Scalar("SELECT Dr FROM Voucher WHERE AcMastId = 'VCASH' AND BillMastId = '" + billId(receipt) + "'")));
+            Assert.Equal(50m, new Account().getClbal("VINTI", "2024-07-15", "#ALL", "#ALL") - new Account().getOpbal("VINTI", "2024-07-15", "#ALL", "#ALL"));
+
+            // More principal than is out is refused by the loan module, and nothing is written.
+            VoucherMidDS tooMuch = newVoucher("#1", "VRCPT", "2024-07-20");
+            loan(tooMuch, "#LNRCPT", 0, 5000, 0);
+            string tooMuchId = billId(tooMuch);
+            ErrorData errors = new ErrorData();
+            Assert.False(post(tooMuch, errors));
+            Assert.Contains("exceeds the balance", errorText(errors));
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM BillMast WHERE BillMastId = '" + tooMuchId + "'"));
+        }
+
+        [Fact]
+        public void UpdateChangesTheLineAndItsCash()
+        {
+            VoucherMidDS receipt = newVoucher("#1", "VRCPT", "2024-08-20");
+            line(receipt, "VINC", 0, 200);
+            posted(receipt);
+            string id = billId(receipt);
+
+            VoucherMidDS ds = read(id);
+            ds.Tables["Voucher"].Select("AcMastId = 'VINC'")[0]["Cr"] = 250m;
+            ErrorData errors = new ErrorData();
+            Assert.True(new VoucherMidWF().update(ds, errors, TestDatabase.LocID, YrStart, YrEnd, "2024-08-20", 1, YrStart), errorText(errors));
+
+            Assert.Equal(250m, Convert.ToDecimal(db.Scalar("SELECT Dr FROM Voucher WHERE AcMastId = 'VCASH' AND BillMastId = '" + id + "'")));
+            Assert.Equal(250m, Convert.ToDecimal(db.Scalar("SELECT TotCr FROM BillMast WHERE BillMastId = '" + id + "'")));
+            Assert.Equal("1", db.Scalar("SELECT count(*) FROM Voucher WHERE BillMastId = '" + id + "' AND AcMastId = 'VCASH'").ToString());
+            Assert.Equal(250m, new Account().getClbal("VINC", "2024-08-20", "#ALL", "#ALL") - new Account().getOpbal("VINC", "2024-08-20", "#ALL", "#ALL"));
+        }
+
+        [Fact]
+        public void DeleteMarksTheVoucherDeletedUnlessLaterTransactionsOrTheRestrictionStandInTheWay()
+        {
+            VoucherMidDS issue = newVoucher("#7", "VADJ", "2024-08-01");
+            string voMastId = loan(issue, "#LNISSUE", 1000, 0, 0);
+            DataRow track = issue.Tables["DispTrack"].NewRow();
+            track["DispTrackId"] = BusinessHelper.NewPrimaryID("DispTrack");
+            track["DispMastId"] = "VDSP1";
+            track["VoMastId"] = voMastId;
+            track["AcMastId"] = "VLN1";
+            track["FulfillAmount"] = 1000;
+            issue.Tables["DispTrack"].Rows.Add(track);
+            deposit(issue, "VSB1", 0, 1000);
+            posted(issue);
+            VoucherMidDS repay = newVoucher("#1", "VRCPT", "2024-08-05");
+            loan(repay, "#LNRCPT", 0, 100, 0);
+            posted(repay);
+            string issueId = billId(issue), repayId = billId(repay);
+            VoucherMidWF wf = new VoucherMidWF();
+            ErrorData errors = new ErrorData();
+
+            // Online, an issue with a receipt after it stays.
+            Settings.locationInfo.isOnline = 1;
+            try
+            {
+                Assert.False(wf.delete(read(issueId), errors, TestDatabase.LocID, YrStart, YrEnd, "2024-08-05", 1, YrStart));
+                Assert.Contains("already receipt Transaction found after this transaction", errorText(errors));
+
+                // Nor can anything on or before the restriction date go.
+                Settings.generalSetting.tranRestrictDate = "2024-08-31";
+                errors = new ErrorData();
+                Assert.False(wf.delete(read(repayId), errors, TestDatabase.LocID, YrStart, YrEnd, "2024-08-05", 1, YrStart));
+                Assert.Contains("Transaction is Restricted", errorText(errors));
+                Settings.generalSetting.tranRestrictDate = null;
+
+                // The receipt goes, then the issue.
+                errors = new ErrorData();
+                Assert.True(wf.delete(read(repayId), errors, TestDatabase.LocID, YrStart, YrEnd, "2024-08-05", 1, YrStart), errorText(errors));
+                Assert.True(wf.delete(read(issueId), errors, TestDatabase.LocID, YrStart, YrEnd, "2024-08-05", 1, YrStart), errorText(errors));
+            }
+            finally
+            {
+                Settings.locationInfo.isOnline = 0;
+            }
+            Assert.Equal("2", new VoucherMid().getRandTState(issueId).Tables[0].Rows[0]["R"].ToString());
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM Voucher WHERE R = 0 AND BillMastId IN ('" + issueId + "', '" + repayId + "')"));
+            Assert.Equal(0m, moved("VLN1", "2024-08-01", "2024-08-05"));
+            Assert.Equal(0m, moved("VSB1", "2024-08-01", "2024-08-05"));
+        }
+
+        [Fact]
+        public void EntryModeSavesForAuthorisationAndDeletesThere()
+        {
+            // A payment of a sub-type paid at the counter waits (T -1) in the pending list.
+            VoucherMidDS payment = newVoucher("#2", "VPAY", "2024-09-20");
+            line(payment, "VEXP", 75, 0);
+            line(payment, "VCASH", 0, 75);
+            Utility.FillLink(payment, "BillMast", "BillMastId", DateTime.Now);
+            string id = billId(payment);
+            ErrorData errors = new ErrorData();
+            VoucherMidWF wf = new VoucherMidWF();
+            Assert.True(wf.insertupdateEntryMode(payment, errors, EntryEnum.Insert, TestDatabase.LocID, YrStart, YrEnd, "2024-09-20", YrStart), errorText(errors));
+            Assert.Equal("-1", db.Scalar("SELECT T FROM Voucher WHERE AcMastId = 'VEXP' AND BillMastId = '" + id + "'").ToString());
+            DataRow pending = new VoucherMid().getPostPendingList("BillMast.T = -1 AND BillMast.BillMastId = '" + id + "'").Tables[0].Rows[0];
+            Assert.Equal("Cash payment", pending["VcSubTypeName"]);
+            Assert.Equal(75m, pending["TotDr"]);
+            Assert.Equal(0m, new Account().getClbal("VEXP", "2024-09-20", "#ALL", "#ALL") - new Account().getOpbal("VEXP", "2024-09-20", "#ALL", "#ALL"));
+
+            Assert.True(wf.deleteEntryMode(read(id), 1));
+            Assert.Equal("2", db.Scalar("SELECT R FROM BillMast WHERE BillMastId = '" + id + "'").ToString());
+            Assert.Equal(0, new VoucherMid().getPostPendingList("BillMast.T = -1 AND BillMast.BillMastId = '" + id + "'").Tables[0].Rows.Count);
+        }
+
+        [Fact]
+        public void SingleWindowAndWalletVouchers()
+        {
+            // Through the single window every row is marked T -2 and saved so, unposted.
+            VoucherMidDS single = newVoucher("#1", "VRCPT", "2024-09-25");
+            line(single, "VINC", 0, 40);
+            line(single, "VCASH", 40, 0);
+            Utility.FillLink(single, "BillMast", "BillMastId", DateTime.Now);
+            VoucherMidWF wf = new VoucherMidWF();
+            wf.insertSingleWindowFlag(single);
+            ErrorData errors = new ErrorData();
+            Assert.True(wf.insertupdateEntryMode(single, errors, EntryEnum.Insert, 0, TestDatabase.LocID, YrStart, YrEnd, "2024-09-25", YrStart), errorText(errors));
+            Assert.Equal(2L, db.Scalar("SELECT count(*) FROM Voucher WHERE T = -2 AND BillMastId = '" + billId(single) + "'"));
+
+            // A wallet voucher posts on the caller's connection.
+            VoucherMidDS wallet = newVoucher("#1", "VRCPT", "2024-09-25");
+            deposit(wallet, "VSB2", 0, 60);
+            Utility.FillLink(wallet, "BillMast", "BillMastId", DateTime.Now);
+            using (IDbConnection connection = new DataAccess.DataBase().GetConnection())
+            {
+                Assert.True(wf.insertWalletSet(wallet, errors, TestDatabase.LocID, connection), errorText(errors));
+            }
+            Assert.Equal(60m, moved("VSB2", "2024-09-25", "2024-09-25"));
         }
     }
 }
