@@ -52,6 +52,11 @@ namespace Mid.Tests
             ledger(db, "VEXP", "Stationery", "#EXPENSE", "#ACMASEXPENSE", 0, 0);
             ledger(db, "VHSB", "Savings deposits", "#SB", Constants.ACMASDEPOSITLIABILITIES, 1, 1);
             ledger(db, "VHLN", "Personal loans", "#LPL", Constants.ACMASLOANSASSET, 1, 1);
+            ledger(db, "VHSH", "Shares", "#ACLASSSHARE", Constants.ACMASSHARECAPITAL, 1, 1);
+            ledger(db, "VBRAC", "Branch account", "#ACACTBRANCH", "#ACMASBRANCH", 1, 0);
+            ledger(db, "VRENT", "Rent received", "#INCOME", "#ACMASINCOME", 0, 0);
+            ledger(db, "VINS", "Insurance premium payable", "#LIABILITY", "#ACMASLIABILITY", 1, 0);
+            subAccount(db, "VSH1", "VHSH", "#ACLASSSHARE", Constants.ACMASSHARECAPITAL, "M-1", "VP1");
             subAccount(db, "VSB1", "VHSB", "#SB", Constants.ACMASDEPOSITLIABILITIES, "SB-1", "VP1");
             subAccount(db, "VSB2", "VHSB", "#SB", Constants.ACMASDEPOSITLIABILITIES, "SB-2", "VP2");
             subAccount(db, "VLN1", "VHLN", "#LPL", Constants.ACMASLOANSASSET, "PL-1", "VP1");
@@ -206,10 +211,11 @@ namespace Mid.Tests
             Assert.True(post(ds, errors), errorText(errors));
         }
 
-        /// What the savings account VSB1/VSB2 (or the loan VLN1) moved from one day to the other.
+        /// What the savings account VSB1/VSB2 (the loan VLN1, the shares VSH1) moved from one day
+        /// to the other.
         private static decimal moved(string acSubId, string fromDate, string toDate)
         {
-            string head = acSubId == "VLN1" ? "VHLN" : "VHSB";
+            string head = acSubId == "VLN1" ? "VHLN" : acSubId == "VSH1" ? "VHSH" : "VHSB";
             SubAccount subAccount = new SubAccount();
             return subAccount.getAcSubClbal(acSubId, head, toDate, "#ALL", "#ALL") - subAccount.getAcSubOpbal(acSubId, head, fromDate, "#ALL", "#ALL");
         }
@@ -405,6 +411,192 @@ namespace Mid.Tests
                 Assert.True(wf.insertWalletSet(wallet, errors, TestDatabase.LocID, connection), errorText(errors));
             }
             Assert.Equal(60m, moved("VSB2", "2024-09-25", "2024-09-25"));
+        }
+
+        [Fact]
+        public void DetailPreparersFillTheirTablesAndLines()
+        {
+            // A transfer of 500 of expenses to a branch, rent, shares and insurance, with the
+            // bill-wise references of the expense.
+            const string date = "2024-10-03";
+            VoucherMidDS ds = newVoucher("#7", "VADJ", date);
+            line(ds, "VEXP", 500, 0);
+            string expense = ds.Tables["VoMast"].Rows[0]["VoMastId"].ToString();
+
+            VBrVoDet branch = new VBrVoDet();
+            branch.voMastID = master(ds, "VBRAC", null, "#BRADJ", 2, 200);
+            branch.dt = date;
+            VBrVoDetChild toBranch = new VBrVoDetChild();
+            toBranch.acmastId = "VBRAC";
+            toBranch.amount = 200;
+            toBranch.drcrType = (int)DrCr.Cr;
+            toBranch.connectLocId = "L02";
+            toBranch.originDt = date;
+            branch.vBrVoDetChildRows.Add(toBranch);
+            branch.prepareBrVoDet(ds, branch);
+
+            VRentDet rent = new VRentDet();
+            rent.voMastID = master(ds, "VRENT", null, "#RENT", 2, 100);
+            rent.dt = date;
+            VRentDetChild rentLine = new VRentDetChild();
+            rentLine.acmastId = "VRENT";
+            rentLine.elementId = "#PRINCIPLE";
+            rentLine.amount = 100;
+            rentLine.drcrType = 2;
+            rent.vRentDetChildRows.Add(rentLine);
+            rent.prepareVoRentDet(ds, rent);
+
+            VShareDet share = new VShareDet();
+            share.voMastID = master(ds, "VHSH", "VSH1", "#SHRCPT", 2, 150);
+            share.effectDt = date;
+            VShareDetChild shareLine = new VShareDetChild();
+            shareLine.acmastId = "VHSH";
+            shareLine.acHeadId = "VHSH";
+            shareLine.acSubId = "VSH1";
+            shareLine.elementId = "#PRINCIPLE";
+            shareLine.amount = 150;
+            shareLine.shareNos = 15;
+            shareLine.drcrType = 2;
+            share.vShareDetChildRows.Add(shareLine);
+            share.prepareVoShareDet(ds);
+
+            VoInsuDet insurance = new VoInsuDet();
+            insurance.voMastID = master(ds, "VINS", null, "#INSU", 2, 50);
+            insurance.dt = date;
+            VoInsuDetChilds premium = new VoInsuDetChilds();
+            premium.acmastId = "VINS";
+            premium.amount = 50;
+            premium.strInsuMastId = "GROUP-POLICY";
+            premium.drcrType = 2;
+            insurance.voInsuDetChildRows.Add(premium);
+            insurance.prepareInsuDet(ds, insurance);
+
+            VAcRefMast refMast = new VAcRefMast();
+            refMast.voMastID = expense;
+            refMast.billDt = date;
+            VAcRefMastChild bill = new VAcRefMastChild();
+            bill.acRefMastId = BusinessHelper.NewPrimaryID("AcRefMast");
+            bill.acmastId = "VEXP";
+            bill.refNo = "INV-77";
+            refMast.vAcRefMastChildRows.Add(bill);
+            refMast.prepareAcRefMast(ds, refMast);
+            VAcRefDet refDet = new VAcRefDet();
+            refDet.voMastID = expense;
+            refDet.dt = date;
+            VAcRefDetChild against = new VAcRefDetChild();
+            against.acRefMastid = bill.acRefMastId;
+            against.acMastId = "VEXP";
+            against.dr = 500;
+            refDet.vAcRefDetChildRows.Add(against);
+            refDet.prepareAcRefDet(ds, refDet);
+            posted(ds);
+
+            VoucherMidDS back = read(billId(ds));
+            Assert.Equal(5, back.Tables["Voucher"].Rows.Count);
+            Assert.Equal(500m, back.Tables["BillMast"].Rows[0]["TotCr"]);
+            // The branch line takes the voucher's number as its reference: prefix, number, line.
+            DataRow brVoDet = back.Tables["BrVoDet"].Rows[0];
+            string slNo = back.Tables["VoMast"].Select("AcMastId = 'VBRAC'")[0]["SlNo"].ToString();
+            Assert.Equal("A/" + back.Tables["BillMast"].Rows[0]["BillNo"] + "/" + slNo, brVoDet["RefNo"]);
+            Assert.Equal(200m, brVoDet["Cr"]);
+            Assert.Equal(100m, back.Tables["VoRentDet"].Rows[0]["Cr"]);
+            Assert.Equal(15, back.Tables["VoShareDet"].Rows[0]["ShareNos"]);
+            Assert.Equal("GROUP-POLICY", back.Tables["VoInsuDet"].Rows[0]["InsuMastId"]);
+            Assert.Equal("INV-77", back.Tables["AcRefMast"].Rows[0]["RefNo"]);
+            Assert.Equal(500m, back.Tables["AcRefDet"].Rows[0]["Dr"]);
+            Assert.Equal(150m, moved("VSH1", date, date));
+        }
+
+        [Fact]
+        public void MistakesComeBackInErrorDataWithNothingWritten()
+        {
+            // Debits of 500 against credits of 400.
+            VoucherMidDS unbalanced = newVoucher("#7", "VADJ", "2024-10-10");
+            line(unbalanced, "VEXP", 500, 0);
+            line(unbalanced, "VINC", 0, 400);
+            assertRefused(unbalanced, "Debit total 500 and credit total 400 do not tally");
+
+            // Cash in an adjustment voucher.
+            VoucherMidDS cash = newVoucher("#7", "VADJ", "2024-10-10");
+            line(cash, "VEXP", 100, 0);
+            line(cash, "VCASH", 0, 100);
+            assertRefused(cash, "Cash account is not allowed in an adjustment voucher");
+
+            // A receipt whose lines balance without cash or bank.
+            VoucherMidDS noCash = newVoucher("#1", "VRCPT", "2024-10-10");
+            line(noCash, "VEXP", 100, 0);
+            line(noCash, "VINC", 0, 100);
+            assertRefused(noCash, "A receipt or payment needs a Cash or Bank account");
+
+            // A date out of the financial year, and a deposit line filled for another date.
+            VoucherMidDS nextYear = newVoucher("#1", "VRCPT", "2025-04-02");
+            line(nextYear, "VINC", 0, 10);
+            assertRefused(nextYear, "is not in the current financial year");
+            VoucherMidDS stale = newVoucher("#1", "VRCPT", "2024-10-10");
+            deposit(stale, "VSB1", 0, 10);
+            stale.Tables["VoDepoDet"].Rows[0]["EffectDt"] = new DateTime(2024, 10, 9);
+            assertRefused(stale, "Tran.Date is modified,Verify Deposit Ref.Data");
+        }
+
+        private void assertRefused(VoucherMidDS ds, string message)
+        {
+            string id = billId(ds);
+            ErrorData errors = new ErrorData();
+            Assert.False(post(ds, errors));
+            Assert.Contains(message, errorText(errors));
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM BillMast WHERE BillMastId = '" + id + "'"));
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM Voucher WHERE BillMastId = '" + id + "'"));
+        }
+
+        [Fact]
+        public void VouchersReadBackThroughTheLists()
+        {
+            VoucherMidDS receipt = newVoucher("#1", "VRCPT", "2024-11-05");
+            line(receipt, "VINC", 0, 120);
+            deposit(receipt, "VSB2", 0, 80);
+            posted(receipt);
+            string id = billId(receipt), where = "BillMast.BillMastId = '" + id + "'";
+            string depositMaster = receipt.Tables["VoMast"].Select("AcSubId = 'VSB2'")[0]["VoMastId"].ToString();
+            db.Execute("INSERT INTO PmcDet (PmcDetId, BillMastId, AcMastId, AcHeadId, AcSubId, Cr, Dt) VALUES ('VPMC1', '" + id + "', 'VHSB', 'VHSB', 'VSB2', 80, '2024-11-05')");
+            db.Execute("INSERT INTO StiRefExe (StiRefExeId, LocID, EDt, PhID, TNo, BillMastId, StiReason, StiSysError, StiActiontype, Remark)"
+                + " VALUES ('VSTI1', 'L01', getdate(), 'PH01', '1', '" + id + "', 'standing instruction run', '', 1, '')");
+            VoucherMid voucher = new VoucherMid();
+
+            Assert.Equal(200m, voucher.getVoucherList(where).Tables[0].Rows[0]["TotDr"]);
+            Assert.Equal(id, voucher.getByCondi("BillMast.VcTypeSubId = 'VRCPT' AND BillMast.Dt = '2024-11-05'").Tables[0].Rows[0]["BillMastId"]);
+            Assert.Equal("#1", voucher.getentityproperty(id).Tables[0].Rows[0]["VctypeId"]);
+            Assert.Equal(200m, voucher.getVoucherMastStatus(where).Tables[0].Rows[0]["TotCr"]);
+            Assert.Equal("Cash receipt", voucher.getPostedAllVchList(where).Tables[0].Rows[0]["VcSubTypeName"]);
+            Assert.Equal(1, voucher.getTotVouchers("R = 0 AND VcTypeId = '#1' AND Dt = '2024-11-05'"));
+            Assert.Equal(200m, voucher.getSummaryByVcTypeID("#1", "2024-11-05").Tables[0].Rows[0]["TotDr"]);
+            Assert.Equal(3, voucher.getVoucherDetailsbyVcTypeID("#1", "2024-11-05").Tables[0].Rows.Count);
+            Assert.Equal(120m, voucher.getLastTranRow("AcMastId = 'VINC' AND BillMastId = '" + id + "'").Tables[0].Rows[0]["Cr"]);
+            Assert.Equal(new DateTime(2024, 11, 5), DateTime.Parse(voucher.getLastTranDate("VSB2", null)));
+            Assert.Equal(id, voucher.getLastBillmastID("#1", "VRCPT", TestDatabase.LocID, null));
+            DataRow master = voucher.getVomastProperties(depositMaster).Tables[0].Rows[0];
+            Assert.Equal("Savings deposits", master["AcParentName"]);
+            Assert.Equal("SB-2", master["Account"]);
+            Assert.Equal("SB-2", voucher.getPDATranPrintData(id).Tables[0].Rows[0]["Account"]);
+            Assert.Equal("SB-2", voucher.getPmcDetSubNoValuelistByBillmastId(id).Tables[0].Rows[0]["Account"]);
+            Assert.Equal("0", voucher.getRandTState(id).Tables[0].Rows[0]["T"].ToString());
+
+            string lineId = db.Scalar("SELECT VoucherId FROM Voucher WHERE AcMastId = 'VINC' AND BillMastId = '" + id + "'").ToString();
+            Assert.True(voucher.UpdateLineNarration("UPDATE Voucher SET Remark = 'hall rent' WHERE VoucherId = '" + lineId + "'"));
+            DataSet clone = new MidDSCollection().getVoucherMidDS();
+            voucher.fillByCloneBillMastID(clone, id);
+            Assert.Equal("hall rent", clone.Tables["Voucher"].Select("VoucherId = '" + lineId + "'")[0]["Remark"]);
+
+            // Only the standing instruction table is filled by fillTableByID.
+            VoucherMidDS withSti = new MidDSCollection().getVoucherMidDS();
+            new StInstruTranTables().addStandingInstructionTranTablesToVoucherDS(withSti);
+            voucher.fillTableByID(withSti, id);
+            Assert.Equal("standing instruction run", withSti.Tables["StiRefExe"].Rows[0]["StiReason"]);
+            Assert.Equal(0, withSti.Tables["Voucher"].Rows.Count);
+
+            // A bill marked deleted whose lines stayed live is listed as invalid.
+            db.Execute("UPDATE BillMast SET R = 2 WHERE BillMastId = '" + id + "'");
+            Assert.Equal(3, voucher.getInvalidDeletedRecList("Voucher.BillMastId = '" + id + "'").Tables[0].Rows.Count);
+            db.Execute("UPDATE BillMast SET R = 0 WHERE BillMastId = '" + id + "'");
         }
     }
 }
