@@ -90,8 +90,8 @@ namespace Mid
                 {
                     vcTotalRow["MINNO"] = rows[0]["MinVcno"];
                     vcTotalRow["MAXNO"] = rows[0]["MAXVcno"];
-                    // TOTNO is MAX minus MIN: min 101 and max 150 give 49.
-                    totTrans = int.Parse(vcTotalRow["MAXNO"].ToString()) - int.Parse(vcTotalRow["MINNO"].ToString());
+                    // TOTNO counts the numbers from MIN to MAX: min 101 and max 150 give 50.
+                    totTrans = int.Parse(vcTotalRow["MAXNO"].ToString()) - int.Parse(vcTotalRow["MINNO"].ToString()) + 1;
                     vcTotalRow["TOTNO"] = totTrans;
                 }
 
@@ -99,7 +99,7 @@ namespace Mid
                 if (rows.Length > 0)
                 {
                     vcTotalRow["TOTGSTNO"] = rows[0]["TotGSTTrans"];
-                    // The non-GST count is TOTNO less the GST count: 49 and 30 GST give 19; with
+                    // The non-GST count is TOTNO less the GST count: 50 and 30 GST give 20; with
                     // no range row found, totTrans is 0 here.
                     vcTotalRow["TOTNONGSTNO"] = totTrans - int.Parse(vcTotalRow["TOTGSTNO"].ToString());
                 }
@@ -121,7 +121,7 @@ namespace Mid
                 {
                     vcTotalRow["MINNO"] = rows[0]["MinVcno"];
                     vcTotalRow["MAXNO"] = rows[0]["MAXVcno"];
-                    totTrans = int.Parse(vcTotalRow["MAXNO"].ToString()) - int.Parse(vcTotalRow["MINNO"].ToString());
+                    totTrans = int.Parse(vcTotalRow["MAXNO"].ToString()) - int.Parse(vcTotalRow["MINNO"].ToString()) + 1;
                     vcTotalRow["TOTNO"] = totTrans;
 
                 }

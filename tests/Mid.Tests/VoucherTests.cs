@@ -56,13 +56,23 @@ namespace Mid.Tests
             ledger(db, "VBRAC", "Branch account", "#ACACTBRANCH", "#ACMASBRANCH", 1, 0);
             ledger(db, "VRENT", "Rent received", "#INCOME", "#ACMASINCOME", 0, 0);
             ledger(db, "VINS", "Insurance premium payable", "#LIABILITY", "#ACMASLIABILITY", 1, 0);
+            ledger(db, "VGSTOUT", "GST payable", "#LIABILITY", "#ACMASLIABILITY", 1, 0);
+            ledger(db, "VCHG", "Service charges", "#INCOME", "#ACMASINCOME", 0, 0);
+            db.Execute("UPDATE AcMast SET TaxActId = 'VSAC' WHERE AcMastId = 'VCHG'");
             subAccount(db, "VSH1", "VHSH", "#ACLASSSHARE", Constants.ACMASSHARECAPITAL, "M-1", "VP1");
             subAccount(db, "VSB1", "VHSB", "#SB", Constants.ACMASDEPOSITLIABILITIES, "SB-1", "VP1");
             subAccount(db, "VSB2", "VHSB", "#SB", Constants.ACMASDEPOSITLIABILITIES, "SB-2", "VP2");
+            subAccount(db, "VSB3", "VHSB", "#SB", Constants.ACMASDEPOSITLIABILITIES, "SB-3", "VP3");
             subAccount(db, "VLN1", "VHLN", "#LPL", Constants.ACMASLOANSASSET, "PL-1", "VP1");
-            db.Execute("INSERT INTO DepoMast (DepoMastId, LocID, AcMastId, AcParentId, IntRate) VALUES ('VDM1', 'L01', 'VSB1', 'VHSB', 4), ('VDM2', 'L01', 'VSB2', 'VHSB', 4)");
+            db.Execute("INSERT INTO DepoMast (DepoMastId, LocID, AcMastId, AcParentId, IntRate) VALUES ('VDM1', 'L01', 'VSB1', 'VHSB', 4), ('VDM2', 'L01', 'VSB2', 'VHSB', 4), ('VDM3', 'L01', 'VSB3', 'VHSB', 4)");
             db.Execute("INSERT INTO LoanMast (LoanMastId, LocID, AcMastId, AcParentId, SancAmt, SancDt, IntRate) VALUES ('VLM1', 'L01', 'VLN1', 'VHLN', 5000, '2024-05-01', 12)");
             db.Execute("INSERT INTO DispMast (DispMastId, AcMastId, SlNo, Amount) VALUES ('VDSP1', 'VLN1', 1, 5000)");
+            // GST of 18% on the service charges, paid to the GST account.
+            db.Execute("INSERT INTO TaxAct (TaxActId, TaxCode, Name) VALUES ('VSAC', '9971', 'Financial services')");
+            db.Execute("INSERT INTO VatClass (VatClassId, Name, TaxRate, outputTaxAcmastid) VALUES ('VGST18', 'GST 18%', 18, 'VGSTOUT')");
+            db.Execute("INSERT INTO ItVatGrpDet (ItVatGrpDetId, ItVatGrpId, VatClassId, VatClassHeadId, WefDt, LocId) VALUES ('VIVG1', 'VGRP', 'VGST18', '#GSTW', '2024-04-01', '#ALL')");
+            db.Execute("INSERT INTO VoServTaxAc (VoServTaxAcId, AcMastId, ItVatGrpId) VALUES ('VSTA1', 'VCHG', 'VGRP')");
+            db.Execute("INSERT INTO LocSec (LocSecId, Name) SELECT 'L01', 'Main branch' WHERE NOT EXISTS (SELECT 1 FROM LocSec WHERE LocSecId = 'L01')");
             // The voucher sub-types: receipt, payment, adjustment, each numbered in its series.
             db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix) VALUES ('VNR', 0, 'R/'), ('VNP', 0, 'P/'), ('VNA', 0, 'A/')");
             db.Execute("INSERT INTO AllMast (AllMastId, NoMastId, SecId) VALUES ('VRCPT', 'VNR', 'S01'), ('VPAY', 'VNP', 'S01'), ('VADJ', 'VNA', 'S01')");
@@ -381,6 +391,8 @@ namespace Mid.Tests
             DataRow pending = new VoucherMid().getPostPendingList("BillMast.T = -1 AND BillMast.BillMastId = '" + id + "'").Tables[0].Rows[0];
             Assert.Equal("Cash payment", pending["VcSubTypeName"]);
             Assert.Equal(75m, pending["TotDr"]);
+            // Its sub-type is paid at the counter, so it is in the posted list too.
+            Assert.Equal(id, new VoucherMid().getPostedList("BillMast.BillMastId = '" + id + "'").Tables[0].Rows[0]["BillMastId"]);
             Assert.Equal(0m, new Account().getClbal("VEXP", "2024-09-20", "#ALL", "#ALL") - new Account().getOpbal("VEXP", "2024-09-20", "#ALL", "#ALL"));
 
             Assert.True(wf.deleteEntryMode(read(id), 1));
@@ -597,6 +609,126 @@ namespace Mid.Tests
             db.Execute("UPDATE BillMast SET R = 2 WHERE BillMastId = '" + id + "'");
             Assert.Equal(3, voucher.getInvalidDeletedRecList("Voucher.BillMastId = '" + id + "'").Tables[0].Rows.Count);
             db.Execute("UPDATE BillMast SET R = 0 WHERE BillMastId = '" + id + "'");
+        }
+
+        [Fact]
+        public void CashTotalsByAccountAndPartyAndTheirLimits()
+        {
+            // Member VP3 pays 700 into VSB3 and takes 300 out on Monday 2 September.
+            VoucherMidDS receipt = newVoucher("#1", "VRCPT", "2024-09-02");
+            deposit(receipt, "VSB3", 0, 700);
+            posted(receipt);
+            VoucherMidDS payment = newVoucher("#2", "VPAY", "2024-09-02");
+            deposit(payment, "VSB3", 300, 0);
+            posted(payment);
+            VoucherMid voucher = new VoucherMid();
+            using (IDbConnection connection = new DataAccess.DataBase().GetConnection())
+            {
+                Assert.Equal(700m, voucher.getTotCashCrOneDayAcWise("VHSB", "VSB3", "2024-09-02", null, connection));
+                Assert.Equal(0m, voucher.getTotCashCrOneDayAcWise("VHSB", "VSB3", "2024-09-02", billId(receipt), connection));
+                Assert.Equal(300m, voucher.getTotCashDrOneDayAcWise("VHSB", "VSB3", "2024-09-02", null, connection));
+                Assert.Equal(300m, voucher.getTotCashDrOneWeekAcWise("VHSB", "VSB3", "2024-09-05", null, connection));
+                Assert.Equal(0m, voucher.getTotCashDrOneWeekAcWise("VHSB", "VSB3", "2024-09-09", null, connection));
+                Assert.Equal(700m, voucher.getTotCashCrOneDayPartyWise("VP3", "2024-09-02", null, connection));
+                Assert.Equal(300m, voucher.getTotCashDrOneDayPartyWise("VP3", "2024-09-02", null, connection));
+                Assert.Equal(700m, voucher.getTotCashCrCtrlAcPartyWise("VP3", "2024-09-02", null, connection));
+                Assert.Equal(700m, voucher.getTotCashCrOneFinYearPartyWise("VP3", null, connection));
+            }
+
+            // With a daily withdrawal limit of 500 on savings, another 300 out is refused; without a
+            // PAN a member may bring in no more than 1 000 in cash a day.
+            db.Execute("INSERT INTO ConfigDet (ConfigDetId, ConfigMastId, AcMastId, NumValue) VALUES ('VCD639', '" + Constants._CM639 + "', 'VHSB', 500)");
+            db.Execute("INSERT INTO ConfigMast (ConfigMastId, NumValue) VALUES ('" + Constants._CM788 + "', 1000)");
+            try
+            {
+                VoucherMidDS again = newVoucher("#2", "VPAY", "2024-09-02");
+                deposit(again, "VSB3", 300, 0);
+                assertRefused(again, "Todays cash withdrawal limit is Rs.500");
+                VoucherMidDS more = newVoucher("#1", "VRCPT", "2024-09-02");
+                deposit(more, "VSB3", 0, 400);
+                assertRefused(more, "Without PAN (Per day) more than Rs1000 Cash receipt is not allowed");
+            }
+            finally
+            {
+                db.Execute("DELETE FROM ConfigDet WHERE ConfigDetId = 'VCD639'");
+                db.Execute("DELETE FROM ConfigMast WHERE ConfigMastId = '" + Constants._CM788 + "'");
+            }
+        }
+
+        [Fact]
+        public void GstOnChargesReachesTheVoucherAndTheReturns()
+        {
+            // A receipt of 100 of service charges on VSB2 with its GST, and a plain receipt.
+            Settings.generalSetting.isServiceTaxEnabled = true;
+            VoucherMidDS receipt = newVoucher("#1", "VRCPT", "2024-10-20");
+            VDepoDet vDepoDet = new VDepoDet();
+            vDepoDet.voMastID = master(receipt, "VHSB", "VSB2", "#DPCHG", 2, 100);
+            vDepoDet.effectDt = "2024-10-20";
+            VDepoDetChild charge = new VDepoDetChild();
+            charge.acmastId = "VCHG";
+            charge.acHeadId = "VHSB";
+            charge.acSubId = "VSB2";
+            charge.elementID = "#OTHER-CH";
+            charge.amount = 100;
+            charge.totDmd = 100;
+            charge.drCrtype = 2;
+            vDepoDet.vDepoDetChildRows.Add(charge);
+            vDepoDet.prepareVoDepoDet(receipt, vDepoDet, true, true, true);
+            posted(receipt);
+            VoucherMidDS plain = newVoucher("#1", "VRCPT", "2024-10-20");
+            line(plain, "VINC", 0, 30);
+            posted(plain);
+
+            string id = billId(receipt);
+            Assert.Equal(18m, Convert.ToDecimal(db.Scalar("SELECT Cr FROM VoDepoDet WHERE ElementId = '#GSTW' AND BillMastId = '" + id + "'")));
+            Assert.Equal(18m, Convert.ToDecimal(db.Scalar("SELECT Cr FROM Voucher WHERE AcMastId = 'VGSTOUT' AND BillMastId = '" + id + "'")));
+            Assert.Equal(118m, Convert.ToDecimal(db.Scalar("SELECT Dr FROM Voucher WHERE AcMastId = 'VCASH' AND BillMastId = '" + id + "'")));
+
+            GST gst = new GST();
+            DataRow byAccount = gst.getGSTOutPutSumAcWise("BILLMAST.Dt = '2024-10-20'").Tables[0].Rows[0];
+            Assert.Equal("VCHG", byAccount["AcMastId"]);
+            Assert.Equal(100m, byAccount["totcr"]);
+            Assert.Equal(9m, byAccount["TotSgst"]);
+            Assert.Equal(9m, byAccount["TotCgst"]);
+            Assert.Equal("9971", gst.getGSTOutPutSumSAcWise("BILLMAST.Dt = '2024-10-20'").Tables[0].Rows[0]["TaxCode"]);
+            Assert.Equal(0, gst.getGSTInPutSumAcWise("BILLMAST.Dt = '2024-10-20'").Tables[0].Rows.Count);
+            Assert.Equal(0, gst.getGSTInPutSumSAcWise("BILLMAST.Dt = '2024-10-20'").Tables[0].Rows.Count);
+
+            // Two cash receipts that day, one of them with GST.
+            DataRow cashReceipts = gst.getGSTTranDoc("BILLMAST.Dt = '2024-10-20'", TestDatabase.LocID).Tables[0].Select("VCTYPEID = '#1'")[0];
+            Assert.Equal(2, cashReceipts["TOTNO"]);
+            Assert.Equal(1, cashReceipts["TOTGSTNO"]);
+            Assert.Equal(1, cashReceipts["TOTNONGSTNO"]);
+        }
+
+        [Fact]
+        public void ChequeClearingDayEndNeedsItsVouchers()
+        {
+            // An inward cheque of 1 000 presented through the clearing house on 2 December.
+            db.Execute("INSERT INTO ConfigMast (ConfigMastId, NumValue) VALUES ('#CM438', 1)");
+            db.Execute("INSERT INTO ConfigMast (ConfigMastId, AnyValue) VALUES ('#CM291', 'VBANK')");
+            db.Execute("INSERT INTO Company (CompanyId, Name, ActivePHID) SELECT 'VCO', 'Society', 'PH01' WHERE NOT EXISTS (SELECT 1 FROM Company WHERE ActivePHID = 'PH01')");
+            db.Execute("INSERT INTO CCClHouseMast (CCClHouseMastId, Name, IsActive) VALUES ('VCH1', 'Town clearing', 1)");
+            db.Execute("INSERT INTO CCTrMast (CCTrMastId, CCIN, CCClHouseMastId, Dt, Amount) VALUES ('VCC1', 1, 'VCH1', '2024-12-02', 1000)");
+            try
+            {
+                ErrorData errors = new ErrorData();
+                Assert.False(new VoucherMid().validateCCDayEndVoucher("2024-12-02", errors));
+                Assert.Contains("PENDING ICROPEN CHEQUE DAY END VOUCHER", errorText(errors));
+                Assert.Contains("Pending Clearing Difference Day End Voucher", errorText(errors));
+
+                // The day-end voucher of the inward cheques and the clearing difference on the bank.
+                db.Execute("INSERT INTO BillMast (BillMastId, LocID, VcTypeId, Dt, TotDr, TotCr) VALUES ('VCCB1', 'L01', '#CCICROPEN', '2024-12-02', 1000, 1000),"
+                    + " ('VCCB2', 'L01', '#CLADJ', '2024-12-02', 1000, 1000)");
+                db.Execute("INSERT INTO VoMast (VoMastId, BillMastId, AcMastId) VALUES ('VCCM2', 'VCCB2', 'VBANK')");
+                db.Execute("INSERT INTO Voucher (VoucherId, BillMastId, VoMastId, VcTypeId, AcMastId, Dt, Dr, Cr) VALUES ('VCCV2', 'VCCB2', 'VCCM2', '#CLADJ', 'VBANK', '2024-12-02', 0, 1000)");
+                errors = new ErrorData();
+                Assert.True(new VoucherMid().validateCCDayEndVoucher("2024-12-02", errors), errorText(errors));
+            }
+            finally
+            {
+                db.Execute("DELETE FROM ConfigMast WHERE ConfigMastId IN ('#CM438', '#CM291')");
+            }
         }
     }
 }
