@@ -1,7 +1,6 @@
 using System.Data;
 using System.Data.Common;
 
-using BillsCollection.DS;
 using DataAccess;
 
 namespace BIllsCollection
@@ -13,7 +12,7 @@ namespace BIllsCollection
         public DataSet getClHouseMastList(int isActive)
         {
             DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand("SELECT * FROM " + CcTrMastDS.CCClHouseMastTable + " WHERE R = 0 AND IsActive = @active ORDER BY Name");
+            DbCommand command = dataBase.getSqlStringCommand("SELECT * FROM CCClHouseMast WHERE R = 0 AND IsActive = @active ORDER BY Name");
             dataBase.addInParameter(command, "@active", DbType.Int32, isActive);
             using (IDbConnection connection = dataBase.GetConnection())
             {

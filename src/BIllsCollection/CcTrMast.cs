@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.Common;
 
-using BillsCollection.DS;
 using DataAccess;
 
 namespace BIllsCollection
@@ -52,7 +51,7 @@ namespace BIllsCollection
         public DataSet getSubMembersList(string orgBrMastId)
         {
             DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand("SELECT OrgBrMastId, Name FROM " + CcTrMastDS.OrgBrMastTable + " WHERE R = 0 AND OrgBrParentId = @id ORDER BY Name");
+            DbCommand command = dataBase.getSqlStringCommand("SELECT OrgBrMastId, Name FROM OrgBrMast WHERE R = 0 AND OrgBrParentId = @id ORDER BY Name");
             dataBase.addInParameter(command, "@id", DbType.String, orgBrMastId);
             return execute(dataBase, command);
         }
@@ -73,7 +72,7 @@ namespace BIllsCollection
         private decimal houseTotal(int ccIn, string dt, string ccClHouseMastId)
         {
             DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand("SELECT ISNULL(SUM(Amount), 0) FROM " + CcTrMastDS.CCTrMastTable
+            DbCommand command = dataBase.getSqlStringCommand("SELECT ISNULL(SUM(Amount), 0) FROM CCTrMast"
                 + " WHERE R = 0 AND T = 0 AND CCIN = @in AND Dt = @dt AND CCClHouseMastId = @house AND OrgBrMastId IS NULL");
             dataBase.addInParameter(command, "@in", DbType.Int32, ccIn);
             dataBase.addInParameter(command, "@dt", DbType.DateTime, DateTime.Parse(dt));
@@ -84,8 +83,8 @@ namespace BIllsCollection
         private DataSet memberTotal(int ccIn, string dt, string orgBrMastId)
         {
             DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand("SELECT SUM(Amount) AS Amount, AcMastId AS AcMastID, AcHeadId AS ACHEADID, AcSubId AS AcSubID FROM "
-                + CcTrMastDS.CCTrMastTable + " WHERE R = 0 AND T = 0 AND CCIN = @in AND Dt = @dt AND OrgBrMastId = @org GROUP BY AcMastId, AcHeadId, AcSubId");
+            DbCommand command = dataBase.getSqlStringCommand("SELECT SUM(Amount) AS Amount, AcMastId AS AcMastID, AcHeadId AS ACHEADID, AcSubId AS AcSubID FROM CCTrMast"
+                + " WHERE R = 0 AND T = 0 AND CCIN = @in AND Dt = @dt AND OrgBrMastId = @org GROUP BY AcMastId, AcHeadId, AcSubId");
             dataBase.addInParameter(command, "@in", DbType.Int32, ccIn);
             dataBase.addInParameter(command, "@dt", DbType.DateTime, DateTime.Parse(dt));
             dataBase.addInParameter(command, "@org", DbType.String, orgBrMastId);
@@ -96,7 +95,7 @@ namespace BIllsCollection
         private DataSet summary(int ccIn, string dateColumn, string dt)
         {
             DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand("SELECT SUM(Amount) AS Amount FROM " + CcTrMastDS.CCTrMastTable
+            DbCommand command = dataBase.getSqlStringCommand("SELECT SUM(Amount) AS Amount FROM CCTrMast"
                 + " WHERE R = 0 AND T = 0 AND CCIN = @in AND " + dateColumn + " = @dt");
             dataBase.addInParameter(command, "@in", DbType.Int32, ccIn);
             dataBase.addInParameter(command, "@dt", DbType.DateTime, DateTime.Parse(dt));
