@@ -265,6 +265,10 @@ namespace Mid.Tests
             Assert.Equal(1000m, moved("VSB1", "2024-06-10", "2024-06-10"));
             Assert.Equal(-750m, new Account().getClbal("VCASH", "2024-06-11", "#ALL", "#ALL") - new Account().getOpbal("VCASH", "2024-06-10", "#ALL", "#ALL"));
             Assert.Equal(moved("VSB1", "2024-04-01", "2024-06-11"), Convert.ToDecimal(db.Scalar("SELECT dbo.SubAcClBal('VSB1', 'VHSB', '2024-06-11', '2024-04-01', '#ALL', '#ALL')")));
+            DataRow listed = new SubAccount().getSubAcRandDWithOpBal("AcSub", "'VHSB'", "2024-06-10", "2024-06-11", "#ALL", "#ALL", "AcSub.AcMastId = 'VSB1'", null).Tables[0].Rows[0];
+            Assert.Equal(400m, listed["DR"]);
+            Assert.Equal(1000m, listed["CR"]);
+            Assert.Equal(600m, (decimal)listed["CLBAL"] - (decimal)listed["OPBAL"]);
         }
 
         [Fact]
@@ -391,6 +395,7 @@ namespace Mid.Tests
             DataRow pending = new VoucherMid().getPostPendingList("BillMast.T = -1 AND BillMast.BillMastId = '" + id + "'").Tables[0].Rows[0];
             Assert.Equal("Cash payment", pending["VcSubTypeName"]);
             Assert.Equal(75m, pending["TotDr"]);
+            Assert.Equal(1, new VoucherMid().getPostPendingListForAll("BillMast.T = -1 AND BillMast.BillMastId = '" + id + "'").Tables[0].Rows.Count);
             // Its sub-type is paid at the counter, so it is in the posted list too.
             Assert.Equal(id, new VoucherMid().getPostedList("BillMast.BillMastId = '" + id + "'").Tables[0].Rows[0]["BillMastId"]);
             Assert.Equal(0m, new Account().getClbal("VEXP", "2024-09-20", "#ALL", "#ALL") - new Account().getOpbal("VEXP", "2024-09-20", "#ALL", "#ALL"));
