@@ -2594,9 +2594,11 @@ FROM Voucher
 WHERE R = 0 AND T = 0
 GROUP BY AcMastId, AcHeadId, AcSubId, LocID, SecID, Dt;
 
--- The columns of the user tables, upper case, as SQL Server's catalog gives them (TblType 'U').
+-- The columns of the user tables, upper case, as SQL Server's catalog gives them (TblType 'U'),
+-- with the column's description (FldDesc).
 CREATE VIEW FieldList AS
-SELECT upper(c.table_name) AS TblName, upper(c.column_name) AS Name, 'U' AS TblType
+SELECT upper(c.table_name) AS TblName, upper(c.column_name) AS Name, 'U' AS TblType,
+    col_description(format('%I.%I', c.table_schema, c.table_name)::regclass, c.ordinal_position) AS FldDesc
 FROM information_schema.columns c
     INNER JOIN information_schema.tables t ON t.table_schema = c.table_schema AND t.table_name = c.table_name
 WHERE t.table_type = 'BASE TABLE' AND c.table_schema NOT IN ('pg_catalog', 'information_schema');
@@ -3122,3 +3124,115 @@ FROM PartyList
     LEFT OUTER JOIN AllMast Area ON Area.AllMastId = PartyList.AreaId
     LEFT OUTER JOIN AllMast Occupation ON Occupation.AllMastId = PartyList.OccupationId
     LEFT OUTER JOIN AllMast Designation ON Designation.AllMastId = PartyList.DesignationId;
+
+-- Day operations and data exchange (issue 11, branch dayops): the working dates of a location,
+-- the data received from the head office, counters, remote logins and the PDA (collection
+-- device) tables.
+
+-- The working days of a location: the day it last began and ended, the check sum of its last
+-- day end; IsOnline 1 where it works online.
+ALTER TABLE LocSec ADD COLUMN IF NOT EXISTS DayBeginDt datetime;
+ALTER TABLE LocSec ADD COLUMN IF NOT EXISTS DayEndDt datetime;
+ALTER TABLE LocSec ADD COLUMN IF NOT EXISTS ChkSumId varchar(50);
+ALTER TABLE LocSec ADD COLUMN IF NOT EXISTS IsOnline smallint DEFAULT 0;
+
+-- Data received from the head office (the other way from DataForHO, the changes kept for the
+-- head office to take): per kind of data set, the date it was last taken in.
+CREATE TABLE DataFromHo (
+    DataFromHoId varchar(50) NOT NULL PRIMARY KEY,
+    DataSetType varchar(50),
+    LastDt datetime
+);
+
+-- Counters: the last number given per series (ControlId), as Common.ControlDB gives short ids
+-- and an agent's terminal keeps its own numbers.
+CREATE TABLE Control (
+    ControlId varchar(50) NOT NULL PRIMARY KEY,
+    LastNo decimal(18,0) DEFAULT 0
+);
+
+-- Remote logins with their one-time password (PassKey), valid until ExpiryDt.
+CREATE TABLE RemoteLog (
+    RemoteLogId varchar(50) NOT NULL PRIMARY KEY,
+    BrPfix varchar(20),
+    UserId varchar(50),
+    SysName varchar(100),
+    AppSysName varchar(100),
+    PassKey varchar(100),
+    ExpiryDt datetime,
+    Remarks varchar(500)
+);
+
+-- PDA vendors, the files of each (ToPDA 1 sent to the device, ToPc 1 brought back) with the
+-- query (QueryCode) that fills them, and the fields of each file in order (FldOrder).
+CREATE TABLE PdaVendor (
+    PdaVendorId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    Name varchar(200),
+    EDt datetime
+);
+
+CREATE TABLE PdaVendorFile (
+    PdaVendorFileId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    PdaVendorId varchar(50),
+    FileName varchar(200),
+    DeliChar varchar(10),
+    QueryCode varchar(50),
+    LineLength int DEFAULT 0,
+    ToPDA smallint DEFAULT 0,
+    ToPc smallint DEFAULT 0
+);
+
+CREATE TABLE PdaVendorDet (
+    PdaVendorDetId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    PdaVendorId varchar(50),
+    PdaVendorFileId varchar(50),
+    PdaFieldName varchar(100),
+    FldTotLength int DEFAULT 0,
+    FldDecPlace int DEFAULT 0,
+    QueryField varchar(100),
+    PaddingLR varchar(1),
+    PadChar varchar(1),
+    FldFormat varchar(50),
+    PdaDefValue varchar(100),
+    FldOrder int DEFAULT 0,
+    FldType varchar(10),
+    FldFrom int DEFAULT 0
+);
+
+-- The date a collector's accounts were last exported to the PDA, on the collector's HrAcExtra.
+ALTER TABLE HrAcExtra ADD COLUMN IF NOT EXISTS PdaExpDt datetime;
+ALTER TABLE HrAcExtra ADD COLUMN IF NOT EXISTS EDt datetime;
+
+-- The collectors (agents): the live accounts that some account names as its collector.
+CREATE VIEW AcSubCollector AS
+SELECT * FROM AcSub WHERE AcMastId IN (SELECT CollectorSubId FROM AcExtra WHERE R = 0);
+
+CREATE VIEW SubAcCollector AS SELECT * FROM AcSubCollector;
+
+-- The deposit masters under the name the PDA lists read.
+CREATE VIEW Deposit AS SELECT * FROM DepoMast;
+
+-- The balance of a sub-account under its head now (all its posted lines) with the collections
+-- the agent has taken and not yet posted.
+CREATE FUNCTION dbo.SubCurBalWithShadow(p_parent varchar, p_sub varchar) RETURNS decimal(18,2)
+    LANGUAGE sql STABLE AS $$
+    SELECT coalesce((SELECT sum(coalesce(Cr, 0) - coalesce(Dr, 0)) FROM Voucher
+                     WHERE AcMastId = p_parent AND AcSubId = p_sub AND R = 0 AND T = 0), 0)
+        + coalesce((SELECT sum(coalesce(Cr, 0) - coalesce(Dr, 0)) FROM PmcDet
+                    WHERE AcMastId = p_parent AND AcSubId = p_sub AND R = 0), 0)
+$$;
+
+-- The date of the last credit of a sub-account on or before a date.
+CREATE FUNCTION dbo.getLastCrVoucherDt(p_sub varchar, p_date varchar, p_loc varchar, p_sec varchar)
+    RETURNS timestamp LANGUAGE sql STABLE AS $$
+    SELECT max(Dt) FROM Voucher
+    WHERE AcSubId = p_sub AND R = 0 AND T = 0 AND coalesce(Cr, 0) > 0
+      AND Dt < CAST(CAST(p_date AS timestamp) AS date) + 1
+      AND (p_loc = '#ALL' OR LocID = p_loc) AND (p_sec = '#ALL' OR SecID = p_sec)
+$$;
