@@ -3236,3 +3236,73 @@ CREATE FUNCTION dbo.getLastCrVoucherDt(p_sub varchar, p_date varchar, p_loc varc
       AND Dt < CAST(CAST(p_date AS timestamp) AS date) + 1
       AND (p_loc = '#ALL' OR LocID = p_loc) AND (p_sec = '#ALL' OR SecID = p_sec)
 $$;
+
+-- What must be authenticated (UCID set by a second user) or verified before a day ends: the
+-- customers entered on a day (PartyMast.Dt), the photos and signatures of customers and
+-- accounts, and the cash entries the cashier verifies.
+ALTER TABLE PartyMast ADD COLUMN IF NOT EXISTS UCID varchar(50);
+ALTER TABLE PartyMast ADD COLUMN IF NOT EXISTS Dt datetime;
+
+CREATE TABLE PhotoMast (
+    PhotoMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PartyMastId varchar(50),
+    AcMastId varchar(50),
+    UCID varchar(50)
+);
+
+CREATE TABLE CashierVerify (
+    CashierVerifyId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    Dt datetime,
+    BillMastId varchar(50),
+    Amount decimal(18,2) DEFAULT 0,
+    UCID varchar(50)
+);
+
+-- Cash-credit limits (Common.LimitCCLTable): the limit of a loan account and its amount from
+-- each effective date, written with the voucher (BillMastId) that sets them.
+CREATE TABLE LimitCCLMast (
+    LimitCCLMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    MID varchar(50),
+    OID varchar(50),
+    UCID varchar(50),
+    AID varchar(50),
+    SecID varchar(50),
+    UN varchar(50) NOT NULL DEFAULT '',
+    UC varchar(50) NOT NULL DEFAULT '',
+    AP varchar(50) NOT NULL DEFAULT '',
+    BillMastId varchar(50),
+    AcMastId varchar(50),
+    Dt datetime,
+    Amount decimal(18,2) DEFAULT 0
+);
+
+CREATE TABLE LimitCCLDet (
+    LimitCCLDetId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    LimitCCLMastId varchar(50),
+    BillMastId varchar(50),
+    AcMastId varchar(50),
+    EffectDt datetime,
+    Amount decimal(18,2) DEFAULT 0
+);

@@ -7,3 +7,6 @@ namespace Mid.BS { }
 namespace Deposit { }
 namespace Inventory { }
 namespace Asset { }
+namespace Deposit.DS { }
+namespace Share.DS { }
+namespace Asset.DS { }

@@ -1,0 +1,22 @@
+using System.Data;
+
+using Common;
+
+namespace Inventory.DS
+{
+    /// A sales bill as the books keep it: the bill, its extra details, narration, ledger lines,
+    /// voucher heads and the log.
+    public class TradeOUTDS : DataSet
+    {
+        public TradeOUTDS()
+        {
+            Schema schema = new Schema();
+            Tables.Add(schema.billMast());
+            Tables.Add(schema.billExtra());
+            Tables.Add(schema.narration());
+            Tables.Add(schema.voucher());
+            Tables.Add(schema.voMast());
+            Tables.Add(schema.logmast());
+        }
+    }
+}
