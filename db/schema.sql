@@ -3218,6 +3218,17 @@ CREATE VIEW SubAcCollector AS SELECT * FROM AcSubCollector;
 -- The deposit masters under the name the PDA lists read.
 CREATE VIEW Deposit AS SELECT * FROM DepoMast;
 
+-- Deposits pledged for a loan (DepoMast.LnAcMastId) and not yet released, with the deposit
+-- account's branch, collector and kind and the loan's account, for the PDA lists.
+CREATE VIEW PledgeDpAll AS
+SELECT Dp.AcMastId AS DpAcSubId, Dp.AcParentId AS DpAcHeadId, Dp.LocID, Dp.CollectorAcId, Dp.CollectorSubId,
+    Dp.AcSuperId, Dp.AcActId, Dp.IsClosed, Ln.AcMastId AS LnAcMastId, Ln.AcParentId AS LnAcParentId,
+    Ln.ShortAc AS LnShortAc, Ln.IsClosed AS LnIsClosed
+FROM DepoMast
+    INNER JOIN AcSub Dp ON Dp.AcMastId = DepoMast.AcMastId
+    INNER JOIN AcSub Ln ON Ln.AcMastId = DepoMast.LnAcMastId
+WHERE DepoMast.R = 0 AND DepoMast.ReleaseDt IS NULL;
+
 -- The balance of a sub-account under its head now (all its posted lines) with the collections
 -- the agent has taken and not yet posted.
 CREATE FUNCTION dbo.SubCurBalWithShadow(p_parent varchar, p_sub varchar) RETURNS decimal(18,2)

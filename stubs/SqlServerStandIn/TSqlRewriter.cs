@@ -125,7 +125,12 @@ namespace SqlServerStandIn
                 }
                 else if (char.IsDigit(c) || (c == '.' && char.IsDigit(At(s, i + 1))))
                 {
-                    while (i < s.Length && (IsWordChar(s[i]) || s[i] == '.')) i++;
+                    // A number ends where a word begins: SQL Server reads "=9where" as "= 9 where".
+                    while (i < s.Length && (char.IsDigit(s[i]) || s[i] == '.')) i++;
+                    if (char.ToLowerInvariant(At(s, i)) == 'e' && (char.IsDigit(At(s, i + 1)) || "+-".IndexOf(At(s, i + 1)) >= 0 && char.IsDigit(At(s, i + 2))))
+                        for (i += 2; char.IsDigit(At(s, i)); i++) { }
+                    else if (i == start + 1 && c == '0' && char.ToLowerInvariant(At(s, i)) == 'x')
+                        while (i < s.Length && IsWordChar(s[i])) i++;
                     kind = K.Num;
                 }
                 else if (c == '@' && (IsWordChar(At(s, i + 1)) || At(s, i + 1) == '@'))
@@ -141,6 +146,8 @@ namespace SqlServerStandIn
                     kind = K.Punct;
                 }
                 list.Add(new Node { Kind = kind, Text = text ?? s.Substring(start, i - start), Temp = c == '#' });
+                if (kind == K.Num && IsWordChar(At(s, i)))
+                    list.Add(new Node { Kind = K.Space, Text = " " });
             }
             return list;
         }

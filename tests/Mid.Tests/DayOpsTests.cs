@@ -78,6 +78,111 @@ namespace Mid.Tests
             Assert.InRange(valid.TotalMinutes, 9, 11);
         }
 
+        /// Agent PAG1 at branch PD1 collects for deposits PDA1 (500 posted, 100 collected on
+        /// 1 June and not yet posted; pledged for loan PLN1 of 300) and PDA2; PDA3 has another
+        /// collector.
+        private void pdaBranch()
+        {
+            if (db.Scalar("SELECT count(*) FROM LocSec WHERE LocSecId = 'PD1'").ToString() != "0")
+                return;
+            db.Execute("INSERT INTO LocSec (LocSecId, Name, BrPfix) VALUES ('PD1', 'PDA branch', 'PB')");
+            db.Execute("INSERT INTO AcMast (AcMastId, LocID, Account, Name, Type, AcParentId, AcSuperId, AcActId, AcOpenDt, IsClosed) VALUES"
+                + " ('PHD', 'PD1', 'Daily deposits', 'Daily deposits', 2, NULL, '#ACMASDEPOSITLIABILITIES', '#PIGMY', NULL, 0),"
+                + " ('PHA', 'PD1', 'Agents', 'Agents', 2, NULL, '#ACMASDEPOSITLIABILITIES', '#AGENT', NULL, 0),"
+                + " ('PHL', 'PD1', 'Deposit loans', 'Deposit loans', 2, NULL, '#ACMASLOANSASSET', '#DPLOAN', NULL, 0),"
+                + " ('PLN1', 'PD1', 'DL1', 'Depositor One', 3, 'PHL', NULL, NULL, '2024-05-01', 0),"
+                + " ('PAG1', 'PD1', 'AG1', 'Agent One', 3, 'PHA', NULL, NULL, '2024-01-01', 0),"
+                + " ('PAG2', 'PD1', 'AG2', 'Agent Two', 3, 'PHA', NULL, NULL, '2024-01-01', 0),"
+                + " ('PDA1', 'PD1', 'DD1', 'Depositor One', 3, 'PHD', NULL, NULL, '2024-02-01', 0),"
+                + " ('PDA2', 'PD1', 'DD2', 'Depositor Two', 3, 'PHD', NULL, NULL, '2024-03-01', 0),"
+                + " ('PDA3', 'PD1', 'DD3', 'Depositor Three', 3, 'PHD', NULL, NULL, '2024-03-01', 0)");
+            db.Execute("INSERT INTO AcExtra (AcExtraId, AcMastId, CollectorAcId, CollectorSubId) VALUES"
+                + " ('PX1', 'PDA1', 'PHA', 'PAG1'), ('PX2', 'PDA2', 'PHA', 'PAG1'), ('PX3', 'PDA3', 'PHA', 'PAG2')");
+            db.Execute("INSERT INTO DepoMast (DepoMastId, LocID, AcMastId, AcParentId, DpAmt, LnAcMastId) VALUES ('PDM1', 'PD1', 'PDA1', 'PHD', 100, 'PLN1'), ('PDM2', 'PD1', 'PDA2', 'PHD', 50, NULL)");
+            db.Execute("INSERT INTO BillMast (BillMastId, LocID, Dt, BillNo, MID, VoFormType) VALUES ('PBM0', 'PD1', '2024-05-10', '7', 'MCASH', 1), ('PBM1', 'PD1', '2024-06-01', '8', 'MPDA', 11)");
+            db.Execute("INSERT INTO Voucher (VoucherId, LocID, BillMastId, AcMastId, AcHeadId, AcSubId, Dt, Dr, Cr) VALUES ('PV0', 'PD1', 'PBM0', 'PHD', 'PHD', 'PDA1', '2024-05-10', 0, 500),"
+                + " ('PV1', 'PD1', 'PBM0', 'PHL', 'PHL', 'PLN1', '2024-05-10', 300, 0)");
+            db.Execute("INSERT INTO BillExtra (BillExtraId, BillMastId, CollectorSubId) VALUES ('PBX1', 'PBM1', 'PAG1')");
+            db.Execute("INSERT INTO PmcDet (PmcDetId, LocID, BillMastId, AcMastId, AcHeadId, AcSubId, CollectorSubId, Dt, CollectionDt, Dr, Cr) VALUES"
+                + " ('PPM1', 'PD1', 'PBM1', 'PHD', 'PHD', 'PDA1', 'PAG1', '2024-06-01', '2024-06-01', 0, 100)");
+            db.Execute("INSERT INTO HrAcExtra (HrAcExtraId, AcMastId) VALUES ('PHR1', 'PAG1')");
+            db.Execute("INSERT INTO PdaVendor (PdaVendorId, Name) VALUES ('PV1', 'Handheld Co')");
+            db.Execute("INSERT INTO PdaVendorFile (PdaVendorFileId, PdaVendorId, FileName, DeliChar, QueryCode, LineLength, ToPDA, ToPc) VALUES"
+                + " ('PF1', 'PV1', 'MAST.TXT', ',', '#MAST', 80, 1, 0), ('PF2', 'PV1', 'COLL.TXT', ',', '#U', 40, 0, 1)");
+            db.Execute("INSERT INTO PdaVendorDet (PdaVendorDetId, PdaVendorId, PdaVendorFileId, PdaFieldName, QueryField, FldTotLength, FldOrder) VALUES"
+                + " ('PFD2', 'PV1', 'PF1', 'BAL', 'BALANCE', 12, 2), ('PFD1', 'PV1', 'PF1', 'ACNO', 'ShortAc', 10, 1)");
+            db.Execute("INSERT INTO Control (ControlId, LastNo) VALUES ('PDAAG1', 5)");
+        }
+
+        [Fact]
+        public void PdaVendorsAndTheirFiles()
+        {
+            pdaBranch();
+            PDAUpDn pda = new PDAUpDn();
+            Assert.Contains(pda.getPDAVendorsNameList().Tables[0].Rows.Cast<DataRow>(), r => r["Name"].ToString() == "Handheld Co");
+            Assert.Equal("Handheld Co", pda.getPDAVendorName("PV1"));
+            Assert.Equal("COLL.TXT", pda.getToPcVendorFileName("PV1"));
+            Assert.Equal("#MAST", pda.getToPDAVendorFiles("PV1").Tables[0].Rows.Cast<DataRow>().Single()["QueryCode"]);
+            Assert.Equal("PF2", pda.getToPCVendorFiles("PV1").Tables[0].Rows.Cast<DataRow>().Single()["PdaVendorFileID"]);
+            DataTable fields = pda.getPDAFileStructure("PV1", "PF1").Tables[0];
+            Assert.Equal(new[] { "ACNO", "BAL" }, fields.Rows.Cast<DataRow>().Select(r => r["PdaFieldName"].ToString()));
+            Assert.Single(pda.getPdaVendorStatus("PV1").Tables[0].Rows);
+        }
+
+        [Fact]
+        public void PdaDownloadAndUploadOfACollectorsAccounts()
+        {
+            pdaBranch();
+            PDAUpDn pda = new PDAUpDn();
+            Assert.Equal("AG1", pda.getPDACollectorList("AcSubCollector.LocID = 'PD1' AND AcSubCollector.AcParentId = 'PHA'").Tables[0].Rows.Cast<DataRow>()
+                .Select(r => r["Account"].ToString()).OrderBy(a => a).First());
+            Assert.Equal("PAG1", pda.getCollectorConnectedAcList("PDA1").Tables[0].Rows[0]["CollectorSubId"]);
+            DataRow auth = pda.getAuthList("PD1", "PAG1").Tables[0].Rows[0];
+            Assert.Equal("PB", auth["BrPfix"]);
+            Assert.Equal("AG1", auth["ShortAc"]);
+
+            // The accounts sent to the agent's PDA, with the balance and the collections not yet posted.
+            DataTable up = pda.getUploadSourceData("#MAST", "AcSubAll.CollectorSubId = 'PAG1'", "2024-06-01", "AcSubAll.Account", "U01", "2024-04-01", "PV1", 1).Tables[0];
+            Assert.Equal(new[] { "DD1", "DD2" }, up.Rows.Cast<DataRow>().Select(r => r["Account"].ToString()));
+            Assert.Equal(600m, up.Rows[0]["BALANCE"]);
+            Assert.Equal(100m, up.Rows[0]["DpAmt"]);
+            Assert.Equal("AG1", up.Rows[0]["AgentShortAc"]);
+            Assert.Equal(new DateTime(2024, 6, 1), up.Rows[0]["LastPdaTrnDate"]);
+            Assert.Equal(new DateTime(2024, 3, 1), up.Rows[1]["LastPdaTrnDate"]);
+            DataTable withLoans = pda.getUploadSourceData("#D", "AcSubAll.CollectorSubId = 'PAG1'", "2024-06-01", "AcSubAll.Account", "U01", "2024-04-01", "#PDAV6", 1).Tables[0];
+            Assert.Equal("DL1", withLoans.Rows[0]["LnShortAc"]);
+            Assert.Equal(300m, withLoans.Rows[0]["lnbal"]);
+            Assert.Equal(DBNull.Value, withLoans.Rows[1]["LnShortAc"]);
+            Assert.Equal(600m, pda.getPDAUPList("AcSubAll.CollectorSubId = 'PAG1'", "2024-06-01", "AcSubAll.Account", "U01", "2024-04-01", "PV1", 0).Tables[0].Rows[0]["BALANCE"]);
+            DataTable deposits = pda.getUploadSourceData("#SMPD", "DepositViewAll.AcParentId = 'PHD'", "2024-06-01", "DepositViewAll.Account", "U01", "2024-04-01", "PV1", 1).Tables[0];
+            Assert.Equal(600m, deposits.Rows.Cast<DataRow>().Single(r => r["Account"].ToString() == "DD1")["BALANCE"]);
+            Assert.Empty(pda.getUploadSourceData("#NONE", "1=1", "2024-06-01", "", "U01", "2024-04-01", "PV1", 1).Tables);
+            Assert.Equal(2, pda.getDownLoadSourceData("#U", "AcSubAll.CollectorSubId = 'PAG1'", "AcSubAll.Account").Tables[0].Rows.Count);
+
+            // The collections brought back from the PDA.
+            DataRow tran = pda.getPDATranList("PDA1", "2024-06-01", "1=1").Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal(100m, tran["Cr"]);
+            Assert.Equal("AG1", tran["AgentAccount"]);
+            Assert.Empty(pda.getPDATranList("PDA1", "2024-05-31", "1=1").Tables[0].Rows);
+            DataRow shadow = pda.getPDAShadowBalanceList("acsub.LocID = 'PD1'", "2024-06-01").Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal("PDA1", shadow["acmastid"]);
+            Assert.Equal(100m, shadow["shadowbal"]);
+            Assert.True(pda.isAlredyReceived("PAG1", "MPDA", "2024-06-01"));
+            Assert.False(pda.isAlredyReceived("PAG1", "MPDA", "2024-06-02"));
+            Assert.Equal("PBM1", pda.getPDAAutoTranList("Billmast.LocId = 'PD1'").Tables[0].Rows.Cast<DataRow>().Single()["BillmastId"]);
+
+            // Export date and the device's counters.
+            Assert.Equal(string.Empty, pda.getLastPDAExportDate("PAG1"));
+            Assert.True(pda.updatePDAExportDate("PAG1", "2024-06-01"));
+            Assert.Equal(new DateTime(2024, 6, 1), DateTime.Parse(pda.getLastPDAExportDate("PAG1")));
+            DataTable control = new DataTable();
+            control.Columns.Add("ControlId");
+            control.Columns.Add("LastNo");
+            control.Rows.Add("PDAAG1", "9");
+            Assert.True(pda.updatePdaControl(control));
+            Assert.Equal(9m, db.Scalar("SELECT LastNo FROM Control WHERE ControlId = 'PDAAG1'"));
+        }
+
         [Fact]
         public void EncryptedTextComesBackWithTheSecretOnly()
         {
