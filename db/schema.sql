@@ -3318,6 +3318,88 @@ CREATE TABLE LimitCCLDet (
     Amount decimal(18,2) DEFAULT 0
 );
 
+-- The users of the application, with the system each last logged in from.
+CREATE TABLE AppUser (
+    AppUserId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    AppUserName varchar(100),
+    LastLogSystem varchar(100)
+);
+
+-- Tables of other modules that deleting a transaction (GeneralMaintenance.deleteTran) clears
+-- by BillMastId, as their DataSets define them (Mid.DS.AssetTranTables, StInstruTranTables,
+-- SALTranTables); each is created here only where its module has not created it.
+CREATE TABLE IF NOT EXISTS VoAssetExtra (
+    VoAssetExtraId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    VoMastID varchar(50),
+    BillMastId varchar(50),
+    PartyMastId varchar(50),
+    BillNo varchar(50),
+    BillDt datetime,
+    DeliveryDt datetime,
+    ModeOfPay varchar(50),
+    InstrumentNo varchar(50),
+    PaymentDt datetime,
+    AssetTrCode varchar(50),
+    qty int,
+    Amount decimal(18,2),
+    TransferLocID varchar(50),
+    TransRefNo varchar(50),
+    DCNo varchar(50),
+    DCDT datetime,
+    DrCrNoteNo varchar(50),
+    CarrierId varchar(50),
+    TransportCmp varchar(200)
+);
+
+CREATE TABLE IF NOT EXISTS StinstTr (
+    StinstTrId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    BillMastId varchar(50),
+    Dt datetime,
+    StiRemTrMastID varchar(50),
+    StinstTrType int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS VoSalDet (
+    VoSalDetID varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50) NOT NULL DEFAULT '',
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    VoMastId varchar(50),
+    BillMastId varchar(50),
+    SalElementId varchar(50),
+    SecID varchar(50),
+    Amount decimal(18,2) NOT NULL DEFAULT 0,
+    Cr decimal(18,2) NOT NULL DEFAULT 0,
+    Dr decimal(18,2) NOT NULL DEFAULT 0,
+    PT int NOT NULL DEFAULT 0,
+    AcMastID varchar(50),
+    AcHeadID varchar(50),
+    AcSubID varchar(50),
+    Remark varchar(500),
+    VoucherID varchar(50),
+    PartyMastID varchar(50),
+    isSalDeduction int
+);
+
 -- Vouchers (issue 6, branch vouchers): what entering, posting, listing and deleting a voucher
 -- reads besides the voucher tables above; the GST of the charges; the cheque clearing totals
 -- of the day end.

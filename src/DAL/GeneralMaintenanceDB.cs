@@ -246,8 +246,6 @@ namespace Mid.DAL
                         switch (tab3.TableName.ToUpper())
                         {
                             case "PROVTRMAST":
-                                strCommandStr = "DELETE FROM " + tab3.TableName + " WHERE " + filterString;
-                                break;
                             case "LOGMAST":
                                 strCommandStr = null;
                                 break;
@@ -260,6 +258,7 @@ namespace Mid.DAL
                             imgDB.ExecuteNonQuery(tran, CommandType.Text, strCommandStr);
                         }
                     }
+                    imgDB.ExecuteNonQuery(tran, CommandType.Text, "DELETE FROM PROVTRMAST WHERE " + filterString);
                     tran.Commit();
                 }
             }
@@ -290,8 +289,6 @@ namespace Mid.DAL
                         switch (tab3.TableName.ToUpper())
                         {
                             case "BILLMAST":
-                                strCommandStr = "DELETE FROM " + tab3.TableName + " WHERE " + filterString;
-                                break;
                             case "LOGMAST":
                                 strCommandStr = null;
                                 break;
@@ -304,6 +301,7 @@ namespace Mid.DAL
                             imgDB.ExecuteNonQuery(tran, CommandType.Text, strCommandStr);
                         }
                     }
+                    imgDB.ExecuteNonQuery(tran, CommandType.Text, "DELETE FROM BILLMAST WHERE " + filterString);
                     tran.Commit();
                 }
             }
@@ -334,8 +332,6 @@ namespace Mid.DAL
                         switch (tab3.TableName.ToUpper())
                         {
                             case "BILLMAST":
-                                strCommandStr = "DELETE FROM " + tab3.TableName + " WHERE " + filterString;
-                                break;
                             case "LOGMAST":
                                 strCommandStr = null;
                                 break;
@@ -348,6 +344,7 @@ namespace Mid.DAL
                             imgDB.ExecuteNonQuery(tran, CommandType.Text, strCommandStr);
                         }
                     }
+                    imgDB.ExecuteNonQuery(tran, CommandType.Text, "DELETE FROM BILLMAST WHERE " + filterString);
                     tran.Commit();
                 }
             }
@@ -378,8 +375,6 @@ namespace Mid.DAL
                         switch (tab3.TableName.ToUpper())
                         {
                             case "BILLMAST":
-                                strCommandStr = "DELETE FROM " + tab3.TableName + " WHERE " + filterString;
-                                break;
                             case "LOGMAST":
                                 strCommandStr = null;
                                 break;
@@ -392,6 +387,7 @@ namespace Mid.DAL
                             imgDB.ExecuteNonQuery(tran, CommandType.Text, strCommandStr);
                         }
                     }
+                    imgDB.ExecuteNonQuery(tran, CommandType.Text, "DELETE FROM BILLMAST WHERE " + filterString);
                     tran.Commit();
                 }
             }

@@ -184,6 +184,127 @@ namespace Mid.Tests
         }
 
         [Fact]
+        public void InventoryDayEndClosesTheDayAndPassesTheMemosLeftUnauthenticated()
+        {
+            db.Execute("INSERT INTO LocSec (LocSecId, Name, DayEndDt) VALUES ('IV1', 'Stores', '2024-05-31')");
+            db.Execute("INSERT INTO BillMast (BillMastId, LocID, SecID, Dt, T, UCID) VALUES ('IB1', 'IV1', 'IV1', '2024-06-01', 0, NULL),"
+                + " ('IB2', 'IV1', 'IV1', '2024-06-05', 0, NULL), ('IB3', 'IV1', 'IV1', '2024-06-01', 0, 'U02'), ('IB4', 'IV1', 'IV1', '2024-06-01', -1, 'U02')");
+            db.Execute("INSERT INTO CashierVerify (CashierVerifyId, LocID, Dt, BillMastId, Amount, UCID) VALUES ('CV1', 'IV1', '2024-06-01', 'IB1', 100, NULL)");
+            InventoryDayEnd dayEnd = new InventoryDayEnd();
+
+            Assert.False(dayEnd.validatePostPending("IV1", "2024-06-01", "IV1", "2024-04-01"));
+            Assert.True(dayEnd.validatePostPending("IV1", "2024-05-31", "IV1", "2024-04-01"));
+            Assert.False(dayEnd.validateCashierVerification("IV1", "2024-06-01"));
+            db.Execute("UPDATE CashierVerify SET UCID = 'U03' WHERE CashierVerifyId = 'CV1'");
+            Assert.True(dayEnd.validateCashierVerification("IV1", "2024-06-01"));
+            Assert.True(dayEnd.validateBillS("IV1", "2024-06-01"));
+
+            Assert.True(dayEnd.update("IV1", "2024-06-01"));
+            Assert.Equal(new DateTime(2024, 6, 1), db.Scalar("SELECT DayEndDt FROM LocSec WHERE LocSecId = 'IV1'"));
+            Assert.Equal("#P", db.Scalar("SELECT UCID FROM BillMast WHERE BillMastId = 'IB1'"));
+            Assert.Equal(DBNull.Value, db.Scalar("SELECT UCID FROM BillMast WHERE BillMastId = 'IB2'"));
+            Assert.Equal("U02", db.Scalar("SELECT UCID FROM BillMast WHERE BillMastId = 'IB3'"));
+            Assert.Equal(1L, db.Scalar("SELECT count(*) FROM DataForHO WHERE TableName = 'Billmast' AND FactId = 'IB1'"));
+            Assert.Throws<DALException>(() => dayEnd.update("NOLOC", "2024-06-01"));
+        }
+
+        [Fact]
+        public void MaintenanceResetsTheActiveLocationsDatesAndFlags()
+        {
+            string activePH = Settings.companyInfo.ActivePHID;
+            Settings.companyInfo.ActivePHID = "GM1";
+            try
+            {
+                db.Execute("INSERT INTO LocSec (LocSecId, Name, DayBeginDt, DayEndDt, IsOnline) VALUES ('GM1', 'Maintained', '2024-06-10', '2024-06-09', 0)");
+                db.Execute("INSERT INTO Company (CompanyId, Name, ActivePHID, LastLogDt) VALUES ('GMC', 'Society', 'GM1', '2024-06-10')");
+                db.Execute("INSERT INTO AppUser (AppUserId, AppUserName, LastLogSystem) VALUES ('GU1', 'anna', 'PC-1'), ('GU2', 'ben', 'PC-2')");
+                db.Execute("INSERT INTO ConfigMast (ConfigMastId, Name, NumValue, AnyValue) VALUES ('#CM375', 'Add after save', 1, '1') ON CONFLICT (ConfigMastId) DO UPDATE SET NumValue = 1, AnyValue = '1'");
+                GeneralMaintenance maintenance = new GeneralMaintenance();
+
+                Assert.True(maintenance.resetDayBeginDate("2024-06-03", new ErrorData()));
+                Assert.True(maintenance.resetDayEndDate("2024-06-02", new ErrorData()));
+                Assert.True(maintenance.resetLastLogDate("2024-06-03", new ErrorData()));
+                Assert.True(maintenance.makeOnline(new ErrorData()));
+                Assert.Equal(new DateTime(2024, 6, 3), db.Scalar("SELECT DayBeginDt FROM LocSec WHERE LocSecId = 'GM1'"));
+                Assert.Equal(new DateTime(2024, 6, 2), db.Scalar("SELECT DayEndDt FROM LocSec WHERE LocSecId = 'GM1'"));
+                Assert.Equal((short)1, db.Scalar("SELECT IsOnline FROM LocSec WHERE LocSecId = 'GM1'"));
+                Assert.Equal(new DateTime(2024, 6, 3), db.Scalar("SELECT LastLogDt FROM Company WHERE CompanyId = 'GMC'"));
+
+                Assert.True(maintenance.resetLastLogSystem("anna"));
+                Assert.Equal("", db.Scalar("SELECT LastLogSystem FROM AppUser WHERE AppUserId = 'GU1'"));
+                Assert.Equal("PC-2", db.Scalar("SELECT LastLogSystem FROM AppUser WHERE AppUserId = 'GU2'"));
+                Assert.True(maintenance.resetLastLogSystem(null));
+                Assert.Equal("", db.Scalar("SELECT LastLogSystem FROM AppUser WHERE AppUserId = 'GU2'"));
+
+                maintenance.makeMasterAddAfterSaveNo();
+                Assert.Equal(0m, db.Scalar("SELECT NumValue FROM ConfigMast WHERE ConfigMastId = '#CM375'"));
+                Assert.Equal("0", db.Scalar("SELECT AnyValue FROM ConfigMast WHERE ConfigMastId = '#CM375'"));
+                Assert.Throws<Exception>(() => maintenance.resetDayBeginDate("not a date", new ErrorData()));
+            }
+            finally
+            {
+                Settings.companyInfo.ActivePHID = activePH;
+            }
+        }
+
+        /// A bill of the voucher sub-type at the location with a row in each of the tables named.
+        private void bill(string id, string subType, string locId, string mid, params string[] tables)
+        {
+            db.Execute("INSERT INTO BillMast (BillMastId, LocID, VcTypeSubId, MID, Dt) VALUES ('" + id + "', '" + locId + "', '" + subType + "', '" + mid + "', '2024-06-01')");
+            foreach (string table in tables)
+                db.Execute("INSERT INTO " + table + " (" + table + "Id, BillMastId) VALUES ('" + id + table + "', '" + id + "')");
+        }
+
+        private long rows(string billMastId, params string[] tables)
+        {
+            long count = (long)db.Scalar("SELECT count(*) FROM BillMast WHERE BillMastId = '" + billMastId + "'");
+            foreach (string table in tables)
+                count += (long)db.Scalar("SELECT count(*) FROM " + table + " WHERE BillMastId = '" + billMastId + "'");
+            return count;
+        }
+
+        [Fact]
+        public void DeleteTranRemovesTheTransactionsOfASubTypeWithEveryTableTheyWrote()
+        {
+            db.Execute("INSERT INTO AllMast (AllMastId, AllParentId) VALUES ('GRCPT', '#1'), ('GOPB', '#30'), ('GPROV', '#401'), ('GMEMO', '#102'), ('GBR', '#26'), ('GSALE', '#3'), ('GPUR', '#4')");
+            string[] voucherTables = { "Voucher", "VoMast", "Narration", "BillExtra", "VoDepoDet", "VoLoanDet", "PmcDet", "VoAssetDet", "VoAssetExtra", "LimitCCLMast", "LimitCCLDet", "StinstTr", "StiRefExe", "VoSalDet", "PaySalTrDet" };
+            bill("GD1", "GRCPT", "GL1", "M1", voucherTables);
+            bill("GD2", "GRCPT", "GL1", "M1", "Voucher");
+            bill("GD3", "GRCPT", "GL2", "M1", "Voucher");
+            GeneralMaintenance maintenance = new GeneralMaintenance();
+
+            maintenance.deleteTran("GRCPT", "GL1", "GD1", 0);
+            Assert.Equal(0L, rows("GD1", voucherTables));
+            Assert.Equal(2L, rows("GD2", "Voucher"));
+            maintenance.deleteTran("GRCPT", "GL1", null, 0);
+            Assert.Equal(0L, rows("GD2", "Voucher"));
+            Assert.Equal(2L, rows("GD3", "Voucher"));
+
+            // Opening balances (#30): type 1 only those entered as opening balances, type 2 the rest.
+            bill("GO1", "GOPB", "GL1", "#BLNOPBAL", "Voucher");
+            bill("GO2", "GOPB", "GL1", "M1", "Voucher");
+            maintenance.deleteTran("GOPB", "GL1", null, 1);
+            Assert.Equal(0L, rows("GO1", "Voucher"));
+            Assert.Equal(2L, rows("GO2", "Voucher"));
+            maintenance.deleteTran("GOPB", "GL1", null, 2);
+            Assert.Equal(0L, rows("GO2", "Voucher"));
+
+            // Provisions, memos, branch vouchers, sales and purchase bills.
+            db.Execute("INSERT INTO ProvTrMast (ProvTrMastId, LocID, VcTypeSubId) VALUES ('GP1', 'GL1', 'GPROV')");
+            db.Execute("INSERT INTO ProvTrDet (ProvTrDetId, ProvTrMastId) VALUES ('GP1D', 'GP1')");
+            maintenance.deleteTran("GPROV", "GL1", null, 0);
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM ProvTrMast WHERE ProvTrMastId = 'GP1'"));
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM ProvTrDet WHERE ProvTrMastId = 'GP1'"));
+            bill("GM1", "GMEMO", "GL1", "M1", "VoMast", "VoLoanDet");
+            bill("GB1", "GBR", "GL1", "M1", "Voucher", "BrVoDet");
+            bill("GS1", "GSALE", "GL1", "M1", "Voucher", "BillExtra");
+            bill("GU1", "GPUR", "GL1", "M1", "Voucher", "Narration");
+            foreach (string subType in new[] { "GMEMO", "GBR", "GSALE", "GPUR" })
+                maintenance.deleteTran(subType, "GL1", null, 0);
+            Assert.Equal(0L, rows("GM1", "VoMast", "VoLoanDet") + rows("GB1", "Voucher", "BrVoDet") + rows("GS1", "Voucher", "BillExtra") + rows("GU1", "Voucher", "Narration"));
+        }
+
+        [Fact]
         public void EncryptedTextComesBackWithTheSecretOnly()
         {
             string cipher = EncDec.Encrypt("Account 1001: 2500.00", "branch-secret");
