@@ -52,12 +52,27 @@ namespace Mid.Tests
             ledger(db, "VEXP", "Stationery", "#EXPENSE", "#ACMASEXPENSE", 0, 0);
             ledger(db, "VHSB", "Savings deposits", "#SB", Constants.ACMASDEPOSITLIABILITIES, 1, 1);
             ledger(db, "VHLN", "Personal loans", "#LPL", Constants.ACMASLOANSASSET, 1, 1);
+            ledger(db, "VHSH", "Shares", "#ACLASSSHARE", Constants.ACMASSHARECAPITAL, 1, 1);
+            ledger(db, "VBRAC", "Branch account", "#ACACTBRANCH", "#ACMASBRANCH", 1, 0);
+            ledger(db, "VRENT", "Rent received", "#INCOME", "#ACMASINCOME", 0, 0);
+            ledger(db, "VINS", "Insurance premium payable", "#LIABILITY", "#ACMASLIABILITY", 1, 0);
+            ledger(db, "VGSTOUT", "GST payable", "#LIABILITY", "#ACMASLIABILITY", 1, 0);
+            ledger(db, "VCHG", "Service charges", "#INCOME", "#ACMASINCOME", 0, 0);
+            db.Execute("UPDATE AcMast SET TaxActId = 'VSAC' WHERE AcMastId = 'VCHG'");
+            subAccount(db, "VSH1", "VHSH", "#ACLASSSHARE", Constants.ACMASSHARECAPITAL, "M-1", "VP1");
             subAccount(db, "VSB1", "VHSB", "#SB", Constants.ACMASDEPOSITLIABILITIES, "SB-1", "VP1");
             subAccount(db, "VSB2", "VHSB", "#SB", Constants.ACMASDEPOSITLIABILITIES, "SB-2", "VP2");
+            subAccount(db, "VSB3", "VHSB", "#SB", Constants.ACMASDEPOSITLIABILITIES, "SB-3", "VP3");
             subAccount(db, "VLN1", "VHLN", "#LPL", Constants.ACMASLOANSASSET, "PL-1", "VP1");
-            db.Execute("INSERT INTO DepoMast (DepoMastId, LocID, AcMastId, AcParentId, IntRate) VALUES ('VDM1', 'L01', 'VSB1', 'VHSB', 4), ('VDM2', 'L01', 'VSB2', 'VHSB', 4)");
+            db.Execute("INSERT INTO DepoMast (DepoMastId, LocID, AcMastId, AcParentId, IntRate) VALUES ('VDM1', 'L01', 'VSB1', 'VHSB', 4), ('VDM2', 'L01', 'VSB2', 'VHSB', 4), ('VDM3', 'L01', 'VSB3', 'VHSB', 4)");
             db.Execute("INSERT INTO LoanMast (LoanMastId, LocID, AcMastId, AcParentId, SancAmt, SancDt, IntRate) VALUES ('VLM1', 'L01', 'VLN1', 'VHLN', 5000, '2024-05-01', 12)");
             db.Execute("INSERT INTO DispMast (DispMastId, AcMastId, SlNo, Amount) VALUES ('VDSP1', 'VLN1', 1, 5000)");
+            // GST of 18% on the service charges, paid to the GST account.
+            db.Execute("INSERT INTO TaxAct (TaxActId, TaxCode, Name) VALUES ('VSAC', '9971', 'Financial services')");
+            db.Execute("INSERT INTO VatClass (VatClassId, Name, TaxRate, outputTaxAcmastid) VALUES ('VGST18', 'GST 18%', 18, 'VGSTOUT')");
+            db.Execute("INSERT INTO ItVatGrpDet (ItVatGrpDetId, ItVatGrpId, VatClassId, VatClassHeadId, WefDt, LocId) VALUES ('VIVG1', 'VGRP', 'VGST18', '#GSTW', '2024-04-01', '#ALL')");
+            db.Execute("INSERT INTO VoServTaxAc (VoServTaxAcId, AcMastId, ItVatGrpId) VALUES ('VSTA1', 'VCHG', 'VGRP')");
+            db.Execute("INSERT INTO LocSec (LocSecId, Name) SELECT 'L01', 'Main branch' WHERE NOT EXISTS (SELECT 1 FROM LocSec WHERE LocSecId = 'L01')");
             // The voucher sub-types: receipt, payment, adjustment, each numbered in its series.
             db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix) VALUES ('VNR', 0, 'R/'), ('VNP', 0, 'P/'), ('VNA', 0, 'A/')");
             db.Execute("INSERT INTO AllMast (AllMastId, NoMastId, SecId) VALUES ('VRCPT', 'VNR', 'S01'), ('VPAY', 'VNP', 'S01'), ('VADJ', 'VNA', 'S01')");
@@ -206,10 +221,11 @@ namespace Mid.Tests
             Assert.True(post(ds, errors), errorText(errors));
         }
 
-        /// What the savings account VSB1/VSB2 (or the loan VLN1) moved from one day to the other.
+        /// What the savings account VSB1/VSB2 (the loan VLN1, the shares VSH1) moved from one day
+        /// to the other.
         private static decimal moved(string acSubId, string fromDate, string toDate)
         {
-            string head = acSubId == "VLN1" ? "VHLN" : "VHSB";
+            string head = acSubId == "VLN1" ? "VHLN" : acSubId == "VSH1" ? "VHSH" : "VHSB";
             SubAccount subAccount = new SubAccount();
             return subAccount.getAcSubClbal(acSubId, head, toDate, "#ALL", "#ALL") - subAccount.getAcSubOpbal(acSubId, head, fromDate, "#ALL", "#ALL");
         }
@@ -249,6 +265,10 @@ namespace Mid.Tests
             Assert.Equal(1000m, moved("VSB1", "2024-06-10", "2024-06-10"));
             Assert.Equal(-750m, new Account().getClbal("VCASH", "2024-06-11", "#ALL", "#ALL") - new Account().getOpbal("VCASH", "2024-06-10", "#ALL", "#ALL"));
             Assert.Equal(moved("VSB1", "2024-04-01", "2024-06-11"), Convert.ToDecimal(db.Scalar("SELECT dbo.SubAcClBal('VSB1', 'VHSB', '2024-06-11', '2024-04-01', '#ALL', '#ALL')")));
+            DataRow listed = new SubAccount().getSubAcRandDWithOpBal("AcSub", "'VHSB'", "2024-06-10", "2024-06-11", "#ALL", "#ALL", "AcSub.AcMastId = 'VSB1'", null).Tables[0].Rows[0];
+            Assert.Equal(400m, listed["DR"]);
+            Assert.Equal(1000m, listed["CR"]);
+            Assert.Equal(600m, (decimal)listed["CLBAL"] - (decimal)listed["OPBAL"]);
         }
 
         [Fact]
@@ -375,6 +395,9 @@ namespace Mid.Tests
             DataRow pending = new VoucherMid().getPostPendingList("BillMast.T = -1 AND BillMast.BillMastId = '" + id + "'").Tables[0].Rows[0];
             Assert.Equal("Cash payment", pending["VcSubTypeName"]);
             Assert.Equal(75m, pending["TotDr"]);
+            Assert.Equal(1, new VoucherMid().getPostPendingListForAll("BillMast.T = -1 AND BillMast.BillMastId = '" + id + "'").Tables[0].Rows.Count);
+            // Its sub-type is paid at the counter, so it is in the posted list too.
+            Assert.Equal(id, new VoucherMid().getPostedList("BillMast.BillMastId = '" + id + "'").Tables[0].Rows[0]["BillMastId"]);
             Assert.Equal(0m, new Account().getClbal("VEXP", "2024-09-20", "#ALL", "#ALL") - new Account().getOpbal("VEXP", "2024-09-20", "#ALL", "#ALL"));
 
             Assert.True(wf.deleteEntryMode(read(id), 1));
@@ -405,6 +428,312 @@ namespace Mid.Tests
                 Assert.True(wf.insertWalletSet(wallet, errors, TestDatabase.LocID, connection), errorText(errors));
             }
             Assert.Equal(60m, moved("VSB2", "2024-09-25", "2024-09-25"));
+        }
+
+        [Fact]
+        public void DetailPreparersFillTheirTablesAndLines()
+        {
+            // A transfer of 500 of expenses to a branch, rent, shares and insurance, with the
+            // bill-wise references of the expense.
+            const string date = "2024-10-03";
+            VoucherMidDS ds = newVoucher("#7", "VADJ", date);
+            line(ds, "VEXP", 500, 0);
+            string expense = ds.Tables["VoMast"].Rows[0]["VoMastId"].ToString();
+
+            VBrVoDet branch = new VBrVoDet();
+            branch.voMastID = master(ds, "VBRAC", null, "#BRADJ", 2, 200);
+            branch.dt = date;
+            VBrVoDetChild toBranch = new VBrVoDetChild();
+            toBranch.acmastId = "VBRAC";
+            toBranch.amount = 200;
+            toBranch.drcrType = (int)DrCr.Cr;
+            toBranch.connectLocId = "L02";
+            toBranch.originDt = date;
+            branch.vBrVoDetChildRows.Add(toBranch);
+            branch.prepareBrVoDet(ds, branch);
+
+            VRentDet rent = new VRentDet();
+            rent.voMastID = master(ds, "VRENT", null, "#RENT", 2, 100);
+            rent.dt = date;
+            VRentDetChild rentLine = new VRentDetChild();
+            rentLine.acmastId = "VRENT";
+            rentLine.elementId = "#PRINCIPLE";
+            rentLine.amount = 100;
+            rentLine.drcrType = 2;
+            rent.vRentDetChildRows.Add(rentLine);
+            rent.prepareVoRentDet(ds, rent);
+
+            VShareDet share = new VShareDet();
+            share.voMastID = master(ds, "VHSH", "VSH1", "#SHRCPT", 2, 150);
+            share.effectDt = date;
+            VShareDetChild shareLine = new VShareDetChild();
+            shareLine.acmastId = "VHSH";
+            shareLine.acHeadId = "VHSH";
+            shareLine.acSubId = "VSH1";
+            shareLine.elementId = "#PRINCIPLE";
+            shareLine.amount = 150;
+            shareLine.shareNos = 15;
+            shareLine.drcrType = 2;
+            share.vShareDetChildRows.Add(shareLine);
+            share.prepareVoShareDet(ds);
+
+            VoInsuDet insurance = new VoInsuDet();
+            insurance.voMastID = master(ds, "VINS", null, "#INSU", 2, 50);
+            insurance.dt = date;
+            VoInsuDetChilds premium = new VoInsuDetChilds();
+            premium.acmastId = "VINS";
+            premium.amount = 50;
+            premium.strInsuMastId = "GROUP-POLICY";
+            premium.drcrType = 2;
+            insurance.voInsuDetChildRows.Add(premium);
+            insurance.prepareInsuDet(ds, insurance);
+
+            VAcRefMast refMast = new VAcRefMast();
+            refMast.voMastID = expense;
+            refMast.billDt = date;
+            VAcRefMastChild bill = new VAcRefMastChild();
+            bill.acRefMastId = BusinessHelper.NewPrimaryID("AcRefMast");
+            bill.acmastId = "VEXP";
+            bill.refNo = "INV-77";
+            refMast.vAcRefMastChildRows.Add(bill);
+            refMast.prepareAcRefMast(ds, refMast);
+            VAcRefDet refDet = new VAcRefDet();
+            refDet.voMastID = expense;
+            refDet.dt = date;
+            VAcRefDetChild against = new VAcRefDetChild();
+            against.acRefMastid = bill.acRefMastId;
+            against.acMastId = "VEXP";
+            against.dr = 500;
+            refDet.vAcRefDetChildRows.Add(against);
+            refDet.prepareAcRefDet(ds, refDet);
+            posted(ds);
+
+            VoucherMidDS back = read(billId(ds));
+            Assert.Equal(5, back.Tables["Voucher"].Rows.Count);
+            Assert.Equal(500m, back.Tables["BillMast"].Rows[0]["TotCr"]);
+            // The branch line takes the voucher's number as its reference: prefix, number, line.
+            DataRow brVoDet = back.Tables["BrVoDet"].Rows[0];
+            string slNo = back.Tables["VoMast"].Select("AcMastId = 'VBRAC'")[0]["SlNo"].ToString();
+            Assert.Equal("A/" + back.Tables["BillMast"].Rows[0]["BillNo"] + "/" + slNo, brVoDet["RefNo"]);
+            Assert.Equal(200m, brVoDet["Cr"]);
+            Assert.Equal(100m, back.Tables["VoRentDet"].Rows[0]["Cr"]);
+            Assert.Equal(15, back.Tables["VoShareDet"].Rows[0]["ShareNos"]);
+            Assert.Equal("GROUP-POLICY", back.Tables["VoInsuDet"].Rows[0]["InsuMastId"]);
+            Assert.Equal("INV-77", back.Tables["AcRefMast"].Rows[0]["RefNo"]);
+            Assert.Equal(500m, back.Tables["AcRefDet"].Rows[0]["Dr"]);
+            Assert.Equal(150m, moved("VSH1", date, date));
+        }
+
+        [Fact]
+        public void MistakesComeBackInErrorDataWithNothingWritten()
+        {
+            // Debits of 500 against credits of 400.
+            VoucherMidDS unbalanced = newVoucher("#7", "VADJ", "2024-10-10");
+            line(unbalanced, "VEXP", 500, 0);
+            line(unbalanced, "VINC", 0, 400);
+            assertRefused(unbalanced, "Debit total 500 and credit total 400 do not tally");
+
+            // Cash in an adjustment voucher.
+            VoucherMidDS cash = newVoucher("#7", "VADJ", "2024-10-10");
+            line(cash, "VEXP", 100, 0);
+            line(cash, "VCASH", 0, 100);
+            assertRefused(cash, "Cash account is not allowed in an adjustment voucher");
+
+            // A receipt whose lines balance without cash or bank.
+            VoucherMidDS noCash = newVoucher("#1", "VRCPT", "2024-10-10");
+            line(noCash, "VEXP", 100, 0);
+            line(noCash, "VINC", 0, 100);
+            assertRefused(noCash, "A receipt or payment needs a Cash or Bank account");
+
+            // A date out of the financial year, and a deposit line filled for another date.
+            VoucherMidDS nextYear = newVoucher("#1", "VRCPT", "2025-04-02");
+            line(nextYear, "VINC", 0, 10);
+            assertRefused(nextYear, "is not in the current financial year");
+            VoucherMidDS stale = newVoucher("#1", "VRCPT", "2024-10-10");
+            deposit(stale, "VSB1", 0, 10);
+            stale.Tables["VoDepoDet"].Rows[0]["EffectDt"] = new DateTime(2024, 10, 9);
+            assertRefused(stale, "Tran.Date is modified,Verify Deposit Ref.Data");
+        }
+
+        private void assertRefused(VoucherMidDS ds, string message)
+        {
+            string id = billId(ds);
+            ErrorData errors = new ErrorData();
+            Assert.False(post(ds, errors));
+            Assert.Contains(message, errorText(errors));
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM BillMast WHERE BillMastId = '" + id + "'"));
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM Voucher WHERE BillMastId = '" + id + "'"));
+        }
+
+        [Fact]
+        public void VouchersReadBackThroughTheLists()
+        {
+            VoucherMidDS receipt = newVoucher("#1", "VRCPT", "2024-11-05");
+            line(receipt, "VINC", 0, 120);
+            deposit(receipt, "VSB2", 0, 80);
+            posted(receipt);
+            string id = billId(receipt), where = "BillMast.BillMastId = '" + id + "'";
+            string depositMaster = receipt.Tables["VoMast"].Select("AcSubId = 'VSB2'")[0]["VoMastId"].ToString();
+            db.Execute("INSERT INTO PmcDet (PmcDetId, BillMastId, AcMastId, AcHeadId, AcSubId, Cr, Dt) VALUES ('VPMC1', '" + id + "', 'VHSB', 'VHSB', 'VSB2', 80, '2024-11-05')");
+            db.Execute("INSERT INTO StiRefExe (StiRefExeId, LocID, EDt, PhID, TNo, BillMastId, StiReason, StiSysError, StiActiontype, Remark)"
+                + " VALUES ('VSTI1', 'L01', getdate(), 'PH01', '1', '" + id + "', 'standing instruction run', '', 1, '')");
+            VoucherMid voucher = new VoucherMid();
+
+            Assert.Equal(200m, voucher.getVoucherList(where).Tables[0].Rows[0]["TotDr"]);
+            Assert.Equal(id, voucher.getByCondi("BillMast.VcTypeSubId = 'VRCPT' AND BillMast.Dt = '2024-11-05'").Tables[0].Rows[0]["BillMastId"]);
+            Assert.Equal("#1", voucher.getentityproperty(id).Tables[0].Rows[0]["VctypeId"]);
+            Assert.Equal(200m, voucher.getVoucherMastStatus(where).Tables[0].Rows[0]["TotCr"]);
+            Assert.Equal("Cash receipt", voucher.getPostedAllVchList(where).Tables[0].Rows[0]["VcSubTypeName"]);
+            Assert.Equal(1, voucher.getTotVouchers("R = 0 AND VcTypeId = '#1' AND Dt = '2024-11-05'"));
+            Assert.Equal(200m, voucher.getSummaryByVcTypeID("#1", "2024-11-05").Tables[0].Rows[0]["TotDr"]);
+            Assert.Equal(3, voucher.getVoucherDetailsbyVcTypeID("#1", "2024-11-05").Tables[0].Rows.Count);
+            Assert.Equal(120m, voucher.getLastTranRow("AcMastId = 'VINC' AND BillMastId = '" + id + "'").Tables[0].Rows[0]["Cr"]);
+            Assert.Equal(new DateTime(2024, 11, 5), DateTime.Parse(voucher.getLastTranDate("VSB2", null)));
+            Assert.Equal(id, voucher.getLastBillmastID("#1", "VRCPT", TestDatabase.LocID, null));
+            DataRow master = voucher.getVomastProperties(depositMaster).Tables[0].Rows[0];
+            Assert.Equal("Savings deposits", master["AcParentName"]);
+            Assert.Equal("SB-2", master["Account"]);
+            Assert.Equal("SB-2", voucher.getPDATranPrintData(id).Tables[0].Rows[0]["Account"]);
+            Assert.Equal("SB-2", voucher.getPmcDetSubNoValuelistByBillmastId(id).Tables[0].Rows[0]["Account"]);
+            Assert.Equal("0", voucher.getRandTState(id).Tables[0].Rows[0]["T"].ToString());
+
+            string lineId = db.Scalar("SELECT VoucherId FROM Voucher WHERE AcMastId = 'VINC' AND BillMastId = '" + id + "'").ToString();
+            Assert.True(voucher.UpdateLineNarration("UPDATE Voucher SET Remark = 'hall rent' WHERE VoucherId = '" + lineId + "'"));
+            DataSet clone = new MidDSCollection().getVoucherMidDS();
+            voucher.fillByCloneBillMastID(clone, id);
+            Assert.Equal("hall rent", clone.Tables["Voucher"].Select("VoucherId = '" + lineId + "'")[0]["Remark"]);
+
+            // Only the standing instruction table is filled by fillTableByID.
+            VoucherMidDS withSti = new MidDSCollection().getVoucherMidDS();
+            new StInstruTranTables().addStandingInstructionTranTablesToVoucherDS(withSti);
+            voucher.fillTableByID(withSti, id);
+            Assert.Equal("standing instruction run", withSti.Tables["StiRefExe"].Rows[0]["StiReason"]);
+            Assert.Equal(0, withSti.Tables["Voucher"].Rows.Count);
+
+            // A bill marked deleted whose lines stayed live is listed as invalid.
+            db.Execute("UPDATE BillMast SET R = 2 WHERE BillMastId = '" + id + "'");
+            Assert.Equal(3, voucher.getInvalidDeletedRecList("Voucher.BillMastId = '" + id + "'").Tables[0].Rows.Count);
+            db.Execute("UPDATE BillMast SET R = 0 WHERE BillMastId = '" + id + "'");
+        }
+
+        [Fact]
+        public void CashTotalsByAccountAndPartyAndTheirLimits()
+        {
+            // Member VP3 pays 700 into VSB3 and takes 300 out on Monday 2 September.
+            VoucherMidDS receipt = newVoucher("#1", "VRCPT", "2024-09-02");
+            deposit(receipt, "VSB3", 0, 700);
+            posted(receipt);
+            VoucherMidDS payment = newVoucher("#2", "VPAY", "2024-09-02");
+            deposit(payment, "VSB3", 300, 0);
+            posted(payment);
+            VoucherMid voucher = new VoucherMid();
+            using (IDbConnection connection = new DataAccess.DataBase().GetConnection())
+            {
+                Assert.Equal(700m, voucher.getTotCashCrOneDayAcWise("VHSB", "VSB3", "2024-09-02", null, connection));
+                Assert.Equal(0m, voucher.getTotCashCrOneDayAcWise("VHSB", "VSB3", "2024-09-02", billId(receipt), connection));
+                Assert.Equal(300m, voucher.getTotCashDrOneDayAcWise("VHSB", "VSB3", "2024-09-02", null, connection));
+                Assert.Equal(300m, voucher.getTotCashDrOneWeekAcWise("VHSB", "VSB3", "2024-09-05", null, connection));
+                Assert.Equal(0m, voucher.getTotCashDrOneWeekAcWise("VHSB", "VSB3", "2024-09-09", null, connection));
+                Assert.Equal(700m, voucher.getTotCashCrOneDayPartyWise("VP3", "2024-09-02", null, connection));
+                Assert.Equal(300m, voucher.getTotCashDrOneDayPartyWise("VP3", "2024-09-02", null, connection));
+                Assert.Equal(700m, voucher.getTotCashCrCtrlAcPartyWise("VP3", "2024-09-02", null, connection));
+                Assert.Equal(700m, voucher.getTotCashCrOneFinYearPartyWise("VP3", null, connection));
+            }
+
+            // With a daily withdrawal limit of 500 on savings, another 300 out is refused; without a
+            // PAN a member may bring in no more than 1 000 in cash a day.
+            db.Execute("INSERT INTO ConfigDet (ConfigDetId, ConfigMastId, AcMastId, NumValue) VALUES ('VCD639', '" + Constants._CM639 + "', 'VHSB', 500)");
+            db.Execute("INSERT INTO ConfigMast (ConfigMastId, NumValue) VALUES ('" + Constants._CM788 + "', 1000)");
+            try
+            {
+                VoucherMidDS again = newVoucher("#2", "VPAY", "2024-09-02");
+                deposit(again, "VSB3", 300, 0);
+                assertRefused(again, "Todays cash withdrawal limit is Rs.500");
+                VoucherMidDS more = newVoucher("#1", "VRCPT", "2024-09-02");
+                deposit(more, "VSB3", 0, 400);
+                assertRefused(more, "Without PAN (Per day) more than Rs1000 Cash receipt is not allowed");
+            }
+            finally
+            {
+                db.Execute("DELETE FROM ConfigDet WHERE ConfigDetId = 'VCD639'");
+                db.Execute("DELETE FROM ConfigMast WHERE ConfigMastId = '" + Constants._CM788 + "'");
+            }
+        }
+
+        [Fact]
+        public void GstOnChargesReachesTheVoucherAndTheReturns()
+        {
+            // A receipt of 100 of service charges on VSB2 with its GST, and a plain receipt.
+            Settings.generalSetting.isServiceTaxEnabled = true;
+            VoucherMidDS receipt = newVoucher("#1", "VRCPT", "2024-10-20");
+            VDepoDet vDepoDet = new VDepoDet();
+            vDepoDet.voMastID = master(receipt, "VHSB", "VSB2", "#DPCHG", 2, 100);
+            vDepoDet.effectDt = "2024-10-20";
+            VDepoDetChild charge = new VDepoDetChild();
+            charge.acmastId = "VCHG";
+            charge.acHeadId = "VHSB";
+            charge.acSubId = "VSB2";
+            charge.elementID = "#OTHER-CH";
+            charge.amount = 100;
+            charge.totDmd = 100;
+            charge.drCrtype = 2;
+            vDepoDet.vDepoDetChildRows.Add(charge);
+            vDepoDet.prepareVoDepoDet(receipt, vDepoDet, true, true, true);
+            posted(receipt);
+            VoucherMidDS plain = newVoucher("#1", "VRCPT", "2024-10-20");
+            line(plain, "VINC", 0, 30);
+            posted(plain);
+
+            string id = billId(receipt);
+            Assert.Equal(18m, Convert.ToDecimal(db.Scalar("SELECT Cr FROM VoDepoDet WHERE ElementId = '#GSTW' AND BillMastId = '" + id + "'")));
+            Assert.Equal(18m, Convert.ToDecimal(db.Scalar("SELECT Cr FROM Voucher WHERE AcMastId = 'VGSTOUT' AND BillMastId = '" + id + "'")));
+            Assert.Equal(118m, Convert.ToDecimal(db.Scalar("SELECT Dr FROM Voucher WHERE AcMastId = 'VCASH' AND BillMastId = '" + id + "'")));
+
+            GST gst = new GST();
+            DataRow byAccount = gst.getGSTOutPutSumAcWise("BILLMAST.Dt = '2024-10-20'").Tables[0].Rows[0];
+            Assert.Equal("VCHG", byAccount["AcMastId"]);
+            Assert.Equal(100m, byAccount["totcr"]);
+            Assert.Equal(9m, byAccount["TotSgst"]);
+            Assert.Equal(9m, byAccount["TotCgst"]);
+            Assert.Equal("9971", gst.getGSTOutPutSumSAcWise("BILLMAST.Dt = '2024-10-20'").Tables[0].Rows[0]["TaxCode"]);
+            Assert.Equal(0, gst.getGSTInPutSumAcWise("BILLMAST.Dt = '2024-10-20'").Tables[0].Rows.Count);
+            Assert.Equal(0, gst.getGSTInPutSumSAcWise("BILLMAST.Dt = '2024-10-20'").Tables[0].Rows.Count);
+
+            // Two cash receipts that day, one of them with GST.
+            DataRow cashReceipts = gst.getGSTTranDoc("BILLMAST.Dt = '2024-10-20'", TestDatabase.LocID).Tables[0].Select("VCTYPEID = '#1'")[0];
+            Assert.Equal(2, cashReceipts["TOTNO"]);
+            Assert.Equal(1, cashReceipts["TOTGSTNO"]);
+            Assert.Equal(1, cashReceipts["TOTNONGSTNO"]);
+        }
+
+        [Fact]
+        public void ChequeClearingDayEndNeedsItsVouchers()
+        {
+            // An inward cheque of 1 000 presented through the clearing house on 2 December.
+            db.Execute("INSERT INTO ConfigMast (ConfigMastId, NumValue) VALUES ('#CM438', 1)");
+            db.Execute("INSERT INTO ConfigMast (ConfigMastId, AnyValue) VALUES ('#CM291', 'VBANK')");
+            db.Execute("INSERT INTO Company (CompanyId, Name, ActivePHID) SELECT 'VCO', 'Society', 'PH01' WHERE NOT EXISTS (SELECT 1 FROM Company WHERE ActivePHID = 'PH01')");
+            db.Execute("INSERT INTO CCClHouseMast (CCClHouseMastId, Name, IsActive) VALUES ('VCH1', 'Town clearing', 1)");
+            db.Execute("INSERT INTO CCTrMast (CCTrMastId, CCIN, CCClHouseMastId, Dt, Amount) VALUES ('VCC1', 1, 'VCH1', '2024-12-02', 1000)");
+            try
+            {
+                ErrorData errors = new ErrorData();
+                Assert.False(new VoucherMid().validateCCDayEndVoucher("2024-12-02", errors));
+                Assert.Contains("PENDING ICROPEN CHEQUE DAY END VOUCHER", errorText(errors));
+                Assert.Contains("Pending Clearing Difference Day End Voucher", errorText(errors));
+
+                // The day-end voucher of the inward cheques and the clearing difference on the bank.
+                db.Execute("INSERT INTO BillMast (BillMastId, LocID, VcTypeId, Dt, TotDr, TotCr) VALUES ('VCCB1', 'L01', '#CCICROPEN', '2024-12-02', 1000, 1000),"
+                    + " ('VCCB2', 'L01', '#CLADJ', '2024-12-02', 1000, 1000)");
+                db.Execute("INSERT INTO VoMast (VoMastId, BillMastId, AcMastId) VALUES ('VCCM2', 'VCCB2', 'VBANK')");
+                db.Execute("INSERT INTO Voucher (VoucherId, BillMastId, VoMastId, VcTypeId, AcMastId, Dt, Dr, Cr) VALUES ('VCCV2', 'VCCB2', 'VCCM2', '#CLADJ', 'VBANK', '2024-12-02', 0, 1000)");
+                errors = new ErrorData();
+                Assert.True(new VoucherMid().validateCCDayEndVoucher("2024-12-02", errors), errorText(errors));
+            }
+            finally
+            {
+                db.Execute("DELETE FROM ConfigMast WHERE ConfigMastId IN ('#CM438', '#CM291')");
+            }
         }
     }
 }
