@@ -8,9 +8,9 @@ using Xunit;
 
 namespace Mid.Tests
 {
-    /// The day operations and data exchange jobs: day begin, data checks, head-office data,
-    /// the remote-login log and encryption, through their public classes as the user interface
-    /// calls them.
+    /// The day operations and data exchange jobs: day begin, inventory day end, maintenance,
+    /// data checks, head-office data, PDA download and upload, the remote-login log and
+    /// encryption, through their public classes as the user interface calls them.
     [Collection("Database")]
     public class DayOpsTests
     {
