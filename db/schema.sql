@@ -2594,9 +2594,11 @@ FROM Voucher
 WHERE R = 0 AND T = 0
 GROUP BY AcMastId, AcHeadId, AcSubId, LocID, SecID, Dt;
 
--- The columns of the user tables, upper case, as SQL Server's catalog gives them (TblType 'U').
+-- The columns of the user tables, upper case, as SQL Server's catalog gives them (TblType 'U'),
+-- with the column's description (FldDesc).
 CREATE VIEW FieldList AS
-SELECT upper(c.table_name) AS TblName, upper(c.column_name) AS Name, 'U' AS TblType
+SELECT upper(c.table_name) AS TblName, upper(c.column_name) AS Name, 'U' AS TblType,
+    col_description(format('%I.%I', c.table_schema, c.table_name)::regclass, c.ordinal_position) AS FldDesc
 FROM information_schema.columns c
     INNER JOIN information_schema.tables t ON t.table_schema = c.table_schema AND t.table_name = c.table_name
 WHERE t.table_type = 'BASE TABLE' AND c.table_schema NOT IN ('pg_catalog', 'information_schema');
@@ -3122,6 +3124,281 @@ FROM PartyList
     LEFT OUTER JOIN AllMast Area ON Area.AllMastId = PartyList.AreaId
     LEFT OUTER JOIN AllMast Occupation ON Occupation.AllMastId = PartyList.OccupationId
     LEFT OUTER JOIN AllMast Designation ON Designation.AllMastId = PartyList.DesignationId;
+
+-- Day operations and data exchange (issue 11, branch dayops): the working dates of a location,
+-- the data received from the head office, counters, remote logins and the PDA (collection
+-- device) tables.
+
+-- The working days of a location: the day it last began and ended, the check sum of its last
+-- day end; IsOnline 1 where it works online.
+ALTER TABLE LocSec ADD COLUMN IF NOT EXISTS DayBeginDt datetime;
+ALTER TABLE LocSec ADD COLUMN IF NOT EXISTS DayEndDt datetime;
+ALTER TABLE LocSec ADD COLUMN IF NOT EXISTS ChkSumId varchar(50);
+ALTER TABLE LocSec ADD COLUMN IF NOT EXISTS IsOnline smallint DEFAULT 0;
+
+-- Data received from the head office (the other way from DataForHO, the changes kept for the
+-- head office to take): per kind of data set, the date it was last taken in.
+CREATE TABLE DataFromHo (
+    DataFromHoId varchar(50) NOT NULL PRIMARY KEY,
+    DataSetType varchar(50),
+    LastDt datetime
+);
+
+-- Counters: the last number given per series (ControlId), as Common.ControlDB gives short ids
+-- and an agent's terminal keeps its own numbers.
+CREATE TABLE Control (
+    ControlId varchar(50) NOT NULL PRIMARY KEY,
+    LastNo decimal(18,0) DEFAULT 0
+);
+
+-- Remote logins with their one-time password (PassKey), valid until ExpiryDt.
+CREATE TABLE RemoteLog (
+    RemoteLogId varchar(50) NOT NULL PRIMARY KEY,
+    BrPfix varchar(20),
+    UserId varchar(50),
+    SysName varchar(100),
+    AppSysName varchar(100),
+    PassKey varchar(100),
+    ExpiryDt datetime,
+    Remarks varchar(500)
+);
+
+-- PDA vendors, the files of each (ToPDA 1 sent to the device, ToPc 1 brought back) with the
+-- query (QueryCode) that fills them, and the fields of each file in order (FldOrder).
+CREATE TABLE PdaVendor (
+    PdaVendorId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    Name varchar(200),
+    EDt datetime
+);
+
+CREATE TABLE PdaVendorFile (
+    PdaVendorFileId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    PdaVendorId varchar(50),
+    FileName varchar(200),
+    DeliChar varchar(10),
+    QueryCode varchar(50),
+    LineLength int DEFAULT 0,
+    ToPDA smallint DEFAULT 0,
+    ToPc smallint DEFAULT 0
+);
+
+CREATE TABLE PdaVendorDet (
+    PdaVendorDetId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    PdaVendorId varchar(50),
+    PdaVendorFileId varchar(50),
+    PdaFieldName varchar(100),
+    FldTotLength int DEFAULT 0,
+    FldDecPlace int DEFAULT 0,
+    QueryField varchar(100),
+    PaddingLR varchar(1),
+    PadChar varchar(1),
+    FldFormat varchar(50),
+    PdaDefValue varchar(100),
+    FldOrder int DEFAULT 0,
+    FldType varchar(10),
+    FldFrom int DEFAULT 0
+);
+
+-- The date a collector's accounts were last exported to the PDA, on the collector's HrAcExtra.
+ALTER TABLE HrAcExtra ADD COLUMN IF NOT EXISTS PdaExpDt datetime;
+ALTER TABLE HrAcExtra ADD COLUMN IF NOT EXISTS EDt datetime;
+
+-- The collectors (agents): the live accounts that some account names as its collector.
+CREATE VIEW AcSubCollector AS
+SELECT * FROM AcSub WHERE AcMastId IN (SELECT CollectorSubId FROM AcExtra WHERE R = 0);
+
+CREATE VIEW SubAcCollector AS SELECT * FROM AcSubCollector;
+
+-- The deposit masters under the name the PDA lists read.
+CREATE VIEW Deposit AS SELECT * FROM DepoMast;
+
+-- Deposits pledged for a loan (DepoMast.LnAcMastId) and not yet released, with the deposit
+-- account's branch, collector and kind and the loan's account, for the PDA lists.
+CREATE VIEW PledgeDpAll AS
+SELECT Dp.AcMastId AS DpAcSubId, Dp.AcParentId AS DpAcHeadId, Dp.LocID, Dp.CollectorAcId, Dp.CollectorSubId,
+    Dp.AcSuperId, Dp.AcActId, Dp.IsClosed, Ln.AcMastId AS LnAcMastId, Ln.AcParentId AS LnAcParentId,
+    Ln.ShortAc AS LnShortAc, Ln.IsClosed AS LnIsClosed
+FROM DepoMast
+    INNER JOIN AcSub Dp ON Dp.AcMastId = DepoMast.AcMastId
+    INNER JOIN AcSub Ln ON Ln.AcMastId = DepoMast.LnAcMastId
+WHERE DepoMast.R = 0 AND DepoMast.ReleaseDt IS NULL;
+
+-- The balance of a sub-account under its head now (all its posted lines) with the collections
+-- the agent has taken and not yet posted.
+CREATE FUNCTION dbo.SubCurBalWithShadow(p_parent varchar, p_sub varchar) RETURNS decimal(18,2)
+    LANGUAGE sql STABLE AS $$
+    SELECT coalesce((SELECT sum(coalesce(Cr, 0) - coalesce(Dr, 0)) FROM Voucher
+                     WHERE AcMastId = p_parent AND AcSubId = p_sub AND R = 0 AND T = 0), 0)
+        + coalesce((SELECT sum(coalesce(Cr, 0) - coalesce(Dr, 0)) FROM PmcDet
+                    WHERE AcMastId = p_parent AND AcSubId = p_sub AND R = 0), 0)
+$$;
+
+-- The date of the last credit of a sub-account on or before a date.
+CREATE FUNCTION dbo.getLastCrVoucherDt(p_sub varchar, p_date varchar, p_loc varchar, p_sec varchar)
+    RETURNS timestamp LANGUAGE sql STABLE AS $$
+    SELECT max(Dt) FROM Voucher
+    WHERE AcSubId = p_sub AND R = 0 AND T = 0 AND coalesce(Cr, 0) > 0
+      AND Dt < CAST(CAST(p_date AS timestamp) AS date) + 1
+      AND (p_loc = '#ALL' OR LocID = p_loc) AND (p_sec = '#ALL' OR SecID = p_sec)
+$$;
+
+-- What must be authenticated (UCID set by a second user) or verified before a day ends: the
+-- customers entered on a day (PartyMast.Dt), the photos and signatures of customers and
+-- accounts, and the cash entries the cashier verifies.
+ALTER TABLE PartyMast ADD COLUMN IF NOT EXISTS UCID varchar(50);
+ALTER TABLE PartyMast ADD COLUMN IF NOT EXISTS Dt datetime;
+
+CREATE TABLE PhotoMast (
+    PhotoMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PartyMastId varchar(50),
+    AcMastId varchar(50),
+    UCID varchar(50)
+);
+
+CREATE TABLE CashierVerify (
+    CashierVerifyId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    Dt datetime,
+    BillMastId varchar(50),
+    Amount decimal(18,2) DEFAULT 0,
+    UCID varchar(50)
+);
+
+-- Cash-credit limits (Common.LimitCCLTable): the limit of a loan account and its amount from
+-- each effective date, written with the voucher (BillMastId) that sets them.
+CREATE TABLE LimitCCLMast (
+    LimitCCLMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    MID varchar(50),
+    OID varchar(50),
+    UCID varchar(50),
+    AID varchar(50),
+    SecID varchar(50),
+    UN varchar(50) NOT NULL DEFAULT '',
+    UC varchar(50) NOT NULL DEFAULT '',
+    AP varchar(50) NOT NULL DEFAULT '',
+    BillMastId varchar(50),
+    AcMastId varchar(50),
+    Dt datetime,
+    Amount decimal(18,2) DEFAULT 0
+);
+
+CREATE TABLE LimitCCLDet (
+    LimitCCLDetId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    LimitCCLMastId varchar(50),
+    BillMastId varchar(50),
+    AcMastId varchar(50),
+    EffectDt datetime,
+    Amount decimal(18,2) DEFAULT 0
+);
+
+-- The users of the application, with the system each last logged in from.
+CREATE TABLE AppUser (
+    AppUserId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    AppUserName varchar(100),
+    LastLogSystem varchar(100)
+);
+
+-- Tables of other modules that deleting a transaction (GeneralMaintenance.deleteTran) clears
+-- by BillMastId, as their DataSets define them (Mid.DS.AssetTranTables, StInstruTranTables,
+-- SALTranTables); each is created here only where its module has not created it.
+CREATE TABLE IF NOT EXISTS VoAssetExtra (
+    VoAssetExtraId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    VoMastID varchar(50),
+    BillMastId varchar(50),
+    PartyMastId varchar(50),
+    BillNo varchar(50),
+    BillDt datetime,
+    DeliveryDt datetime,
+    ModeOfPay varchar(50),
+    InstrumentNo varchar(50),
+    PaymentDt datetime,
+    AssetTrCode varchar(50),
+    qty int,
+    Amount decimal(18,2),
+    TransferLocID varchar(50),
+    TransRefNo varchar(50),
+    DCNo varchar(50),
+    DCDT datetime,
+    DrCrNoteNo varchar(50),
+    CarrierId varchar(50),
+    TransportCmp varchar(200)
+);
+
+CREATE TABLE IF NOT EXISTS StinstTr (
+    StinstTrId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    BillMastId varchar(50),
+    Dt datetime,
+    StiRemTrMastID varchar(50),
+    StinstTrType int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS VoSalDet (
+    VoSalDetID varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50) NOT NULL DEFAULT '',
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    VoMastId varchar(50),
+    BillMastId varchar(50),
+    SalElementId varchar(50),
+    SecID varchar(50),
+    Amount decimal(18,2) NOT NULL DEFAULT 0,
+    Cr decimal(18,2) NOT NULL DEFAULT 0,
+    Dr decimal(18,2) NOT NULL DEFAULT 0,
+    PT int NOT NULL DEFAULT 0,
+    AcMastID varchar(50),
+    AcHeadID varchar(50),
+    AcSubID varchar(50),
+    Remark varchar(500),
+    VoucherID varchar(50),
+    PartyMastID varchar(50),
+    isSalDeduction int
+);
 
 -- Vouchers (issue 6, branch vouchers): what entering, posting, listing and deleting a voucher
 -- reads besides the voucher tables above; the GST of the charges; the cheque clearing totals

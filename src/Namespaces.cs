@@ -8,3 +8,6 @@ namespace Mid.BS { }
 namespace Deposit { }
 namespace Inventory { }
 namespace Asset { }
+namespace Deposit.DS { }
+namespace Share.DS { }
+namespace Asset.DS { }
