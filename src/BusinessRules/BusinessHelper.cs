@@ -220,7 +220,11 @@ namespace BusinessRules
         /// True when the date lies in the financial year of the location's books.
         public bool validateDateInFinYear(string locID, string date)
         {
-            DateTime day = DateTime.Parse(date);
+            return validateDateInFinYear(locID, DateTime.Parse(date));
+        }
+
+        public bool validateDateInFinYear(string locID, DateTime day)
+        {
             DateTime yearStart = DateTime.Parse(Settings.locationInfo.yearStartDt);
             DateTime yearEnd = string.IsNullOrEmpty(Settings.locationInfo.yearEndDt)
                 ? yearStart.AddYears(1).AddDays(-1) : DateTime.Parse(Settings.locationInfo.yearEndDt);
