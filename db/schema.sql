@@ -2312,11 +2312,23 @@ END $$;
 ALTER TABLE AcMast ADD COLUMN NpaLnCode varchar(10);
 ALTER TABLE AcMast ADD COLUMN TaxActId varchar(50);
 
+-- What the salary recovery and PDA lists read of an account: the member of a group customer it
+-- belongs to and the group's reference number; the employer (organisation and branch), the
+-- account's number there and the provident fund number.
+ALTER TABLE AcExtra ADD COLUMN PartyMemId varchar(50);
+ALTER TABLE AcExtra ADD COLUMN PartyRefNo varchar(50);
+ALTER TABLE AcExtra ADD COLUMN OrgMastId varchar(50);
+ALTER TABLE AcExtra ADD COLUMN OrgBrMastId varchar(50);
+ALTER TABLE AcExtra ADD COLUMN OrgAcNo varchar(50);
+ALTER TABLE AcExtra ADD COLUMN PfNo varchar(50);
+
 -- Extra attributes of an account read by the lists: the booking purpose of a booking account
 -- (#BM), the education of a staff member, the account's code in an imported book.
 ALTER TABLE AcExtra ADD COLUMN BookPurposeId varchar(50);
 ALTER TABLE AcExtra ADD COLUMN EduId varchar(50);
 ALTER TABLE AcExtra ADD COLUMN ExtCode varchar(50);
+-- How a deposit account is operated (PLCodeMast #MODEOPERATION: alone, jointly, either or survivor).
+ALTER TABLE AcExtra ADD COLUMN OperateType int;
 
 -- The local-language name and address of an account (SubAccountDS, Mkt_SubAcDS AcmastK).
 CREATE TABLE AcmastK (
@@ -2550,9 +2562,10 @@ SELECT Sub.AcMastId, Sub.R, Sub.T, Sub.SlNo, Sub.LocID, Sub.EDt, Sub.PhID, Sub.M
     Hd.Account AS AcParentName, Hd.Accountk AS AcParentNameK, Hd.Pfix AS AcPfix, Hd.PrintOrder AS AcPrintOrder,
     Ex.AcExtraId, Ex.ReferPartyId, Ex.AcSubBaseId, Ex.AcSubParentId, Ex.CollectorAcId, Ex.CollectorSubId,
     Ex.DpAcMastId, Ex.DpAcParentId, Ex.LicExpDt, Ex.ActiveType, Ex.IsStndInstuYN, Ex.IgnorePay, Ex.BookPurposeId,
-    Ex.EduId, Ex.ExtCode,
+    Ex.EduId, Ex.ExtCode, Ex.OperateType,
     Loc.BrPfix, Loc.Name AS BrName,
-    Party.PartyNo, Party.MemId, Mem.Account AS MemberNo, MemHd.Pfix AS MemHdPfix
+    Party.PartyNo, Party.MemId, Mem.Account AS MemberNo, MemHd.Pfix AS MemHdPfix,
+    Ex.PartyMemId, Ex.PartyRefNo, Ex.OrgMastId, Ex.OrgBrMastId, Ex.OrgAcNo, Ex.PfNo
 FROM AcMast Sub
     LEFT OUTER JOIN AcMast Hd ON Hd.AcMastId = Sub.AcParentId
     LEFT OUTER JOIN AcExtra Ex ON Ex.AcMastId = Sub.AcMastId AND Ex.R = 0
@@ -2594,9 +2607,11 @@ FROM Voucher
 WHERE R = 0 AND T = 0
 GROUP BY AcMastId, AcHeadId, AcSubId, LocID, SecID, Dt;
 
--- The columns of the user tables, upper case, as SQL Server's catalog gives them (TblType 'U').
+-- The columns of the user tables, upper case, as SQL Server's catalog gives them (TblType 'U');
+-- names compare without regard to case, as there.
+CREATE COLLATION NoCase (provider = icu, locale = 'und-u-ks-level2', deterministic = false);
 CREATE VIEW FieldList AS
-SELECT upper(c.table_name) AS TblName, upper(c.column_name) AS Name, 'U' AS TblType
+SELECT upper(c.table_name) COLLATE NoCase AS TblName, upper(c.column_name) COLLATE NoCase AS Name, 'U' AS TblType
 FROM information_schema.columns c
     INNER JOIN information_schema.tables t ON t.table_schema = c.table_schema AND t.table_name = c.table_name
 WHERE t.table_type = 'BASE TABLE' AND c.table_schema NOT IN ('pg_catalog', 'information_schema');
@@ -2698,7 +2713,6 @@ CREATE TABLE LoanMast (
     PaySalDmdMastId varchar(50),
     LnSourceId varchar(50),
     LnPurpDesc varchar(200),
-    NpaLnCode varchar(5),
     SancDt datetime,
     DueDt datetime,
     SancAmt decimal(18,2) DEFAULT 0,
@@ -2994,7 +3008,7 @@ SELECT Sub.AcMastId, Sub.AcMastId AS AcSubId, Sub.LocID, Sub.SecID, Sub.R, Sub.T
     MemHd.Pfix AS MemAcPfix, Mem.Pfix AS MemNoPfix, Mem.Vcno AS MemNoVcno, Mem.Sfix AS MemNoSfix,
     LoanMast.SancAmt, LoanMast.SancDt, LoanMast.DueDt, LoanMast.IntRate, LoanMast.PIntRate, LoanMast.InstAmt,
     LoanMast.NoOfInst, LoanMast.LnPurpDesc, LoanMast.LnSourceId, LoanMast.LnTermType, LoanMast.IsAgriculture,
-    LoanMast.NpaLnCode, LoanMast.PaySalDmdMastId
+    Sub.NpaLnCode, LoanMast.PaySalDmdMastId
 FROM LoanMast
     INNER JOIN AcMast Sub ON Sub.AcMastId = LoanMast.AcMastId
     INNER JOIN AcMast Hd ON Hd.AcMastId = Sub.AcParentId
@@ -3122,3 +3136,73 @@ FROM PartyList
     LEFT OUTER JOIN AllMast Area ON Area.AllMastId = PartyList.AreaId
     LEFT OUTER JOIN AllMast Occupation ON Occupation.AllMastId = PartyList.OccupationId
     LEFT OUTER JOIN AllMast Designation ON Designation.AllMastId = PartyList.DesignationId;
+
+-- Sub-accounts, standing instructions and reminders (issue 5, branch accounts2).
+-- The salary of a customer pledged to an account: the pay demand (PaySalDmdMastId) of the
+-- customer's employer that recovers it (SubAccountDS PledgeSalary).
+CREATE TABLE PledgeSalary (
+    PledgeSalaryId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    AcMastId varchar(50),
+    PaySalDmdMastId varchar(50),
+    Remark varchar(500)
+);
+
+-- The nominees of an account.
+CREATE TABLE Nominee (
+    NomineeId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    AcMastId varchar(50),
+    Name varchar(200),
+    RelationId varchar(50),
+    BirthDt datetime
+);
+
+-- Balances taken over from an earlier book, by the account's code there (U_AcmastId, matched to
+-- AcExtra.ExtCode) and number (U_Account).
+CREATE TABLE Mig_Voucher (
+    Mig_VoucherId varchar(50) NOT NULL PRIMARY KEY,
+    U_AcmastId varchar(50),
+    U_Account varchar(200),
+    U_Name varchar(200),
+    Dr decimal(18,2) DEFAULT 0,
+    Cr decimal(18,2) DEFAULT 0
+);
+
+-- The staff accounts (#STAFFAC) with their customer.
+CREATE VIEW StaffAll AS SELECT * FROM AcSubAll WHERE AcActId = '#STAFFAC';
+
+-- Standing instructions (IsUserLevel 0) with the number, name and state of their debit and
+-- credit accounts (the sub-account, else the ledger account) and their branch's prefix.
+CREATE VIEW StInstAll AS
+SELECT StInstMast.*, Dr.AcPfix AS DrAcPfix, Dr.Account AS DrAccount, Dr.ShortAc AS DrShortAc, Dr.Vcno AS DrVcno,
+    Dr.Name AS DrName, Dr.AcParentName AS DrAcParentName, Dr.AcActId AS DrAcActId, coalesce(Dr.IsClosed, 0) AS DrIsClosed,
+    Cr.AcPfix AS CrAcPfix, Cr.Account AS CrAccount, Cr.ShortAc AS CrShortAc, Cr.Vcno AS CrVcno,
+    Cr.Name AS CrName, Cr.AcParentName AS CrAcParentName, Cr.AcActId AS CrAcActId, coalesce(Cr.IsClosed, 0) AS CrIsClosed,
+    Loc.BrPfix
+FROM StInstMast
+    LEFT OUTER JOIN AcSub Dr ON Dr.AcMastId = coalesce(StInstMast.DrAcSubId, StInstMast.DrAcmastId)
+    LEFT OUTER JOIN AcSub Cr ON Cr.AcMastId = coalesce(StInstMast.CrAcSubId, StInstMast.CrAcmastId)
+    LEFT OUTER JOIN LocSec Loc ON Loc.LocSecId = StInstMast.LocID
+WHERE StInstMast.R = 0 AND StInstMast.IsUserLevel = 0;
+
+-- Reminders: the instructions for users (IsUserLevel 1).
+CREATE VIEW RemindMastAll AS SELECT * FROM StInstMast WHERE R = 0 AND IsUserLevel = 1;
+
+-- The reference tracks of the instructions summed per reference, branch, user, due date and
+-- date: what came in (StiIn) and went out (StiOut); In - Out is still open.
+CREATE VIEW StInstRefSum AS
+SELECT StInstMastId, StIRefMastID, LocID, ToUserId, DueDt, Dt, sum(StiIn) AS StiIn, sum(StiOut) AS StiOut
+FROM StIRefTrack
+WHERE R = 0 AND T = 0
+GROUP BY StInstMastId, StIRefMastID, LocID, ToUserId, DueDt, Dt;

@@ -154,13 +154,12 @@ namespace DataAccess
                 fillTableByID(table, connection, idColumn, id);
         }
 
-        /// As above, for the one table named (include = 1) or for every table but that one
-        /// (include = 0).
-        public void FillDatasetByID(DataSet dataSet, IDbConnection connection, string idColumn, string id, int include, string tableName)
+        /// As above, for the tables named (include = 1) or for every table but those (include = 0).
+        public void FillDatasetByID(DataSet dataSet, IDbConnection connection, string idColumn, string id, int include, params string[] tableNames)
         {
             foreach (DataTable table in dataSet.Tables)
             {
-                bool named = string.Equals(table.TableName, tableName, StringComparison.OrdinalIgnoreCase);
+                bool named = Array.Exists(tableNames, name => string.Equals(table.TableName, name, StringComparison.OrdinalIgnoreCase));
                 if (named == (include == 1))
                     fillTableByID(table, connection, idColumn, id);
             }

@@ -247,26 +247,98 @@ namespace Mid.Tests
         }
 
         [Fact]
-        public void SubAccountListsReadTheAccountViewsAndBalances()
+        public void SubAccountsAreOpenedNumberedChangedAndDeleted()
         {
-            // MidSubAc waits for the loan module; its lists are those of its DAL, read here.
+            account("AT_SBH", "Savings bank", 2, null, "#ACMASDEPOSITLIABILITIES", "#SB", 1, 1);
+            account("AT_CAH", "Current accounts", 2, null, "#ACMASDEPOSITLIABILITIES", "#CA", 1, 1);
+            db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix, Sfix) VALUES ('AT_SBH', 0, 'SB', ''), ('AT_CAH', 1, 'C', '')");
+            db.Execute("INSERT INTO PartyMast (PartyMastId, Name, Add1) VALUES ('AT_P3', 'Kamala', 'Temple Street')");
+            MidSubAc sub = new MidSubAc();
+
+            // Numbered from the head's series, with the customer's address and the opening debit.
+            SubAccountDS ds = newSubAccount("AT_SBH", "Kamala", "AT_P3");
+            Assert.True(sub.insert(ds, new ErrorData()));
+            string id = ds.Tables["AcMast"].Rows[0]["AcMastId"].ToString();
+            Assert.True(sub.insert(newSubAccount("AT_SBH", "Girija", null), new ErrorData()));
+            Assert.Equal("SB1|Temple Street|3|-250.00|" + id + "|KN", db.Scalar("SELECT Account || '|' || Add1 || '|' || Type || '|' || OpAmt"
+                + " || '|' || AcSubBaseId || '|' || Lang FROM AcMast JOIN AcOp USING (AcMastId) JOIN AcExtra USING (AcMastId)"
+                + " JOIN AcmastK USING (AcMastId) WHERE AcMastId = '" + id + "'"));
+            Assert.Equal(2L, db.Scalar("SELECT count(*) FROM AcMast WHERE AcParentId = 'AT_SBH' AND Account IN ('SB1', 'SB2')"));
+
+            // A number given by hand stays; the same number again, or an unknown customer, is refused and nothing is written.
+            SubAccountDS manual = newSubAccount("AT_CAH", "Hari", null);
+            manual.Tables["AcMast"].Rows[0]["Account"] = "C7";
+            manual.Tables["AcMast"].Rows[0]["Vcno"] = 7;
+            Assert.True(sub.insert(manual, new ErrorData()));
+            manual = newSubAccount("AT_CAH", "Hari again", "AT_NOPE");
+            manual.Tables["AcMast"].Rows[0]["Account"] = "C7";
+            manual.Tables["AcMast"].Rows[0]["Vcno"] = 7;
+            ErrorData errors = new ErrorData();
+            Assert.False(sub.insert(manual, errors));
+            Assert.Equal(new[] { "Customer ID AT_NOPE not found, verify", "#CMAC2" },
+                errors.Tables[0].Rows.Cast<DataRow>().Select(r => r["ErrorMsg"].ToString()));
+            Assert.Equal(1L, db.Scalar("SELECT count(*) FROM AcMast WHERE AcParentId = 'AT_CAH'"));
+
+            // Changed as loaded (the customer's name stays the account's); an entry-mode account waits for approval (T = -1).
+            ds = new SubAccountDS();
+            new Mid.DAL.MidSubAcDB().fillByID(ds, id);
+            ds.Tables["AcMast"].Rows[0]["Name"] = "Kamala Devi";
+            ds.Tables["AcMast"].Rows[0]["Contactperson"] = "Ravi";
+            Assert.True(sub.update(ds, new ErrorData()));
+            Assert.Equal("Kamala|Ravi|SB1", db.Scalar("SELECT Name || '|' || Contactperson || '|' || Account FROM AcMast WHERE AcMastId = '" + id + "'"));
+            Assert.True(sub.insertupdateEntryMode(newSubAccount("AT_SBH", "Mohan", null), new ErrorData(), EntryEnum.Insert));
+            Assert.Equal(-1, Convert.ToInt32(db.Scalar("SELECT T FROM AcMast WHERE AcParentId = 'AT_SBH' AND Account = 'SB3'")));
+            Assert.True(sub.delete(ds, new ErrorData()));
+            Assert.Equal(new object[] { "SB2", "SB3" }, sub.getSubAcMastList("AcParentId = 'AT_SBH'", "Vcno").Tables[0].Rows.Cast<DataRow>().Select(r => r["Account"]));
+        }
+
+        private static SubAccountDS newSubAccount(string head, string name, string partyId)
+        {
+            SubAccountDS ds = new SubAccountDS();
+            ds.Clear();
+            BusinessHelper.SetPrimaryId(ds);
+            BusinessHelper.CreateBlank(ds, "AcMast", BusinessHelper.getTranNumber());
+            DataRow row = ds.Tables["AcMast"].Rows[0];
+            row["AcParentId"] = head;
+            row["Name"] = name;
+            row["PartyMastId"] = (object)partyId ?? DBNull.Value;
+            row["AcOpenDt"] = "2024-06-01";
+            row["LocId"] = TestDatabase.LocID;
+            row["SecId"] = "S01";
+            row["PhId"] = "PH01";
+            ds.Tables["AcOp"].Rows[0]["OpDr"] = 250m;
+            return ds;
+        }
+
+        [Fact]
+        public void SubAccountListsAndBalancesComeFromTheVoucherLines()
+        {
             account("AT_RD", "Recurring deposits", 2, null, "#ACMASDEPOSITLIABILITIES", "#RD", 1, 1);
             account("AT_IP", "Interest payable", 2, null, "#ACMASOTHERLIAB", "#INTP", 0, 1);
+            account("AT_OTH", "Other dues", 2, null, "#ACMASOTHERLIAB", "#OTH", 1, 1);
             db.Execute("INSERT INTO PartyMast (PartyMastId, PartyNo, Name) VALUES ('AT_P2', 'P-2', 'Suma')");
             account("AT_R1", "Suma RD", 3, "AT_RD", null, null, 0, 1, TestDatabase.LocID, "AT_P2", 1);
             account("AT_R2", "Ganga RD", 3, "AT_RD", null, null, 0, 1, TestDatabase.LocID, null, 2);
+            account("AT_ORPH", "Orphan", 3, "AT_GONE", null, null, 0, 1);
             voucher("AT_RD", "AT_R1", "2024-05-01", 0, 600);
             voucher("AT_RD", "AT_R2", "2024-05-01", 0, 40);
+            voucher("AT_RD", "AT_LOST", "2024-05-01", 0, 1);
             db.Execute("INSERT INTO Voucher (VoucherId, AcMastId, AcHeadId, AcSubId, Dt, Dr, Cr, LocID, R, T) VALUES"
                 + " ('AT_VIP', 'AT_IP', 'AT_RD', 'AT_R1', '2024-05-31', 0, 25, 'L01', 0, 0)");
             db.Execute("INSERT INTO BillMast (BillMastId, Dt) VALUES ('AT_CLOSE', '2024-06-15')");
             db.Execute("UPDATE AcMast SET IsClosed = 1, BillMastId = 'AT_CLOSE' WHERE AcMastId = 'AT_R2'");
-            Mid.DAL.MidSubAcDB lists = new Mid.DAL.MidSubAcDB();
+            db.Execute("UPDATE AcMast SET AcOpenDt = '2023-04-01', QuickAdd = 1 WHERE AcMastId = 'AT_R1'");
+            db.Execute("UPDATE AcMast SET LinkSub = 1 WHERE AcMastId = 'AT_IP'");
+            db.Execute("INSERT INTO AcOp (AcOpId, AcMastId, OpCr, OpAmt) VALUES ('AT_OP1', 'AT_R1', 600, 600)");
+            MidSubAc lists = new MidSubAc();
 
             DataTable bal = lists.getAcBalList("AT_RD", TestDatabase.LocID, "2024-06-30").Tables[0];
             Assert.Equal(-600m, bal.Select("AcSubId = 'AT_R1'")[0]["Bal"]);
+            Assert.Equal(600m, lists.getAcSubOpBalList("AT_RD", TestDatabase.LocID, "2024-04-01", "1=1").Tables[0].Rows[0]["OpAmt"]);
             DataRow linked = lists.getLinkedSubAcBalListByPartyMastID("AT_IP", "AT_P2", "2024-06-30").Tables[0].Rows[0];
             Assert.Equal(new object[] { "AT_R1", 25m, "Recurring deposits" }, new[] { linked["AcSubId"], linked["Bal"], linked["AcParentName"] });
+            DataRow other = lists.getOtherAssetLiabiltyByPartyMastID("AT_P2", "2024-06-30").Tables[0].Select("LinkAcMastid = 'AT_IP'")[0];
+            Assert.Equal(new object[] { "AT_R1", 25m, "Cr" }, new[] { other["AcMastId"], other["Balance"], other["BalStatus"] });
             Assert.Equal("AT_R2", lists.getCloseAccountList("AcSub.AcParentId = 'AT_RD'", "BillMast.Dt <= '2024-06-30'").Tables[0].Rows[0]["AcMastId"]);
             DataTable status = lists.getShortSubAcBalStatus("AcSub.AcParentId = 'AT_RD'", "2024-06-30", "LEDGBALANCE.BAL > 100", "2024-04-01").Tables[0];
             Assert.Equal(new object[] { "AT_R1", 600m }, new[] { status.Rows[0]["AcMastId"], status.Rows[0]["Bal"] });
@@ -276,6 +348,96 @@ namespace Mid.Tests
             Assert.Equal(new object[] { "AT_P2", "AT_R1", 600m }, new[] { party.Rows[0]["PartyMastId"], party.Rows[0]["AcMastId"], party.Rows[0]["Bal"] });
             Assert.Single(lists.getPartyWiseLedgeBalance("AcSub.AcParentId = 'AT_RD'", "2024-06-30", 500, 1).Tables[0].Rows);
             Assert.Empty(lists.getPartyWiseLedgeBalance("AcSub.AcParentId = 'AT_RD'", "2024-06-30", 700, 0).Tables[0].Rows);
+
+            // Ids that point nowhere: a sub-account without its head, a voucher line on no account.
+            Assert.Single(lists.getInvalidGroupIdSubAcList().Tables[0].Select("AcMastId = 'AT_ORPH'"));
+            Assert.Single(lists.getInvalidAcSubIdList().Tables[0].Select("TableName = 'VOUCHER' AND AcSubId = 'AT_LOST'"));
+
+            // A customer's further account opened from one of his accounts.
+            DataRow source = new Mid.DAL.MidSubAcDB().cmdStringRun("SELECT AcSub.*, '' AS NewAcNo FROM AcSub WHERE AcMastId = 'AT_R1'").Tables[0].Rows[0];
+            string newId = null;
+            Assert.True(lists.createNewOtherSubAcMaster(source, "AT_OTH", "2024-06-20", 0, new ErrorData(), ref newId));
+            Assert.Equal("AT_OTH|1|AT_P2|Suma|AT_RD", db.Scalar("SELECT AcParentId || '|' || Account || '|' || PartyMastId || '|' || Name || '|' || AcSubParentId"
+                + " FROM AcSub WHERE AcMastId = '" + newId + "'"));
+        }
+
+        [Fact]
+        public void CashBankInvestmentAndDirectorListsComeFromTheVoucherLines()
+        {
+            db.Execute("INSERT INTO LocSec (LocSecId, Name, BrPfix) VALUES ('AT_L2', 'Town branch', 'TB')");
+            account("#C", "Cash", 2, null, "#ACMASCASH", "#ACACTCASHAT", 0, 1);
+            account("AT_BK", "SBI savings", 2, null, "#ACMASBANKACCOUNTS", "#ACACTBANK", 0, 1);
+            account("AT_IFD", "SBI deposit", 2, null, "#ACMASINVESTMENTS", "#IFD", 0, 1);
+            db.Execute("UPDATE AcMast SET Grade = 'A' WHERE AcMastId IN ('AT_BK', 'AT_IFD')");
+            voucher("#C", "#C", "2024-05-10", 5000, 0, "AT_L2");
+            voucher("AT_BK", "AT_BK", "2024-05-10", 20000, 0, "AT_L2");
+            voucher("AT_IFD", "AT_IFD", "2024-05-10", 100000, 0, "AT_L2");
+            voucher("AT_BK", "AT_BK", "2024-07-05", 0, 3000, "AT_L2");
+            MidSubAc lists = new MidSubAc();
+
+            DataRow cash = lists.getCashAndBankBalanceList("2024-06-30").Tables[0].Select("LocId = 'AT_L2'")[0];
+            Assert.Equal(new object[] { "Town branch", 5000m, 20000m }, new[] { cash["Name"], cash["Bal"], cash["BankBal"] });
+            DataTable investments = lists.getInvestmentBalanceList("2024-06-30", "A").Tables[0];
+            Assert.Equal(new object[] { 20000m, 100000m }, new[] { investments.Select("Account = 'SBI savings'")[0]["Bal"], investments.Select("Account = 'SBI deposit'")[0]["Bal"] });
+
+            // A director in office, with the loan of his customer (member P7's).
+            ModuleTests.member7(db);
+            account("AT_DIR", "Directors", 2, null, "#ACMASOTHERLIAB", "#DIRECTORS", 1, 1);
+            account("AT_D7", "Director P7", 3, "AT_DIR", null, null, 0, 1, TestDatabase.LocID, "P7", 1);
+            db.Execute("INSERT INTO HrAcExtra (HrAcExtraId, AcMastId, ServEntryDt) VALUES ('AT_HR7', 'AT_D7', '2023-01-01')");
+            DataSet directors = lists.getDirectorsList("2020-01-01", "2024-06-30", TestDatabase.LocID, false, false, false, "2024-04-01", "2024-04-01");
+            Assert.Equal("AT_D7", directors.Tables[0].Rows[0]["AcMastId"]);
+            Assert.Equal(new object[] { "AT_D7", "PL7", 10000m }, new[] { directors.Tables[1].Rows[0]["BaseAcmastId"], directors.Tables[1].Rows[0]["LNACCOUNT"], directors.Tables[1].Rows[0]["LNBAL"] });
+            Assert.Empty(lists.getDirectorsList("2020-01-01", "2024-06-30", TestDatabase.LocID, false, true, false, "2024-04-01", "2024-04-01").Tables[1].Rows);
+        }
+
+        [Fact]
+        public void MiscListsAndUpdatesWorkOnTheirMasters()
+        {
+            // A loan in credit and a deposit in debit; the loan head's NPA class passed to its loans.
+            account("AT_LNH", "Gold loans", 2, null, "#ACMASLOANSASSET", "#LJL", 1, 1);
+            account("AT_DPH", "Fixed deposits", 2, null, "#ACMASDEPOSITLIABILITIES", "#FD", 1, 1);
+            account("AT_L1", "L-1", 3, "AT_LNH", null, null, 0, 1);
+            account("AT_DP1", "D-1", 3, "AT_DPH", null, null, 0, 1);
+            db.Execute("INSERT INTO LoanMast (LoanMastId, AcMastId, AcParentId) VALUES ('AT_LM1', 'AT_L1', 'AT_LNH')");
+            db.Execute("INSERT INTO DepoMast (DepoMastId, AcMastId, AcParentId) VALUES ('AT_DM1', 'AT_DP1', 'AT_DPH')");
+            voucher("AT_LNH", "AT_L1", "2024-05-01", 1000, 0);
+            voucher("AT_LNH", "AT_L1", "2024-06-01", 0, 1300);
+            voucher("AT_DPH", "AT_DP1", "2024-06-01", 50, 0);
+            MIScClass misc = new MIScClass();
+            Assert.Equal(300m, misc.getLoanMinusBalList(TestDatabase.LocID, "2024-06-30", "2024-04-01").Tables[0].Select("Account = 'L-1'")[0]["Bal"]);
+            Assert.Equal(-50m, misc.getDepositMinusBalList(TestDatabase.LocID, "2024-06-30", "2024-04-01").Tables[0].Select("Account = 'D-1'")[0]["Bal"]);
+            Assert.Empty(misc.getLoanMinusBalList(TestDatabase.LocID, "2024-05-31", "2024-04-01").Tables[0].Select("Account = 'L-1'"));
+            db.Execute("UPDATE AcMast SET NpaLnCode = 'B' WHERE AcMastId = 'AT_LNH'");
+            misc.updateNpaLnCode("AT_LNH");
+            Assert.Equal("B", db.Scalar("SELECT NpaLnCode FROM LoanViewAll WHERE AcMastId = 'AT_L1'"));
+
+            // Local-language names kept, one master merged into another, undo rules and documents listed.
+            DataTable names = new DataTable();
+            names.Columns.Add("AcMastId");
+            names.Columns.Add("AccountK");
+            names.Rows.Add("AT_LNH", "Chinnada saala");
+            Assert.True(misc.langUpdate("AcMast", names.Select()));
+            Assert.Equal("Chinnada saala", misc.getByMISCTableID("#ACMAST").Tables[0].Select("AcMastId = 'AT_LNH'")[0]["AccountK"]);
+            db.Execute("INSERT INTO AllMast (AllMastId, Type, Name, PhId) VALUES ('AT_OC8', 2, 'Farmer', 'PH01'), ('AT_OC9', 2, 'Agriculturist', 'PH01')");
+            db.Execute("UPDATE AcMast SET OccupationId = 'AT_OC8' WHERE AcMastId = 'AT_DP1'");
+            DataTable merge = new DataTable();
+            merge.Columns.Add("OldmastId");
+            merge.Columns.Add("NewmastId");
+            merge.Rows.Add("AT_OC8", "AT_OC9");
+            DataSet changes = new DataSet();
+            changes.Tables.Add(merge);
+            Assert.True(misc.mergeMastId(changes, "#OC"));
+            Assert.Equal("AT_OC9|2", db.Scalar("SELECT OccupationId || '|' || (SELECT R FROM AllMast WHERE AllMastId = 'AT_OC8') FROM AcMast WHERE AcMastId = 'AT_DP1'"));
+            Assert.Empty(misc.getByMISCTableID("#ALLMAST").Tables[0].Select("AllMastId = 'AT_OC8'"));
+            db.Execute("INSERT INTO MenuItem (MenuItemID, MenuName) VALUES ('AT_MI1', 'Cash receipt')");
+            db.Execute("INSERT INTO UndoRule (UndoRuleId, FactId, mid, Reason, EDT) VALUES ('AT_U1', 'AT_B1', 'AT_MI1', 'Wrong amount', '2024-06-01')");
+            Assert.Equal("Cash receipt", misc.getUndoRuleList("UndoRule.FactId = 'AT_B1'").Tables[0].Rows[0]["MenuName"]);
+            db.Execute("INSERT INTO LocSec (LocSecId, Name) VALUES ('AT_L3', 'Hill branch')");
+            db.Execute("INSERT INTO DocMast (DocMastId, Type, PhId, DocName) VALUES ('AT_DOC1', 2, 'AT_L3', 'Pass book'), ('AT_DOC2', 1, 'AT_L3', 'Ledger')");
+            DataTable docs = misc.getDocItemsWithLoc().Tables[0];
+            Assert.Equal("Hill branch", docs.Select("DocMastId = 'AT_DOC1'")[0]["BrName"]);
+            Assert.Empty(docs.Select("DocMastId = 'AT_DOC2'"));
         }
     }
 }

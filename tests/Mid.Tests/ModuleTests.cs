@@ -56,8 +56,8 @@ namespace Mid.Tests
             account(db, "SH7", "HSH", Constants.ACMASSHARECAPITAL, "#ACLASSSHARE", "M7", "P7");
             account(db, "LN7", "HLN", Constants.ACMASLOANSASSET, "#LPL", "PL7", "P7");
             account(db, "SB7", "HSB", Constants.ACMASDEPOSITLIABILITIES, "#SB", "SB7", "P7");
-            db.Execute("INSERT INTO LoanMast (LoanMastId, LocID, AcMastId, AcParentId, MemId, SancAmt, SancDt, DueDt, IntRate, PIntRate, NpaLnCode)"
-                + " VALUES ('LM7', 'L01', 'LN7', 'HLN', 'SH7', 12000, '2024-01-01', '2024-06-30', 12, 2, 'C')");
+            db.Execute("INSERT INTO LoanMast (LoanMastId, LocID, AcMastId, AcParentId, MemId, SancAmt, SancDt, DueDt, IntRate, PIntRate)"
+                + " VALUES ('LM7', 'L01', 'LN7', 'HLN', 'SH7', 12000, '2024-01-01', '2024-06-30', 12, 2)");
             db.Execute("INSERT INTO RPayDet (RPayDetId, AcMastId, DueDt, Principal, Interest) VALUES ('R71', 'LN7', '2024-03-31', 6000, 0), ('R72', 'LN7', '2024-06-30', 6000, 0)");
             db.Execute("INSERT INTO DepoMast (DepoMastId, LocID, AcMastId, AcParentId, IntRate, IntFromDt, LnAcMastId) VALUES ('DM7', 'L01', 'SB7', 'HSB', 4, '2024-01-01', 'LN7')");
             voucher(db, "B71", "2024-01-01", "HLN", "LN7", 12000, 0, "VoLoanDet", LnStatusPrincipal);
