@@ -3206,3 +3206,36 @@ SELECT StInstMastId, StIRefMastID, LocID, ToUserId, DueDt, Dt, sum(StiIn) AS Sti
 FROM StIRefTrack
 WHERE R = 0 AND T = 0
 GROUP BY StInstMastId, StIRefMastID, LocID, ToUserId, DueDt, Dt;
+
+-- The asset module's extra voucher data (Mid.DS.AssetTranTables), which approving a standing
+-- instruction's vouchers (StInstMast.bulkAuthonticateStandingInstruction) updates; created here
+-- only where that module has not created it.
+CREATE TABLE IF NOT EXISTS VoAssetExtra (
+    VoAssetExtraId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    VoMastID varchar(50),
+    BillMastId varchar(50),
+    PartyMastId varchar(50),
+    BillNo varchar(50),
+    BillDt datetime,
+    DeliveryDt datetime,
+    ModeOfPay varchar(50),
+    InstrumentNo varchar(50),
+    PaymentDt datetime,
+    AssetTrCode varchar(50),
+    qty int,
+    Amount decimal(18,2),
+    TransferLocID varchar(50),
+    TransRefNo varchar(50),
+    DCNo varchar(50),
+    DCDT datetime,
+    DrCrNoteNo varchar(50),
+    CarrierId varchar(50),
+    TransportCmp varchar(200)
+);

@@ -439,5 +439,139 @@ namespace Mid.Tests
             Assert.Equal("Hill branch", docs.Select("DocMastId = 'AT_DOC1'")[0]["BrName"]);
             Assert.Empty(docs.Select("DocMastId = 'AT_DOC2'"));
         }
+
+        [Fact]
+        public void StandingInstructionsAreKeptListedWhilePendingAndStopped()
+        {
+            account("AT_SIS", "SI savings", 2, null, "#ACMASDEPOSITLIABILITIES", "#SB", 1, 1);
+            account("AT_SIR", "SI recurring", 2, null, "#ACMASDEPOSITLIABILITIES", "#RD", 1, 1);
+            account("AT_SIL", "SI loans", 2, null, "#ACMASLOANSASSET", "#LPL", 1, 1);
+            account("AT_S11", "SB-11", 3, "AT_SIS", null, null, 0, 1);
+            account("AT_R11", "RD-11", 3, "AT_SIR", null, null, 0, 1);
+            account("AT_L11", "LN-11", 3, "AT_SIL", null, null, 0, 1);
+            db.Execute("INSERT INTO AcExtra (AcExtraId, AcMastId, IsStndInstuYN) VALUES ('AT_X11', 'AT_S11', 0), ('AT_X12', 'AT_R11', 0)");
+            db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix, Sfix) VALUES ('#SINTRU', 0, 'SI', '')");
+            voucher("AT_SIS", "AT_S11", "2024-05-01", 0, 2000);
+            StInstMast si = new StInstMast();
+
+            // 500 a month from the savings account into the recurring deposit from 5 June: numbered,
+            // both accounts marked, pending on 30 June (not on 1 June) with the debit account's balance.
+            StInstMastDS ds = newInstruction("AT_SIS", "AT_S11", "AT_SIR", "AT_R11", 0, 1);
+            Assert.True(si.insert(ds, new ErrorData(), "2024-04-01"));
+            string id = ds.Tables["StInstMast"].Rows[0]["StInstMastId"].ToString();
+            Assert.Equal("SI|1|AT_SIS|2", db.Scalar("SELECT Pfix || '|' || StInstNo || '|' || DrAcHeadId || '|' || (SELECT sum(IsStndInstuYN) FROM AcExtra"
+                + " WHERE AcMastId IN ('AT_S11', 'AT_R11')) FROM StInstMast WHERE StInstMastId = '" + id + "'"));
+            Assert.Equal(id, si.getLastStInstMastID("LocId = 'L01'"));
+            string pendingCondition = "StInstRefSum.StInstMastId = '" + id + "'";
+            DataRow pending = si.getPendingSInstruList(pendingCondition, "StInstAll.IsStop = 0", "2024-06-30", "2024-04-01").Tables[0].Rows[0];
+            Assert.Equal(new object[] { "SB-11", "RD-11", 2000m, 1 }, new[] { pending["DrAccount"], pending["CrAccount"], pending["DRSUBBAL"], Convert.ToInt32(pending["BalInOut"]) });
+            Assert.Equal(0, si.getTotPendingSInstrutions(pendingCondition, "StInstAll.IsStop = 0", "2024-06-01", "2024-04-01"));
+            Assert.Equal(id, si.getStIRefMastByID(pending["StIRefMastID"].ToString()).Tables[0].Rows[0]["FactStInstMastId"]);
+            DataRow register = si.getStandingInstructionRegister("StInstAll.DrAcmastId = 'AT_SIS'", "StInstAll.FromDt <= '2024-06-30'", null).Tables[0].Rows[0];
+            Assert.Equal(new object[] { "1", string.Empty }, new[] { register["StInstNo"], register["EndDtStatus"] });
+
+            // A loan account may not pay, nor an account pay itself; a due amount is not a fixed instalment.
+            ErrorData errors = new ErrorData();
+            Assert.False(si.insert(newInstruction("AT_SIL", "AT_L11", "AT_SIL", "AT_L11", 0, 0), errors, "2024-04-01"));
+            Assert.Equal(new[] { "Both Debit And Credit Account same is not allowed", "Debit Account Should not be Loan Account", "Amount type should be Fixed" },
+                errors.Tables[0].Rows.Cast<DataRow>().Select(r => r["ErrorMsg"].ToString()));
+            Assert.Single(si.getStInstMastListByCondi("DrAcmastId IN ('AT_SIS', 'AT_SIL')").Tables[0].Rows);
+
+            // Changed as loaded; stopped; deleted with its references.
+            ds = new StInstMastDS();
+            si.fillByID(ds, id);
+            si.fillExtraTablesByID(ds, id);
+            ds.Tables["StInstMast"].Rows[0]["Amount"] = 600m;
+            Assert.True(si.update(ds, new ErrorData(), "2024-04-01"));
+            Assert.Equal(600m, si.getentityproperty(id).Tables[0].Rows[0]["Amount"]);
+            Assert.True(si.updateIsStopFlag(si.getentityproperty(id).Tables[0].Select(), "2024-07-01"));
+            Assert.Equal(0, si.getTotPendingSInstrutions(pendingCondition, "StInstAll.IsStop = 0", "2024-07-31", "2024-04-01"));
+            Assert.Equal("AUTO-NOT APPLICABLE", db.Scalar("SELECT StopReason FROM StInstMast WHERE StInstMastId = '" + id + "'"));
+            Assert.True(si.delete(ds, new ErrorData()));
+            Assert.Equal(3L, db.Scalar("SELECT (SELECT count(*) FROM StInstMast WHERE R = 2 AND StInstMastId = '" + id + "') + (SELECT count(*) FROM StIRefMast"
+                + " WHERE R = 2 AND StInstMastId = '" + id + "') + (SELECT count(*) FROM StIRefTrack WHERE R = 2 AND StInstMastId = '" + id + "')"));
+
+            // Vouchers the instructions left waiting are approved, except by the one who entered them.
+            db.Execute("INSERT INTO BillMast (BillMastId, Dt, T, UN) VALUES ('AT_SIB1', '2024-06-05', -1, 'clerk'), ('AT_SIB2', '2024-06-05', -1, 'tester')");
+            db.Execute("INSERT INTO Voucher (VoucherId, BillMastId, AcMastId, AcHeadId, AcSubId, Dt, Dr, Cr, LocID, R, T) VALUES"
+                + " ('AT_SIV1', 'AT_SIB1', 'AT_SIS', 'AT_SIS', 'AT_S11', '2024-06-05', 500, 0, 'L01', 0, -1)");
+            DataSet bills = new DataSet();
+            bills.Tables.Add(new Mid.DAL.MidSubAcDB().cmdStringRun("SELECT BillMastId, UCID, UN FROM BillMast WHERE BillMastId LIKE 'AT_SIB%' ORDER BY 1").Tables[0].Copy());
+            Assert.True(si.bulkAuthonticateStandingInstruction(bills));
+            Assert.Equal("0|U01|0|-1", db.Scalar("SELECT B1.T || '|' || B1.UCID || '|' || V.T || '|' || B2.T FROM BillMast B1, Voucher V, BillMast B2"
+                + " WHERE B1.BillMastId = 'AT_SIB1' AND V.VoucherId = 'AT_SIV1' AND B2.BillMastId = 'AT_SIB2'"));
+            Assert.Equal(1500m, new SubAccount().getAcSubClbal("AT_S11", "AT_SIS", "2024-06-30", "#ALL", "#ALL"));
+        }
+
+        [Fact]
+        public void RemindersComeDueToTheirUserUntilStopped()
+        {
+            db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix, Sfix) VALUES ('#REMINDER', 0, 'RM', '')");
+            ReminderMast reminders = new ReminderMast();
+            // Insurance renewal due on 10 June, shown to user U02 three days before.
+            StInstMastDS ds = newInstruction(null, null, null, null, 0, 0);
+            DataRow row = ds.Tables["StInstMast"].Rows[0];
+            row["FromDt"] = "2024-06-10";
+            row["ToUserId"] = "U02";
+            row["IsRemind"] = 1;
+            row["ReminDays"] = 3;
+            row["DrRemark"] = "Renew the locker insurance";
+            row["StEntityID"] = "#RMD";
+            Assert.True(reminders.insert(ds, new ErrorData()));
+            string id = row["StInstMastId"].ToString();
+            Assert.Equal(id, reminders.getLastReminderMastID("LocId = 'L01'"));
+            DataRow listed = reminders.getReminderMastListByCondi("StInstMastId = '" + id + "'").Tables[0].Rows[0];
+            Assert.Equal(new object[] { "1", "Renew the locker insurance", (short)1 }, new[] { listed["StInstNo"], listed["DrRemark"], reminders.getentityproperty(id).Tables[0].Rows[0]["IsUserLevel"] });
+            string mine = "RemindMastALL.StInstMastId = '" + id + "'";
+            Assert.Empty(reminders.getPendingReminderList("StInstRefSum.ToUserId = 'U02' AND StInstRefSum.Dt <= '2024-06-06'", mine).Tables[0].Rows);
+            Assert.Equal(new DateTime(2024, 6, 10), reminders.getPendingReminderList("StInstRefSum.ToUserId = 'U02' AND StInstRefSum.Dt <= '2024-06-07'", mine).Tables[0].Rows[0]["DueDt"]);
+            Assert.Empty(new StInstMast().getStInstMastListByCondi("StInstMastId = '" + id + "'").Tables[0].Rows);
+
+            // Stopped through its entry: a closing track goes out and nothing is due any more.
+            ds = new StInstMastDS();
+            reminders.fillByID(ds, id);
+            reminders.fillExtraTablesByID(ds, id);
+            ds.Tables["StInstMast"].Rows[0]["IsStop"] = 1;
+            ds.Tables["StInstMast"].Rows[0]["StopDt"] = "2024-06-08";
+            Assert.True(reminders.update(ds, new ErrorData()));
+            Assert.Equal("1|1", db.Scalar("SELECT sum(StiIn) || '|' || sum(StiOut) FROM StIRefTrack WHERE StInstMastId = '" + id + "'"));
+            Assert.Empty(reminders.getPendingReminderList("StInstRefSum.ToUserId = 'U02'", mine).Tables[0].Rows);
+            Assert.True(reminders.delete(ds, new ErrorData()));
+            Assert.Empty(reminders.getReminderMastListByCondi("StInstMastId = '" + id + "'").Tables[0].Rows);
+        }
+
+        private static StInstMastDS newInstruction(string drHead, string drSub, string crHead, string crSub, int trType, int amountType)
+        {
+            StInstMastDS ds = new StInstMastDS();
+            DataRow row = ds.Tables["StInstMast"].NewRow();
+            foreach (DataColumn column in row.Table.Columns)
+            {
+                if (!column.AllowDBNull && row.IsNull(column))
+                    row[column] = column.DataType == typeof(string) ? (object)string.Empty
+                        : column.DataType == typeof(DateTime) ? (object)DateTime.Today : Convert.ChangeType(0, column.DataType);
+            }
+            row["StInstMastId"] = BusinessHelper.NewPrimaryID("StInstMast");
+            row["LocID"] = TestDatabase.LocID;
+            row["SecID"] = "S01";
+            row["PhID"] = "PH01";
+            row["MID"] = "M1";
+            row["UN"] = "tester";
+            row["TNo"] = BusinessHelper.getTranNumber();
+            row["Dt"] = "2024-06-01";
+            row["FromDt"] = "2024-06-05";
+            row["ToDt"] = "2025-03-31";
+            row["SInstPrdType"] = 1;
+            row["IntwlPrd"] = 1;
+            row["DrAcmastId"] = drHead;
+            row["DrAcSubId"] = drSub;
+            row["CrAcmastId"] = crHead;
+            row["CrAcSubId"] = crSub;
+            row["SInstTrType"] = trType;
+            row["AmountType"] = amountType;
+            row["Amount"] = 500m;
+            row["StEntityID"] = "#STI";
+            ds.Tables["StInstMast"].Rows.Add(row);
+            return ds;
+        }
     }
 }
