@@ -3179,6 +3179,11 @@ CREATE TABLE Mig_Voucher (
     Cr decimal(18,2) DEFAULT 0
 );
 
+-- An account not taken over from an earlier book has a blank code there, so that the list of
+-- balances not taken over (MidSubAc.getAcsubNonImportAmountList: U_AcmastId NOT IN the codes)
+-- meets no NULL.
+ALTER TABLE AcExtra ALTER COLUMN ExtCode SET DEFAULT '';
+
 -- The staff accounts (#STAFFAC) with their customer.
 CREATE VIEW StaffAll AS SELECT * FROM AcSubAll WHERE AcActId = '#STAFFAC';
 

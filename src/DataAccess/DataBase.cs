@@ -154,12 +154,14 @@ namespace DataAccess
                 fillTableByID(table, connection, idColumn, id);
         }
 
-        /// As above, for the tables named (include = 1) or for every table but those (include = 0).
+        /// As above, for the tables named (include = 1) or for every table but those
+        /// (include = 0).
         public void FillDatasetByID(DataSet dataSet, IDbConnection connection, string idColumn, string id, int include, params string[] tableNames)
         {
+            List<string> names = new List<string>(tableNames);
             foreach (DataTable table in dataSet.Tables)
             {
-                bool named = Array.Exists(tableNames, name => string.Equals(table.TableName, name, StringComparison.OrdinalIgnoreCase));
+                bool named = names.Exists(name => string.Equals(table.TableName, name, StringComparison.OrdinalIgnoreCase));
                 if (named == (include == 1))
                     fillTableByID(table, connection, idColumn, id);
             }

@@ -353,6 +353,19 @@ namespace Mid.Tests
             Assert.Single(lists.getInvalidGroupIdSubAcList().Tables[0].Select("AcMastId = 'AT_ORPH'"));
             Assert.Single(lists.getInvalidAcSubIdList().Tables[0].Select("TableName = 'VOUCHER' AND AcSubId = 'AT_LOST'"));
 
+            // Balances taken over from the earlier book, nominees missing, a minor's account under its guardian.
+            db.Execute("INSERT INTO AcExtra (AcExtraId, AcMastId, ExtCode) VALUES ('AT_XR1', 'AT_R1', 'OLD-7'), ('AT_XR2', 'AT_R2', DEFAULT)");
+            db.Execute("INSERT INTO Mig_Voucher (Mig_VoucherId, U_AcmastId, U_Account, Cr) VALUES ('AT_MG1', 'OLD-7', '7', 450), ('AT_MG2', 'OLD-9', '9', 80)");
+            Assert.Equal(450m, lists.getAcsubImportAmountList("AcSub.AcParentId = 'AT_RD'").Tables[0].Rows[0]["Amount"]);
+            Assert.Equal("OLD-9", lists.getAcsubNonImportAmountList("AcSub.AcParentId = 'AT_RD'").Tables[0].Rows[0]["U_AcmastId"]);
+            Assert.Single(lists.getSubAcNomineeDetailsPendingList("AcSubAll.AcParentId = 'AT_RD'").Tables[0].Select("AcMastId = 'AT_R1'"));
+            db.Execute("INSERT INTO Nominee (NomineeId, AcMastId, Name) VALUES ('AT_NM1', 'AT_R1', 'Ramu')");
+            Assert.Empty(lists.getSubAcNomineeDetailsPendingList("AcSubAll.AcParentId = 'AT_RD'").Tables[0].Select("AcMastId = 'AT_R1'"));
+            db.Execute("INSERT INTO PartyMast (PartyMastId, Name, Minor, GnPartyMastId) VALUES ('AT_P4', 'Chinnu', 1, 'AT_P2')");
+            account("AT_M4", "Chinnu RD", 3, "AT_OTH", null, null, 0, 1, TestDatabase.LocID, "AT_P4", 9);
+            voucher("AT_OTH", "AT_M4", "2024-05-01", 0, 100);
+            Assert.Equal(100m, lists.getMinorLinkedPartyAcBalList("AT_P2", "2024-06-30", "2024-04-01").Tables[0].Rows[0]["Bal"]);
+
             // A customer's further account opened from one of his accounts.
             DataRow source = new Mid.DAL.MidSubAcDB().cmdStringRun("SELECT AcSub.*, '' AS NewAcNo FROM AcSub WHERE AcMastId = 'AT_R1'").Tables[0].Rows[0];
             string newId = null;
