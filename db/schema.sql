@@ -2382,7 +2382,7 @@ CREATE TABLE AcOp (
 );
 
 -- Accounts picked for a configuration (BusinessRules.UserConfig): AcMastId is in the list of
--- ConfigMastId; AnyValue holds a value of the pick.
+-- ConfigMastId; AnyValue holds a number of the pick (1: yes).
 CREATE TABLE UserConfig (
     UserConfigId varchar(50) NOT NULL PRIMARY KEY,
     R smallint NOT NULL DEFAULT 0,
@@ -2395,7 +2395,7 @@ CREATE TABLE UserConfig (
     ConfigMastId varchar(50),
     AcMastId varchar(50),
     UserId varchar(50),
-    AnyValue varchar(200)
+    AnyValue int DEFAULT 0
 );
 
 -- The kinds of account (AcMast.AcActId).
