@@ -9,8 +9,10 @@ using Xunit;
 
 namespace Mid.Tests
 {
-    /// The account jobs (ledger and sub-account balances, booking accounts, Mkt_ sub-accounts,
-    /// account maintenance, other asset accounts) on ledger heads and voucher lines set up here.
+    /// The account jobs (ledger and sub-account balances, sub-accounts opened, changed and listed,
+    /// booking accounts, Mkt_ sub-accounts, account maintenance, other asset accounts, the
+    /// miscellaneous lists, standing instructions and reminders) on ledger heads and voucher lines
+    /// set up here.
     [Collection("Database")]
     public class AccountTests
     {
