@@ -2200,6 +2200,9 @@ CREATE TABLE RepNameDet (
 
 -- Customers (Share.PartyMast; the accounts area reads the same table): AgeOnOpDt is the age
 -- given when the party was opened, OrgTypeId the kind of organisation (#INSTITUTIONS, ...).
+-- Dt is the day the party was opened, ComAddressId the category of its address that letters go
+-- to (AddressAll.AddCategoryId); a self-help group has the sex of its members (GroupSexId) and
+-- its promoter (ShgPromoterId).
 CREATE TABLE PartyMast (
     PartyMastId varchar(50) NOT NULL PRIMARY KEY,
     R smallint NOT NULL DEFAULT 0,
@@ -2251,7 +2254,11 @@ CREATE TABLE PartyMast (
     GnPartyMastId varchar(50),
     MemId varchar(50),
     AgeOnOpDt int,
-    OrgTypeId varchar(50)
+    OrgTypeId varchar(50),
+    Dt datetime,
+    ComAddressId varchar(50),
+    GroupSexId varchar(50),
+    ShgPromoterId varchar(50)
 );
 
 -- The income-tax forms of TDSDocM.FormType (IntCode).
@@ -2317,6 +2324,8 @@ ALTER TABLE AcMast ADD COLUMN TaxActId varchar(50);
 ALTER TABLE AcExtra ADD COLUMN BookPurposeId varchar(50);
 ALTER TABLE AcExtra ADD COLUMN EduId varchar(50);
 ALTER TABLE AcExtra ADD COLUMN ExtCode varchar(50);
+-- How a deposit account is operated (PLCodeMast #MODEOPERATION: alone, jointly, either or survivor).
+ALTER TABLE AcExtra ADD COLUMN OperateType int;
 
 -- The local-language name and address of an account (SubAccountDS, Mkt_SubAcDS AcmastK).
 CREATE TABLE AcmastK (
@@ -2441,13 +2450,15 @@ CREATE TABLE EmpType (
     EmpTypeNameK varchar(200)
 );
 
--- Ledger heads and groups: the AcMast rows of Type 1 and 2 with their parent's name.
+-- Ledger heads and groups: the AcMast rows of Type 1 and 2 with their parent's name; AcPrintOrder
+-- is the account's own print order, as the sub-account views give their head's.
 CREATE VIEW Account AS
 SELECT Ac.AcMastId, Ac.Account, Ac.Accountk, Ac.Name, Ac.Pname, Ac.Type, Ac.AcSuperId, Ac.AcActId, Ac.AcParentId,
     Ac.BalSheet, Ac.HasSubAc, Ac.LinkSub, Ac.Inveffect, Ac.Pfix, Ac.Vcno, Ac.Sfix, Ac.DrCr, Ac.PrintOrder,
     Ac.vatClassId, Ac.isvatHead, Ac.NomastId, Ac.NpaLnCode, Ac.TaxActId, Ac.Grade, Ac.RefAcmastId, Ac.BillToBill,
     Ac.LocID, Ac.SecID, Ac.PhID, Ac.R, Ac.T, Ac.EDt, Ac.TNo,
-    Pr.Account AS AcParentName, Pr.Accountk AS AcParentNameK, Pr.Type AS AcParentType, Pr.PrintOrder AS AcParentPrintOrder
+    Pr.Account AS AcParentName, Pr.Accountk AS AcParentNameK, Pr.Type AS AcParentType, Pr.PrintOrder AS AcParentPrintOrder,
+    Ac.PrintOrder AS AcPrintOrder
 FROM AcMast Ac
     LEFT OUTER JOIN AcMast Pr ON Pr.AcMastId = Ac.AcParentId
 WHERE Ac.R = 0 AND Ac.Type IN (1, 2);
@@ -2470,7 +2481,7 @@ SELECT Sub.AcMastId, Sub.R, Sub.T, Sub.SlNo, Sub.LocID, Sub.EDt, Sub.PhID, Sub.M
     Hd.Account AS AcParentName, Hd.Accountk AS AcParentNameK, Hd.Pfix AS AcPfix, Hd.PrintOrder AS AcPrintOrder,
     Ex.AcExtraId, Ex.ReferPartyId, Ex.AcSubBaseId, Ex.AcSubParentId, Ex.CollectorAcId, Ex.CollectorSubId,
     Ex.DpAcMastId, Ex.DpAcParentId, Ex.LicExpDt, Ex.ActiveType, Ex.IsStndInstuYN, Ex.IgnorePay, Ex.BookPurposeId,
-    Ex.EduId, Ex.ExtCode,
+    Ex.EduId, Ex.ExtCode, Ex.OperateType,
     Loc.BrPfix, Loc.Name AS BrName,
     Party.PartyNo, Party.MemId, Mem.Account AS MemberNo, MemHd.Pfix AS MemHdPfix
 FROM AcMast Sub
@@ -2614,7 +2625,6 @@ CREATE TABLE LoanMast (
     TNo varchar(30) NOT NULL DEFAULT '',
     AcMastId varchar(50),
     AcParentId varchar(50),
-    MemId varchar(50),
     PaySalDmdMastId varchar(50),
     LnSourceId varchar(50),
     LnPurpDesc varchar(200),
@@ -2900,17 +2910,18 @@ CREATE TABLE P20AcHdExtra (
 );
 
 -- The sub-accounts of each module with their head and master. AcSuperId and AcActId are the
--- head's; the member (share) account of a loan is MemId.
+-- head's; BrPfix is the branch's prefix, AreaName the name of the account's area (AllMast);
+-- PartyNo, the member (share) account (MemId) and the communication address (ComAddressId) are
+-- the customer's (PartyMast).
 CREATE VIEW LoanViewAll AS
 SELECT Sub.AcMastId, Sub.AcMastId AS AcSubId, Sub.LocID, Sub.SecID, Sub.R, Sub.T, Sub.Account, Sub.Account AS ShortAc,
     Sub.Accountk, Sub.Name, Sub.Pname, Sub.Prelation, Sub.salute, Sub.DoorNo, Sub.Add1, Sub.Add2, Sub.Add3, Sub.Post,
     Sub.PinCode, Sub.PinMastId, Sub.VillageId, Sub.AreaId, Sub.Email, Sub.MobileNo, Sub.sex, Sub.CasteId,
-    Sub.CategoryId, Sub.KindId AS OrgTypeId, Sub.PartyMastId, Sub.PartyMastId AS PriPartyMastId, Sub.PartyMastId AS PartyNo,
+    Sub.CategoryId, Sub.KindId AS OrgTypeId, Sub.PartyMastId, Sub.PartyMastId AS PriPartyMastId, Party.PartyNo,
     Sub.Pfix, Sub.Vcno, Sub.Sfix, Sub.AcOpenDt, Sub.BirthDt, Sub.PrintOrder, ISNULL(Sub.IsClosed, 0) AS IsClosed,
     Sub.AcParentId, Hd.Account AS AcParentName, Hd.Accountk AS AcParentNameK, Hd.Pfix AS AcPfix, Hd.PrintOrder AS AcPrintOrder,
-    Hd.AcSuperId, Hd.AcActId, CAST('' AS varchar(20)) AS BrPfix, CAST(NULL AS varchar(50)) AS ComAddressId,
-    CAST(NULL AS varchar(200)) AS AreaName,
-    LoanMast.LoanMastId, LoanMast.MemId, Mem.AcParentId AS MemHdId, Mem.Account AS MemberNo, Mem.Account AS MemShortAc,
+    Hd.AcSuperId, Hd.AcActId, Loc.BrPfix, Party.ComAddressId, Area.Name AS AreaName,
+    LoanMast.LoanMastId, Party.MemId, Mem.AcParentId AS MemHdId, Mem.Account AS MemberNo, Mem.Account AS MemShortAc,
     MemHd.Pfix AS MemAcPfix, Mem.Pfix AS MemNoPfix, Mem.Vcno AS MemNoVcno, Mem.Sfix AS MemNoSfix,
     LoanMast.SancAmt, LoanMast.SancDt, LoanMast.DueDt, LoanMast.IntRate, LoanMast.PIntRate, LoanMast.InstAmt,
     LoanMast.NoOfInst, LoanMast.LnPurpDesc, LoanMast.LnSourceId, LoanMast.LnTermType, LoanMast.IsAgriculture,
@@ -2918,10 +2929,14 @@ SELECT Sub.AcMastId, Sub.AcMastId AS AcSubId, Sub.LocID, Sub.SecID, Sub.R, Sub.T
 FROM LoanMast
     INNER JOIN AcMast Sub ON Sub.AcMastId = LoanMast.AcMastId
     INNER JOIN AcMast Hd ON Hd.AcMastId = Sub.AcParentId
-    LEFT OUTER JOIN AcMast Mem ON Mem.AcMastId = LoanMast.MemId
+    LEFT OUTER JOIN LocSec Loc ON Loc.LocSecId = Sub.LocID
+    LEFT OUTER JOIN AllMast Area ON Area.AllMastId = Sub.AreaId
+    LEFT OUTER JOIN PartyMast Party ON Party.PartyMastId = Sub.PartyMastId
+    LEFT OUTER JOIN AcMast Mem ON Mem.AcMastId = Party.MemId
     LEFT OUTER JOIN AcMast MemHd ON MemHd.AcMastId = Mem.AcParentId
 WHERE LoanMast.R = 0 AND Sub.R = 0;
 
+-- GroupSexId and ShgPromoterId are the customer's where it is a self-help group.
 CREATE VIEW DepositViewAll AS
 SELECT Sub.AcMastId, Sub.AcMastId AS AcSubId, Sub.LocID, Sub.SecID, Sub.R, Sub.T, Sub.Account, Sub.Account AS ShortAc,
     Sub.Name, Sub.sex, Sub.CasteId, Sub.CategoryId, Sub.KindId AS OrgTypeId, Sub.PartyMastId,
@@ -2930,30 +2945,47 @@ SELECT Sub.AcMastId, Sub.AcMastId AS AcSubId, Sub.LocID, Sub.SecID, Sub.R, Sub.T
     Hd.Pfix AS AcPfix, Hd.PrintOrder AS AcPrintOrder, Hd.AcSuperId, Hd.AcActId,
     DepoMast.DepoMastId, DepoMast.DpAmt, DepoMast.InstAmt, DepoMast.InstPrd, DepoMast.InstPrdType, DepoMast.NoOfInst,
     DepoMast.IntRate, DepoMast.IntFromDt, DepoMast.MatDt, DepoMast.IntPrd, DepoMast.RenewedFromId,
-    DepoMast.LnAcMastId, DepoMast.ReleaseDt, DepoMast.AcFreezeType
+    DepoMast.LnAcMastId, DepoMast.ReleaseDt, DepoMast.AcFreezeType, Party.GroupSexId, Party.ShgPromoterId
 FROM DepoMast
     INNER JOIN AcMast Sub ON Sub.AcMastId = DepoMast.AcMastId
     INNER JOIN AcMast Hd ON Hd.AcMastId = Sub.AcParentId
+    LEFT OUTER JOIN PartyMast Party ON Party.PartyMastId = Sub.PartyMastId
 WHERE DepoMast.R = 0 AND Sub.R = 0;
 
+-- The member's area (AllMast AreaId) and place (AllMast VillageId) with the taluk, district,
+-- state and country the place lies in (each the AllParentId of the one before); OrgSaluteName
+-- is the name of the member's kind of organisation (KindId).
 CREATE VIEW ShareViewAll AS
 SELECT Sub.AcMastId, Sub.AcMastId AS AcSubId, Sub.LocID, Sub.SecID, Sub.R, Sub.T, Sub.Account, Sub.Account AS ShortAc,
     Sub.Accountk, Sub.Name, Sub.Pname, Sub.Prelation, Sub.salute, Sub.DoorNo, Sub.Add1, Sub.Add2, Sub.Add3, Sub.Post,
     Sub.PinCode, Sub.Email, Sub.MobileCode, Sub.MobileNo, Sub.ResPhoneCode, Sub.ResPhoneNo, Sub.OfficePhoneCode,
     Sub.OfficePhoneNo, Sub.sex, Sub.CasteId, Sub.CategoryId, Sub.KindId AS OrgTypeId, Sub.PartyMastId,
-    Sub.PartyMastId AS PartyNo, Sub.Pfix, Sub.Vcno, Sub.Sfix, Sub.AcOpenDt, Sub.BirthDt, Sub.PrintOrder,
+    Party.PartyNo, Sub.Pfix, Sub.Vcno, Sub.Sfix, Sub.AcOpenDt, Sub.BirthDt, Sub.PrintOrder,
     ISNULL(Sub.IsClosed, 0) AS IsClosed, Sub.AcParentId, Hd.Account AS AcParentName, Hd.Accountk AS AcParentNameK,
     Hd.Pfix AS AcPfix, Hd.PrintOrder AS AcPrintOrder, Hd.AcSuperId, Hd.AcActId,
-    ShareMast.FaceValue, ISNULL(ShareMast.PayInstAmt, 0) AS PayInstAmt
+    ShareMast.FaceValue, ISNULL(ShareMast.PayInstAmt, 0) AS PayInstAmt,
+    Area.Name AS AreaName, Area.NameK AS AreaNameK, Place.Name AS PlaceName, Place.NameK AS PlaceNameK,
+    Taluk.Name AS Talukname, Taluk.NameK AS TaluknameK, District.Name AS DistrictName, District.NameK AS DistrictNameK,
+    State.Name AS StateName, State.NameK AS StateNameK, Country.Name AS CountryName, Country.NameK AS CountryNameK,
+    OrgType.Name AS OrgSaluteName
 FROM AcMast Sub
     INNER JOIN AcMast Hd ON Hd.AcMastId = Sub.AcParentId
     LEFT OUTER JOIN ShareMast ON ShareMast.AcMastId = Sub.AcMastId AND ShareMast.R = 0
+    LEFT OUTER JOIN PartyMast Party ON Party.PartyMastId = Sub.PartyMastId
+    LEFT OUTER JOIN AllMast Area ON Area.AllMastId = Sub.AreaId
+    LEFT OUTER JOIN AllMast Place ON Place.AllMastId = Sub.VillageId
+    LEFT OUTER JOIN AllMast Taluk ON Taluk.AllMastId = Place.AllParentId
+    LEFT OUTER JOIN AllMast District ON District.AllMastId = Taluk.AllParentId
+    LEFT OUTER JOIN AllMast State ON State.AllMastId = District.AllParentId
+    LEFT OUTER JOIN AllMast Country ON Country.AllMastId = State.AllParentId
+    LEFT OUTER JOIN AllMast OrgType ON OrgType.AllMastId = Sub.KindId
 WHERE Sub.R = 0 AND Hd.AcSuperId = '#ACMASSHARECAPITAL';
 
 -- The posted loan and deposit lines with their voucher's date (VoDt) and type, the sub-account's
--- number and its head's name; the ...Pr views hold the principal lines alone.
+-- number, customer and its head's name; the ...Pr views hold the principal lines alone, and
+-- VoLoanDetInt the interest lines.
 CREATE VIEW VoLoanDetAll AS
-SELECT VoLoanDet.*, BillMast.Dt AS VoDt, VoMast.VoTrTypeId, VoMast.Remark, Sub.Account, Sub.Name,
+SELECT VoLoanDet.*, BillMast.Dt AS VoDt, VoMast.VoTrTypeId, VoMast.Remark, Sub.Account, Sub.Name, Sub.PartyMastId,
     Hd.Account AS AcParentName, Hd.Accountk AS AcParentNameK, Hd.Pfix AS AcPfix
 FROM VoLoanDet
     INNER JOIN BillMast ON BillMast.BillMastId = VoLoanDet.BillMastId
@@ -2975,6 +3007,8 @@ WHERE VoDepoDet.R = 0 AND BillMast.R = 0 AND BillMast.T = 0;
 CREATE VIEW VoLoanDetPr AS SELECT * FROM VoLoanDetAll WHERE ElementId = '#PRINCIPLE';
 
 CREATE VIEW VoDepoDetPr AS SELECT * FROM VoDepoDetAll WHERE ElementId = '#PRINCIPLE';
+
+CREATE VIEW VoLoanDetInt AS SELECT * FROM VoLoanDetAll WHERE ElementId LIKE '#INT-%';
 
 -- The loan's issues (debits of its Voucher lines) as of a date.
 -- First issue date, else the sanction date.
@@ -3042,3 +3076,247 @@ FROM PartyList
     LEFT OUTER JOIN AllMast Area ON Area.AllMastId = PartyList.AreaId
     LEFT OUTER JOIN AllMast Occupation ON Occupation.AllMastId = PartyList.OccupationId
     LEFT OUTER JOIN AllMast Designation ON Designation.AllMastId = PartyList.DesignationId;
+
+-- Jobs of the loan, deposit and share status (issue 7, branch modules2): voter lists, notices,
+-- P20 returns, pass books and the miscellaneous annexures. Tables of other areas are created here
+-- only where their area has not created them.
+
+-- The day a location's books began (the cash-credit issues that make up a balance go back no
+-- further).
+ALTER TABLE LocSec ADD COLUMN IF NOT EXISTS BookBeginDT datetime;
+
+-- The kind of a general master (#LANDTYPE, ...).
+ALTER TABLE AllMast ADD COLUMN IF NOT EXISTS EntityId varchar(50);
+
+-- The customers who hold an account jointly with its own customer.
+CREATE TABLE IF NOT EXISTS AcMem (
+    AcMemId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    TNo varchar(30) NOT NULL DEFAULT '',
+    AcMastId varchar(50),
+    PartyMastId varchar(50),
+    DesignationId varchar(50)
+);
+
+-- The live loan masters.
+CREATE VIEW Loan AS SELECT * FROM LoanMast WHERE R = 0;
+
+-- The deposits pledged to a loan (AcMastId): the deposits whose master names the loan that
+-- holds a lien on them (DepoMast.LnAcMastId).
+CREATE VIEW PledgeDP AS
+SELECT DepoMast.DepoMastId AS PledgeDPId, DepoMast.R, DepoMast.T, DepoMast.LnAcMastId AS AcMastId,
+    DepoMast.AcParentId AS DpAcHeadId, DepoMast.AcMastId AS DpAcSubId, DepoMast.ReleaseDt
+FROM DepoMast
+WHERE DepoMast.LnAcMastId IS NOT NULL;
+
+-- Vehicles and land pledged to a loan (AcMastId); the land's type is an AllMast of kind
+-- #LANDTYPE.
+CREATE TABLE IF NOT EXISTS PledgeVL (
+    PledgeVLId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    AcMastId varchar(50),
+    VehicleNo varchar(50),
+    VehicleName varchar(200)
+);
+
+CREATE TABLE IF NOT EXISTS PledgeLand (
+    PledgeLandId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    AcMastId varchar(50),
+    LandTypeId varchar(50),
+    VillageId varchar(50),
+    SarveNo varchar(50),
+    Theerve varchar(50),
+    Extent varchar(50),
+    LndOwner varchar(200),
+    East varchar(200),
+    West varchar(200),
+    North varchar(200),
+    South varchar(200),
+    LandAmount decimal(18,2) DEFAULT 0,
+    BldgAmount decimal(18,2) DEFAULT 0,
+    Remark varchar(200)
+);
+
+-- The sureties of a loan (AcMastId): each stands by an account of theirs (AcSubId, usually
+-- their share account); SurityViewAll adds that account's number, name and address.
+CREATE TABLE IF NOT EXISTS Surity (
+    SurityId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    TNo varchar(30) NOT NULL DEFAULT '',
+    AcMastId varchar(50),
+    AcSubId varchar(50)
+);
+
+CREATE VIEW SurityViewAll AS
+SELECT Surity.SurityId, Surity.AcMastId, Surity.AcSubId, Sub.AcParentId AS SurityAcParentId, Hd.Account AS SurityAcParentName,
+    Hd.Pfix AS SurityAcPfix, Sub.Account AS SurityAccount, Sub.PartyMastId AS SurityPartyMastId, Sub.salute, Sub.Name,
+    Sub.Prelation, Sub.Pname, Sub.DoorNo, Sub.Add1, Sub.Add2, Sub.Add3, Sub.Post, Sub.PinCode, Sub.MobileNo
+FROM Surity
+    INNER JOIN AcMast Sub ON Sub.AcMastId = Surity.AcSubId
+    LEFT OUTER JOIN AcMast Hd ON Hd.AcMastId = Sub.AcParentId
+WHERE Surity.R = 0 AND Surity.T = 0;
+
+-- A customer's addresses by category (AddCategoryId: home, office, ...), with the name its
+-- letters are made out to; their local-language text by language (PartyAddressK). AddressAll
+-- and AddressAllK hold the live ones. PartyAddK is the customer's own name and address in the
+-- local language.
+CREATE TABLE IF NOT EXISTS PartyAddress (
+    AddressId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PartyMastId varchar(50),
+    AddCategoryId varchar(50),
+    OrgSaluteId varchar(50),
+    salute varchar(20),
+    Name varchar(200),
+    Prelation varchar(20),
+    Pname varchar(200),
+    DoorNo varchar(200),
+    Add1 varchar(200),
+    Add2 varchar(200),
+    Add3 varchar(200),
+    Post varchar(200),
+    PinCode varchar(20),
+    MobileNo varchar(50)
+);
+
+CREATE TABLE IF NOT EXISTS PartyAddressK (
+    PartyAddressKId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    AddressId varchar(50),
+    Lang varchar(20),
+    SaluteK varchar(50),
+    NameK varchar(200),
+    PNameK varchar(200),
+    DoorNoK varchar(200),
+    Add1K varchar(200),
+    Add2K varchar(200),
+    Add3K varchar(200),
+    PostK varchar(200)
+);
+
+CREATE VIEW AddressAll AS
+SELECT PartyAddress.*, OrgSalute.Name AS OrgSaluteName, OrgSalute.NameK AS OrgSaluteNameK
+FROM PartyAddress
+    LEFT OUTER JOIN AllMast OrgSalute ON OrgSalute.AllMastId = PartyAddress.OrgSaluteId
+WHERE PartyAddress.R = 0;
+
+CREATE VIEW AddressAllK AS SELECT * FROM PartyAddressK WHERE R = 0;
+
+CREATE TABLE IF NOT EXISTS PartyAddK (
+    PartyAddKId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    PartyMastId varchar(50),
+    Lang varchar(20),
+    SaluteK varchar(50),
+    NameK varchar(200),
+    PNameK varchar(200),
+    DoorNoK varchar(200),
+    Add1K varchar(200),
+    Add2K varchar(200),
+    Add3K varchar(200),
+    PostK varchar(200)
+);
+
+-- General body meetings (GBDt) and who attended them (IsPresent 1); GBAtndMastView holds the
+-- live ones, a row per customer and meeting.
+CREATE TABLE GBAtndMast (
+    GBAtndMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    GBDt datetime,
+    Remark varchar(200)
+);
+
+CREATE TABLE GBAtndDet (
+    GBAtndDetId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    GBAtndMastId varchar(50),
+    PartyMastId varchar(50),
+    IsPresent smallint NOT NULL DEFAULT 0
+);
+
+CREATE VIEW GBAtndMastView AS
+SELECT GBAtndMast.GBAtndMastId, GBAtndMast.LocID, GBAtndMast.GBDt, GBAtndDet.GBAtndDetId, GBAtndDet.PartyMastId, GBAtndDet.IsPresent
+FROM GBAtndMast
+    INNER JOIN GBAtndDet ON GBAtndDet.GBAtndMastId = GBAtndMast.GBAtndMastId AND GBAtndDet.R = 0
+WHERE GBAtndMast.R = 0 AND GBAtndMast.T = 0;
+
+-- How far a pass book is printed: up to the date (Tdt), the last voucher line printed
+-- (EndTranNo) and the page line it ended on (EndPBLine).
+CREATE TABLE PBookTran (
+    PBookTranId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    UN varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    AcMastId varchar(50),
+    AcHeadId varchar(50),
+    AcSubId varchar(50),
+    Tdt datetime,
+    EndTranNo int DEFAULT 0,
+    EndPBLine int DEFAULT 0
+);
+
+-- The posted voucher lines summed per ledger account, branch and day: Bal is Cr - Dr.
+CREATE VIEW AcSum AS
+SELECT AcMastId, LocID, SecID, Dt, sum(coalesce(Dr, 0)) AS Dr, sum(coalesce(Cr, 0)) AS Cr, sum(coalesce(Cr, 0) - coalesce(Dr, 0)) AS Bal
+FROM Voucher
+WHERE R = 0 AND T = 0
+GROUP BY AcMastId, LocID, SecID, Dt;
+
+-- The limits sanctioned to cash-credit loans (AcMastId), each in force from EffectDt;
+-- LimitCCLDetAll holds the live ones.
+CREATE TABLE IF NOT EXISTS LimitCCLDet (
+    LimitCCLDetId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    TNo varchar(30) NOT NULL DEFAULT '',
+    LimitCCLMastId varchar(50),
+    AcMastId varchar(50),
+    EffectDt datetime,
+    Amount decimal(18,2) DEFAULT 0
+);
+
+CREATE VIEW LimitCCLDetAll AS SELECT * FROM LimitCCLDet WHERE R = 0 AND T = 0;
+
+-- Trading (inventory): the items bought (VcTypeId #4, Dr) and sold (#3, Cr) per item, branch and
+-- day, and the ledger account each item's purchases or sales go to.
+CREATE TABLE IF NOT EXISTS Trig_DayItem (
+    Trig_DayItemId varchar(50) NOT NULL PRIMARY KEY,
+    ItMastId varchar(50),
+    LocID varchar(50),
+    Dt datetime,
+    Dr decimal(18,2) DEFAULT 0,
+    Cr decimal(18,2) DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS TradeItConfig (
+    TradeItConfigId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    ItMastId varchar(50),
+    VcTypeId varchar(20),
+    AcMastId varchar(50)
+);

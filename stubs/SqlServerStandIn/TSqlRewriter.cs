@@ -1,7 +1,8 @@
 // SQL Server stand-in: PostgreSQL stands in for SQL Server, which cannot be had here.
 // TSqlRewriter turns the T-SQL syntax that PostgreSQL cannot be taught (compat.sql teaches the
 // rest) into PostgreSQL: TOP n, CONVERT(type, x[, style]), [name], WITH (NOLOCK), SELECT ... INTO #t,
-// #t, N'..', EXEC proc args, and T-SQL batches whose statements have no ';' between them.
+// #t, N'..', EXEC proc args, dbo.table.column, LIMIT as a name, and T-SQL batches whose
+// statements have no ';' between them.
 // String literals are never changed.
 using System;
 using System.Collections.Generic;
@@ -340,8 +341,19 @@ namespace SqlServerStandIn
             }
             else if (n.IsWord("into") && g >= 0 && seq[g].Temp && !IsInsert(seq, i))
                 sb.Append("INTO TEMP");
+            else if (n.IsWord("limit"))
+                sb.Append("\"limit\"");   // T-SQL has no LIMIT: here it is a name (an alias)
+            else if (n.IsWord("dbo") && IsColumnOfDboTable(seq, i, to))
+                i = g;                      // dbo.Table.Column: the tables live in the default schema
             else
                 sb.Append(n.Text);
+        }
+
+        /// dbo . name . name: a column named with its table's schema.
+        static bool IsColumnOfDboTable(List<Node> seq, int dbo, int to)
+        {
+            int a = Next(seq, dbo), b = a < 0 ? -1 : Next(seq, a), c = b < 0 ? -1 : Next(seq, b), d = c < 0 ? -1 : Next(seq, c);
+            return d >= 0 && d < to && seq[a].IsPunct(".") && seq[b].Kind == K.Word && seq[c].IsPunct(".") && seq[d].Kind == K.Word;
         }
 
         static bool IsInsert(List<Node> seq, int into)

@@ -21,24 +21,27 @@ namespace Mid.Tests
             this.db = db;
         }
 
-        /// A head and a sub-account under it (AcMast).
-        private static void account(TestDatabase db, string id, string parent, string superId, string actId, string number, string party)
+        /// A head (Type 2) or a sub-account under it (Type 3) (AcMast).
+        internal static void account(TestDatabase db, string id, string parent, string superId, string actId, string number, string party)
         {
-            db.Execute("INSERT INTO AcMast (AcMastId, LocID, Account, Name, AcParentId, AcSuperId, AcActId, PartyMastId, AcOpenDt, IsClosed) VALUES ('"
+            db.Execute("INSERT INTO AcMast (AcMastId, LocID, Account, Name, AcParentId, AcSuperId, AcActId, PartyMastId, AcOpenDt, IsClosed, Type, HasSubAc, BalSheet) VALUES ('"
                 + id + "', 'L01', '" + number + "', 'Name " + number + "', " + (parent == null ? "NULL" : "'" + parent + "'") + ", '" + superId + "', '"
-                + actId + "', " + (party == null ? "NULL" : "'" + party + "'") + ", '2024-01-01', 0)");
+                + actId + "', " + (party == null ? "NULL" : "'" + party + "'") + ", '2024-01-01', 0, " + (parent == null ? "2, 1" : "3, 0") + ", 1)");
         }
 
-        /// A posted voucher of one line on the sub-account, with its element line.
-        private static void voucher(TestDatabase db, string id, string date, string head, string sub, decimal dr, decimal cr, string detTable, string element)
+        /// A posted voucher of one line on the sub-account of the transaction type given, with its
+        /// element line.
+        internal static void voucher(TestDatabase db, string id, string date, string head, string sub, decimal dr, decimal cr, string detTable, string element, string trType)
         {
             db.Execute("INSERT INTO BillMast (BillMastId, LocID, Dt) VALUES ('" + id + "', 'L01', '" + date + "')");
+            db.Execute("INSERT INTO VoMast (VoMastId, LocID, BillMastId, AcMastId, AcHeadId, AcSubId, VoTrTypeId, Dt, Amount) VALUES ('" + id + "M', 'L01', '"
+                + id + "', '" + head + "', '" + head + "', '" + sub + "', '" + trType + "', '" + date + "', " + (dr + cr) + ")");
             if (element == LnStatusPrincipal || element == null)
                 db.Execute("INSERT INTO Voucher (VoucherId, LocID, BillMastId, AcMastId, AcHeadId, AcSubId, Dt, Dr, Cr) VALUES ('" + id + "V', 'L01', '"
                     + id + "', '" + head + "', '" + head + "', '" + sub + "', '" + date + "', " + dr + ", " + cr + ")");
             if (detTable != null)
-                db.Execute("INSERT INTO " + detTable + " (" + detTable + "Id, LocID, BillMastId, AcMastId, AcHeadId, AcSubId, ElementId, Dr, Cr) VALUES ('"
-                    + id + "D', 'L01', '" + id + "', '" + head + "', '" + head + "', '" + sub + "', '" + (element ?? LnStatusPrincipal) + "', " + dr + ", " + cr + ")");
+                db.Execute("INSERT INTO " + detTable + " (" + detTable + "Id, LocID, BillMastId, VoMastId, AcMastId, AcHeadId, AcSubId, ElementId, EffectDt, Dr, Cr) VALUES ('"
+                    + id + "D', 'L01', '" + id + "', '" + id + "M', '" + head + "', '" + head + "', '" + sub + "', '" + (element ?? LnStatusPrincipal) + "', '" + date + "', " + dr + ", " + cr + ")");
         }
 
         private const string LnStatusPrincipal = "#PRINCIPLE";
@@ -56,16 +59,24 @@ namespace Mid.Tests
             account(db, "SH7", "HSH", Constants.ACMASSHARECAPITAL, "#ACLASSSHARE", "M7", "P7");
             account(db, "LN7", "HLN", Constants.ACMASLOANSASSET, "#LPL", "PL7", "P7");
             account(db, "SB7", "HSB", Constants.ACMASDEPOSITLIABILITIES, "#SB", "SB7", "P7");
-            db.Execute("INSERT INTO LoanMast (LoanMastId, LocID, AcMastId, AcParentId, MemId, SancAmt, SancDt, DueDt, IntRate, PIntRate, NpaLnCode)"
-                + " VALUES ('LM7', 'L01', 'LN7', 'HLN', 'SH7', 12000, '2024-01-01', '2024-06-30', 12, 2, 'C')");
+            db.Execute("INSERT INTO PartyMast (PartyMastId, LocID, PartyNo, Name, MemId) VALUES ('P7', 'L01', 'C7', 'Name M7', 'SH7')");
+            db.Execute("INSERT INTO LoanMast (LoanMastId, LocID, AcMastId, AcParentId, SancAmt, SancDt, DueDt, IntRate, PIntRate, NpaLnCode)"
+                + " VALUES ('LM7', 'L01', 'LN7', 'HLN', 12000, '2024-01-01', '2024-06-30', 12, 2, 'C')");
             db.Execute("INSERT INTO RPayDet (RPayDetId, AcMastId, DueDt, Principal, Interest) VALUES ('R71', 'LN7', '2024-03-31', 6000, 0), ('R72', 'LN7', '2024-06-30', 6000, 0)");
             db.Execute("INSERT INTO DepoMast (DepoMastId, LocID, AcMastId, AcParentId, IntRate, IntFromDt, LnAcMastId) VALUES ('DM7', 'L01', 'SB7', 'HSB', 4, '2024-01-01', 'LN7')");
-            voucher(db, "B71", "2024-01-01", "HLN", "LN7", 12000, 0, "VoLoanDet", LnStatusPrincipal);
-            voucher(db, "B72", "2024-04-15", "HLN", "LN7", 0, 2000, "VoLoanDet", LnStatusPrincipal);
-            voucher(db, "B73", "2024-04-15", "HIN", "LN7", 0, 100, "VoLoanDet", "#INT-NORMAL");
-            voucher(db, "B74", "2024-01-01", "HSH", "SH7", 0, 1000, "VoShareDet", LnStatusPrincipal);
-            voucher(db, "B75", "2024-02-01", "HSB", "SB7", 0, 5000, "VoDepoDet", LnStatusPrincipal);
-            voucher(db, "B76", "2024-03-01", "HSB", "SB7", 1500, 0, "VoDepoDet", LnStatusPrincipal);
+            voucher(db, "B71", "2024-01-01", "HLN", "LN7", 12000, 0, "VoLoanDet", LnStatusPrincipal, "#LNISSUE");
+            voucher(db, "B72", "2024-04-15", "HLN", "LN7", 0, 2000, "VoLoanDet", LnStatusPrincipal, "#LNRECEIPT");
+            voucher(db, "B73", "2024-04-15", "HIN", "LN7", 0, 100, "VoLoanDet", "#INT-NORMAL", "#LNRECEIPT");
+            voucher(db, "B74", "2024-01-01", "HSH", "SH7", 0, 1000, "VoShareDet", LnStatusPrincipal, "#SHARE");
+            voucher(db, "B75", "2024-02-01", "HSB", "SB7", 0, 5000, "VoDepoDet", LnStatusPrincipal, "#DPRECEIPT");
+            voucher(db, "B76", "2024-03-01", "HSB", "SB7", 1500, 0, "VoDepoDet", LnStatusPrincipal, "#DPPAYMENT");
+            // Her area and place (in a taluk of a district), caste and category; two general body
+            // meetings, the first attended.
+            db.Execute("INSERT INTO AllMast (AllMastId, Name, AllParentId) VALUES ('AR7', 'Ward 7', NULL), ('PL7', 'Hosur', 'TK7'), ('TK7', 'Malur', 'DT7'), ('DT7', 'Kolar', NULL)");
+            db.Execute("INSERT INTO Caste (CasteId, Name, AllActId) VALUES ('#SC', 'Scheduled caste', '#SC')");
+            db.Execute("UPDATE AcMast SET AreaId = 'AR7', VillageId = 'PL7', sex = 'F', CasteId = '#SC', CategoryId = '#SF' WHERE PartyMastId = 'P7'");
+            db.Execute("INSERT INTO GBAtndMast (GBAtndMastId, GBDt) VALUES ('GB1', '2023-09-10'), ('GB2', '2024-03-10')");
+            db.Execute("INSERT INTO GBAtndDet (GBAtndDetId, GBAtndMastId, PartyMastId, IsPresent) VALUES ('GD1', 'GB1', 'P7', 1), ('GD2', 'GB2', 'P7', 0)");
         }
 
         [Fact]
@@ -150,6 +161,81 @@ namespace Mid.Tests
             Assert.False(new Loan.VoucherLN().voucherLoanTranValidate(ds, null, EntryEnum.Insert, errors, "2024-04-01"));
             Assert.Equal(2, errors.Tables[0].Rows.Count);
             Assert.Contains("sanctioned amount", errors.Tables[0].Rows[1]["ErrorMsg"].ToString());
+        }
+
+        /// A new row of the table with the stamps a form fills and the values given in pairs.
+        private static DataRow newRow(DataSet ds, string table, params object[] values)
+        {
+            DataRow row = ds.Tables[table].NewRow();
+            for (int i = 0; i < values.Length; i += 2)
+                row[(string)values[i]] = values[i + 1] ?? DBNull.Value;
+            stamp(row);
+            ds.Tables[table].Rows.Add(row);
+            return row;
+        }
+
+        [Fact]
+        public void VoterListIsKeptProcessedAndListed()
+        {
+            member7(db);
+            Settings.generalSetting.lang = "K";
+            VoterMast voter = new VoterMast();
+            VoterMastDS ds = new VoterMastDS();
+            newRow(ds, "VoterMast", "VoterMastID", "VM1", "Dt", "2024-05-01", "AcParentId", "HSH", "MinSbAmt", 500);
+            newRow(ds, "VoterDet", "VoterDetID", "VD1", "VoterMastId", "VM1", "AcmastId", "SH7");
+            Assert.True(voter.insert(ds, new ErrorData()));
+            Assert.Equal("VM1", voter.getVoterMastListByCondi("VoterMast.AcParentId = 'HSH'").Tables[0].Rows[0]["VoterMastId"]);
+
+            // The voters found eligible are marked so; the list shows each with the balance of
+            // the share account and the place of the member.
+            DataSet processed = voter.getProcessedVoterList("VM1");
+            Assert.Equal("M7", processed.Tables[0].Rows[0]["Account"]);
+            processed.Tables[0].Rows[0]["EligibleType"] = 1;
+            Assert.True(voter.updateVoterList(processed));
+            DataRow member = voter.getVoterMemberList("VoterMast.VoterMastId = 'VM1' AND VoterDet.EligibleType = 1", "2024-05-01", "2024-04-01").Tables[0].Rows[0];
+            Assert.Equal(1000m, member["BAL"]);
+            Assert.Equal("C7", member["PartyNo"]);
+            Assert.Equal("Ward 7", member["AreaName"]);
+            Assert.Equal("Malur", member["Talukname"]);
+            Assert.Equal("Kolar", member["DistrictName"]);
+
+            VoterMastDS read = new VoterMastDS();
+            voter.fillByID(read, "VM1");
+            read.Tables["VoterMast"].Rows[0]["MinSbAmt"] = 800;
+            Assert.True(voter.update(read, new ErrorData()));
+            Assert.Equal(800m, voter.getentityproperty("VM1").Tables[0].Rows[0]["MinSbAmt"]);
+            Assert.True(voter.delete(read, new ErrorData()));
+            Assert.Empty(voter.getVoterMastListByCondi("VoterMast.VoterMastId = 'VM1'").Tables[0].Rows);
+            Assert.Empty(voter.getProcessedVoterList("VM1").Tables[0].Rows);
+        }
+
+        [Fact]
+        public void VoterEligibilityRules()
+        {
+            member7(db);
+            VoterMast voter = new VoterMast();
+            // Savings: 5 000 in on 1 Feb, 1 500 out on 1 Mar.
+            DataSet sb = voter.getSBLedger("P7", "2024-01-15", "2024-05-01", "#ALL");
+            Assert.Equal(5000m, sb.Tables[0].Rows[0]["Balance"]);
+            Assert.Equal(3500m, sb.Tables[0].Rows[1]["Balance"]);
+            Assert.True(voter.isSBMinBalMaintained(sb, 3500));
+            Assert.False(voter.isSBMinBalMaintained(sb, 4000));
+            Assert.True(voter.isTotTranMaintained(sb, 2));
+            Assert.False(voter.isTotTranMaintained(sb, 3));
+            // One transaction in each month of February and March, none in April.
+            Assert.True(voter.isMinTranMaintained(sb, voter.getThareekuByInterwal("2024-02-01", "2024-03-31", 1, 2), 1));
+            Assert.False(voter.isMinTranMaintained(sb, voter.getThareekuByInterwal("2024-02-01", "2024-04-30", 1, 2), 1));
+            // She attended one of the two meetings.
+            Assert.True(voter.isMinAttandanceMaintained("P7", 1, "2023-04-01", "2024-03-31", null));
+            Assert.False(voter.isMinAttandanceMaintained("P7", 2, "2023-04-01", "2024-03-31", null));
+            // The loan: 12 000 issued, 100 interest received; the savings held as the loan's
+            // security do not count as her deposits once they reach what is asked.
+            Assert.Equal(12000m, voter.getTotLnDrAmount("P7", "2024-01-01", "2024-03-31"));
+            Assert.Equal(100m, voter.getTotLnIntRcvdAmount("P7", "2024-04-01", "2024-06-30"));
+            Assert.True(voter.isLnOpBalFound("P7", "2024-04-01", "2024-06-30", "2024-04-01"));
+            Assert.False(voter.isLnOpBalFound("P7", "2023-12-01", "2023-12-31", "2023-04-01"));
+            Assert.Equal(3500m, voter.getTotTermDpAmount("P7", "2024-05-01", "'HSB'", 5000, "2024-04-01"));
+            Assert.Equal(0m, voter.getTotTermDpAmount("P7", "2024-05-01", "'HSB'", 3000, "2024-04-01"));
         }
 
         private static void stamp(DataRow row)
