@@ -25,10 +25,18 @@ namespace BusinessRules
             return ds.Tables[0].Rows.Count == 0 ? string.Empty : ds.Tables[0].Rows[0]["NoMastId"].ToString();
         }
 
-        /// The number series and the section of the sub-type (columns NoMastId, SecId).
+        /// The number series and the section of the sub-type (columns NoMastId, SecId); on a
+        /// connection of its own where the caller gives none.
         public DataSet getNoIDSecID(string allMastId, IDbConnection connection)
         {
             DataBase dataBase = new DataBase();
+            if (connection == null)
+            {
+                using (IDbConnection ownConnection = dataBase.GetConnection())
+                {
+                    return getNoIDSecID(allMastId, ownConnection);
+                }
+            }
             DbCommand command = dataBase.getSqlStringCommand("SELECT NoMastId, SecId FROM AllMast WHERE AllMastId = @id");
             dataBase.addInParameter(command, "@id", DbType.String, allMastId);
             return dataBase.ExecuteDataset(connection, command);

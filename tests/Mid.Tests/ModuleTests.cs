@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 
 using Common;
 using BusinessRules;
@@ -75,6 +76,8 @@ namespace Mid.Tests
             db.Execute("INSERT INTO AllMast (AllMastId, Name, AllParentId) VALUES ('AR7', 'Ward 7', NULL), ('PL7', 'Hosur', 'TK7'), ('TK7', 'Malur', 'DT7'), ('DT7', 'Kolar', NULL)");
             db.Execute("INSERT INTO Caste (CasteId, Name, AllActId) VALUES ('#SC', 'Scheduled caste', '#SC')");
             db.Execute("UPDATE AcMast SET AreaId = 'AR7', VillageId = 'PL7', sex = 'F', CasteId = '#SC', CategoryId = '#SF' WHERE PartyMastId = 'P7'");
+            db.Execute("INSERT INTO LocSec (LocSecId, Name) VALUES ('L01', 'Main branch') ON CONFLICT DO NOTHING");
+            db.Execute("UPDATE LocSec SET BrPfix = 'MB', BookBeginDT = '2024-01-01' WHERE LocSecId = 'L01'");
             db.Execute("INSERT INTO GBAtndMast (GBAtndMastId, GBDt) VALUES ('GB1', '2023-09-10'), ('GB2', '2024-03-10')");
             db.Execute("INSERT INTO GBAtndDet (GBAtndDetId, GBAtndMastId, PartyMastId, IsPresent) VALUES ('GD1', 'GB1', 'P7', 1), ('GD2', 'GB2', 'P7', 0)");
         }
@@ -236,6 +239,175 @@ namespace Mid.Tests
             Assert.False(voter.isLnOpBalFound("P7", "2023-12-01", "2023-12-31", "2023-04-01"));
             Assert.Equal(3500m, voter.getTotTermDpAmount("P7", "2024-05-01", "'HSB'", 5000, "2024-04-01"));
             Assert.Equal(0m, voter.getTotTermDpAmount("P7", "2024-05-01", "'HSB'", 3000, "2024-04-01"));
+        }
+
+        /// A notice to the borrower of LN7 as the notice form makes it from the loan's status:
+        /// the bill, the charge voucher (when chargeable) and the notice with its line.
+        private static NoticeTrDS newNotice(string id, int chargeable, decimal charge, DataRow loan)
+        {
+            NoticeTrDS ds = new NoticeTrDS();
+            newRow(ds, "BillMast", "BillMastId", id, "Dt", "2024-05-02", "VcTypeSubId", "#NOTICE", "VoFormType", 0);
+            newRow(ds, "BillExtra", "BillExtraId", id + "E", "BillMastId", id, "DayBeginDt", "2024-05-02");
+            newRow(ds, "VoMast", "VoMastId", id + "V", "BillMastId", id, "AcMastId", "HNC", "ElementId", "#NOTICECHG", "DrCrType", 1);
+            newRow(ds, "NoticeTrMast", "NoticeTrMastID", id + "M", "BillMastId", id, "NoticeMastId", "NM7", "IsChargable", chargeable, "StatusDt", "2024-05-01");
+            newRow(ds, "NoticeTrDet", "NoticeTrDetID", id + "D", "BillMastId", id, "AcMastId", "HLN", "AcHeadId", loan["AcParentId"], "AcSubId", loan["AcMastId"],
+                "IsPrintaply", 1, "Amount", charge, "AcBalance", loan["LedgBal"], "TotOD", loan["TOTOD"], "BalInt", loan["BalInt"]);
+            return ds;
+        }
+
+        [Fact]
+        public void LoanNoticeIsIssuedWithItsChargeListedAndWithdrawn()
+        {
+            member7(db);
+            Settings.generalSetting.lang = "K";
+            db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix) VALUES ('NMN', 0, 'N/')");
+            db.Execute("INSERT INTO AllMast (AllMastId, Name, NoMastId, SecId) VALUES ('#NOTICE', 'Notices', 'NMN', 'S01')");
+            db.Execute("INSERT INTO NoticeMast (NoticeMastID, Name, NoticeActId) VALUES ('NM7', 'Overdue notice', 'NAL')");
+            db.Execute("INSERT INTO Surity (SurityId, AcMastId, AcSubId) VALUES ('SU7', 'LN7', 'SH7')");
+            NoticeTr notice = new NoticeTr();
+            DataRow loan = notice.getLnNotice("LoanViewAll.AcMastId = 'LN7'", "2024-05-01", "2024-05-01", "L01", "2024-04-01", "2024-01-01").Tables[0].Rows[0];
+
+            // A charge of 50 is debited to the loan as a memo line and totals the bill.
+            Assert.True(notice.insert(newNotice("NB1", 1, 50, loan), new ErrorData()));
+            NoticeTrDS read = new NoticeTrDS();
+            notice.fillByID(read, "NB1");
+            DataRow bill = read.Tables["BillMast"].Rows[0];
+            Assert.Equal("N/", bill["Pfix"]);
+            Assert.Equal(50m, bill["TotDr"]);
+            DataRow memo = Assert.Single(read.Tables["VoLoanDet"].Rows.Cast<DataRow>());
+            Assert.Equal(50m, memo["Dr"]);
+            Assert.Equal(1, memo["IsMemo"]);
+            Assert.Equal(memo["VoLoanDetId"], read.Tables["NoticeTrDet"].Rows[0]["VoLoanDetId"]);
+            Assert.Equal(new DateTime(2024, 5, 2), read.Tables["NoticeTrMast"].Rows[0]["Dt"]);
+            // The charge is now due on the loan beside its interest.
+            Assert.Equal(50m, notice.getLnNotice("LoanViewAll.AcMastId = 'LN7'", "2024-05-02", "2024-05-02", "L01", "2024-04-01", "2024-01-01").Tables[0].Rows[0]["BalOthers"]);
+
+            // The printed notice: the loan with its figures, its member's shares and sureties.
+            DataRow printed = notice.getNoticeTrList("NoticeTrMast.NoticeTrMastId = 'NB1M'", null, "2024-04-01").Tables[0].Rows[0];
+            Assert.Equal(4000m, printed["TotOD"]);
+            Assert.Equal(1000m, printed["ShareBal"]);
+            Assert.Equal("01-01-2024", printed["SancDt"]);
+            Assert.Equal(new DateTime(2024, 1, 1), printed["LnIssueDt"]);
+            // Sent to the address she asked letters to go to.
+            db.Execute("UPDATE PartyMast SET ComAddressId = '#OFFICE' WHERE PartyMastId = 'P7'");
+            db.Execute("INSERT INTO PartyAddress (AddressId, PartyMastId, AddCategoryId, Name, Add1) VALUES ('AD7', 'P7', '#HOME', 'M7', 'Temple street'), ('AD8', 'P7', '#OFFICE', 'M7', 'Market road')");
+            Assert.Equal("Market road", notice.getNoticeTrList("NoticeTrMast.NoticeTrMastId = 'NB1M'", "#CA", "2024-04-01").Tables[0].Rows[0]["Add1"]);
+            Assert.Equal("Name M7", notice.getNoticeTrSurityList("Billmast.BillMastId = 'NB1'").Tables[0].Rows[0]["Name"]);
+            Assert.Equal("2024-05-02", Utility.CleanDate(notice.getPreviousNoticeDt("NOTICETRDET.AcSubId = 'LN7'")));
+            Assert.Equal("LN7", notice.getNoAndNameListByBillmastID("NB1").Tables[0].Rows[0]["AcSubId"]);
+            Assert.Equal("Overdue notice", notice.getLast10NoticeTrList("Billmast.LocId = 'L01'").Tables[0].Rows[0]["NOTICENAME"]);
+
+            // A charge of 80 instead: the memo line is made again.
+            read.Tables["NoticeTrDet"].Rows[0]["Amount"] = 80;
+            Assert.True(notice.update(read, new ErrorData()));
+            Assert.Equal(80m, db.Scalar("SELECT sum(Dr) FROM VoLoanDet WHERE BillMastId = 'NB1' AND R = 0"));
+            Assert.Equal(1L, db.Scalar("SELECT count(*) FROM VoLoanDet WHERE BillMastId = 'NB1'"));
+
+            // Withdrawn: nothing of it is left in the lists or on the loan.
+            notice.fillByID(read, "NB1");
+            Assert.True(notice.delete(read, new ErrorData()));
+            Assert.Empty(notice.getNoticeTrListByCondi("Billmast.BillMastId = 'NB1'").Tables[0].Rows);
+            Assert.Equal(0m, notice.getLnNotice("LoanViewAll.AcMastId = 'LN7'", "2024-05-02", "2024-05-02", "L01", "2024-04-01", "2024-01-01").Tables[0].Rows[0]["BalOthers"]);
+
+            // A notice without charge makes no voucher.
+            Assert.True(notice.insert(newNotice("NB2", 0, 50, loan), new ErrorData()));
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM VoMast WHERE BillMastId = 'NB2'"));
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM VoLoanDet WHERE BillMastId = 'NB2'"));
+            Assert.Equal(2, Convert.ToInt32(db.Scalar("SELECT BillNo FROM BillMast WHERE BillMastId = 'NB2'")));
+        }
+
+        [Fact]
+        public void P20ReturnIsKeptWithItsLoanSectionFromTheLoans()
+        {
+            member7(db);
+            db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix) VALUES ('#NMT85', 0, 'P20/')");
+            db.Execute("INSERT INTO P20AcHdExtra (P20AcHdExtraId, AcMastId, LnP20Type, LnP20AreaType, DpInvP20Type) VALUES ('PX1', 'HLN', 1, 2, 0)");
+            db.Execute("INSERT INTO PrdSlabTr (PrdSlabTrId, PrdSlabActId, Dt) VALUES ('PS4', '#LNSTATUSPRD4', '2024-01-01')");
+            db.Execute("INSERT INTO PrdSlabTrDet (PrdSlabTrDetId, PrdSlabTrId, SlNo, Name, FromDays, ToDays) VALUES ('PS41', 'PS4', 1, 'Up to 90 days', 1, 90), ('PS42', 'PS4', 2, '91 to 180 days', 91, 180)");
+            P20Mast p20 = new P20Mast();
+
+            // The quarter opens with 12 000 out, 6 000 of it overdue; 2 000 is repaid; by its end
+            // the second instalment has fallen due too: 10 000 overdue since 31 March.
+            DataRow loan = p20.getP20LoanStatus("2024-04-01", "2024-06-30", "L01", "2024-04-01", "2024-01-01").Tables[0].Select("AcMastId = 'LN7'")[0];
+            Assert.Equal(1, loan["LnP20Type"]);
+            Assert.Equal(12000m, loan["OPBAL"]);
+            Assert.Equal(2000m, loan["CR"]);
+            Assert.Equal(10000m, loan["BAL"]);
+            Assert.Equal(10000m, loan["TOTOD"]);
+            Assert.Equal("91 to 180 days", loan["PRDSLABNAME"]);
+            Assert.Equal(6000m, loan["DEMANDOD"]);
+            Assert.Equal(6000m, loan["DEMANDCUR"]);
+            Assert.Equal(2000m, loan["TOTCOLLECTIONWITHADVCOL"]);
+
+            P20MastDS ds = new P20MastDS();
+            newRow(ds, "P20Mast", "P20MastID", "P201", "Dt", "2024-07-05", "Fdt", "2024-04-01", "Tdt", "2024-06-30", "Name", "Hosur PACS", "TotBranch", 1);
+            newRow(ds, "P20Loan1", "P20Loan1ID", "P201L", "P20MastId", "P201", "PrintOrder", 1, "DescriptionID", "#1", "Description", "Short term",
+                "OpBalAmt", loan["OPBAL"], "RcvAmt", loan["CR"], "ClBalAmt", loan["BAL"], "ClBalNo", 1, "OdAmt", loan["TOTOD"], "OdNo", 1);
+            Assert.True(p20.insert(ds, new ErrorData()));
+            Assert.Equal("1", db.Scalar("SELECT RefNo FROM P20Mast WHERE P20MastId = 'P201'"));
+            Assert.Equal("P201", p20.getP20MastListByCondi("2024-04-01", "2024-06-30", "L01").Tables[0].Rows[0]["P20MastId"]);
+            // The next quarter's return starts from this one.
+            Assert.Equal("Hosur PACS", p20.getLastP20Mast("2024-07-01", "L01").Tables[0].Rows[0]["Name"]);
+            Assert.Equal("P201", p20.getLastP20MastId("2024-07-01", "L01"));
+
+            P20MastDS read = new P20MastDS();
+            p20.fillByID(read, "P201");
+            read.Tables["P20Loan1"].Rows[0]["OdAmt"] = 9000;
+            Assert.True(p20.update(read, new ErrorData()));
+            DataRow section = p20.getRepP20Loan1("2024-04-01", "2024-06-30", "#ALL").Tables[0].Rows[0];
+            Assert.Equal(10000m, section["ClBalAmt"]);
+            Assert.Equal(9000m, section["OdAmt"]);
+            Assert.True(p20.delete(read, new ErrorData()));
+            Assert.Empty(p20.getP20MastListByCondi("2024-04-01", "2024-06-30", "L01").Tables[0].Rows);
+            Assert.Empty(p20.getRepP20Loan1("2024-04-01", "2024-06-30", "#ALL").Tables[0].Rows);
+        }
+
+        [Fact]
+        public void P20SectionsOfSharesDepositsBorrowingsAndTrade()
+        {
+            member7(db);
+            // A women's self-help group with savings and a crop loan under a cash-credit limit, a
+            // borrowing from the district bank, and fertiliser bought and sold.
+            account(db, "HKC", null, Constants.ACMASLOANSASSET, "#LCCL", "Crop loans", null);
+            account(db, "KC8", "HKC", Constants.ACMASLOANSASSET, "#LCCL", "KC8", "P8");
+            account(db, "SB8", "HSB", Constants.ACMASDEPOSITLIABILITIES, "#SB", "SB8", "P8");
+            account(db, "HBR", null, "#ACMASLOANSBORROWINGS", "#BORROW", "DCCB borrowings", null);
+            db.Execute("UPDATE AcMast SET KindId = '#SHG' WHERE AcMastId = 'SB8'");
+            db.Execute("INSERT INTO PartyMast (PartyMastId, Name, GroupSexId, ShgPromoterId) VALUES ('P8', 'Lakshmi SHG', '#WOMEN', '#NGO')");
+            db.Execute("INSERT INTO DepoMast (DepoMastId, AcMastId, AcParentId) VALUES ('DM8', 'SB8', 'HSB')");
+            db.Execute("INSERT INTO LoanMast (LoanMastId, AcMastId, AcParentId, SancAmt, SancDt) VALUES ('LMK', 'KC8', 'HKC', 8000, '2024-01-15')");
+            db.Execute("INSERT INTO LimitCCLDet (LimitCCLDetId, LocID, AcMastId, EffectDt, Amount, TNo) VALUES ('LK1', 'L01', 'KC8', '2024-01-15', 5000, '1'), ('LK2', 'L01', 'KC8', '2024-03-01', 8000, '2')");
+            voucher(db, "B81", "2024-02-01", "HSB", "SB8", 0, 2000, "VoDepoDet", LnStatusPrincipal, "#DPRECEIPT");
+            voucher(db, "B82", "2024-02-01", "HKC", "KC8", 3000, 0, "VoLoanDet", LnStatusPrincipal, "#LNISSUE");
+            voucher(db, "B83", "2024-04-10", "HBR", "HBR", 0, 50000, null, null, "#BORROW");
+            db.Execute("INSERT INTO P20AcHdExtra (P20AcHdExtraId, AcMastId, LnP20Type, DpInvP20Type, TradeP20Type) VALUES"
+                + " ('PX2', 'HSB', 0, 1, 0), ('PX3', 'HKC', 14, 0, 0), ('PX4', 'HBR', 2, 0, 0), ('PX5', 'HPU', 0, 0, 1), ('PX6', 'HSL', 0, 0, 1)");
+            db.Execute("INSERT INTO PLCodeMast (PLCodeMastId, PLEntityId, IntCode, PlCodeName, Type) VALUES ('PLF', '#PLM634', 1, 'Fertiliser', 2)");
+            db.Execute("INSERT INTO TradeItConfig (TradeItConfigId, ItMastId, VcTypeId, AcMastId) VALUES ('TC1', 'IT1', '#4', 'HPU'), ('TC2', 'IT1', '#3', 'HSL')");
+            db.Execute("INSERT INTO Trig_DayItem (Trig_DayItemId, ItMastId, LocID, Dt, Dr, Cr) VALUES ('TD1', 'IT1', 'L01', '2024-03-10', 500, 0),"
+                + " ('TD2', 'IT1', 'L01', '2024-04-10', 1000, 0), ('TD3', 'IT1', 'L01', '2024-05-10', 0, 700)");
+            P20Mast p20 = new P20Mast();
+
+            DataRow share = p20.getP20ShareStatus("2024-04-01", "2024-06-30", "L01", "2024-04-01").Tables[0].Select("AcMastId = 'SH7'")[0];
+            Assert.Equal(1000m, share["CLBAL"]);
+            Assert.Equal("#SC", share["CasteActId"]);
+            DataRow deposit = p20.getP20DepositStatus("2024-04-01", "2024-06-30", "L01", "2024-04-01").Tables[0].Rows[0];
+            Assert.Equal(5500m, deposit["CLBAL"]);
+            Assert.Equal("HSB", p20.getAcmastIdByDpInvP20Type(1).Tables[0].Rows[0]["AcMastId"]);
+            DataRow borrowing = p20.getP20CBLBalStatus("2024-04-01", "2024-06-30", "L01", "2024-04-01").Tables[0].Rows[0];
+            Assert.Equal(0m, borrowing["OPBAL"]);
+            Assert.Equal(50000m, borrowing["CLBAL"]);
+            Assert.Equal(50000m, borrowing["CurYrCr"]);
+            DataRow shg = p20.getP20LoanShgSbList("2024-04-01", "L01", "2024-04-01").Tables[0].Rows[0];
+            Assert.Equal("#WOMEN", shg["GroupSexId"]);
+            Assert.Equal(2000m, shg["BAL"]);
+            Assert.Equal(8000m, p20.getP20LoanKccLimitList("2024-04-01", "L01", "2024-04-01").Tables[0].Rows[0]["TOTLIMITAMOUNT"]);
+            // 500 in stock when the quarter opens, 1 000 bought and 700 sold in it.
+            DataRow trade = p20.getP20TradeStatus("2024-04-01", "2024-06-30", "L01").Tables[0].Rows[0];
+            Assert.Equal(500m, trade["OPAMT"]);
+            Assert.Equal(1000m, trade["INAMT"]);
+            Assert.Equal(700m, trade["OUTAMT"]);
+            Assert.Equal(800m, trade["BALAMT"]);
         }
 
         private static void stamp(DataRow row)
