@@ -443,10 +443,6 @@ namespace Mid
                     rw["Flag"] = 0;
                     closeValidateResultDs.Tables[0].Rows.Add(rw);
                 }
-                else
-                {
-                    isValid = true;
-                }
             }
             
             return closeValidateResultDs;

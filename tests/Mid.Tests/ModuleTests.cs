@@ -82,6 +82,31 @@ namespace Mid.Tests
             db.Execute("INSERT INTO GBAtndDet (GBAtndDetId, GBAtndMastId, PartyMastId, IsPresent) VALUES ('GD1', 'GB1', 'P7', 1), ('GD2', 'GB2', 'P7', 0)");
         }
 
+        /// P8, a women's self-help group: savings (SB8: 2 000 in), a crop loan under a cash-credit
+        /// limit of 5 000 from 15 Jan and 8 000 from 1 Mar (KC8: 3 000 issued on 1 Feb), and a
+        /// fixed deposit of 4 000 (FD8) pledged to that loan and renewed into FD9.
+        internal static void member8(TestDatabase db)
+        {
+            member7(db);
+            if (db.Scalar("SELECT count(*) FROM AcMast WHERE AcMastId = 'KC8'").ToString() != "0")
+                return;
+            account(db, "HKC", null, Constants.ACMASLOANSASSET, "#LCCL", "Crop loans", null);
+            account(db, "HFD", null, Constants.ACMASDEPOSITLIABILITIES, "#FD", "Fixed deposits", null);
+            account(db, "KC8", "HKC", Constants.ACMASLOANSASSET, "#LCCL", "KC8", "P8");
+            account(db, "SB8", "HSB", Constants.ACMASDEPOSITLIABILITIES, "#SB", "SB8", "P8");
+            account(db, "FD8", "HFD", Constants.ACMASDEPOSITLIABILITIES, "#FD", "FD8", "P8");
+            account(db, "FD9", "HFD", Constants.ACMASDEPOSITLIABILITIES, "#FD", "FD9", "P8");
+            db.Execute("UPDATE AcMast SET KindId = '#SHG' WHERE PartyMastId = 'P8'");
+            db.Execute("INSERT INTO PartyMast (PartyMastId, Name, GroupSexId, ShgPromoterId) VALUES ('P8', 'Lakshmi SHG', '#WOMEN', '#NGO')");
+            db.Execute("INSERT INTO DepoMast (DepoMastId, AcMastId, AcParentId, LnAcMastId, RenewedFromId) VALUES ('DM8', 'SB8', 'HSB', NULL, NULL),"
+                + " ('DF8', 'FD8', 'HFD', 'KC8', NULL), ('DF9', 'FD9', 'HFD', NULL, 'FD8')");
+            db.Execute("INSERT INTO LoanMast (LoanMastId, AcMastId, AcParentId, SancAmt, SancDt) VALUES ('LMK', 'KC8', 'HKC', 8000, '2024-01-15')");
+            db.Execute("INSERT INTO LimitCCLDet (LimitCCLDetId, LocID, AcMastId, EffectDt, Amount, TNo) VALUES ('LK1', 'L01', 'KC8', '2024-01-15', 5000, '1'), ('LK2', 'L01', 'KC8', '2024-03-01', 8000, '2')");
+            voucher(db, "B81", "2024-02-01", "HSB", "SB8", 0, 2000, "VoDepoDet", LnStatusPrincipal, "#DPRECEIPT");
+            voucher(db, "B82", "2024-02-01", "HKC", "KC8", 3000, 0, "VoLoanDet", LnStatusPrincipal, "#LNISSUE");
+            voucher(db, "B84", "2024-02-01", "HFD", "FD8", 0, 4000, "VoDepoDet", LnStatusPrincipal, "#DPRECEIPT");
+        }
+
         [Fact]
         public void LoanStatusComesFromTheVouchersAndTheSchedule()
         {
@@ -366,19 +391,9 @@ namespace Mid.Tests
         public void P20SectionsOfSharesDepositsBorrowingsAndTrade()
         {
             member7(db);
-            // A women's self-help group with savings and a crop loan under a cash-credit limit, a
-            // borrowing from the district bank, and fertiliser bought and sold.
-            account(db, "HKC", null, Constants.ACMASLOANSASSET, "#LCCL", "Crop loans", null);
-            account(db, "KC8", "HKC", Constants.ACMASLOANSASSET, "#LCCL", "KC8", "P8");
-            account(db, "SB8", "HSB", Constants.ACMASDEPOSITLIABILITIES, "#SB", "SB8", "P8");
+            member8(db);
+            // A borrowing from the district bank, and fertiliser bought and sold.
             account(db, "HBR", null, "#ACMASLOANSBORROWINGS", "#BORROW", "DCCB borrowings", null);
-            db.Execute("UPDATE AcMast SET KindId = '#SHG' WHERE AcMastId = 'SB8'");
-            db.Execute("INSERT INTO PartyMast (PartyMastId, Name, GroupSexId, ShgPromoterId) VALUES ('P8', 'Lakshmi SHG', '#WOMEN', '#NGO')");
-            db.Execute("INSERT INTO DepoMast (DepoMastId, AcMastId, AcParentId) VALUES ('DM8', 'SB8', 'HSB')");
-            db.Execute("INSERT INTO LoanMast (LoanMastId, AcMastId, AcParentId, SancAmt, SancDt) VALUES ('LMK', 'KC8', 'HKC', 8000, '2024-01-15')");
-            db.Execute("INSERT INTO LimitCCLDet (LimitCCLDetId, LocID, AcMastId, EffectDt, Amount, TNo) VALUES ('LK1', 'L01', 'KC8', '2024-01-15', 5000, '1'), ('LK2', 'L01', 'KC8', '2024-03-01', 8000, '2')");
-            voucher(db, "B81", "2024-02-01", "HSB", "SB8", 0, 2000, "VoDepoDet", LnStatusPrincipal, "#DPRECEIPT");
-            voucher(db, "B82", "2024-02-01", "HKC", "KC8", 3000, 0, "VoLoanDet", LnStatusPrincipal, "#LNISSUE");
             voucher(db, "B83", "2024-04-10", "HBR", "HBR", 0, 50000, null, null, "#BORROW");
             db.Execute("INSERT INTO P20AcHdExtra (P20AcHdExtraId, AcMastId, LnP20Type, DpInvP20Type, TradeP20Type) VALUES"
                 + " ('PX2', 'HSB', 0, 1, 0), ('PX3', 'HKC', 14, 0, 0), ('PX4', 'HBR', 2, 0, 0), ('PX5', 'HPU', 0, 0, 1), ('PX6', 'HSL', 0, 0, 1)");
@@ -408,6 +423,160 @@ namespace Mid.Tests
             Assert.Equal(1000m, trade["INAMT"]);
             Assert.Equal(700m, trade["OUTAMT"]);
             Assert.Equal(800m, trade["BALAMT"]);
+        }
+
+        [Fact]
+        public void PassBookPrintingIsTrackedWithTheAddressesOnItsCover()
+        {
+            member7(db);
+            Settings.generalSetting.lang = "K";
+            // The savings account is operated by either holder; the loan is on pledged land.
+            db.Execute("INSERT INTO AcExtra (AcExtraId, AcMastId, OperateType) VALUES ('AX7', 'SB7', 2)");
+            db.Execute("INSERT INTO PLCodeMast (PLCodeMastId, PLEntityId, IntCode, PlCodeName, Type) VALUES ('PLO', '#MODEOPERATION', 2, 'Either or survivor', 2)");
+            db.Execute("INSERT INTO AllMast (AllMastId, Name, Type, EntityId) VALUES ('LT1', 'Wet land', 2, '#LANDTYPE')");
+            db.Execute("INSERT INTO PledgeLand (PledgeLandId, AcMastId, LandTypeId, SarveNo, Extent, LandAmount) VALUES ('PG7', 'LN7', 'LT1', '112/3', '2 acres', 300000)");
+            db.Execute("INSERT INTO PartyAddK (PartyAddKId, PartyMastId, Lang, NameK) VALUES ('PK7', 'P7', 'K', 'Name M7 (K)')");
+            PassBook passBook = new PassBook();
+            DataRow cover = passBook.getPassBookAddress("AcSubAll.AcMastId = 'SB7'").Tables[0].Rows[0];
+            Assert.Equal("Either or survivor", cover["ModeOfOperation"]);
+            Assert.Equal("M7", cover["MemberNo"]);
+            DataRow loanCover = passBook.getPassBookAddress("AcSubAll.AcMastId = 'LN7'").Tables[0].Rows[0];
+            Assert.Equal("Wet land", loanCover["LndType"]);
+            Assert.Equal("112/3", loanCover["SarveNo"]);
+            DataRow party = passBook.getMultiColPassBookAddress("PartyAll.PartyMastId = 'P7'").Tables[0].Rows[0];
+            Assert.Equal("M7", party["MemberNo"]);
+            Assert.Equal("Name M7 (K)", party["NameK"]);
+
+            // Printed up to 31 May, two lines on the first page; then a third line.
+            DataSet printed = new DataSet();
+            DataTable track = printed.Tables.Add("PBookTran");
+            foreach (string column in new[] { "PBookTranId", "LocID", "TNo", "AcMastId", "AcHeadId", "AcSubId" })
+                track.Columns.Add(column);
+            track.Columns.Add("Tdt", typeof(DateTime));
+            track.Columns.Add("EndTranNo", typeof(int));
+            track.Columns.Add("EndPBLine", typeof(int));
+            track.Rows.Add("PB7", "L01", "1", "HSB", "HSB", "SB7", new DateTime(2024, 5, 31), 2, 2);
+            Assert.True(passBook.insert(printed));
+            DataSet saved = passBook.getPBookTranByID("PB7");
+            saved.Tables[0].TableName = "PBookTran";
+            saved.Tables[0].Rows[0]["EndPBLine"] = 3;
+            Assert.True(passBook.update(saved));
+            DataRow last = passBook.getPbookTranList("AcSubId = 'SB7'").Tables[0].Rows[0];
+            Assert.Equal(2, last["EndTranNo"]);
+            Assert.Equal(3, last["EndPBLine"]);
+        }
+
+        [Fact]
+        public void AccountsAreClosedOnlyWhenNothingHangsOnThem()
+        {
+            member8(db);
+            MidBSHelper helper = new MidBSHelper();
+            // Shares while the member's loan is open; the loan while interest is due on it.
+            bool valid = true;
+            DataSet share = helper.validateCloseAc("HSH", "SH7", "2024-05-01", 0, 0, ref valid, "L01", "2024-04-01", "2024-01-01");
+            Assert.False(valid);
+            Assert.Equal("LN7", share.Tables[0].Rows[0]["AcMastId"]);
+            valid = true;
+            DataSet loan = helper.loanAcCloseValidate("HLN", "LN7", "2024-05-01", ref valid, "L01", "2024-01-01");
+            Assert.False(valid);
+            Assert.Equal(367m, loan.Tables[0].Rows[0]["BalInt"]);
+
+            // A jewel loan repaid the day it was issued closes once its jewels are released.
+            account(db, "HJL", null, Constants.ACMASLOANSASSET, "#LJL", "Jewel loans", null);
+            account(db, "JL8", "HJL", Constants.ACMASLOANSASSET, "#LJL", "JL8", "P8");
+            db.Execute("INSERT INTO LoanMast (LoanMastId, AcMastId, AcParentId, SancAmt, SancDt, IntRate) VALUES ('LMJ', 'JL8', 'HJL', 1000, '2024-03-01', 10)");
+            voucher(db, "B85", "2024-03-01", "HJL", "JL8", 1000, 0, "VoLoanDet", LnStatusPrincipal, "#LNISSUE");
+            voucher(db, "B86", "2024-03-01", "HJL", "JL8", 0, 1000, "VoLoanDet", LnStatusPrincipal, "#LNRECEIPT");
+            valid = true;
+            Assert.Equal("Security is not released for this A/c,First release the Security And Close the A/c",
+                helper.loanAcCloseValidate("HJL", "JL8", "2024-03-01", ref valid, "L01", "2024-01-01").Tables[0].Rows[0]["Remark"]);
+            Assert.False(valid);
+            db.Execute("INSERT INTO SecurityOut (SecurityOutId, AcMastId, IsSecuirtyOut) VALUES ('SO8', 'JL8', 1)");
+            Assert.Empty(helper.validateCloseAc("HJL", "JL8", "2024-03-01", 0, 0, ref valid, "L01", "2024-04-01", "2024-01-01").Tables[0].Rows);
+            Assert.True(valid);
+            // Released jewels do not let a loan close while interest is due on it: 1 000 for 92
+            // days at 10%.
+            account(db, "JL9", "HJL", Constants.ACMASLOANSASSET, "#LJL", "JL9", "P8");
+            db.Execute("INSERT INTO LoanMast (LoanMastId, AcMastId, AcParentId, SancAmt, SancDt, IntRate) VALUES ('LMJ9', 'JL9', 'HJL', 1000, '2024-03-01', 10)");
+            voucher(db, "B87", "2024-03-01", "HJL", "JL9", 1000, 0, "VoLoanDet", LnStatusPrincipal, "#LNISSUE");
+            db.Execute("INSERT INTO SecurityOut (SecurityOutId, AcMastId, IsSecuirtyOut) VALUES ('SO9', 'JL9', 1)");
+            valid = true;
+            Assert.Equal(25m, helper.loanAcCloseValidate("HJL", "JL9", "2024-06-01", ref valid, "L01", "2024-01-01").Tables[0].Rows[0]["BalInt"]);
+            Assert.False(valid);
+
+            // A fixed deposit paid out must be credited to the deposit it was renewed into; when
+            // it is not, the loan it is pledged to must be repaid by the voucher.
+            DataTable deposits = new DataTable();
+            deposits.Columns.Add("AcMastId");
+            deposits.Columns.Add("AcSubId");
+            deposits.Columns.Add("Cr", typeof(decimal));
+            DataTable loans = new MidDSCollection().getVoucherMidDS().Tables["VoLoanDet"].Clone();
+            valid = true;
+            DataSet deposit = helper.depositAcCloseValidate(deposits, loans, "HFD", "FD8", "2024-05-01", 4000, 0, ref valid, "2024-04-01");
+            Assert.False(valid);
+            Assert.Equal(2, deposit.Tables[0].Rows.Count);
+            Assert.Contains("Leanded to Loan A/c Crop loans KC8", deposit.Tables[0].Rows[1]["Remark"].ToString());
+            deposits.Rows.Add("HFD", "FD9", 4000m);
+            valid = true;
+            Assert.Empty(helper.depositAcCloseValidate(deposits, loans, "HFD", "FD8", "2024-05-01", 4000, 0, ref valid, "2024-04-01").Tables[0].Rows);
+            Assert.True(valid);
+            // Collections an agent has taken and not posted hold the account open.
+            db.Execute("INSERT INTO PmcDet (PmcDetId, AcMastId, AcHeadId, AcSubId, Dt, Dr, Cr) VALUES ('PM8', 'HSB', 'HSB', 'SB8', '2024-05-01', 0, 200)");
+            Assert.Equal(1, helper.validateCloseAc("HSB", "SB8", "2024-05-01", 2000, 0, ref valid, "L01", "2024-04-01", "2024-01-01").Tables[0].Rows[0]["Flag"]);
+            Assert.False(valid);
+        }
+
+        [Fact]
+        public void ASavedVoucherLineOffersItsTracksAgainAndReceiptsFollowTheUsage()
+        {
+            member8(db);
+            MidBSHelper helper = new MidBSHelper();
+            // The crop loan is disbursed in two stages; the saved issue fulfilled 1 200 of the first.
+            db.Execute("INSERT INTO DispMast (DispMastId, AcMastId, SlNo, DispName, Amount) VALUES ('DS1', 'KC8', 1, 'Seeds', 2000), ('DS2', 'KC8', 2, 'Harvest', 6000)");
+            db.Execute("INSERT INTO DispTrack (DispTrackId, VoMastId, DispMastId, AcMastId, Dt, FulfillAmount) VALUES ('DT1', 'B82M', 'DS1', 'KC8', '2024-02-01', 1200)");
+            DataSet pending = new Loan.LoanBase().getPendingDispTrackList("KC8", "2024-05-01");
+            Assert.Equal(800m, pending.Tables[0].Rows[0]["BALANCE"]);
+            helper.getSavedDispTrackData(EntryEnum.Edit, "B82M", pending);
+            Assert.Equal(1200m, pending.Tables[0].Rows[2]["BALANCE"]);
+            helper.getSavedDispTrackData(EntryEnum.New, "B82M", pending);
+            Assert.Equal(3, pending.Tables[0].Rows.Count);
+
+            // The saved issue was used for seeds (1 000 from two lines) and a pump set (200).
+            db.Execute("INSERT INTO LnUsedMast (LnUsedMastId, Name) VALUES ('US1', 'Seeds'), ('US2', 'Irrigation')");
+            db.Execute("INSERT INTO LnToolMast (LnToolMastId, Name) VALUES ('TL1', 'Pump set')");
+            db.Execute("INSERT INTO VoLnUsedDet (VoLnUsedDetId, VoMastId, LnUsedMastId, LnToolMastId, AcSubId, SlNo, Cr) VALUES"
+                + " ('LU1', 'B82M', 'US1', NULL, 'KC8', 1, 600), ('LU2', 'B82M', 'US1', NULL, 'KC8', 2, 400), ('LU3', 'B82M', 'US2', 'TL1', 'KC8', 3, 200)");
+            DataSet usage = new DataSet();
+            DataTable usageTable = usage.Tables.Add();
+            foreach (string column in new[] { "LnUsedMastId", "LnToolMastId", "LnUsedMastName", "LnToolName", "LnSourceId", "LnSource" })
+                usageTable.Columns.Add(column);
+            usageTable.Columns.Add("Balance", typeof(decimal));
+            helper.getSavedLnUsedTrackData(EntryEnum.Edit, "B82M", usage);
+            Assert.Equal(2, usageTable.Rows.Count);
+            Assert.Equal(1000m, usageTable.Rows[0]["Balance"]);
+            Assert.Equal("Pump set", usageTable.Rows[1]["LnToolName"]);
+
+            // A receipt of 1 100 repays the seeds first, then 100 of the irrigation.
+            DataTable lines = new MidDSCollection().getVoucherMidDS().Tables["VoLnUsedDet"];
+            helper.autoAdjustLoanUsageWiseRcpt(usage, lines, "VR1", 1100, "HKC", "KC8");
+            Assert.Equal(2, lines.Rows.Count);
+            Assert.Equal(1000m, lines.Rows[0]["Cr"]);
+            Assert.Equal(100m, lines.Rows[1]["Cr"]);
+            Assert.Equal("US2", lines.Rows[1]["LnUsedMastId"]);
+
+            // The saved withdrawal used a leaf of the savings cheque book.
+            db.Execute("INSERT INTO CqMast (CqMastId, AcMastId, CqDocNo, CqType) VALUES ('CQ8', 'SB8', 'CB-81', 1)");
+            db.Execute("INSERT INTO CQTrack (CQTrackId, VoMastId, CqMastId) VALUES ('CT8', 'B81M', 'CQ8')");
+            DataSet leaves = new DataSet();
+            DataTable leafTable = leaves.Tables.Add();
+            leafTable.Columns.Add("CQMastId");
+            leafTable.Columns.Add("CQDocNo");
+            leafTable.Columns.Add("BalQty", typeof(decimal));
+            leafTable.Columns.Add("CqType", typeof(int));
+            helper.getSavedCqLeafTrackData(EntryEnum.Edit, "B81M", leaves);
+            Assert.Equal("CB-81", leafTable.Rows[0]["CQDocNo"]);
+            helper.getSavedCqLeafTrackData(EntryEnum.Edit, "B81M", leaves, Constants.ACMASLOANSASSET);
+            Assert.Equal(1, leafTable.Rows.Count);
         }
 
         private static void stamp(DataRow row)
