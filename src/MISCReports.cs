@@ -332,8 +332,8 @@ namespace Mid
 			DataSet PresentRatesDS=myMiscDB.getLoanCreditLimitSanctionList(filterString +  " AND LimitCCLDetAll.EffectDt >='" + yrstardt + "' AND LimitCCLDetAll.EffectDt <='" + MonthyrendFilterdate + "'",null);
 			DataSet PresentRatesDS2=myMiscDB.getLoanCreditLimitSanctionList(filterString +  " AND LimitCCLDetAll.EffectDt >='" + monthstardate + "' AND LimitCCLDetAll.EffectDt <='" + todate + "'",null);
 			
-			DataSet targetRatesDS=myMiscDB.getLoanIssueList(filterString," VoDepoDetPr.VoDt >='" + yrstardt + "' AND VoDepoDetPr.VoDt <='" + MonthyrendFilterdate + "'",null);
-			DataSet targetRatesDS2=myMiscDB.getLoanIssueList(filterString," VoDepoDetPr.VoDt >='" + monthstardate + "' AND VoDepoDetPr.VoDt <='" + todate + "'",null);
+			DataSet targetRatesDS=myMiscDB.getLoanIssueList(filterString," VoLoanDetPr.VoDt >='" + yrstardt + "' AND VoLoanDetPr.VoDt <='" + MonthyrendFilterdate + "'",null);
+			DataSet targetRatesDS2=myMiscDB.getLoanIssueList(filterString," VoLoanDetPr.VoDt >='" + monthstardate + "' AND VoLoanDetPr.VoDt <='" + todate + "'",null);
 
 			//create the OutPutTable
 			DataSet myOutPutDS = new DataSet();

@@ -120,9 +120,9 @@ namespace Mid.DAL
 
             
 			//prepare the sub select inner join table
-            string issueTblString = "(SELECT LoanViewAll.AcmastId , SUM(VoDepoDetPr.Dr) AS Dr "
-                + "FROM VoDepoDetPr "
-                + " INNER JOIN LoanViewAll ON VoDepoDetPr.AcSubId = "
+            string issueTblString = "(SELECT LoanViewAll.AcmastId , SUM(VoLoanDetPr.Dr) AS Dr "
+                + "FROM VoLoanDetPr "
+                + " INNER JOIN LoanViewAll ON VoLoanDetPr.AcSubId = "
                 + "LoanViewAll.acmastid "
                 + " WHERE " + filterString
                 + " AND " + dtFilterString

@@ -20,6 +20,8 @@ namespace Mid.Tests
         public ModuleTests(TestDatabase db)
         {
             this.db = db;
+            // The language of the local names, as a login sets it.
+            Settings.generalSetting.lang = "K";
         }
 
         /// A head (Type 2) or a sub-account under it (Type 3) (AcMast).
@@ -75,6 +77,7 @@ namespace Mid.Tests
             // meetings, the first attended.
             db.Execute("INSERT INTO AllMast (AllMastId, Name, AllParentId) VALUES ('AR7', 'Ward 7', NULL), ('PL7', 'Hosur', 'TK7'), ('TK7', 'Malur', 'DT7'), ('DT7', 'Kolar', NULL)");
             db.Execute("INSERT INTO Caste (CasteId, Name, AllActId) VALUES ('#SC', 'Scheduled caste', '#SC')");
+            db.Execute("INSERT INTO Category (CategoryId, Name, AllActId) VALUES ('#SF', 'Small farmer', '#SF')");
             db.Execute("UPDATE AcMast SET AreaId = 'AR7', VillageId = 'PL7', sex = 'F', CasteId = '#SC', CategoryId = '#SF' WHERE PartyMastId = 'P7'");
             db.Execute("INSERT INTO LocSec (LocSecId, Name) VALUES ('L01', 'Main branch') ON CONFLICT DO NOTHING");
             db.Execute("UPDATE LocSec SET BrPfix = 'MB', BookBeginDT = '2024-01-01' WHERE LocSecId = 'L01'");
@@ -206,7 +209,6 @@ namespace Mid.Tests
         public void VoterListIsKeptProcessedAndListed()
         {
             member7(db);
-            Settings.generalSetting.lang = "K";
             VoterMast voter = new VoterMast();
             VoterMastDS ds = new VoterMastDS();
             newRow(ds, "VoterMast", "VoterMastID", "VM1", "Dt", "2024-05-01", "AcParentId", "HSH", "MinSbAmt", 500);
@@ -284,13 +286,14 @@ namespace Mid.Tests
         public void LoanNoticeIsIssuedWithItsChargeListedAndWithdrawn()
         {
             member7(db);
-            Settings.generalSetting.lang = "K";
             db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix) VALUES ('NMN', 0, 'N/')");
             db.Execute("INSERT INTO AllMast (AllMastId, Name, NoMastId, SecId) VALUES ('#NOTICE', 'Notices', 'NMN', 'S01')");
             db.Execute("INSERT INTO NoticeMast (NoticeMastID, Name, NoticeActId) VALUES ('NM7', 'Overdue notice', 'NAL')");
             db.Execute("INSERT INTO Surity (SurityId, AcMastId, AcSubId) VALUES ('SU7', 'LN7', 'SH7')");
             NoticeTr notice = new NoticeTr();
             DataRow loan = notice.getLnNotice("LoanViewAll.AcMastId = 'LN7'", "2024-05-01", "2024-05-01", "L01", "2024-04-01", "2024-01-01").Tables[0].Rows[0];
+            Assert.Equal(4000m, loan["TOTOD"]);
+            Assert.Equal(366.85m, loan["BalInt"]);
 
             // A charge of 50 is debited to the loan as a memo line and totals the bill.
             Assert.True(notice.insert(newNotice("NB1", 1, 50, loan), new ErrorData()));
@@ -429,7 +432,6 @@ namespace Mid.Tests
         public void PassBookPrintingIsTrackedWithTheAddressesOnItsCover()
         {
             member7(db);
-            Settings.generalSetting.lang = "K";
             // The savings account is operated by either holder; the loan is on pledged land.
             db.Execute("INSERT INTO AcExtra (AcExtraId, AcMastId, OperateType) VALUES ('AX7', 'SB7', 2)");
             db.Execute("INSERT INTO PLCodeMast (PLCodeMastId, PLEntityId, IntCode, PlCodeName, Type) VALUES ('PLO', '#MODEOPERATION', 2, 'Either or survivor', 2)");
@@ -577,6 +579,94 @@ namespace Mid.Tests
             Assert.Equal("CB-81", leafTable.Rows[0]["CQDocNo"]);
             helper.getSavedCqLeafTrackData(EntryEnum.Edit, "B81M", leaves, Constants.ACMASLOANSASSET);
             Assert.Equal(1, leafTable.Rows.Count);
+        }
+
+        [Fact]
+        public void VoterLoanListShowsBalanceAndOverdue()
+        {
+            member7(db);
+            DataRow loan = new VoterMast().getLoanList("P7", "2024-05-01", null, "L01", "2024-04-01", "2024-01-01").Tables[0].Rows[0];
+            Assert.Equal(10000m, loan["Bal"]);
+            Assert.Equal(4000m, loan["TOTOD"]);
+        }
+
+        [Fact]
+        public void RcsLoanListsOfOverdueAndOfIssuesAndRecoveries()
+        {
+            member7(db);
+            RCSPacs rcs = new RCSPacs();
+            DataRow overdue = rcs.getRCSPACSLoanODList("LoanViewAll.AcParentId = 'HLN'", "2024-05-01", "L01", "2024-04-01", "2024-01-01").Tables[0].Rows[0];
+            Assert.Equal(10000m, overdue["BAL"]);
+            Assert.Equal(4000m, overdue["TOTOD"]);
+            // Principal issued and recovered in the half year; the interest received is not.
+            DataRow issued = rcs.getRCSPACSLoanIssueRecoverList("LOANVIEWALL.ACPARENTID = 'HLN'", "2024-01-01", "2024-06-30").Tables[0].Rows[0];
+            Assert.Equal(12000m, issued["DR"]);
+            Assert.Equal(2000m, issued["CR"]);
+            Assert.Equal("#SC", issued["CasteActId"]);
+            Assert.Equal("#SF", issued["CategoryActId"]);
+            Assert.Equal(2000m, rcs.getRCSPACSLoanIssueRecoverList("LOANVIEWALL.ACPARENTID = 'HLN'", "2024-04-01", "2024-06-30").Tables[0].Rows[0]["CR"]);
+            Assert.Equal(0m, rcs.getRCSPACSLoanIssueRecoverList("LOANVIEWALL.ACPARENTID = 'HLN'", "2024-04-01", "2024-06-30").Tables[0].Rows[0]["DR"]);
+        }
+
+        [Fact]
+        public void ProgressReportsAndAnnexuresOfSharesLoansAndDeposits()
+        {
+            member8(db);
+            MISCReports reports = new MISCReports();
+            // The quarter: 2 000 of the personal loans repaid, 10 000 overdue at its end with
+            // 564.11 interest and 49.86 penal interest due; one member holding shares throughout.
+            DataSet progress = reports.progressReport("2024-04-01", "2024-06-30", "L01", "#ALL", "1=1", null, "2024-04-01", "2024-01-01");
+            DataRow loans = progress.Tables[0].Select("AcMastId = 'HLN'")[0];
+            Assert.Equal(-12000m, loans["OpBal"]);
+            Assert.Equal(2000m, loans["Cr"]);
+            Assert.Equal(-10000m, loans["CLBal"]);
+            Assert.Equal(10000m, loans["OD"]);
+            Assert.Equal(613.97m, loans["TotIntDue"]);
+            DataRow shares = progress.Tables[0].Select("AcMastId = 'HSH'")[0];
+            Assert.Equal(1, Convert.ToInt32(shares["OpNo"]));
+            Assert.Equal(1, Convert.ToInt32(shares["ClNo"]));
+            DataRow savings = reports.progressReport1("2024-06-30", "L01", "2024-04-01").Tables[0].Select("ACMASTID = 'HSB'")[0];
+            Assert.Equal(5500m, savings["TOTBAL"]);
+            Assert.Equal(2m, savings["TOTNO"]);
+
+            // Members and borrowers: P7 is a small farmer of a scheduled caste, a woman, and a
+            // defaulter.
+            DataSet members = reports.getAnnexure1("2024-06-30", "L01", "1=1", "L01", "2024-04-01", "2024-01-01");
+            foreach (string row in new[] { "#2", "#5", "#6", "#9" })
+            {
+                DataRow count = members.Tables[0].Select("ID = '" + row + "'")[0];
+                Assert.Equal(1, Convert.ToInt32(count["SFMF"]));
+                Assert.Equal(1, Convert.ToInt32(count["SCST"]));
+                Assert.Equal(1, Convert.ToInt32(count["women"]));
+            }
+            DataRow shareHead = reports.getAnnexure13("1=1", "L01", "2024-06-30", "2024-04-01").Tables[0].Select("Particulars = 'A class shares'")[0];
+            Assert.Equal(1m, shareHead["BalNo"]);
+            Assert.Equal(1m, shareHead["ClBal"]);
+
+            // KCC: the crop loan of the self-help group gets a limit of 10 000 in June and 1 000
+            // more is issued; figures in thousands.
+            db.Execute("INSERT INTO LimitCCLDet (LimitCCLDetId, LocID, AcMastId, EffectDt, Amount, TNo) VALUES ('LK3', 'L01', 'KC8', '2024-06-05', 10000, '3')");
+            voucher(db, "B88", "2024-06-10", "HKC", "KC8", 1000, 0, "VoLoanDet", LnStatusPrincipal, "#LNISSUE");
+            DataSet kcc = reports.getAnnexure2("LoanViewAll.AcParentId = 'HKC'", "2024-06-30", "2024-04-01");
+            Assert.Equal(3m, kcc.Tables[0].Select("CALCID = '#3'")[0]["SHGAMT"]);
+            Assert.Equal(10m, kcc.Tables[0].Select("CALCID = '#16'")[0]["SHGAMT"]);
+            Assert.Equal(1m, kcc.Tables[0].Select("CALCID = '#32'")[0]["SHGAMT"]);
+            Assert.Equal(1m, kcc.Tables[0].Select("CALCID = '#37'")[0]["SHGAMT"]);
+            Assert.Equal(4m, kcc.Tables[0].Select("CALCID = '#41'")[0]["SHGAMT"]);
+
+            // Demand, collection and balance, overdue and classification of P7's loan.
+            Assert.Equal(4000m, reports.getAnnexure7("LoanViewAll.PartyMastId = 'P7'", "2024-05-01", "", "L01", "2024-04-01", "2024-01-01").Tables[0].Rows[0]["TOTOD"]);
+            DataRow shortTerm = reports.getAnnexure6("LoanViewAll.PartyMastId = 'P7'", "2024-06-30", "L01", "2024-04-01", "2024-01-01").Tables[0].Rows[2];
+            Assert.Equal(6m, shortTerm["dmdod"]);
+            Assert.Equal(2m, shortTerm["TotRcpt"]);
+            DataSet npa = reports.getAnnexure8List("LoanViewAll.PartyMastId = 'P7'", "2024-05-01", true, "L01", "2024-04-01", "2024-01-01");
+            Assert.Equal(10m, reports.getAnnexure8Proforma(npa).Tables[0].Rows[0]["NonAgriBal"]);
+
+            // Deposits against what is lent out: 9 500 held, more lent, nothing left with the society.
+            DataSet deposits = reports.getAnnexure12("L01", "2024-06-30", "2024-04-01", "2024-03-31");
+            Assert.Equal(5.5m, deposits.Tables["DEPOSITS"].Select("Particulars = 'Savings'")[0]["CLBAL"]);
+            Assert.Equal(4m, deposits.Tables["DEPOSITS"].Select("Particulars = 'Fixed deposits'")[0]["CLBAL"]);
+            Assert.Equal(0m, deposits.Tables["INVESTED"].Rows[0]["CLBAL"]);
         }
 
         private static void stamp(DataRow row)
