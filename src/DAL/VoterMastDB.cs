@@ -262,7 +262,7 @@ namespace Mid.DAL
                 //Check in joint share account wef 06/11/2013
                 sqlCommand = "SELECT AcMem.AcMemId,AcMem.AcmastId,AcMem.PartyMastID, "
                                    + " ISNULL(" + Settings.dbFuncPfix
-                                   + "SubAcClBal(AcSub.AcmastId,AcSub.AcParentId,'" + fDate + "','" + yrStartDt + "',";
+                                   + "SubAcOpBal(AcSub.AcmastId,AcSub.AcParentId,'" + fDate + "','" + yrStartDt + "',";
                 sqlCommand += "'#ALL','#ALL'),0) AS BAL"
                                 + " FROM AcMem " + Settings.dbNoLockString
                                 + " INNER JOIN  AcSub " + Settings.dbNoLockString

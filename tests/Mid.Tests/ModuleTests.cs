@@ -10,8 +10,10 @@ using Xunit;
 namespace Mid.Tests
 {
     /// The loan, deposit and share status that the jobs of issue 7 read, on a member with a
-    /// loan, a savings deposit and shares whose vouchers are written here; and the RCS/PACS
-    /// return master.
+    /// loan, a savings deposit and shares whose vouchers are written here, and a self-help group;
+    /// and the jobs themselves as their forms call them: the RCS/PACS return, voter lists, loan
+    /// notices, the P20 return, pass books, account-close checks and saved voucher tracks
+    /// (MidBSHelper), progress reports and annexures (MISCReports).
     [Collection("Database")]
     public class ModuleTests
     {
@@ -25,7 +27,7 @@ namespace Mid.Tests
         }
 
         /// A head (Type 2) or a sub-account under it (Type 3) (AcMast).
-        internal static void account(TestDatabase db, string id, string parent, string superId, string actId, string number, string party)
+        private static void account(TestDatabase db, string id, string parent, string superId, string actId, string number, string party)
         {
             db.Execute("INSERT INTO AcMast (AcMastId, LocID, Account, Name, AcParentId, AcSuperId, AcActId, PartyMastId, AcOpenDt, IsClosed, Type, HasSubAc, BalSheet) VALUES ('"
                 + id + "', 'L01', '" + number + "', 'Name " + number + "', " + (parent == null ? "NULL" : "'" + parent + "'") + ", '" + superId + "', '"
@@ -34,7 +36,7 @@ namespace Mid.Tests
 
         /// A posted voucher of one line on the sub-account of the transaction type given, with its
         /// element line.
-        internal static void voucher(TestDatabase db, string id, string date, string head, string sub, decimal dr, decimal cr, string detTable, string element, string trType)
+        private static void voucher(TestDatabase db, string id, string date, string head, string sub, decimal dr, decimal cr, string detTable, string element, string trType)
         {
             db.Execute("INSERT INTO BillMast (BillMastId, LocID, Dt) VALUES ('" + id + "', 'L01', '" + date + "')");
             db.Execute("INSERT INTO VoMast (VoMastId, LocID, BillMastId, AcMastId, AcHeadId, AcSubId, VoTrTypeId, Dt, Amount) VALUES ('" + id + "M', 'L01', '"
@@ -266,6 +268,13 @@ namespace Mid.Tests
             Assert.False(voter.isLnOpBalFound("P7", "2023-12-01", "2023-12-31", "2023-04-01"));
             Assert.Equal(3500m, voter.getTotTermDpAmount("P7", "2024-05-01", "'HSB'", 5000, "2024-04-01"));
             Assert.Equal(0m, voter.getTotTermDpAmount("P7", "2024-05-01", "'HSB'", 3000, "2024-04-01"));
+            // Deposits put in since the list's first day count; without her own, those she holds
+            // jointly (the group's fixed deposit of 4 000 put in on 1 Feb) do.
+            Assert.Equal(5000m, voter.getPreviousTermDpTotAmount("P7", "2024-02-01", "2024-03-31", "'HSB'", "2023-04-01"));
+            member8(db);
+            db.Execute("INSERT INTO AcMem (AcMemId, AcMastId, PartyMastId) VALUES ('AM7', 'FD8', 'P7') ON CONFLICT DO NOTHING");
+            Assert.Equal(4000m, voter.getPreviousTermDpTotAmount("P7", "2024-02-01", "2024-03-31", "'HFD'", "2023-04-01"));
+            Assert.Equal(4000m, voter.getTotTermDpAmount("P7", "2024-05-01", "'HFD'", 5000, "2024-04-01"));
         }
 
         /// A notice to the borrower of LN7 as the notice form makes it from the loan's status:
@@ -337,11 +346,16 @@ namespace Mid.Tests
             Assert.Empty(notice.getNoticeTrListByCondi("Billmast.BillMastId = 'NB1'").Tables[0].Rows);
             Assert.Equal(0m, notice.getLnNotice("LoanViewAll.AcMastId = 'LN7'", "2024-05-02", "2024-05-02", "L01", "2024-04-01", "2024-01-01").Tables[0].Rows[0]["BalOthers"]);
 
+            // Entered for authorisation: kept aside (T -1) and not printed yet.
+            Assert.True(notice.insertupdateEntryMode(newNotice("NB3", 1, 30, loan), new ErrorData(), EntryEnum.Insert, 1));
+            Assert.Equal(-1, Convert.ToInt32(db.Scalar("SELECT T FROM BillMast WHERE BillMastId = 'NB3'")));
+            Assert.Empty(notice.getNoticeTrList("NoticeTrMast.NoticeTrMastId = 'NB3M'", null, "2024-04-01").Tables[0].Rows);
+
             // A notice without charge makes no voucher.
             Assert.True(notice.insert(newNotice("NB2", 0, 50, loan), new ErrorData()));
             Assert.Equal(0L, db.Scalar("SELECT count(*) FROM VoMast WHERE BillMastId = 'NB2'"));
             Assert.Equal(0L, db.Scalar("SELECT count(*) FROM VoLoanDet WHERE BillMastId = 'NB2'"));
-            Assert.Equal(2, Convert.ToInt32(db.Scalar("SELECT BillNo FROM BillMast WHERE BillMastId = 'NB2'")));
+            Assert.Equal(3, Convert.ToInt32(db.Scalar("SELECT BillNo FROM BillMast WHERE BillMastId = 'NB2'")));
         }
 
         [Fact]
