@@ -227,7 +227,7 @@ namespace Mid
             MidBSHelper midHelper = new MidBSHelper();
             midHelper.voucherDataColMakeReadonly(voucherMidDS, true);
 
-            VoucherWF wf = new VoucherWF();
+            VoucherMidWF wf = new VoucherMidWF();
             VoucherMidWF voucherWF = new VoucherMidWF();
 
             // Replaces the local reference only, so errors from insertWalletSet do not reach the

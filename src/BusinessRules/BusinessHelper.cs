@@ -64,6 +64,11 @@ namespace BusinessRules
             }
         }
 
+        public static void SetPrimaryId(IDbConnection connection, DataSet dataSet)
+        {
+            SetPrimaryId(dataSet);
+        }
+
         /// Adds a blank row with a new id and the transaction number to the table.
         public static void CreateBlank(DataSet dataSet, string tableName, string tranNumber)
         {
@@ -117,6 +122,13 @@ namespace BusinessRules
                     && !row.Table.Columns[column].ReadOnly && masterRow[column] != DBNull.Value)
                     row[column] = masterRow[column];
             }
+        }
+
+        /// Links the rows of the other tables to the master row of the table, stamped with the
+        /// database's entry time.
+        public static void FillLink(DataSet dataSet, string tableName, string idColumn, IDbConnection connection)
+        {
+            Utility.FillLink(dataSet, tableName, idColumn, getEntryDt(connection));
         }
 
         public static void createColumn(DataSet dataSet, string columnName, string typeName)

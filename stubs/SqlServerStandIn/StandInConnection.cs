@@ -76,9 +76,12 @@ namespace SqlServerStandIn
             inner.Close();
         }
 
-        /// The data lives in one database; moving to another is not supported.
+        /// The data lives in one database; moving to another is not supported. Moving to the
+        /// database the connection is on changes nothing, as on SQL Server.
         public override void ChangeDatabase(string databaseName)
         {
+            if (string.Equals(databaseName, Database, StringComparison.OrdinalIgnoreCase))
+                return;
             throw new NotSupportedException("The SQL Server stand-in does not change databases on an open connection.");
         }
 
