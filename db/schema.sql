@@ -3291,3 +3291,144 @@ CREATE TABLE CCTrMast (
     AcHeadId varchar(50),
     AcSubId varchar(50)
 );
+
+-- Automatic transactions (issue 9, branch autotran): wallet and pigmy collection sets, salary
+-- deductions, TDS on deposit interest.
+
+-- Payments made through a digital channel (DS/DigiTranTables.cs): the voucher set posted for
+-- one (BillMastId), found again by the channel's reference ExtCode; RevBillMastId the set that
+-- reversed it.
+CREATE TABLE DigiTran (
+    DigiTranID varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocId varchar(50),
+    PhID varchar(50),
+    PartyMastId varchar(50),
+    OSId varchar(50),
+    OSAccountNo varchar(50),
+    SubscriptionId varchar(50),
+    Amount decimal(18,2) DEFAULT 0,
+    Dt datetime,
+    Status varchar(50),
+    ErrorCode varchar(50),
+    OpRef varchar(100),
+    RechargeTime datetime,
+    VTxId varchar(100),
+    AcSubId varchar(50),
+    BillMastId varchar(50),
+    RevBillMastId varchar(50),
+    ExtCode varchar(100)
+);
+
+-- The counters an agent's terminal keeps (Common.ControlBs), as the day operations have them.
+CREATE TABLE IF NOT EXISTS Control (
+    ControlId varchar(50) NOT NULL PRIMARY KEY,
+    LastNo decimal(18,0) DEFAULT 0
+);
+
+-- The data a salary-deduction transaction was built from (PaySalTrDB.post), kept as XML per
+-- transaction (FactId its BillMastId).
+CREATE TABLE XMLlog (
+    XMLlogID varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    CDT datetime DEFAULT getdate(),
+    PhID varchar(50),
+    TNo varchar(30),
+    FactId varchar(50),
+    FactTblName varchar(50),
+    Mid varchar(50),
+    UcId varchar(50),
+    Aid varchar(50),
+    Ap varchar(50),
+    UN varchar(50),
+    Uc varchar(50),
+    Bid varchar(50),
+    OID varchar(50),
+    XmlDs text
+);
+
+-- The pay organisation's departments, sub-departments and designations of its employees; the
+-- column (AllMast) a demand element is printed under, and the order of the elements.
+CREATE TABLE PayDepartMent (
+    PayDepartMentId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    Name varchar(200),
+    PayDeptOrder int DEFAULT 0
+);
+
+CREATE TABLE PaySubDepartMent (
+    PaySubDepartMentId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    Name varchar(200),
+    PaySubDeptOrder int DEFAULT 0
+);
+
+CREATE TABLE Designation (
+    DesignationId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    Name varchar(200)
+);
+
+ALTER TABLE PaySalDmdMast ADD COLUMN PMFieldType int DEFAULT 0;
+ALTER TABLE PaySalDmdMast ADD COLUMN PMFieldName varchar(50);
+ALTER TABLE PaySalDmdDet ADD COLUMN PaySalDmdColId varchar(50);
+ALTER TABLE PaySalDmdDet ADD COLUMN PrintOrder int DEFAULT 0;
+ALTER TABLE PayOrgEmp ADD COLUMN MetalNo varchar(50);
+
+-- TDS: the rate of a TDS class for a customer without a PAN (VatClass.NPTaxRate); the tax group
+-- (ItVatGrpId) of the interest paid on the deposits of a head (VoTDSAC: AcMastId the interest
+-- account, AcHeadId the deposit head); the interest and TDS of a deposit brought in when a
+-- branch's books began (VoTDSOP).
+ALTER TABLE VatClass ADD COLUMN NPTaxRate decimal(18,2) DEFAULT 0;
+
+CREATE TABLE VoTDSAC (
+    VoTDSACId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    AcMastId varchar(50),
+    AcHeadId varchar(50),
+    ItVatGrpId varchar(50),
+    EffectDt datetime
+);
+
+CREATE TABLE VoTDSOP (
+    VoTDSOPId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    LocId varchar(50),
+    PartyMastId varchar(50),
+    AcParentId varchar(50),
+    AcMastId varchar(50),
+    OpTDSInt decimal(18,2) DEFAULT 0,
+    OpTDS decimal(18,2) DEFAULT 0
+);
+
+-- The posted TDS lines with their voucher (date, number) and the deposit and its customer.
+CREATE VIEW VoTDS AS
+SELECT VoTDSDet.VoTDSDetId, VoTDSDet.VoMastId, VoTDSDet.BillMastId, VoTDSDet.AcMastId, VoTDSDet.AcHeadId,
+    VoTDSDet.AcSubId, VoTDSDet.ItVatGrpId, ISNULL(VoTDSDet.TdsDr, 0) AS TdsDr, ISNULL(VoTDSDet.TdsCr, 0) AS TdsCr,
+    VoTDSDet.OpDrCr, VoTDSDet.CurDrCr, VoTDSDet.Rate, VoTDSDet.LocID,
+    ISNULL(VoTDSDet.PartyMastId, Sub.PartyMastId) AS PartyMastId, Sub.PartyMastId AS PriPartyMastId,
+    Sub.Account, Sub.Name, Sub.Prelation,
+    BillMast.Dt, BillMast.Pfix, BillMast.VcNo, BillMast.Sfix, BillMast.BillNo, BillMast.MID, BillMast.VoFormType
+FROM VoTDSDet
+    INNER JOIN BillMast ON BillMast.BillMastId = VoTDSDet.BillMastId AND BillMast.R = 0 AND BillMast.T = 0
+    LEFT OUTER JOIN AcMast Sub ON Sub.AcMastId = VoTDSDet.AcSubId
+WHERE VoTDSDet.R = 0;
+
+-- The posted lines of the accounts that TDS is counted on (VoTDSAC): the interest paid to a
+-- deposit of a linked head.
+CREATE VIEW VoTDSLinked AS
+SELECT Voucher.VoucherId, Voucher.BillMastId, Voucher.AcMastId, Voucher.AcHeadId, Voucher.AcSubId,
+    ISNULL(Voucher.Dr, 0) AS Dr, ISNULL(Voucher.Cr, 0) AS Cr, BillMast.Dt, Voucher.LocID
+FROM Voucher
+    INNER JOIN BillMast ON BillMast.BillMastId = Voucher.BillMastId AND BillMast.R = 0 AND BillMast.T = 0
+    INNER JOIN VoTDSAC ON VoTDSAC.AcMastId = Voucher.AcMastId AND VoTDSAC.AcHeadId = Voucher.AcHeadId AND VoTDSAC.R = 0
+WHERE Voucher.R = 0 AND Voucher.T = 0;
+
+-- The deposits with their terms, as the TDS statement reads them.
+CREATE VIEW Deposit AS
+SELECT * FROM DepositViewAll;

@@ -16,10 +16,12 @@ namespace Deposit
             return status == null ? 0 : Convert.ToInt32(status);
         }
 
-        /// The deposit's master row (DepositViewAll).
+        /// The deposit's master row (DepositViewAll) with its opening date (Dt), its cheque facility and
+        /// unit rate.
         public DataSet getDepositMastFeature(string acSubId, IDbConnection connection)
         {
-            return ModuleDB.query(connection, "SELECT * FROM DepositViewAll WHERE AcMastId = @p0", acSubId);
+            return ModuleDB.query(connection, "SELECT DepositViewAll.*, DepositViewAll.AcOpenDt AS Dt, DepoMast.IsCqFacilty, DepoMast.DpUnitRate"
+                + " FROM DepositViewAll INNER JOIN DepoMast ON DepoMast.DepoMastId = DepositViewAll.DepoMastId WHERE DepositViewAll.AcMastId = @p0", acSubId);
         }
 
         public decimal getDpInstallmentAmount(string acSubId, IDbConnection connection)
