@@ -17,7 +17,7 @@ namespace Loan
         }
 
         /// The employees' open sub-accounts (AcSubAll: the sub-account with its head, balance on the
-        /// date, deposit instalment and share instalment) that the condition selects.
+        /// date, deposit instalment and cheque facility, share instalment) that the condition selects.
         public DataSet getPayDemandEmpMastList(string dmdDt, string filterCondiString, string orderString, string yrStartDt)
         {
             return ModuleDB.query(null, "SELECT AcSubAll.*, PayOrgEmp.PayOrgEmpId, PayOrgEmp.PayOrgMastId, PayOrgEmp.EmpNo, PayOrgEmp.PayDeptId,"
@@ -25,8 +25,9 @@ namespace Loan
                 + " Sub.PartyMastId, Sub.AcOpenDt, ISNULL(Sub.IsClosed, 0) AS IsClosed, Hd.Account AS AcParentName, Hd.AcSuperId, Hd.AcActId,"
                 + " Mem.Account AS MemberNo, MemHd.Pfix AS MemAcPfix, ISNULL(DepoMast.InstAmt, LoanMast.InstAmt) AS InstAmt,"
                 + " ISNULL(DepoMast.InstPrd, 0) AS InstPrd, ISNULL(DepoMast.InstPrdType, 0) AS InstPrdType, ISNULL(ShareMast.PayInstAmt, 0) AS PayInstAmt,"
-                + " (SELECT SUM(ISNULL(Cr, 0) - ISNULL(Dr, 0)) FROM Voucher WHERE Voucher.AcSubId = Sub.AcMastId AND Voucher.AcMastId = Sub.AcParentId"
-                + " AND Voucher.R = 0 AND Voucher.T = 0 AND Voucher.Dt <= @p0) AS Bal"
+                + " ISNULL(DepoMast.IsCqFacilty, 0) AS IsCqFacilty,"
+                + " ISNULL((SELECT SUM(ISNULL(Cr, 0) - ISNULL(Dr, 0)) FROM Voucher WHERE Voucher.AcSubId = Sub.AcMastId AND Voucher.AcMastId = Sub.AcParentId"
+                + " AND Voucher.R = 0 AND Voucher.T = 0 AND Voucher.Dt <= @p0), 0) AS Bal"
                 + " FROM AcMast Sub INNER JOIN AcMast Hd ON Hd.AcMastId = Sub.AcParentId"
                 + " LEFT OUTER JOIN LoanMast ON LoanMast.AcMastId = Sub.AcMastId AND LoanMast.R = 0"
                 + " LEFT OUTER JOIN DepoMast ON DepoMast.AcMastId = Sub.AcMastId AND DepoMast.R = 0"

@@ -142,5 +142,148 @@ namespace Mid.Tests
             Assert.Equal("Pigmy Deposit via Web Server", db.Scalar("SELECT Remark FROM VoMast WHERE AcSubId = 'APG1'"));
 
         }
+        /// The salary demand APD1 of the pay organisation ORG1 on its employees E1 (customer VP1)
+        /// and E2 (VP2): 250 to the savings account, 100 to the shares, the loan's principal due.
+        /// E2's loan ALN2 of 900 was issued on 2024-07-01 and falls due in thirds quarterly.
+        private void payOrganisation()
+        {
+            if (db.Scalar("SELECT count(*) FROM PaySalDmdMast WHERE PaySalDmdMastId = 'APD1'").ToString() != "0")
+                return;
+            db.Execute("INSERT INTO PaySalDmdMast (PaySalDmdMastId, PayOrgMastId, Name, PMFieldName) VALUES ('APD1', 'ORG1', 'Town office', 'EmpNo')");
+            db.Execute("INSERT INTO AllMast (AllMastId, Name) VALUES ('ACOLSB', 'Savings'), ('ACOLSH', 'Shares'), ('ACOLLN', 'Loan')");
+            db.Execute("INSERT INTO PaySalDmdDet (PaySalDmdDetId, PaySalDmdMastId, AcMastId, DmdElementCode, AmountType, Amount, RcptAdjOrder, PaySalDmdColId, PrintOrder) VALUES"
+                + " ('APDD1', 'APD1', 'VHSB', 'P', 1, 250, 1, 'ACOLSB', 1), ('APDD2', 'APD1', 'VHSH', 'P', 1, 100, 2, 'ACOLSH', 2), ('APDD3', 'APD1', 'VHLN', 'P', 0, 0, 3, 'ACOLLN', 3)");
+            db.Execute("INSERT INTO PayDepartMent (PayDepartMentId, Name) VALUES ('DEP1', 'Accounts')");
+            db.Execute("INSERT INTO PaySubDepartMent (PaySubDepartMentId, Name) VALUES ('SUB1', 'Payroll')");
+            db.Execute("INSERT INTO Designation (DesignationId, Name) VALUES ('DSG1', 'Clerk')");
+            db.Execute("INSERT INTO PayOrgEmp (PayOrgEmpId, PayOrgMastId, PartyMastId, PayDeptId, PaySubDeptId, DesignationId, EmpNo) VALUES"
+                + " ('E1', 'ORG1', 'VP1', 'DEP1', 'SUB1', 'DSG1', 'EMP-1'), ('E2', 'ORG1', 'VP2', 'DEP1', 'SUB1', 'DSG1', 'EMP-2')");
+            db.Execute("INSERT INTO AcMast (AcMastId, LocID, Account, Name, Type, AcParentId, AcActId, AcSuperId, PartyMastId, AcOpenDt, IsClosed)"
+                + " VALUES ('ALN2', 'L01', 'PL-2', 'Member PL-2', 3, 'VHLN', '#LPL', '" + Constants.ACMASLOANSASSET + "', 'VP2', '2024-07-01', 0)");
+            db.Execute("INSERT INTO LoanMast (LoanMastId, LocID, AcMastId, AcParentId, SancAmt, SancDt, IntRate) VALUES ('ALM2', 'L01', 'ALN2', 'VHLN', 900, '2024-07-01', 12)");
+            db.Execute("INSERT INTO RPayDet (RPayDetId, AcMastId, DueDt, Principal) VALUES ('ARP1', 'ALN2', '2024-09-30', 300), ('ARP2', 'ALN2', '2024-12-31', 300), ('ARP3', 'ALN2', '2025-03-31', 300)");
+            db.Execute("INSERT INTO BillMast (BillMastId, LocID, VcTypeId, VcTypeSubId, Dt, TotDr, TotCr) VALUES ('ALNISS', 'L01', '#7', 'VADJ', '2024-07-01', 900, 900)");
+            db.Execute("INSERT INTO Voucher (VoucherId, BillMastId, LocID, AcMastId, AcHeadId, AcSubId, Dt, Dr, Cr) VALUES"
+                + " ('ALNISS1', 'ALNISS', 'L01', 'VHLN', 'VHLN', 'ALN2', '2024-07-01', 900, 0), ('ALNISS2', 'ALNISS', 'L01', 'VBANK', NULL, NULL, '2024-07-01', 0, 900)");
+        }
+
+        /// The tables the demand screen keeps what each demand was computed from in.
+        private static DataSet statusTables()
+        {
+            DataSet ds = new DataSet();
+            DataTable dp = ds.Tables.Add("TableDpStatus");
+            foreach (string column in new[] { "PaySalTrDetID", "AcmastId", "AcSubId", "Tilldt", "DmdDt" })
+                dp.Columns.Add(column);
+            foreach (string column in new[] { "AcSubBal", "MinBal", "MinBalDmd", "DmdOD", "DmdCur", "TotDmd" })
+                dp.Columns.Add(column, typeof(decimal));
+            ds.Tables.Add("TableLnOthChgStatus");
+            return ds;
+        }
+
+        [Fact]
+        public void SalaryDemandOfTwoEmployeesIsSavedListedChangedAndDeleted()
+        {
+            payOrganisation();
+            const string date = "2024-12-31";
+            PaySalTrDS ds = new PaySalTrDS();
+            new PaySalAdjTables().addPaySalTrDetDummyCols(ds.Tables["PaySalTrDet"]);
+            ds.Tables["PaySalTrDet"].Columns.Add("MemAcPfix");
+            ds.Tables["PaySalTrDet"].Columns.Add("MemberNo");
+            DataRow bill = ds.Tables["BillMast"].NewRow();
+            bill["BillMastId"] = BusinessHelper.NewPrimaryID("BillMast");
+            bill["VcTypeId"] = "#7";
+            bill["VcTypeSubId"] = "VADJ";
+            bill["NoMastId"] = "VNA";
+            bill["Dt"] = "2025-04-02";
+            bill["LocId"] = TestDatabase.LocID;
+            bill["PhId"] = "PH01";
+            bill["TNo"] = BusinessHelper.getTranNumber();
+            ds.Tables["BillMast"].Rows.Add(bill);
+            string id = bill["BillMastId"].ToString();
+            DataRow extra = ds.Tables["BillExtra"].NewRow();
+            extra["BillExtraId"] = BusinessHelper.NewPrimaryID("BillExtra");
+            extra["BillMastId"] = id;
+            ds.Tables["BillExtra"].Rows.Add(extra);
+            // The screen stamps its rows with the location, the head office, the time and its
+            // transaction.
+            ds.Tables["PaySalTrDet"].Columns["LocID"].DefaultValue = TestDatabase.LocID;
+            ds.Tables["PaySalTrDet"].Columns["PhID"].DefaultValue = "PH01";
+            ds.Tables["PaySalTrDet"].Columns["EDt"].DefaultValue = DateTime.Now;
+            ds.Tables["PaySalTrDet"].Columns["Dt"].DefaultValue = date;
+            ds.Tables["PaySalTrDet"].Columns["BillmastId"].DefaultValue = id;
+            DataSet status = statusTables();
+            Loan.LnStatusConfig config = new Loan.LnStatusConfig();
+            config.processInterest = true;
+            config.lnStatusUpToDate = date;
+            DataTable loanStatus = new Loan.LnStatus().getLnStatusByID("VLN1", config, TestDatabase.LocID, "2024-04-01").Tables[0];
+            DataTable loanXml = loanStatus.Clone();
+            loanXml.TableName = "TableLnStatus";
+            loanXml.Columns.Add("PaySalTrDetID");
+            status.Tables.Add(loanXml);
+
+            PaySalTr paySalTr = new PaySalTr();
+            paySalTr.processPayDemandList(ds, "APD1", date, status, "1 = 1", null, TestDatabase.LocID, "2024-04-01", "2024-04-01");
+            DataTable lines = ds.Tables["PaySalTrDet"];
+            Assert.Equal(5, lines.Rows.Count);
+            Assert.Equal(600m, lines.Select("AcSubId = 'ALN2'")[0]["Amount"]);
+            Assert.Equal(250m, lines.Select("AcSubId = 'VSB1'")[0]["Amount"]);
+            Assert.Equal(250m, lines.Select("AcSubId = 'VSB2' AND PayOrgEmpId = 'E2'")[0]["TotDmd"]);
+            Assert.Equal(100m, lines.Select("AcSubId = 'VSH1'")[0]["Amount"]);
+            Assert.Equal(Convert.ToDecimal(loanStatus.Rows[0]["TotDmd"]), lines.Select("AcSubId = 'VLN1'")[0]["Amount"]);
+            Assert.Equal("EMP-1", lines.Select("AcSubId = 'VLN1'")[0]["EmpNo"]);
+            Assert.Equal(2, status.Tables["TableDpStatus"].Rows.Count);
+            Assert.Equal(2, status.Tables["TableLnStatus"].Rows.Count);
+
+
+            Utility.FillLink(ds, "BillMast", "BillMastId", DateTime.Now);
+
+            // Dated after the financial year it is refused.
+            ErrorData errors = new ErrorData();
+            Assert.False(paySalTr.insert(ds, errors, status));
+            Assert.Contains("not in the current financial year", errorText(errors));
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM PaySalTrDet WHERE BillMastId = '" + id + "'"));
+
+            bill["Dt"] = date;
+            Assert.True(paySalTr.insert(ds, new ErrorData(), status));
+            Assert.Equal(5L, db.Scalar("SELECT count(*) FROM PaySalTrDet WHERE R = 0 AND BillMastId = '" + id + "'"));
+            Assert.Equal(date, Convert.ToDateTime(db.Scalar("SELECT Dt FROM PaySalTrDet WHERE AcSubId = 'VSB1' AND BillMastId = '" + id + "'")).ToString("yyyy-MM-dd"));
+            Assert.Contains("TableDpStatus", paySalTr.getLastXMLLog(id).Tables[0].Rows[0]["XmlDs"].ToString());
+            Assert.Equal(id, paySalTr.getPaySalTrDetList("Billmast.BillmastId = '" + id + "'").Tables[0].Rows[0]["BillmastId"]);
+            Assert.Equal(1, paySalTr.getLast10PaySalTrDetList("Billmast.BillmastId = '" + id + "'").Tables[0].Rows.Count);
+            Assert.Equal(5, paySalTr.getPaySalTrDetListByBillmastID(id).Tables[0].Rows.Count);
+            Assert.Equal(5, paySalTr.getPaySalTrTranByBillmastID(id).Tables[0].Rows.Count);
+            Assert.Equal(5, paySalTr.getPaySalAdjTrTranListByBillMastID(id).Tables[0].Rows.Count);
+            Assert.Equal(id, paySalTr.getLastPaySalTrBillmastID("Billmast.BillmastId = '" + id + "'"));
+            Assert.Equal("EmpNo", paySalTr.getPayDmdPKFielNameById("APD1"));
+            Assert.Equal("Savings", paySalTr.getPayDmdColListById("APD1").Tables[0].Rows[0]["Name"]);
+            Assert.Equal(1, paySalTr.getAdjPendingPayTrList("Billmast.BillmastId = '" + id + "'").Tables[0].Rows.Count);
+
+            // The demand read back and changed: the savings of E2 is cut to 200.
+            PaySalTrDS back = new PaySalTrDS();
+            paySalTr.fillByID(back, id);
+            Assert.Equal(5, back.Tables["PaySalTrDet"].Rows.Count);
+            back.Tables["PaySalTrDet"].Select("AcSubId = 'VSB2'")[0]["Amount"] = 200m;
+            Assert.True(paySalTr.update(back, new ErrorData(), status));
+            Assert.Equal(200m, db.Scalar("SELECT Amount FROM PaySalTrDet WHERE AcSubId = 'VSB2' AND BillMastId = '" + id + "'"));
+
+            // The salaries paid into the bank are adjusted to the accounts by a transfer that
+            // refers to the demand: the demand is no longer pending and the savings grow.
+            decimal vsb1 = balance("VSB1", "VHSB", date), vsb2 = balance("VSB2", "VHSB", date);
+            VoucherMidDS recovery = VoucherTests.newVoucher("#7", "VADJ", date);
+            recovery.Tables["BillExtra"].Rows[0]["RefBillMastId"] = id;
+            VoucherTests.deposit(recovery, "VSB1", 0, 250);
+            VoucherTests.deposit(recovery, "VSB2", 0, 200);
+            VoucherTests.line(recovery, "VBANK", 450, 0);
+            Assert.True(VoucherTests.post(recovery, new ErrorData()));
+            Assert.Equal(0, paySalTr.getAdjPendingPayTrList("Billmast.BillmastId = '" + id + "'").Tables[0].Rows.Count);
+            Assert.Equal(vsb1 + 250, balance("VSB1", "VHSB", date));
+            Assert.Equal(vsb2 + 200, balance("VSB2", "VHSB", date));
+
+            // Deleted, it leaves the lists, and so does its XML log.
+            paySalTr.fillByID(back, id);
+            Assert.True(paySalTr.delete(back, new ErrorData(), null));
+            Assert.Equal(0, paySalTr.getPaySalTrDetListByBillmastID(id).Tables[0].Rows.Count);
+            Assert.Equal("2", db.Scalar("SELECT R FROM XMLlog WHERE FactId = '" + id + "'").ToString());
+        }
     }
 }
