@@ -3386,6 +3386,9 @@ ALTER TABLE PayOrgEmp ADD COLUMN MetalNo varchar(50);
 -- branch's books began (VoTDSOP).
 ALTER TABLE VatClass ADD COLUMN NPTaxRate decimal(18,2) DEFAULT 0;
 
+-- The customer a customer's TDS is counted under (a minor's guardian, a joint holder's first).
+ALTER TABLE PartyMast ADD COLUMN IF NOT EXISTS PriPartyMastId varchar(50);
+
 CREATE TABLE VoTDSAC (
     VoTDSACId varchar(50) NOT NULL PRIMARY KEY,
     R smallint NOT NULL DEFAULT 0,

@@ -9,11 +9,12 @@ namespace Share
     /// The customers (PartyMast) as the tax rules read them.
     public class PartyMast
     {
-        /// What TDS depends on for the party: PanNo, BirthDt, AgeOnOpDt (the age given when the
-        /// party was opened, 0 where none was) and OrgTypeId (the kind of organisation).
+        /// What TDS depends on for the party: its number and name (PartyNo, Name), PanNo, BirthDt,
+        /// AgeOnOpDt (the age given when the party was opened, 0 where none was) and OrgTypeId (the
+        /// kind of organisation).
         public DataSet getPartyTDSProperty(string partyMastId)
         {
-            return query("SELECT PartyMastId, PanNo, BirthDt, isnull(AgeOnOpDt, 0) AS AgeOnOpDt, OrgTypeId FROM PartyMast WHERE PartyMastId = @id", partyMastId);
+            return query("SELECT PartyMastId, PartyNo, Name, PanNo, BirthDt, isnull(AgeOnOpDt, 0) AS AgeOnOpDt, OrgTypeId FROM PartyMast WHERE PartyMastId = @id", partyMastId);
         }
 
         /// The age given when the party was opened; 0 where none was.

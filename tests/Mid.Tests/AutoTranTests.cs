@@ -285,5 +285,122 @@ namespace Mid.Tests
             Assert.Equal(0, paySalTr.getPaySalTrDetListByBillmastID(id).Tables[0].Rows.Count);
             Assert.Equal("2", db.Scalar("SELECT R FROM XMLlog WHERE FactId = '" + id + "'").ToString());
         }
+        /// Fixed deposits of three customers under the head AHFD, whose interest (paid from #1101)
+        /// bears TDS of the group ATDSG: 10%, 20% without a PAN. Interest paid so far this year:
+        /// 6 000 to C-1 (with a PAN), 2 000 to C-2, 9 500 to the society C-3.
+        private void depositors()
+        {
+            if (db.Scalar("SELECT count(*) FROM AcMast WHERE AcMastId = 'AHFD'").ToString() != "0")
+                return;
+            db.Execute("INSERT INTO AcMast (AcMastId, LocID, Account, Name, Type, AcActId, AcSuperId, BalSheet, HasSubAc, IsClosed) VALUES"
+                + " ('AHFD', 'L01', 'Fixed deposits', 'Fixed deposits', 2, '#FD', '" + Constants.ACMASDEPOSITLIABILITIES + "', 1, 1, 0),"
+                + " ('#1101', 'L01', 'Interest on deposits', 'Interest on deposits', 2, '#EXPENSE', '#ACMASEXPENSE', 0, 0, 0),"
+                + " ('#TD', 'L01', 'TDS payable', 'TDS payable', 2, '#LIABILITY', '#ACMASLIABILITY', 1, 0, 0)");
+            db.Execute("INSERT INTO PartyMast (PartyMastId, PartyNo, Name, PanNo, OrgTypeId) VALUES ('AP1', 'C-1', 'Asha', 'ABCDE1234F', '#INDIVIDUAL'),"
+                + " ('AP2', 'C-2', 'Basu', NULL, '#INDIVIDUAL'), ('AP3', 'C-3', 'Milk society', 'SOCPN1234Q', '#COOPSOCIETIES')");
+            for (int i = 1; i <= 3; i++)
+            {
+                db.Execute("INSERT INTO AcMast (AcMastId, LocID, Account, Name, Type, AcParentId, AcActId, AcSuperId, PartyMastId, AcOpenDt, IsClosed) VALUES"
+                    + " ('AFD" + i + "', 'L01', 'FD-" + i + "', 'FD " + i + "', 3, 'AHFD', '#FD', '" + Constants.ACMASDEPOSITLIABILITIES + "', 'AP" + i + "', '2024-04-01', 0)");
+                db.Execute("INSERT INTO DepoMast (DepoMastId, LocID, AcMastId, AcParentId, IntRate, DpAmt) VALUES ('ADF" + i + "', 'L01', 'AFD" + i + "', 'AHFD', 8, 100000)");
+            }
+            db.Execute("INSERT INTO VoTDSAC (VoTDSACId, AcMastId, AcHeadId, ItVatGrpId) VALUES ('ATA1', '#1101', 'AHFD', 'ATDSG')");
+            db.Execute("INSERT INTO VatClass (VatClassId, Name, VatParentId, TaxRate, NPTaxRate) VALUES ('ATD10', 'TDS on interest', '#TD', 10, 20)");
+            db.Execute("INSERT INTO ItVatGrpDet (ItVatGrpDetId, ItVatGrpId, VatClassId, VatClassHeadId, WefDt, LocId) VALUES ('AIVG1', 'ATDSG', 'ATD10', '#TD', '2024-04-01', '#ALL')");
+            // The interest paid on 30 September, by voucher line and deposit line.
+            string[] paid = { "6000", "2000", "9500" };
+            for (int i = 1; i <= 3; i++)
+            {
+                db.Execute("INSERT INTO BillMast (BillMastId, LocID, VcTypeId, VcTypeSubId, Dt, TotDr, TotCr) VALUES ('AINT" + i + "', 'L01', '#7', 'VADJ', '2024-09-30', " + paid[i - 1] + ", " + paid[i - 1] + ")");
+                db.Execute("INSERT INTO Voucher (VoucherId, BillMastId, LocID, AcMastId, AcHeadId, AcSubId, Dt, Dr, Cr) VALUES ('AINT" + i + "D', 'AINT" + i + "', 'L01', '#1101', 'AHFD', 'AFD" + i + "', '2024-09-30', " + paid[i - 1] + ", 0),"
+                    + " ('AINT" + i + "C', 'AINT" + i + "', 'L01', 'VBANK', NULL, NULL, '2024-09-30', 0, " + paid[i - 1] + ")");
+                db.Execute("INSERT INTO VoDepoDet (VoDepoDetId, BillMastId, LocID, AcMastId, AcHeadId, AcSubId, ElementId, Dr, Cr) VALUES ('AINT" + i + "P', 'AINT" + i + "', 'L01', '#1101', 'AHFD', 'AFD" + i + "', '#INT-NORMAL', " + paid[i - 1] + ", 0)");
+            }
+        }
+
+        [Fact]
+        public void TdsFallsOnInterestThatCrossesTheLimitAndIsPostedWithTheInterest()
+        {
+            depositors();
+            const string date = "2024-12-31";
+            TDS tds = new TDS();
+            Settings.generalSetting.isTDSEnabled = true;
+            try
+            {
+                Assert.Equal(6000m, tds.getTotalCurYrPaidIntByCustomerID("AP1", date, null));
+                Assert.Equal(2, tds.getTDSRateList().Tables[0].Rows.Count);
+                Assert.False(tds.isValidOrgType("#COOPSOCIETIES"));
+
+                // C-1 crosses 10 000 with 5 000 more: 10% of the 11 000 of the year.
+                DataRow c1 = tds.getTDS("AP1", "#1101", "AHFD", date, 5000, 0, false).Tables[0].Rows[0];
+                Assert.Equal(1100m, c1["amt"]);
+                Assert.Equal(10m, c1["RATE"]);
+                Assert.Equal(6000m, c1["OPDRCR"]);
+                Assert.Equal("C-1-Asha", c1["TDSRemark"]);
+                // C-2 stays below it; the society bears none however much it is paid.
+                Assert.Null(tds.getTDS("AP2", "#1101", "AHFD", date, 3000, 0, false));
+                Assert.Null(tds.getTDS("AP3", "#1101", "AHFD", date, 5000, 0, false));
+
+                // The quarter's interest of the three, as the interest run hands it over.
+                DataSet interest = new DataSet();
+                DataTable rows = interest.Tables.Add("IntTrPrince");
+                foreach (string column in new[] { "PartyMastId", "PriPartyMastId", "AcParentId", "AcMastId" })
+                    rows.Columns.Add(column);
+                rows.Columns.Add("TOTINTAMT", typeof(decimal));
+                rows.Rows.Add("AP1", null, "AHFD", "AFD1", 5000m);
+                rows.Rows.Add("AP2", null, "AHFD", "AFD2", 3000m);
+                rows.Rows.Add("AP3", null, "AHFD", "AFD3", 5000m);
+                tds.fillAndAdjustTDStoIntTrPrinceDs(interest, date, null);
+                Assert.Equal(1100m, rows.Rows[0]["Tdsamt"]);
+                Assert.Equal(3900m, rows.Rows[0]["TotIntPay"]);
+                Assert.Equal(0m, rows.Rows[1]["Tdsamt"]);
+                Assert.Equal(0, rows.Rows[2]["TDSFlag"]);
+                DataTable detail = new MidDSCollection().getVoucherMidDS().Tables["VoTDSDet"];
+                tds.insertVoTDSDet(detail, "VM1", "AP1", "#1101", "AHFD", "AFD1", rows.Rows[0]);
+                Assert.Equal(1100m, detail.Rows[0]["TdsCr"]);
+                Assert.Equal("ATDSG", detail.Rows[0]["ItVatGrpId"]);
+
+                // C-1's interest paid into the bank: the TDS is worked out on the voucher, posted
+                // to #TD and kept as the deposit's TDS line.
+                VoucherMidDS ds = VoucherTests.newVoucher("#7", "VADJ", date);
+                string voMastId = VoucherTests.master(ds, "#1101", "AFD1", "#GENPAYMENT", 1, 5000);
+                ds.Tables["VoMast"].Rows[0]["AcHeadId"] = "AHFD";
+                DataRow line = ds.Tables["Voucher"].NewRow();
+                line["VoucherId"] = BusinessHelper.NewPrimaryID("Voucher");
+                line["VoMastId"] = voMastId;
+                line["AcMastId"] = "#1101";
+                line["AcHeadId"] = "AHFD";
+                line["AcSubId"] = "AFD1";
+                line["MandiMastId"] = "AP1";
+                line["Dr"] = 5000m;
+                line["Cr"] = 0m;
+                line["PrefixId"] = "#BY";
+                ds.Tables["Voucher"].Rows.Add(line);
+                Assert.Equal(1100m, tds.calcAndUpdateTDStoVoucher(VoucherTests.billId(ds), "AP1", ds.Tables["Voucher"], ds.Tables["VoMast"], ds.Tables["VoTDSDet"], date));
+                VoucherTests.line(ds, "VBANK", 0, 3900);
+                ErrorData errors = new ErrorData();
+                Assert.True(VoucherTests.post(ds, errors), errorText(errors));
+                Assert.Equal(1100m, new Account().getClbal("#TD", date, "#ALL", "#ALL"));
+                Assert.Equal(10m, tds.getLastTDSCrRate("AFD1", date));
+                DataRow statement = tds.getTDSStatement("VoTDS.AcSubId = 'AFD1'", null, date, "2024-04-01").Tables[0].Rows[0];
+                Assert.Equal(1100m, statement["TdsCr"]);
+                Assert.Equal("ABCDE1234F", statement["PanNo"]);
+                Assert.Equal(1100m, tds.getTDSQuery("AP1", "2024-04-01", date).Tables[0].Rows[0]["TDSAmt"]);
+
+                // Once TDS has been deducted in the year, the next interest bears it in full.
+                Assert.Equal(100m, tds.getTDS("AP1", "#1101", "AHFD", "2025-01-31", 1000, 0, false).Tables[0].Rows[0]["amt"]);
+
+                // A premature closure gives TDS back: a debit TDS line at the last rate.
+                tds.insertupdateTDSRiverseEntry(detail, "VM2", date, TestDatabase.LocID, "AHFD", "AFD1", null, null, 0, 200);
+                DataRow back = detail.Select("VoMastId = 'VM2'")[0];
+                Assert.Equal(200m, back["TdsDr"]);
+                Assert.Equal(10m, back["Rate"]);
+                Assert.Equal("AP1", back["PartyMastId"]);
+            }
+            finally
+            {
+                Settings.generalSetting.isTDSEnabled = false;
+            }
+        }
     }
 }
