@@ -69,37 +69,15 @@ namespace BusinessRules
             SetPrimaryId(dataSet);
         }
 
-        /// Adds a blank row with a new id and the transaction number to the table, and a blank
-        /// row linked to it to every other table that holds its id column (where a blank row is
-        /// allowed: no column that must be filled lacks a default).
+        /// Adds a blank row with a new id and the transaction number to the table.
         public static void CreateBlank(DataSet dataSet, string tableName, string tranNumber)
         {
             DataTable table = dataSet.Tables[tableName];
-            string idColumn = table.TableName + "Id";
             DataRow row = table.NewRow();
-            row[idColumn] = NewPrimaryID(table.TableName);
+            row[table.TableName + "Id"] = NewPrimaryID(table.TableName);
             if (table.Columns.Contains("TNo"))
                 row["TNo"] = tranNumber;
             table.Rows.Add(row);
-            foreach (DataTable linked in dataSet.Tables)
-            {
-                if (linked == table || !linked.Columns.Contains(idColumn) || !linked.Columns.Contains(linked.TableName + "Id"))
-                    continue;
-                bool blankAllowed = true;
-                foreach (DataColumn column in linked.Columns)
-                {
-                    if (!column.AllowDBNull && column.DefaultValue == DBNull.Value
-                        && !column.ColumnName.Equals(idColumn, StringComparison.OrdinalIgnoreCase)
-                        && !column.ColumnName.Equals(linked.TableName + "Id", StringComparison.OrdinalIgnoreCase))
-                        blankAllowed = false;
-                }
-                if (!blankAllowed)
-                    continue;
-                DataRow linkedRow = linked.NewRow();
-                linkedRow[linked.TableName + "Id"] = NewPrimaryID(linked.TableName);
-                FillLink(linkedRow, row, idColumn, row[idColumn].ToString(), 0);
-                linked.Rows.Add(linkedRow);
-            }
         }
 
         public static DateTime getEntryDt()
