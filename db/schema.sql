@@ -3432,6 +3432,6 @@ FROM Voucher
     INNER JOIN VoTDSAC ON VoTDSAC.AcMastId = Voucher.AcMastId AND VoTDSAC.AcHeadId = Voucher.AcHeadId AND VoTDSAC.R = 0
 WHERE Voucher.R = 0 AND Voucher.T = 0;
 
--- The deposits with their terms, as the TDS statement reads them.
-CREATE VIEW Deposit AS
-SELECT * FROM DepositViewAll;
+-- The deposit masters, as the TDS statement reads them; the same view as the day operations'
+-- (the PDA lists), made here too where theirs is not.
+CREATE OR REPLACE VIEW Deposit AS SELECT * FROM DepoMast;
