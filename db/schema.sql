@@ -3291,3 +3291,17 @@ CREATE TABLE CCTrMast (
     AcHeadId varchar(50),
     AcSubId varchar(50)
 );
+
+-- Reports (issue 10, branch reports): the final accounts, the BDP formats and the RBI returns.
+
+-- Stock valued by hand (Common.Stock, BusinessRules.FinalAc): the value of the stock of an
+-- account at a branch and section as counted on a date.
+CREATE TABLE ManualStock (
+    ManualStockId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    AcMastId varchar(50),
+    LocId varchar(50),
+    SecId varchar(50),
+    Dt datetime,
+    Amount decimal(18,2) NOT NULL DEFAULT 0
+);
