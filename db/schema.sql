@@ -3305,3 +3305,30 @@ CREATE TABLE ManualStock (
     Dt datetime,
     Amount decimal(18,2) NOT NULL DEFAULT 0
 );
+
+-- Inventory items and their stock lines (Common.InvStockReport): Dr the value taken into stock,
+-- Cr the value issued out of it; AcMastId the stock account of the item.
+CREATE TABLE ItMast (
+    ItMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    ItName varchar(200),
+    ItNameK varchar(200),
+    AcMastId varchar(50)
+);
+
+CREATE TABLE ItTran (
+    ItTranId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    ItMastId varchar(50),
+    BillMastId varchar(50),
+    LocID varchar(50),
+    SecID varchar(50),
+    Dt datetime,
+    Qty decimal(18,3) NOT NULL DEFAULT 0,
+    Dr decimal(18,2) NOT NULL DEFAULT 0,
+    Cr decimal(18,2) NOT NULL DEFAULT 0
+);
+
+-- The priority type of a loan (LnDcB); Form IX sums the balances of the loans of type 0.
+ALTER TABLE LoanMast ADD COLUMN IF NOT EXISTS LnPriorityType smallint NOT NULL DEFAULT 0;

@@ -40,10 +40,11 @@ namespace BusinessRules
         }
 
         /// The profit and loss account from one date to the other: the income and expense accounts
-        /// (BalSheet 0) with their Dr, Cr and Amount (Cr - Dr) in the period, in the tables Income
-        /// (accounts of credit nature, DrCr 2, or of none with a credit) and Expense (the others).
-        /// acType 2 lists the ledger accounts, 1 their groups (AcParentId) with the sums of their
-        /// accounts; withZeroBal false leaves out the accounts that did not move.
+        /// (BalSheet 0) with their Dr and Cr in the period, in the tables Income (accounts of
+        /// credit nature, DrCr 2, or of none with a credit; Amount Cr - Dr) and Expense (the
+        /// others; Amount Dr - Cr), so that each side shows its figures positive. acType 2 lists
+        /// the ledger accounts, 1 their groups (AcParentId) with the sums of their accounts;
+        /// withZeroBal false leaves out the accounts that did not move.
         public DataSet ProfitandLossAc(string fromDate, string toDate, string locId, string secId, int acType, bool withZeroBal)
         {
             DataTable accounts = plAccounts(fromDate, toDate, locId, secId);
@@ -56,6 +57,8 @@ namespace BusinessRules
                 {
                     if (!withZeroBal && (decimal)row["Dr"] == 0 && (decimal)row["Cr"] == 0)
                         continue;
+                    if (side == "Expense")
+                        row["Amount"] = -(decimal)row["Amount"];
                     if (acType == 1)
                         addToGroup(table, row);
                     else

@@ -203,8 +203,9 @@ namespace BusinessRules
             return query(null, null, sql, values.ToArray());
         }
 
-        /// The accounts of a view (AcSub, AcSubAll, ...) under the ledger accounts listed (a quoted
-        /// in-list) that meet the condition, with their balance before the from date (OPBAL),
+        /// The accounts of a view (AcSub, AcSubAll, ...) with all its columns, under the ledger
+        /// accounts listed (a quoted in-list) that meet the condition, with their balance before
+        /// the from date (OPBAL),
         /// their Dr and Cr up to the to date and their balance at its end (CLBAL).
         public DataSet getSubAcRandDWithOpBal(string viewName, string acParentIdInList, string fromDate, string toDate, string locId,
             string secId, string condiString, string orderString)
@@ -227,9 +228,7 @@ namespace BusinessRules
             yrStartDt = string.IsNullOrEmpty(yrStartDt) ? Utility.getFinancialStartDt(fromDate) : Utility.CleanDate(yrStartDt);
             List<object> values = new List<object> { fromDate, toDate, yrStartDt, all(locId), all(secId),
                 DateTime.Parse(fromDate), DateTime.Parse(toDate).AddDays(1) };
-            string sql = "SELECT " + view + ".AcMastId, " + view + ".AcParentId, " + view + ".Account, " + view + ".Name, "
-                + view + ".AcSuperId, " + view + ".AcActId, " + view + ".PartyMastId, " + view + ".LocID, "
-                + "ISNULL(" + Settings.dbFuncPfix + "SubAcOpBal(" + view + ".AcMastId, " + view + ".AcParentId, @p0, @p2, @p3, @p4), 0) AS OPBAL, "
+            string sql = "SELECT " + view + ".*, ISNULL(" + Settings.dbFuncPfix + "SubAcOpBal(" + view + ".AcMastId, " + view + ".AcParentId, @p0, @p2, @p3, @p4), 0) AS OPBAL, "
                 + "ISNULL(RandD.Dr, 0) AS DR, ISNULL(RandD.Cr, 0) AS CR, "
                 + "ISNULL(" + Settings.dbFuncPfix + "SubAcClBal(" + view + ".AcMastId, " + view + ".AcParentId, @p1, @p2, @p3, @p4), 0) AS CLBAL"
                 + " FROM " + view + " LEFT OUTER JOIN (SELECT AcSubSum.AcMastId, AcSubSum.AcSubId, SUM(AcSubSum.Dr) AS Dr, SUM(AcSubSum.Cr) AS Cr"

@@ -74,11 +74,13 @@ namespace Common
                 .ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
         }
 
-        /// The first day of the calendar quarter before the one that holds the date.
+        /// The last day of the latest calendar quarter ended by the date: 31 March for any day
+        /// from 31 March to 29 June.
         public static DateTime getLastCalendarQuarter(DateTime date)
         {
             DateTime quarterStart = new DateTime(date.Year, (date.Month - 1) / 3 * 3 + 1, 1);
-            return quarterStart.AddMonths(-3);
+            DateTime quarterEnd = quarterStart.AddMonths(3).AddDays(-1);
+            return date.Date == quarterEnd ? quarterEnd : quarterStart.AddDays(-1);
         }
 
         public static int dayDifference(DateTime fromDate, DateTime toDate)

@@ -7,17 +7,20 @@ namespace Loan
 {
     /// Demand, collection and balance of loans over a period: the principal overdue when the
     /// period opens (DEMANDOD), falling due in it (DEMANDCUR), collected in it (TOTCOLLECTION, and
-    /// beyond the demand ADVANCECOL), overdue at its end (TOTOD); the same for interest.
+    /// beyond the demand ADVANCECOL), overdue at its end (TOTOD); the same for interest. For the
+    /// returns also: TOTDEMAND (= DEMANDTOT), TOTDCBBAL (the demand left unpaid), BAL (= CLBAL)
+    /// and the loan's LnPriorityType.
     public class LnDcB
     {
         private static readonly string[] columns = { "DEMANDOD", "DEMANDCUR", "DEMANDTOT", "TOTCOLLECTION", "ADVANCECOL", "TOTCOLLECTIONWITHADVCOL",
-            "TOTOD", "CLBAL", "TOTINTOPDMD", "TOTINTCURDMD", "TOTINTDMD", "TOTCURRVDINT", "TOTADVANCERVDINT" };
+            "TOTOD", "CLBAL", "TOTINTOPDMD", "TOTINTCURDMD", "TOTINTDMD", "TOTCURRVDINT", "TOTADVANCERVDINT", "TOTDEMAND", "TOTDCBBAL", "BAL" };
 
-        /// The loans of the condition (on LoanViewAll) with their DCB from fromDt to toDt.
+        /// The loans of the condition (on LoanViewAll) with their DCB from fromDt to toDt (and
+        /// their last action code where the configuration asks for it).
         public DataSet getDCB(string condiString, string fromDt, string toDt, string extraCondiString, string orderString, LnStatusConfig config,
             string locId, string yrStartDt, string bookBeginDT)
         {
-            DataSet ds = new LoanMast().getLoanMastStatusByCondi(condiString + " AND " + extraCondiString, "#ALL", toDt, orderString, yrStartDt);
+            DataSet ds = new LoanMast().getLoanMastStatusByCondi(condiString + " AND " + extraCondiString, "#ALL", toDt, orderString, config, yrStartDt);
             string opensOn = string.IsNullOrEmpty(config.lnDcbFromDate) ? fromDt : config.lnDcbFromDate;
             fill(ds, opensOn, toDt, config.processInterest);
             return ds;
@@ -37,6 +40,8 @@ namespace Loan
                 if (!table.Columns.Contains(column))
                     table.Columns.Add(column, typeof(decimal));
             }
+            if (!table.Columns.Contains("LnPriorityType"))
+                table.Columns.Add("LnPriorityType", typeof(int));
             LnStatusConfig opening = new LnStatusConfig();
             opening.lnStatusUpToDate = ModuleDB.date(fromDt).AddDays(-1).ToString("yyyy-MM-dd");
             opening.processInterest = processInterest;
@@ -64,7 +69,11 @@ namespace Loan
                     row["ADVANCECOL"] = advance;
                     row["TOTCOLLECTION"] = collection - advance;
                     row["TOTOD"] = cl["TOTOD"];
-                    row["CLBAL"] = cl["Bal"];
+                    row["CLBAL"] = row["BAL"] = cl["Bal"];
+                    row["TOTDEMAND"] = demandOd + demandCur;
+                    row["TOTDCBBAL"] = demandOd + demandCur - (collection - advance);
+                    row["LnPriorityType"] = Convert.ToInt32(ModuleDB.scalar(connection, "SELECT ISNULL(LnPriorityType, 0) FROM LoanMast WHERE AcMastId = @p0 AND R = 0",
+                        row["AcMastId"].ToString()) ?? 0);
 
                     decimal intOp = Math.Max(0, (decimal)op["BalInt"]);
                     decimal intCur = (decimal)cl["RunCurTotInt"] - (decimal)op["RunCurTotInt"];

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 
 using Common;
 using BusinessRules;
@@ -30,23 +31,30 @@ namespace Mid.Tests
 
         #region The books and the year of vouchers
 
+        /// The branch of these books; its day began on 31 March 2022.
+        internal const string Loc = "LR";
+
         private static void account(TestDatabase db, string id, string name, int type, string parent, string actId, string superId, int balSheet, int drCr)
         {
-            db.Execute("INSERT INTO AcMast (AcMastId, LocID, Account, Name, Type, AcParentId, AcActId, AcSuperId, BalSheet, DrCr, HasSubAc, Pname, PartyMastId, AcOpenDt, IsClosed)"
-                + " VALUES ('" + id + "', 'L01', '" + name + "', '" + name + "', " + type + ", " + (parent == null ? "NULL" : "'" + parent + "'") + ", '" + actId
-                + "', '" + superId + "', " + balSheet + ", " + drCr + ", " + (type == 2 && actId.StartsWith("#S") ? 1 : 0) + ", '" + id + "', "
-                + (type == 3 ? "'RP1'" : "NULL") + ", '2021-04-01', 0)");
+            db.Execute("INSERT INTO AcMast (AcMastId, LocID, Account, Name, Type, AcParentId, AcActId, AcSuperId, BalSheet, DrCr, HasSubAc, LinkSub, Pname,"
+                + " PartyMastId, sex, CasteId, AcOpenDt, IsClosed) VALUES ('" + id + "', '" + Loc + "', '" + name + "', '" + name + "', " + type + ", "
+                + (parent == null ? "NULL" : "'" + parent + "'") + ", '" + actId + "', '" + superId + "', " + balSheet + ", " + drCr + ", "
+                + ("RHSH RHSB RHLN".Contains(id) ? 1 : 0) + ", 0, '" + id
+                + "', " + (type == 3 ? "'RP1', 'M', 'RCSC'" : "NULL, NULL, NULL") + ", '2021-04-01', 0)");
         }
 
         private static void books(TestDatabase db)
         {
             if (db.Scalar("SELECT count(*) FROM AcMast WHERE AcMastId = 'RCASH'").ToString() != "0")
                 return;
+            db.Execute("INSERT INTO LocSec (LocSecId, Name, BookBeginDT, DayBeginDt) VALUES ('" + Loc + "', 'Report branch', '2021-04-01', '2022-03-31')");
             account(db, "RCASH", "Cash", 2, null, "#ACACTCASH", "#ACMASCASH", 1, 1);
             account(db, "RBANK", "Bank", 2, null, "#ACACTBANK", "#ACMASBANKACCOUNTS", 1, 1);
             account(db, "RINT", "Interest received", 2, null, "#INCOME", "#ACMASINTINCOME", 0, 2);
             account(db, "RSAL", "Salaries", 2, null, "#EXPENSE", "#ACMASEXPENSE", 0, 1);
             account(db, "RSTK", "Stock of fertiliser", 2, null, "#STOCK", "#ACMASSTOCK", 1, 1);
+            account(db, "RPUR", "Purchases", 2, null, "#EXPENSE", "#ACMASPURCHASE", 0, 1);
+            account(db, "RSLS", "Sales", 2, null, "#INCOME", "#ACMASSALE", 0, 2);
             account(db, "RHSH", "Shares", 2, null, "#SHARE", Constants.ACMASSHARECAPITAL, 1, 2);
             account(db, "RHSB", "Savings deposits", 2, null, "#SB", Constants.ACMASDEPOSITLIABILITIES, 1, 2);
             account(db, "RHLN", "Crop loans", 2, null, "#SLN", Constants.ACMASLOANSASSET, 1, 1);
@@ -54,10 +62,13 @@ namespace Mid.Tests
             account(db, "RSB1", "SB-1", 3, "RHSB", "#SB", Constants.ACMASDEPOSITLIABILITIES, 1, 2);
             account(db, "RSB2", "SB-2", 3, "RHSB", "#SB", Constants.ACMASDEPOSITLIABILITIES, 1, 2);
             account(db, "RLN1", "CL-1", 3, "RHLN", "#SLN", Constants.ACMASLOANSASSET, 1, 1);
-            db.Execute("INSERT INTO DepoMast (DepoMastId, LocID, AcMastId, AcParentId, IntRate) VALUES ('RDM1', 'L01', 'RSB1', 'RHSB', 4), ('RDM2', 'L01', 'RSB2', 'RHSB', 4)");
-            db.Execute("INSERT INTO LoanMast (LoanMastId, LocID, AcMastId, AcParentId, SancAmt, SancDt, DueDt, IntRate) VALUES ('RLM1', 'L01', 'RLN1', 'RHLN', 2000, '2021-07-01', '2022-06-30', 12)");
+            db.Execute("INSERT INTO DepoMast (DepoMastId, LocID, AcMastId, AcParentId, IntRate) VALUES ('RDM1', '" + Loc + "', 'RSB1', 'RHSB', 4), ('RDM2', '" + Loc + "', 'RSB2', 'RHSB', 4)");
+            db.Execute("INSERT INTO LoanMast (LoanMastId, LocID, AcMastId, AcParentId, SancAmt, SancDt, DueDt, IntRate, LnSourceId) VALUES ('RLM1', '" + Loc
+                + "', 'RLN1', 'RHLN', 2000, '2021-07-01', '2022-06-30', 12, 'RSRC')");
+            db.Execute("INSERT INTO RPayDet (RPayDetId, AcMastId, DueDt, Principal, Interest) VALUES ('RRP1', 'RLN1', '2021-12-31', 1000, 0), ('RRP2', 'RLN1', '2022-06-30', 1000, 0)");
             db.Execute("INSERT INTO DispMast (DispMastId, AcMastId, SlNo, Amount) VALUES ('RDSP1', 'RLN1', 1, 2000)");
-            db.Execute("INSERT INTO LocSec (LocSecId, Name) SELECT 'L01', 'Main branch' WHERE NOT EXISTS (SELECT 1 FROM LocSec WHERE LocSecId = 'L01')");
+            db.Execute("INSERT INTO Caste (CasteId, Name, AllActId) VALUES ('RCSC', 'Scheduled caste', '#SC')");
+            db.Execute("INSERT INTO LoanSource (AllMastId, Name, NameK, AllActId) VALUES ('RSRC', 'Own funds', 'Own funds', '#AC25')");
             db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix) VALUES ('RNV', 0, 'RV/')");
             db.Execute("INSERT INTO AllMast (AllMastId, NoMastId, SecId) VALUES ('RVCH', 'RNV', 'S01')");
             db.Execute("INSERT INTO VoucherBillType (VoucherBillTypeId, Type, VoucherBillTypeParentId, Name, AskPayMode) SELECT '#1', 1, NULL, 'Receipt', 0"
@@ -65,21 +76,72 @@ namespace Mid.Tests
             db.Execute("INSERT INTO VoucherBillType (VoucherBillTypeId, Type, VoucherBillTypeParentId, Name, AskPayMode) VALUES ('RVCH', 2, '#1', 'Report voucher', 0)");
 
             post("2021-04-10", v => sub(v, "RHSH", "RSH1", "#SHRCPT", 0, 1000, null));
-            post("2021-05-05", v => { sub(v, "RHSB", "RSB1", "#DPRCPT", 0, 5000, "VoDepoDet"); sub(v, "RHSB", "RSB2", "#DPRCPT", 0, 3000, "VoDepoDet"); });
+            post("2021-05-05", v => { sub(v, "RHSB", "RSB1", "#DPDEPOSIT", 0, 5000, "VoDepoDet"); sub(v, "RHSB", "RSB2", "#DPDEPOSIT", 0, 3000, "VoDepoDet"); });
+            post("2021-05-01", v => VoucherTests.line(v, "RPUR", 300, 0));
+            post("2021-09-01", v => VoucherTests.line(v, "RSLS", 0, 150));
             post("2021-06-01", v => { VoucherTests.line(v, "RBANK", 4000, 0); VoucherTests.line(v, "RCASH", 0, 4000); });
             post("2021-07-01", v => {
                 DataRow track = v.Tables["DispTrack"].NewRow();
                 track["DispTrackId"] = BusinessHelper.NewPrimaryID("DispTrack");
                 track["DispMastId"] = "RDSP1";
-                track["VoMastId"] = sub(v, "RHLN", "RLN1", "#LNISSUE", 2000, 0, "VoLoanDet");
+                track["VoMastId"] = loan(v, "#LNISSUE", 2000, 0, 0);
                 track["AcMastId"] = "RLN1";
                 track["FulfillAmount"] = 2000;
                 v.Tables["DispTrack"].Rows.Add(track);
-                VoucherTests.line(v, "RCASH", 0, 2000);
             });
-            post("2021-10-15", v => { sub(v, "RHLN", "RLN1", "#LNRCPT", 0, 500, "VoLoanDet"); VoucherTests.line(v, "RINT", 0, 120); });
+            post("2021-10-15", v => loan(v, "#LNRECEIPT", 0, 500, 120));
             post("2022-01-20", v => VoucherTests.line(v, "RSAL", 700, 0));
-            post("2022-02-10", v => sub(v, "RHSB", "RSB1", "#DPWDL", 1000, 0, "VoDepoDet"));
+            post("2022-02-10", v => sub(v, "RHSB", "RSB1", "#DPWITHDRAW", 1000, 0, "VoDepoDet"));
+            // The fertiliser bought (300) and sold at cost (100), the 200 left counted on 31 March.
+            db.Execute("INSERT INTO ItMast (ItMastId, ItName, ItNameK, AcMastId) VALUES ('RIT1', 'Fertiliser', 'Fertiliser', 'RSTK')");
+            db.Execute("INSERT INTO ItTran (ItTranId, ItMastId, LocID, Dt, Dr, Cr) VALUES ('RIT11', 'RIT1', '" + Loc + "', '2021-05-01', 300, 0),"
+                + " ('RIT12', 'RIT1', '" + Loc + "', '2021-09-01', 0, 100)");
+            db.Execute("INSERT INTO ManualStock (ManualStockId, AcMastId, LocId, Dt, Amount) VALUES ('RMS1', 'RSTK', '" + Loc + "', '2022-03-31', 200)");
+            // Figures in rupees for the BDP formats; the RBI returns in thousands to two places.
+            db.Execute("INSERT INTO ConfigMast (ConfigMastId, NumValue) VALUES ('#CM569', 1), ('#CM593', 2), ('#CM481', 1000), ('#CM701', 2), ('#CM484', 1)");
+            formats(db);
+        }
+
+        private static int printOrder;
+
+        /// A line of a report format (RepDet) under its parent line; with an item (RepItemMast) of
+        /// the sources given: an account, "-" before it to take it away, "head/sub" a
+        /// sub-account, "=line" the accounts of another line.
+        private static void rep(TestDatabase db, string repMastId, string repDetId, string parent, string item, params string[] sources)
+        {
+            db.Execute("INSERT INTO RepMast (RepMastID, Name) SELECT '" + repMastId + "', '" + repMastId + "' WHERE NOT EXISTS (SELECT 1 FROM RepMast WHERE RepMastID = '" + repMastId + "')");
+            db.Execute("INSERT INTO RepDet (RepDetID, RepMastID, RepItemMastId, RepItemBaseId, Description, PrintOrder, Pname, ParentId) VALUES ('" + repDetId + "', '" + repMastId
+                + "', " + (item == null ? "NULL, NULL" : "'" + item + "', '" + item + "'") + ", 'Line " + repDetId + "', " + ++printOrder + ", '" + repDetId + "', "
+                + (parent == null ? "NULL" : "'" + parent + "'") + ")");
+            if (item == null || db.Scalar("SELECT count(*) FROM RepItemMast WHERE RepItemMastID = '" + item + "'").ToString() != "0")
+                return;
+            db.Execute("INSERT INTO RepItemMast (RepItemMastID, Name, RepMastId) VALUES ('" + item + "', 'Item " + item + "', '" + repMastId + "')");
+            for (int i = 0; i < sources.Length; i++)
+            {
+                string source = sources[i].TrimStart('-', '=');
+                string[] ids = source.Split('/');
+                db.Execute("INSERT INTO RepItemDet (RepItemDetID, RepItemMastID, AcmastId, AcHeadId, AcSubId, CalcOperator, RepSourceType, CalcRepMastId, CalcRepDetId) VALUES ('"
+                    + item + "-" + i + "', '" + item + "', " + (sources[i].StartsWith("=") ? "NULL, NULL, NULL, '+', 2, '" + repMastId + "', '" + source + "')"
+                    : "'" + ids[0] + "', " + (ids.Length > 1 ? "'" + ids[0] + "', '" + ids[1] + "'" : "NULL, NULL") + ", '" + (sources[i].StartsWith("-") ? "-" : "+") + "', 1, NULL, NULL)"));
+            }
+        }
+
+        /// The report formats the reports read, each line with the accounts of these books.
+        private static void formats(TestDatabase db)
+        {
+            // BDP formats 2 and 3: liabilities, assets, loans, loan actions, income and expense.
+            rep(db, "#REPMT7", "#REPDT701", null, "RI701", "RHSH");
+            rep(db, "#REPMT7", "#REPDT702", null, "RI702", "RHSB");
+            rep(db, "#REPMT7", "#REPDT1301", null, "RI1301");
+            rep(db, "#REPMT7", "#REPDT703", null, "RI703", "=#REPDT701", "=#REPDT702");
+            rep(db, "#REPMT8", "#REPDT801", null, "RI801", "RCASH");
+            rep(db, "#REPMT8", "#REPDT802", null, "RI802", "RBANK", "RHLN");
+            rep(db, "#REPMT8", "#REPDT1322", null, "RI1322");
+            rep(db, "#REPMT9", "#REPDT1324", null, "RI1324", "RHLN");
+            rep(db, "#REPMT9", "#REPDT1325", null, "RI1325");
+            rep(db, "#REPMT10", "#REPDT1001", null, "RI1324");
+            rep(db, "#REPMT13", "#REPDT1244", null, "RI1244", "RINT", "RSLS");
+            rep(db, "#REPMT13", "#REPDT1245", null, "RI1245", "RSAL", "RPUR");
         }
 
         /// A line on a sub-account with its VoMast row and, where given, its principal line in
@@ -102,18 +164,44 @@ namespace Mid.Tests
                     row["PrefixId"] = dr > 0 ? "#BY" : "#TO";
                 else
                     row["ElementId"] = "#PRINCIPLE";
-                row["LocID"] = TestDatabase.LocID;
-                row["PhID"] = "PH01";
                 ds.Tables[table].Rows.Add(row);
             }
             return voMastId;
         }
 
-        /// Posts a voucher of the date with the lines given; the cash line makes up the difference.
+        /// The loan CL-1: principal issued (dr) or received (cr), and interest received.
+        private static string loan(VoucherMidDS ds, string voTrTypeId, decimal dr, decimal cr, decimal interest)
+        {
+            VLoanDet vLoanDet = new VLoanDet();
+            vLoanDet.voMastID = VoucherTests.master(ds, "RHLN", "RLN1", voTrTypeId, dr > 0 ? 1 : 2, dr + cr + interest);
+            vLoanDet.effectDt = ds.Tables["BillMast"].Rows[0]["Dt"].ToString();
+            foreach (object[] part in new[] { new object[] { "RHLN", "#PRINCIPLE", dr + cr }, new object[] { "RINT", "#INT-NORMAL", interest } })
+            {
+                if ((decimal)part[2] == 0)
+                    continue;
+                VLoanDetChild child = new VLoanDetChild();
+                child.acMastID = (string)part[0];
+                child.acHeadID = "RHLN";
+                child.acSubID = "RLN1";
+                child.elementID = (string)part[1];
+                child.amount = (decimal)part[2];
+                child.drcrType = dr > 0 ? 1 : 2;
+                vLoanDet.vLoanDetChildRows.Add(child);
+            }
+            vLoanDet.prepareVoLoanDet(ds, vLoanDet);
+            return vLoanDet.voMastID;
+        }
+
+        /// Posts a voucher of the date at the branch with the lines given; a cash line makes up
+        /// the difference.
         private static void post(string date, Action<VoucherMidDS> lines)
         {
             VoucherMidDS ds = VoucherTests.newVoucher("#1", "RVCH", date);
             lines(ds);
+            foreach (DataTable table in ds.Tables)
+                foreach (DataRow row in table.Rows)
+                    if (table.Columns.Contains("LocID"))
+                        row["LocID"] = Loc;
             Utility.FillLink(ds, "BillMast", "BillMastId", DateTime.Now);
             ErrorData errors = new ErrorData();
             string yearStart = Settings.locationInfo.yearStartDt, yearEnd = Settings.locationInfo.yearEndDt;
@@ -121,7 +209,7 @@ namespace Mid.Tests
             Settings.locationInfo.yearEndDt = YrEnd;
             try
             {
-                bool posted = new VoucherMidWF().insert(ds, errors, TestDatabase.LocID, YrStart, YrEnd, date, 1, YrStart);
+                bool posted = new VoucherMidWF().insert(ds, errors, Loc, YrStart, YrEnd, date, 1, YrStart);
                 string text = string.Empty;
                 foreach (DataRow row in errors.Tables[0].Rows)
                     text += row["ErrorMsg"] + "|";
@@ -142,34 +230,106 @@ namespace Mid.Tests
 
         #endregion
 
+        private static DataRow line(DataTable table, string repDetId)
+        {
+            return table.Select("RepDetId = '" + repDetId + "'")[0];
+        }
+
+        /// The column's figures on the lines given.
+        private static decimal[] figures(DataTable table, string column, params string[] repDetIds)
+        {
+            return repDetIds.Select(id => Convert.ToDecimal(line(table, id)[column])).ToArray();
+        }
+
+        /// The row's figures in the columns given.
+        private static decimal[] figures(DataRow row, params string[] columns)
+        {
+            return columns.Select(c => Convert.ToDecimal(row[c])).ToArray();
+        }
+
         [Fact]
         public void TrialBalanceProfitAndLossAndBalanceSheetFigures()
         {
             FinalAc finalAc = new FinalAc();
-            DataTable trial = finalAc.getTrialBal("2022-03-31", TestDatabase.LocID, "#ALL", "AcMastId LIKE 'R%'", "Amount <> 0").Tables[0];
+            DataTable trial = finalAc.getTrialBal("2022-03-31", Loc, "#ALL", "AcMastId LIKE 'R%'", "Amount <> 0").Tables[0];
             Assert.Equal(0m, sum(trial, "Amount", null));
-            Assert.Equal(-1920m, sum(trial, "Amount", "AcMastId = 'RCASH'"));
+            Assert.Equal(-1770m, sum(trial, "Amount", "AcMastId = 'RCASH'"));
             Assert.Equal(-4000m, sum(trial, "Amount", "AcMastId = 'RBANK'"));
             Assert.Equal(-1500m, sum(trial, "Amount", "AcMastId = 'RHLN'"));
             Assert.Equal(7000m, sum(trial, "Amount", "AcMastId = 'RHSB'"));
-            Assert.Equal(7, trial.Rows.Count);
-            // In the next year the income and expense start again and the loss stands on the
+            Assert.Equal(9, trial.Rows.Count);
+            // In the next year the income and expenses start again and the loss stands on the
             // profit and loss account.
-            trial = finalAc.getTrialBal("2022-04-30", TestDatabase.LocID, "#ALL", "AcMastId LIKE 'R%'", "Amount <> 0").Tables[0];
+            trial = finalAc.getTrialBal("2022-04-30", Loc, "#ALL", "AcMastId LIKE 'R%'", "Amount <> 0").Tables[0];
             Assert.Equal(0m, sum(trial, "Amount", null));
-            Assert.Equal(-580m, sum(trial, "Amount", "AcMastId = '#ACMASPANDLAC'"));
+            Assert.Equal(-730m, sum(trial, "Amount", "AcMastId = '#ACMASPANDLAC'"));
             Assert.Equal(0m, sum(trial, "Amount", "AcMastId = 'RSAL'"));
 
-            DataSet pl = finalAc.ProfitandLossAc("2021-04-01", "2022-03-31", TestDatabase.LocID, "#ALL", 2, false);
-            Assert.Equal(120m, sum(pl.Tables["Income"], "Amount", "AcMastId = 'RINT'"));
-            Assert.Equal(-700m, sum(pl.Tables["Expense"], "Amount", "AcMastId = 'RSAL'"));
-            Assert.Equal(-580m, finalAc.NP("2021-04-01", "2022-03-31", TestDatabase.LocID, "#ALL", 0));
-            // Stock counted at 300 on the last day turns the loss into one of 280.
-            db.Execute("INSERT INTO ManualStock (ManualStockId, AcMastId, LocId, Dt, Amount) SELECT 'RMS1', 'RSTK', 'L01', '2022-03-31', 300"
-                + " WHERE NOT EXISTS (SELECT 1 FROM ManualStock WHERE ManualStockId = 'RMS1')");
-            Assert.Equal(-280m, finalAc.getBalanceSheetProfitOrLoss("2021-04-01", "2022-03-31", TestDatabase.LocID, "#ALL"));
-            Assert.Equal(300m, sum(finalAc.getMannualStockList("2022-03-31", TestDatabase.LocID, "#ALL").Tables[0], "Amount", null));
-            Assert.Equal(0, finalAc.getMannualStockList("2022-03-30", TestDatabase.LocID, "#ALL").Tables[0].Rows.Count);
+            DataSet pl = finalAc.ProfitandLossAc("2021-04-01", "2022-03-31", Loc, "#ALL", 2, false);
+            Assert.Equal(new[] { 120m, 150m }, new[] { sum(pl.Tables["Income"], "Amount", "AcMastId = 'RINT'"), sum(pl.Tables["Income"], "Amount", "AcMastId = 'RSLS'") });
+            Assert.Equal(1000m, sum(pl.Tables["Expense"], "Amount", null));
+            Assert.Equal(-730m, finalAc.NP("2021-04-01", "2022-03-31", Loc, "#ALL", 0));
+            // The fertiliser counted at 200 on the last day makes the loss one of 530.
+            Assert.Equal(-530m, finalAc.getBalanceSheetProfitOrLoss("2021-04-01", "2022-03-31", Loc, "#ALL"));
+            Assert.Equal(200m, sum(finalAc.getMannualStockList("2022-03-31", Loc, "#ALL").Tables[0], "Amount", null));
+            Assert.Equal(0, finalAc.getMannualStockList("2022-03-30", Loc, "#ALL").Tables[0].Rows.Count);
+        }
+
+        [Fact]
+        public void ReportItemAmountsFromTheAccountsOfTheirLines()
+        {
+            MidReportHelper helper = new MidReportHelper();
+            // The total line takes the accounts of the share and deposit lines.
+            Assert.Equal(new[] { "RHSH", "RHSB" }, new[] { helper.getRepItAcList("RI703", false).Tables[0].Rows[0]["AcmastId"], helper.getRepItAcList("RI703", false).Tables[0].Rows[1]["AcmastId"] });
+            Assert.Equal(4, helper.getRepItAcListByRepMastID("#REPMT7").Tables[0].Rows.Count);
+            Assert.Equal(3, helper.getRepItAcListByFilterCondiString("RepMastId = '#REPMT8'").Tables[0].Rows.Count);
+            Assert.Equal(4, helper.getRepItemListByReportMastID("#REPMT7").Tables[0].Rows.Count);
+
+            MidReportHelperProperties properties = new MidReportHelperProperties();
+            properties.repItemMastID = "RI703";
+            properties.toDate = "2022-03-31";
+            properties.roundVal = 1000;
+            properties.decimalRoundVal = 1;
+            properties.sourceAcBalTbl = new FinalAc().getTrialBal("2022-03-31", Loc, "#ALL", "1=1", null).Tables[0];
+            decimal amount = 0, rounded = 0;
+            helper.setRepAmount(properties, ref amount, ref rounded);
+            Assert.Equal(8000m, amount);
+            Assert.Equal(8.0m, rounded);
+            // Assets are debits: the bank and the loan come to 5 500.
+            properties.repItemMastID = "RI802";
+            helper.setRepAmount(properties, ref amount, ref rounded);
+            Assert.Equal(5500m, amount);
+
+            // Without a balance table the ledger is read on the date.
+            properties.repItemMastID = "RI702";
+            properties.toDate = "2021-12-31";
+            Assert.Equal(8000m, helper.getRepAmountWithItAcList(properties).Tables[0].Rows[0]["Balance"]);
+        }
+
+        [Fact]
+        public void BdpQuarterlyFormatsTwoAndThree()
+        {
+            DataSet format = new BDPReports().getFormate2("2022-03-31", Loc, Loc, "2021-04-01");
+            DataTable liabilities = format.Tables["Liabilities"], assets = format.Tables["Assets"];
+            Assert.Equal(new[] { 1000m, 7000m, 0, 8000m }, figures(liabilities, "Amount3", "#REPDT701", "#REPDT702", "#REPDT1301", "#REPDT703"));
+            Assert.Equal(0m, sum(liabilities, "Amount2", null));
+            // Cash 1 770 and bank and loan 5 500 with the year's loss of 530 (after the 200 of
+            // stock counted) stand against the 8 000 of shares and deposits.
+            Assert.Equal(new[] { 1770m, 5500m, 530m }, figures(assets, "Amount3", "#REPDT801", "#REPDT802", "#REPDT1322"));
+            DataRow loans = line(format.Tables["LoanDispRcpt"], "#REPDT1324");
+            Assert.Equal(new[] { 2000m, 500m, 1500m, 1, 500m }, figures(loans, "TotIssueAmount", "TotRcptAmount", "TotBalAmount", "TotBalNo", "TotOdAmount"));
+            Assert.Equal(500m, line(format.Tables["LoanActions"], "#REPDT1001")["TotOdAmount"]);
+            DataRow stock = format.Tables["InvRandD"].Select("Description = 'Fertiliser'")[0];
+            Assert.Equal(new[] { 300m, 100m, 200m }, figures(stock, "TotDRAmount", "TotCRAmount", "TotCLAmount"));
+            Assert.Equal(270m, line(format.Tables["ExpIncome"], "#REPDT1244")["CurYrAmount"]);
+            Assert.Equal(1000m, line(format.Tables["ExpIncome"], "#REPDT1245")["CurYrAmount"]);
+            Assert.Equal(0m, line(format.Tables["ExpIncome"], "#REPDT1245")["CurMnAmount"]);
+
+            format = new BDPReports().getFormate3("2022-04-10", Loc, Loc, "2021-04-01");
+            Assert.Equal(8000m, line(format.Tables["Liabilities"], "#REPDT703")["CurAmount"]);
+            Assert.Equal(0m, line(format.Tables["Liabilities"], "#REPDT703")["OpAmount"]);
+            Assert.Equal(1500m, line(format.Tables["LoanDispRcpt"], "#REPDT1324")["TotBalAmount"]);
+            Assert.Equal(0, format.Tables["KCC"].Rows.Count);
         }
     }
 }
