@@ -3332,3 +3332,19 @@ CREATE TABLE ItTran (
 
 -- The priority type of a loan (LnDcB); Form IX sums the balances of the loans of type 0.
 ALTER TABLE LoanMast ADD COLUMN IF NOT EXISTS LnPriorityType smallint NOT NULL DEFAULT 0;
+
+-- Budgets with their lines and the report format (RepDet) each budget is for, as the workflows
+-- branch defines BudgetViewAll (BudgetMast.getBudgetDetList); made here only where that
+-- definition is not loaded.
+DO $$ BEGIN
+IF NOT EXISTS (SELECT 1 FROM information_schema.views WHERE table_name = 'budgetviewall') THEN
+CREATE VIEW BudgetViewAll AS
+SELECT BudgetMast.BudgetMastID, BudgetMast.LocID, BudgetMast.RepDetId, BudgetMast.TotAmount,
+    BudgetMast.YearStartDt, BudgetMast.YearEndDt, BudgetDet.BudgetDetID, BudgetDet.Dt, BudgetDet.Amount,
+    RepDet.RepMastID
+FROM BudgetMast
+    INNER JOIN BudgetDet ON BudgetDet.BudgetMastId = BudgetMast.BudgetMastID AND BudgetDet.R = 0
+    LEFT OUTER JOIN RepDet ON RepDet.RepDetID = BudgetMast.RepDetId
+WHERE BudgetMast.R = 0;
+END IF;
+END $$;

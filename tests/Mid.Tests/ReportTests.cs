@@ -142,6 +142,68 @@ namespace Mid.Tests
             rep(db, "#REPMT10", "#REPDT1001", null, "RI1324");
             rep(db, "#REPMT13", "#REPDT1244", null, "RI1244", "RINT", "RSLS");
             rep(db, "#REPMT13", "#REPDT1245", null, "RI1245", "RSAL", "RPUR");
+            // BDP monthly progress: working capital, assets, loans and trading; the second form.
+            rep(db, "#REPMT16", "#REPDT481", null, "RI481", "RHSH");
+            rep(db, "#REPMT16", "#REPDT482", null, "RI482", "RHSB");
+            rep(db, "#REPMT16", "#REPDT483", null, "RI483");
+            rep(db, "#REPMT17", "#REPDT501", null, "RI501", "RCASH");
+            rep(db, "#REPMT17", "#REPDT507", null, "RI507", "RHLN");
+            rep(db, "#REPMT19", "#REPDT526", null, "RI526", "RSTK");
+            rep(db, "#REPMT19", "#REPDT527", null, "RI527");
+            rep(db, "#REPMT19", "#REPDT528", null, "RI528");
+            rep(db, "#REPMT19", "#REPDT529", null, "RI529", "RPUR");
+            rep(db, "#REPMT19", "#REPDT532", null, "RI532", "RSLS");
+            rep(db, "#REPMT22", "#REPDT577", null, "RI577", "RCASH");
+            rep(db, "#REPMT22", "#REPDT578", null, "RI578", "=#REPDT577");
+            rep(db, "#REPMT22", "#REPDT579", null, "RI579");
+            rep(db, "#REPMT22", "#REPDT580", null, "RI580");
+            rep(db, "#REPMT22", "#REPDT581", null, "RI581", "RHSH", "RHSB");
+            rep(db, "#REPMT22", "#REPDT588", null, "RI588", "RHLN");
+            rep(db, "#REPMT22", "#REPDT593", null, null);
+            rep(db, "#REPMT22", "#REPDT595", null, "RI595", "RHLN");
+            // The fluid resources: deposits, the bank's current account, term deposits held.
+            rep(db, "#REPMT20", "#REPDT2001", null, "#REPIM367", "RHSB");
+            rep(db, "#REPMT20", "#REPDT2002", null, "#REPIM368", "RBANK");
+            rep(db, "#REPMT20", "#REPDT2003", null, "#REPIM370", "RSTK");
+            // RBI Form IX (its lines under the capital, deposits, cash and loans) and the items the
+            // other returns read.
+            foreach (string heading in new[] { "#REPDT2", "#REPDT7", "#REPDT14", "#REPDT31", "#REPDT32", "#REPDT56", "#REPDT57", "#REPDT62", "#REPDT63",
+                "#REPDT75", "#REPDT76", "#REPDT103", "#REPDT104", "#REPDT105", "#REPDT106", "#REPDT114", "#REPDT145" })
+                rep(db, "#REPMT1", heading, null, null);
+            rep(db, "#REPMT1", "#REPDT3", "#REPDT2", "RIX3", "RHSH");
+            rep(db, "#REPMT1", "#REPDT37", null, "RIX37", "RHSB/RSB2");
+            rep(db, "#REPMT1", "#REPDT38", null, "RIX38", "RHSB/RSB1");
+            rep(db, "#REPMT1", "#REPDT79", null, "RIX79");
+            rep(db, "#REPMT1", "#REPDT152", null, "RIX152");
+            rep(db, "#REPMT1", "#REPDT81", null, "RIX81", "RCASH");
+            rep(db, "#REPMT1", "#REPDT129", null, "RIX129", "RHLN");
+            rep(db, "#REPMT1", "#REPDT139", null, "RIX129");
+            rep(db, "#REPMT1", "#REPDT140", null, null);
+            rep(db, "#REPMT1", "#REPDT143", null, null);
+            rep(db, "#REPMT3", "#REPDT301", null, "#44", "RHSB");
+            rep(db, "#REPMT4", "#REPDT1131", null, "RIX1131", "RHLN/RLN1", "RINT");
+            rep(db, "#REPMT4", "#REPDT1122", null, "RIXCRR", "RHSB");
+            rep(db, "#REPMT4", "#REPDT1123", null, "RIXACT", "RCASH", "RBANK");
+            rep(db, "#REPMT4", "#REPDT1125", null, "RIXCRR");
+            rep(db, "#REPMT4", "#REPDT1126", null, "RIXACT");
+            rep(db, "#REPMT4", "#REPDT540", null, "RIXDP", "RHSB");
+            rep(db, "#REPMT2", "#REPDT1100", null, "RIXCRR");
+            rep(db, "#REPMT2", "#REPDT1101", null, "RIX81");
+            rep(db, "#REPMT2", "#REPDT197", null, "RIXBK", "RBANK");
+            rep(db, "#REPMT2", "#REPDT1103", null, "RIXCRR");
+            rep(db, "#REPMT2", "#REPDT1105", null, null);
+            rep(db, "#REPMT6", "#REPDT1181", null, "RIXCRR");
+            rep(db, "#REPMT6", "#REPDT1182", null, null);
+            rep(db, "#REPMT6", "#REPDT1183", null, "RIXACT");
+            rep(db, "#REPMT6", "#REPDT1184", null, null);
+            rep(db, "#REPMT6", "#REPDT1185", null, null);
+            // Deposits by the days left (all without a maturity: up to a year) and by amount.
+            db.Execute("INSERT INTO PrdSlabTr (PrdSlabTrId, PrdSlabActId, Dt) VALUES ('RPS1', '#DPSTATUSPRD3', '2021-04-01'), ('RPS2', '#DPAMTSLAB', '2021-04-01')");
+            db.Execute("INSERT INTO PrdSlabTrDet (PrdSlabTrDetId, PrdSlabTrId, SlNo, Name, FromDays, ToDays, FromAmt, ToAmt) VALUES"
+                + " ('RPS11', 'RPS1', 1, 'Up to a year', 0, 365, 0, 0), ('RPS21', 'RPS2', 1, 'Up to 3 500', 0, 0, 0, 3500), ('RPS22', 'RPS2', 2, 'Above 3 500', 0, 0, 3500.01, 99999999)");
+            db.Execute("INSERT INTO BudgetMast (BudgetMastID, LocID, RepDetId, TotAmount, YearStartDt, YearEndDt) VALUES"
+                + " ('RBM1', '" + Loc + "', '#REPDT481', 1200, '2021-04-01', '2022-03-31'), ('RBM2', '" + Loc + "', '#REPDT588', 2000, '2021-04-01', '2022-03-31')");
+            db.Execute("INSERT INTO BudgetDet (BudgetDetID, BudgetMastId, Dt, Amount) VALUES ('RBD1', 'RBM1', '2022-03-31', 800), ('RBD2', 'RBM2', '2022-03-31', 1500)");
         }
 
         /// A line on a sub-account with its VoMast row and, where given, its principal line in
@@ -330,6 +392,130 @@ namespace Mid.Tests
             Assert.Equal(0m, line(format.Tables["Liabilities"], "#REPDT703")["OpAmount"]);
             Assert.Equal(1500m, line(format.Tables["LoanDispRcpt"], "#REPDT1324")["TotBalAmount"]);
             Assert.Equal(0, format.Tables["KCC"].Rows.Count);
+        }
+
+        [Fact]
+        public void BdpMonthlyProgressBothForms()
+        {
+            DataSet progress = new BDPReports().getMonthlyProgress("2022-03-15", Loc, Loc, "2021-04-01");
+            DataTable capital = progress.Tables["WORKINGCAPITAL"];
+            Assert.Equal(new[] { 1000m, 7000m }, figures(capital, "CLBAL", "#REPDT481", "#REPDT482"));
+            Assert.Equal(new[] { 0m, 0m }, figures(capital, "OPBAL", "#REPDT481", "#REPDT482"));
+            // The budget of March: 800 of 1 200 for the year, reached by 125%; the group total
+            // below takes the same.
+            Assert.Equal(new[] { 1200m, 800m, 125m }, figures(line(capital, "#REPDT481"), "CurYrBudget", "CurMnBudget", "Percentage"));
+            Assert.Equal(new[] { 1200m, 800m, 125m }, figures(line(capital, "#REPDT483"), "CurYrBudget", "CurMnBudget", "Percentage"));
+            Assert.Equal(1770m, line(progress.Tables["ASSETSCAPITALINV"], "#REPDT501")["CLBAL"]);
+            Assert.Equal(new[] { 2000m, 500m, 1500m, 500m }, figures(line(progress.Tables["LoanDispRcpt"], "#REPDT507"), "TotIssueAmount", "TotRcptAmount", "TotBalAmount", "TotOdAmount"));
+            // The fertiliser: 300 bought and 150 sold in the year, none in March or the year before.
+            Assert.Equal(new[] { 0m, 300m, 150m, 0m, 0m, 0m }, figures(line(progress.Tables["TRADINGACTIVITY"], "#REPDT526"), "OPAMOUNT", "PURAMT", "SALEAMT", "PREVSALEAMT", "CURMPAMT", "CURMSAMT"));
+
+            DataTable second = new BDPReports().getMonthlyProgress1("2022-03-31", Loc, "2021-04-01").Tables[0];
+            // The loss of 530 shows on its line; cash and the total of the current assets carry
+            // the 200 of stock; the funds of 8 000 less the loss leave 7 470.
+            Assert.Equal(new[] { 0m, 530m, 1970m, 1970m, 7470m }, figures(second, "CLBAL", "#REPDT579", "#REPDT580", "#REPDT577", "#REPDT578", "#REPDT581"));
+            // The loan of own funds (#AC25) is on the asset lines, none on the other lines.
+            Assert.Equal(new[] { 1500m, 1500m, 0m }, figures(second, "CLBAL", "#REPDT588", "#REPDT593", "#REPDT595"));
+            Assert.Equal(new[] { 2000m, 1500m, 100m }, figures(line(second, "#REPDT593"), "CurYrBudget", "CurMnBudget", "Percentage"));
+        }
+
+        [Fact]
+        public void BdpLoanDcbMonthlyLoanTransactionsAndFluidResources()
+        {
+            // 1 000 fell due on 31 December, 500 came back: 500 of the demand is left.
+            DataRow dcb = line(new BDPReports().getBDPLoanDCB("2022-03-31", Loc, Loc, "2021-04-01", "2021-04-01").Tables[0], "#REPDT1324");
+            Assert.Equal(new[] { 1500m, 1000m, 500m, 500m, 0m }, figures(dcb, "BAL", "DMD", "COLECT", "OD", "ACTION"));
+            Assert.Equal(1, dcb["BALNO"]);
+
+            // The member of the loan is a man of a scheduled caste; its funds are the society's own.
+            DataSet july = new BDPReports().getMonthlyLoanTransaction("2021-07-20", Loc);
+            DataRow maleSc = july.Tables[0].Select("Particulars = 'Male-SC'")[0];
+            Assert.Equal(new[] { 1m, 2000m, 0m, 0m }, figures(maleSc, "TOTDRNO", "TOTDR", "TOTCRNO", "TOTCR"));
+            Assert.Equal(2000m, july.Tables[0].Select("Particulars = 'Total'")[0]["TOTDR"]);
+            Assert.Equal(2000m, july.Tables[1].Select("Particulars = 'Own funds'")[0]["TOTDR"]);
+            DataRow october = new BDPReports().getMonthlyLoanTransaction("2021-10-31", Loc).Tables[0].Select("Particulars = 'Male-SC'")[0];
+            Assert.Equal(new[] { 0m, 1m, 500m }, figures(october, "TOTDR", "TOTCRNO", "TOTCR"));
+
+            // 3% of the 7 000 of deposits is held in cash (1 770) and the bank (4 000); 25% is not
+            // held in term deposits.
+            DataSet fluid = new BDPReports().getFluidResource("2022-03-31", Loc);
+            Assert.Equal(new[] { 7000m, 210m, 1770m, 4000m, 5770m, -5560m, 5560m }, figures(fluid.Tables["CRR"].Rows[0], "TotDpamt", "TotDpPrcntamt", "TotCashAmt", "TotDccCAamt", "TotAmt", "CRRDeficit", "CRRExcess"));
+            Assert.Equal(new[] { 1750m, 0m, 1750m }, figures(fluid.Tables["SLR"].Rows[0], "TotDpPrcntamt", "TotSLRAmt", "SLRDeficit"));
+        }
+
+        [Fact]
+        public void RbiFormIXItsAnnexureAndTheMonetaryAggregates()
+        {
+            RBIReports rbi = new RBIReports();
+            DataTable form = rbi.getFormIX("2022-03-31", 0, 0, Loc, "2021-04-01", "2021-04-01").Tables[0];
+            // Thousands to two places: shares, the two savings accounts, cash, the loan; the year's
+            // loss of 730 on the loss line; the loan's 500 overdue and its 1 500 of priority type 0.
+            Assert.Equal(new[] { 1000m, 3000m, 4000m, 1770m, 1500m, 0m, -730m, 500m, 1500m },
+                figures(form, "Bal", "#REPDT3", "#REPDT37", "#REPDT38", "#REPDT81", "#REPDT129", "#REPDT79", "#REPDT152", "#REPDT140", "#REPDT143"));
+            Assert.Equal(new[] { 1.77m, -0.73m }, figures(form, "BalRound", "#REPDT81", "#REPDT152"));
+            // A profit given by hand stands in for the books' result.
+            Assert.Equal(250m, line(rbi.getFormIX("2022-03-31", 0, 250, Loc, "2021-04-01", "2021-04-01").Tables[0], "#REPDT79")["Bal"]);
+
+            DataTable annexure = rbi.getFormIXAnnexure("2022-03-31").Tables[0];
+            Assert.Equal(new[] { 1500m, 120m }, annexure.Rows.Cast<DataRow>().Select(r => (decimal)r["Balance"]).ToArray());
+
+            DataTable aggregates = rbi.getMonetaryAggregates("2022-03-31", 0, 0, Loc, "2021-04-01", "2021-04-01").Tables[0];
+            // Savings deposits are demand liabilities; cash and the loan the assets.
+            Assert.Equal(new[] { 1000m, 7000m, 7000m, 1770m, 1500m, 3270m }, figures(aggregates, "Bal", "#3", "#10", "#13", "#37", "#48", "#51"));
+            Assert.Equal(3.27m, line(aggregates, "#51")["BalRound"]);
+            Assert.Equal("     c)Up to a year", line(aggregates, "#19")["Description"]);
+            Assert.Equal(7000m, line(aggregates, "#19")["Bal"]);
+        }
+
+        [Fact]
+        public void RbiReserveReturnsCrrLrrFormIAnnexureIAndDepositInsurance()
+        {
+            RBIReports rbi = new RBIReports();
+            // Fortnights end on 11 and 25 March 2022; each is measured on the balances of four
+            // weeks before.
+            DataTable fridays = rbi.getAltFriList("2022-03-31").Tables[0];
+            Assert.Equal(new[] { new DateTime(2022, 3, 11), new DateTime(2022, 3, 25) }, fridays.Rows.Cast<DataRow>().Select(r => (DateTime)r["RepDt"]));
+            Assert.Equal(new DateTime(2022, 2, 11), fridays.Rows[0]["AltFriDt"]);
+
+            // The percentages: CRR 3% and LRR 25% from April 2021, nothing before; these returns
+            // in rupees.
+            db.Execute("UPDATE ConfigMast SET NumValue = 1 WHERE ConfigMastId = '#CM481'");
+            db.Execute("INSERT INTO IntAmend (IntAmendId, AmendTypeId, RefNo) VALUES ('RIA1', '#RBICLR', 'RBI/2021')");
+            db.Execute("INSERT INTO IntTran (IntTranId, IntAmendId, ElementID, WefDt, IntRate) VALUES ('RCR1', 'RIA1', '#CRR', '2021-04-01', 3), ('RLR1', 'RIA1', '#LRR', '2021-04-01', 25)");
+            try
+            {
+                DataSet rates = new IntAmend().getCRRSLRPercentage(null);
+                Assert.Equal(3, rbi.getPercentage(new DateTime(2022, 3, 1), rates, "#CRR"));
+                Assert.Equal(0, rbi.getPercentage(new DateTime(2021, 3, 1), rates, "#CRR"));
+
+                // Every day of March needs 3% of the 7 000 of deposits; cash and bank hold 5 770.
+                DataTable crr = rbi.getCRR("2022-03-31").Tables[0];
+                Assert.Equal(31, crr.Rows.Count);
+                Assert.Equal(new[] { 7000m, 210m, 5770m }, figures(crr.Rows[30], "RequiredBal", "RequiredBalRound", "ActualBal"));
+                Assert.Equal(1750m, rbi.getLRR("2022-03-31").Tables[0].Rows[0]["RequiredBalRound"]);
+
+                // Form I: the first fortnight's CRR of 210 against cash 1 770 and bank 4 000.
+                DataTable formI = rbi.getFormIBRRAct("2022-03-31", "1").Tables[0];
+                Assert.Equal(new[] { 210m, 1770m, 4000m, 1750m, 5560m }, figures(formI, "BalRound1", "#REPDT1100", "#REPDT1101", "#REPDT197", "#REPDT1103", "#REPDT1105"));
+
+                // Annexure I, day by day: the required CRR of 210 and the cash in hand.
+                DataTable daily = rbi.getAnnexureIDailyCash("2022-03-31").Tables[0];
+                DataRow required = daily.Select("RepDetId = '#REPDT1182' AND Dt = #2022-03-15#")[0];
+                Assert.Equal(new[] { 7000m, 210m }, figures(required, "Bal", "BalRound"));
+                Assert.Equal(5770m, daily.Select("RepDetId = '#REPDT1183' AND Dt = #2022-03-15#")[0]["Bal"]);
+                Assert.Equal(5560m, daily.Select("RepDetId = '#REPDT1184' AND Dt = #2022-03-15#")[0]["BalRound"]);
+            }
+            finally
+            {
+                db.Execute("DELETE FROM IntTran WHERE IntAmendId = 'RIA1'; DELETE FROM IntAmend WHERE IntAmendId = 'RIA1'");
+                db.Execute("UPDATE ConfigMast SET NumValue = 1000 WHERE ConfigMastId = '#CM481'");
+            }
+
+            // The two savings accounts in their amount slabs.
+            DataTable insured = rbi.getDepositInsurence("2022-03-31", "RPS2", null, Loc, "1", "2021-04-01").Tables[0];
+            Assert.Equal("Above 3 500", insured.Select("AcMastId = 'RSB1'")[0]["PRDSLABNAME"]);
+            Assert.Equal("Up to 3 500", insured.Select("AcMastId = 'RSB2'")[0]["PRDSLABNAME"]);
+            Assert.Equal(7000m, sum(insured, "BAL", null));
         }
     }
 }
