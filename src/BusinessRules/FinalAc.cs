@@ -11,7 +11,8 @@ namespace BusinessRules
     /// The final accounts of the books: the trial balance at a date, the profit and loss account
     /// of a period and the profit or loss that the balance sheet carries. Amounts are Cr - Dr of
     /// the posted Voucher lines, as in Account: a credit (a liability, an income) is positive, a
-    /// debit (an asset, an expense) negative. Location and section "#ALL" take every branch.
+    /// debit (an asset, an expense) negative; only the profit and loss account shows both its
+    /// sides positive. Location and section "#ALL" take every branch.
     public class FinalAc
     {
         /// The trial balance at the end of the date: the ledger accounts (Account, Type 2) that

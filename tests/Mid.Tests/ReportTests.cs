@@ -9,11 +9,14 @@ using Xunit;
 
 namespace Mid.Tests
 {
-    /// The reports (issue 10) on a year of vouchers posted here through VoucherMidWF, in the
-    /// financial year 2021-22 that no other test posts in: shares 1 000, deposits 8 000 (SB1
-    /// 5 000 less 1 000 taken out, SB2 3 000), 4 000 banked, a loan of 2 000 with 500 repaid and
-    /// 120 interest received, 700 of salaries. At 31 March 2022: cash 1 920, bank 4 000, loan
-    /// 1 500 against shares 1 000 and deposits 7 000, and a loss of 580.
+    /// The reports (issue 10): the final accounts (FinalAc), report items (MidReportHelper), the
+    /// BDP formats, progress, DCB, loan transactions and fluid resources (BDPReports) and the RBI
+    /// returns (RBIReports), on a year of vouchers posted here through VoucherMidWF at branch LR
+    /// in the financial year 2021-22, which no other test posts in: shares 1 000, deposits 8 000
+    /// (SB-1 5 000 less 1 000 taken out, SB-2 3 000), 4 000 banked, fertiliser bought for 300 and
+    /// sold for 150, a loan of 2 000 with 500 repaid and 120 interest, 700 of salaries. At 31
+    /// March 2022: cash 1 770, bank 4 000, loan 1 500 against shares 1 000 and deposits 7 000, a
+    /// loss of 730, and 200 of fertiliser counted.
     [Collection("Database")]
     public class ReportTests
     {
@@ -55,10 +58,10 @@ namespace Mid.Tests
             account(db, "RSTK", "Stock of fertiliser", 2, null, "#STOCK", "#ACMASSTOCK", 1, 1);
             account(db, "RPUR", "Purchases", 2, null, "#EXPENSE", "#ACMASPURCHASE", 0, 1);
             account(db, "RSLS", "Sales", 2, null, "#INCOME", "#ACMASSALE", 0, 2);
-            account(db, "RHSH", "Shares", 2, null, "#SHARE", Constants.ACMASSHARECAPITAL, 1, 2);
+            account(db, "RHSH", "Shares", 2, null, "#ACLASSSHARE", Constants.ACMASSHARECAPITAL, 1, 2);
             account(db, "RHSB", "Savings deposits", 2, null, "#SB", Constants.ACMASDEPOSITLIABILITIES, 1, 2);
             account(db, "RHLN", "Crop loans", 2, null, "#SLN", Constants.ACMASLOANSASSET, 1, 1);
-            account(db, "RSH1", "M-1", 3, "RHSH", "#SHARE", Constants.ACMASSHARECAPITAL, 1, 2);
+            account(db, "RSH1", "M-1", 3, "RHSH", "#ACLASSSHARE", Constants.ACMASSHARECAPITAL, 1, 2);
             account(db, "RSB1", "SB-1", 3, "RHSB", "#SB", Constants.ACMASDEPOSITLIABILITIES, 1, 2);
             account(db, "RSB2", "SB-2", 3, "RHSB", "#SB", Constants.ACMASDEPOSITLIABILITIES, 1, 2);
             account(db, "RLN1", "CL-1", 3, "RHLN", "#SLN", Constants.ACMASLOANSASSET, 1, 1);
@@ -258,6 +261,13 @@ namespace Mid.Tests
         /// the difference.
         private static void post(string date, Action<VoucherMidDS> lines)
         {
+            string errors = tryPost(date, lines);
+            Assert.True(errors == null, errors);
+        }
+
+        /// As post; null where the voucher is posted, else the reasons it is refused.
+        private static string tryPost(string date, Action<VoucherMidDS> lines)
+        {
             VoucherMidDS ds = VoucherTests.newVoucher("#1", "RVCH", date);
             lines(ds);
             foreach (DataTable table in ds.Tables)
@@ -271,11 +281,12 @@ namespace Mid.Tests
             Settings.locationInfo.yearEndDt = YrEnd;
             try
             {
-                bool posted = new VoucherMidWF().insert(ds, errors, Loc, YrStart, YrEnd, date, 1, YrStart);
+                if (new VoucherMidWF().insert(ds, errors, Loc, YrStart, YrEnd, date, 1, YrStart))
+                    return null;
                 string text = string.Empty;
                 foreach (DataRow row in errors.Tables[0].Rows)
                     text += row["ErrorMsg"] + "|";
-                Assert.True(posted, text);
+                return text;
             }
             finally
             {
@@ -312,6 +323,8 @@ namespace Mid.Tests
         [Fact]
         public void TrialBalanceProfitAndLossAndBalanceSheetFigures()
         {
+            // Taking 10 000 out of SB-1, which holds 4 000, is refused and leaves the books as they were.
+            Assert.Contains("exceeds the balance", tryPost("2022-03-25", v => sub(v, "RHSB", "RSB1", "#DPWITHDRAW", 10000, 0, "VoDepoDet")));
             FinalAc finalAc = new FinalAc();
             DataTable trial = finalAc.getTrialBal("2022-03-31", Loc, "#ALL", "AcMastId LIKE 'R%'", "Amount <> 0").Tables[0];
             Assert.Equal(0m, sum(trial, "Amount", null));
