@@ -16,7 +16,7 @@ namespace Mid.Tests
     /// (SB-1 5 000 less 1 000 taken out, SB-2 3 000), 4 000 banked, fertiliser bought for 300 and
     /// sold for 150, a loan of 2 000 with 500 repaid and 120 interest, 700 of salaries. At 31
     /// March 2022: cash 1 770, bank 4 000, loan 1 500 against shares 1 000 and deposits 7 000, a
-    /// loss of 730, and 200 of fertiliser counted.
+    /// loss of 730, and 200 of fertiliser counted (50 a year before).
     [Collection("Database")]
     public class ReportTests
     {
@@ -95,11 +95,13 @@ namespace Mid.Tests
             post("2021-10-15", v => loan(v, "#LNRECEIPT", 0, 500, 120));
             post("2022-01-20", v => VoucherTests.line(v, "RSAL", 700, 0));
             post("2022-02-10", v => sub(v, "RHSB", "RSB1", "#DPWITHDRAW", 1000, 0, "VoDepoDet"));
-            // The fertiliser bought (300) and sold at cost (100), the 200 left counted on 31 March.
+            // The fertiliser bought (300) and sold at cost (100), the 200 left counted on 31 March;
+            // 50 was counted a year before.
             db.Execute("INSERT INTO ItMast (ItMastId, ItName, ItNameK, AcMastId) VALUES ('RIT1', 'Fertiliser', 'Fertiliser', 'RSTK')");
             db.Execute("INSERT INTO ItTran (ItTranId, ItMastId, LocID, Dt, Dr, Cr) VALUES ('RIT11', 'RIT1', '" + Loc + "', '2021-05-01', 300, 0),"
                 + " ('RIT12', 'RIT1', '" + Loc + "', '2021-09-01', 0, 100)");
-            db.Execute("INSERT INTO ManualStock (ManualStockId, AcMastId, LocId, Dt, Amount) VALUES ('RMS1', 'RSTK', '" + Loc + "', '2022-03-31', 200)");
+            db.Execute("INSERT INTO ManualStock (ManualStockId, AcMastId, LocId, Dt, Amount) VALUES ('RMS1', 'RSTK', '" + Loc + "', '2022-03-31', 200),"
+                + " ('RMS0', 'RSTK', '" + Loc + "', '2021-03-31', 50)");
             // Figures in rupees for the BDP formats; the RBI returns in thousands to two places.
             db.Execute("INSERT INTO ConfigMast (ConfigMastId, NumValue) VALUES ('#CM569', 1), ('#CM593', 2), ('#CM481', 1000), ('#CM701', 2), ('#CM484', 1)");
             formats(db);
@@ -344,10 +346,12 @@ namespace Mid.Tests
             Assert.Equal(new[] { 120m, 150m }, new[] { sum(pl.Tables["Income"], "Amount", "AcMastId = 'RINT'"), sum(pl.Tables["Income"], "Amount", "AcMastId = 'RSLS'") });
             Assert.Equal(1000m, sum(pl.Tables["Expense"], "Amount", null));
             Assert.Equal(-730m, finalAc.NP("2021-04-01", "2022-03-31", Loc, "#ALL", 0));
-            // The fertiliser counted at 200 on the last day makes the loss one of 530.
-            Assert.Equal(-530m, finalAc.getBalanceSheetProfitOrLoss("2021-04-01", "2022-03-31", Loc, "#ALL"));
+            // The fertiliser, 50 counted before the year and 200 on its last day, makes the loss
+            // one of 580; the year before shows the 50 as its profit.
+            Assert.Equal(-580m, finalAc.getBalanceSheetProfitOrLoss("2021-04-01", "2022-03-31", Loc, "#ALL"));
+            Assert.Equal(50m, finalAc.getBalanceSheetProfitOrLoss("2020-04-01", "2021-03-31", Loc, "#ALL"));
             Assert.Equal(200m, sum(finalAc.getMannualStockList("2022-03-31", Loc, "#ALL").Tables[0], "Amount", null));
-            Assert.Equal(0, finalAc.getMannualStockList("2022-03-30", Loc, "#ALL").Tables[0].Rows.Count);
+            Assert.Equal(50m, sum(finalAc.getMannualStockList("2022-03-30", Loc, "#ALL").Tables[0], "Amount", null));
         }
 
         [Fact]
@@ -387,10 +391,12 @@ namespace Mid.Tests
             DataSet format = new BDPReports().getFormate2("2022-03-31", Loc, Loc, "2021-04-01");
             DataTable liabilities = format.Tables["Liabilities"], assets = format.Tables["Assets"];
             Assert.Equal(new[] { 1000m, 7000m, 0, 8000m }, figures(liabilities, "Amount3", "#REPDT701", "#REPDT702", "#REPDT1301", "#REPDT703"));
-            Assert.Equal(0m, sum(liabilities, "Amount2", null));
-            // Cash 1 770 and bank and loan 5 500 with the year's loss of 530 (after the 200 of
-            // stock counted) stand against the 8 000 of shares and deposits.
-            Assert.Equal(new[] { 1770m, 5500m, 530m }, figures(assets, "Amount3", "#REPDT801", "#REPDT802", "#REPDT1322"));
+            // A year before, only the 50 of stock counted, as that year's profit.
+            Assert.Equal(new[] { 0m, 50m }, figures(liabilities, "Amount2", "#REPDT703", "#REPDT1301"));
+            // Cash 1 770, bank and loan 5 500 and the year's loss of 580 (after the stock counted)
+            // come to the 8 000 of shares and deposits with the 150 the stock grew by, which no
+            // asset line holds.
+            Assert.Equal(new[] { 1770m, 5500m, 580m }, figures(assets, "Amount3", "#REPDT801", "#REPDT802", "#REPDT1322"));
             DataRow loans = line(format.Tables["LoanDispRcpt"], "#REPDT1324");
             Assert.Equal(new[] { 2000m, 500m, 1500m, 1, 500m }, figures(loans, "TotIssueAmount", "TotRcptAmount", "TotBalAmount", "TotBalNo", "TotOdAmount"));
             Assert.Equal(500m, line(format.Tables["LoanActions"], "#REPDT1001")["TotOdAmount"]);
@@ -420,13 +426,16 @@ namespace Mid.Tests
             Assert.Equal(new[] { 1200m, 800m, 125m }, figures(line(capital, "#REPDT483"), "CurYrBudget", "CurMnBudget", "Percentage"));
             Assert.Equal(1770m, line(progress.Tables["ASSETSCAPITALINV"], "#REPDT501")["CLBAL"]);
             Assert.Equal(new[] { 2000m, 500m, 1500m, 500m }, figures(line(progress.Tables["LoanDispRcpt"], "#REPDT507"), "TotIssueAmount", "TotRcptAmount", "TotBalAmount", "TotOdAmount"));
-            // The fertiliser: 300 bought and 150 sold in the year, none in March or the year before.
-            Assert.Equal(new[] { 0m, 300m, 150m, 0m, 0m, 0m }, figures(line(progress.Tables["TRADINGACTIVITY"], "#REPDT526"), "OPAMOUNT", "PURAMT", "SALEAMT", "PREVSALEAMT", "CURMPAMT", "CURMSAMT"));
+            // The fertiliser: 50 counted before the year, 300 bought and 150 sold in it, none in
+            // March or the year before.
+            Assert.Equal(new[] { 50m, 300m, 150m, 0m, 0m, 0m }, figures(line(progress.Tables["TRADINGACTIVITY"], "#REPDT526"), "OPAMOUNT", "PURAMT", "SALEAMT", "PREVSALEAMT", "CURMPAMT", "CURMSAMT"));
 
             DataTable second = new BDPReports().getMonthlyProgress1("2022-03-31", Loc, "2021-04-01").Tables[0];
-            // The loss of 530 shows on its line; cash and the total of the current assets carry
-            // the 200 of stock; the funds of 8 000 less the loss leave 7 470.
-            Assert.Equal(new[] { 0m, 530m, 1970m, 1970m, 7470m }, figures(second, "CLBAL", "#REPDT579", "#REPDT580", "#REPDT577", "#REPDT578", "#REPDT581"));
+            // The loss of 580 shows on its line, the year before's profit of 50 (its stock) opens
+            // the profit line; cash and the total of the current assets carry the stock counted;
+            // the funds of 8 000 less the loss leave 7 420.
+            Assert.Equal(new[] { 0m, 580m, 1970m, 1970m, 7420m }, figures(second, "CLBAL", "#REPDT579", "#REPDT580", "#REPDT577", "#REPDT578", "#REPDT581"));
+            Assert.Equal(new[] { 50m, 0m, 50m, 50m, 50m }, figures(second, "OPBAL", "#REPDT579", "#REPDT580", "#REPDT577", "#REPDT578", "#REPDT581"));
             // The loan of own funds (#AC25) is on the asset lines, none on the other lines.
             Assert.Equal(new[] { 1500m, 1500m, 0m }, figures(second, "CLBAL", "#REPDT588", "#REPDT593", "#REPDT595"));
             Assert.Equal(new[] { 2000m, 1500m, 100m }, figures(line(second, "#REPDT593"), "CurYrBudget", "CurMnBudget", "Percentage"));
