@@ -4076,3 +4076,60 @@ WHERE Voucher.R = 0 AND Voucher.T = 0;
 -- The deposit masters, as the TDS statement reads them; the same view as the day operations'
 -- (the PDA lists), made here too where theirs is not.
 CREATE OR REPLACE VIEW Deposit AS SELECT * FROM DepoMast;
+
+-- Reports (issue 10, branch reports): the final accounts, the BDP formats and the RBI returns.
+
+-- Stock valued by hand (Common.Stock, BusinessRules.FinalAc): the value of the stock of an
+-- account at a branch and section as counted on a date.
+CREATE TABLE ManualStock (
+    ManualStockId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    AcMastId varchar(50),
+    LocId varchar(50),
+    SecId varchar(50),
+    Dt datetime,
+    Amount decimal(18,2) NOT NULL DEFAULT 0
+);
+
+-- Inventory items and their stock lines (Common.InvStockReport): Dr the value taken into stock,
+-- Cr the value issued out of it; AcMastId the stock account of the item.
+CREATE TABLE ItMast (
+    ItMastId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    ItName varchar(200),
+    ItNameK varchar(200),
+    AcMastId varchar(50)
+);
+
+CREATE TABLE ItTran (
+    ItTranId varchar(50) NOT NULL PRIMARY KEY,
+    R smallint NOT NULL DEFAULT 0,
+    T smallint NOT NULL DEFAULT 0,
+    ItMastId varchar(50),
+    BillMastId varchar(50),
+    LocID varchar(50),
+    SecID varchar(50),
+    Dt datetime,
+    Qty decimal(18,3) NOT NULL DEFAULT 0,
+    Dr decimal(18,2) NOT NULL DEFAULT 0,
+    Cr decimal(18,2) NOT NULL DEFAULT 0
+);
+
+-- The priority type of a loan (LnDcB); Form IX sums the balances of the loans of type 0.
+ALTER TABLE LoanMast ADD COLUMN IF NOT EXISTS LnPriorityType smallint NOT NULL DEFAULT 0;
+
+-- Budgets with their lines and the report format (RepDet) each budget is for, as the workflows
+-- branch defines BudgetViewAll (BudgetMast.getBudgetDetList); made here only where that
+-- definition is not loaded.
+DO $$ BEGIN
+IF NOT EXISTS (SELECT 1 FROM information_schema.views WHERE table_name = 'budgetviewall') THEN
+CREATE VIEW BudgetViewAll AS
+SELECT BudgetMast.BudgetMastID, BudgetMast.LocID, BudgetMast.RepDetId, BudgetMast.TotAmount,
+    BudgetMast.YearStartDt, BudgetMast.YearEndDt, BudgetDet.BudgetDetID, BudgetDet.Dt, BudgetDet.Amount,
+    RepDet.RepMastID
+FROM BudgetMast
+    INNER JOIN BudgetDet ON BudgetDet.BudgetMastId = BudgetMast.BudgetMastID AND BudgetDet.R = 0
+    LEFT OUTER JOIN RepDet ON RepDet.RepDetID = BudgetMast.RepDetId
+WHERE BudgetMast.R = 0;
+END IF;
+END $$;
