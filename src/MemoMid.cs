@@ -170,19 +170,19 @@ namespace Mid
                 r["TillDt"] = memoMidDS.Tables["BillMast"].Rows[0]["Dt"];
                 r["EffectDt"] = memoMidDS.Tables["BillMast"].Rows[0]["Dt"];
                 r["VoMastId"] = dr["VoMastId"];
-                // The amount's sign is kept on whichever side it lands. With DrCrType 1, an amount
-                // of 500 gives Dr 500 and Cr 0, while -500 gives Dr 0 and Cr -500.
+                // A negative amount lands on the other side as a positive one. With DrCrType 1, an
+                // amount of 500 gives Dr 500 and Cr 0, while -500 gives Dr 0 and Cr 500.
                 r["IsMemo"] = 1;
                 // An empty amount counts as zero, which sets both Dr and Cr to 0.
                 decimal amount = r["Amount"] == DBNull.Value ? 0 : decimal.Parse(r["Amount"].ToString());
                 if (drCrType == 1)
                 {
                     r["Dr"] = amount > 0 ? amount : 0;
-                    r["Cr"] = amount < 0 ? amount : 0;
+                    r["Cr"] = amount < 0 ? -amount : 0;
                 }
                 else
                 {
-                    r["Dr"] = amount < 0 ? amount : 0;
+                    r["Dr"] = amount < 0 ? -amount : 0;
                     r["Cr"] = amount > 0 ? amount : 0;
                 }
             }
@@ -209,11 +209,11 @@ namespace Mid
                 if (drCrType == 1)
                 {
                     r["Dr"] = amount > 0 ? amount : 0;
-                    r["Cr"] = amount < 0 ? amount : 0;
+                    r["Cr"] = amount < 0 ? -amount : 0;
                 }
                 else
                 {
-                    r["Dr"] = amount < 0 ? amount : 0;
+                    r["Dr"] = amount < 0 ? -amount : 0;
                     r["Cr"] = amount > 0 ? amount : 0;
                 }
             }
