@@ -13,7 +13,8 @@ namespace Mid.Tests
     /// loan, a savings deposit and shares whose vouchers are written here, and a self-help group;
     /// and the jobs themselves as their forms call them: the RCS/PACS return, voter lists, loan
     /// notices, the P20 return, pass books, account-close checks and saved voucher tracks
-    /// (MidBSHelper), progress reports and annexures (MISCReports).
+    /// (MidBSHelper), progress reports and annexures (MISCReports), and memos filled from the loan
+    /// status (MemoMid).
     [Collection("Database")]
     public class ModuleTests
     {
@@ -357,6 +358,94 @@ namespace Mid.Tests
             Assert.Equal(0L, db.Scalar("SELECT count(*) FROM VoMast WHERE BillMastId = 'NB2'"));
             Assert.Equal(0L, db.Scalar("SELECT count(*) FROM VoLoanDet WHERE BillMastId = 'NB2'"));
             Assert.Equal(3, Convert.ToInt32(db.Scalar("SELECT BillNo FROM BillMast WHERE BillMastId = 'NB2'")));
+        }
+
+        /// A memo (off-book voucher) of the element on a sub-account of the head as the memo form
+        /// makes it: the bill, its voucher line (debit, DrCrType 1, or credit) and the line of the
+        /// account in the detail table given.
+        private static MemoMidDS newMemo(string id, string date, string head, string element, int drCrType, string detTable, string sub, object amount)
+        {
+            MemoMidDS ds = new MemoMidDS();
+            newRow(ds, "BillMast", "BillMastId", id, "Dt", date, "VcTypeId", "#102", "VcTypeSubId", "#MEMO", "VoFormType", 0);
+            newRow(ds, "BillExtra", "BillExtraId", id + "E", "BillMastId", id, "DayBeginDt", date);
+            newRow(ds, "VoMast", "VoMastId", id + "V", "BillMastId", id, "AcMastId", head, "AcHeadId", head, "ElementId", element, "DrCrType", drCrType, "Remark", "Interest memo");
+            newRow(ds, detTable, detTable + "Id", id + "D", "BillMastId", id, "AcHeadId", head, "AcSubId", sub, "Amount", amount);
+            return ds;
+        }
+
+        [Fact]
+        public void MemoOfInterestIsFilledFromTheLoanStatusKeptListedAndDeleted()
+        {
+            member7(db);
+            db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix) VALUES ('NMM', 0, 'M/')");
+            db.Execute("INSERT INTO AllMast (AllMastId, Name, NoMastId, SecId) VALUES ('#MEMO', 'Memos', 'NMM', 'S01')");
+            MemoMid memo = new MemoMid();
+            // The loans of the head with a balance on 1 May: LN7, 10 000 out; its penal interest:
+            // 4 000 overdue for 31 days at 2%.
+            DataSet loans = memo.getMemoAutoFillSubAcList("AcSubAll.AcParentId = 'HLN'", "2024-05-01", "2024-04-01");
+            Assert.Equal(-10000m, Assert.Single(loans.Tables[0].Rows.Cast<DataRow>())["Bal"]);
+            memo.fillMemoAutoFillLoanStatus(loans, "2024-05-01", "#INT-PENAL", true);
+            Assert.Equal(6.79m, loans.Tables[0].Rows[0]["Bal"]);
+            // On 30 March interest is due (12 000 for 89 days at 12%) but nothing is overdue yet.
+            DataSet early = memo.getMemoAutoFillSubAcList("AcSubAll.AcParentId = 'HLN'", "2024-03-30", "2023-04-01");
+            memo.fillMemoAutoFillLoanStatus(early, "2024-03-30", "#INT-NORMAL", false);
+            Assert.Equal(351.12m, early.Tables[0].Rows[0]["Bal"]);
+            memo.fillMemoAutoFillLoanStatus(early, "2024-03-30", "#INT-NORMAL", true);
+            Assert.Empty(early.Tables[0].Select());
+
+            // The penal interest is entered as a memo on the loan; it numbers and totals the bill.
+            Assert.True(memo.insert(newMemo("MB1", "2024-05-01", "HLN", "#INT-PENAL", 1, "VoLoanDet", "LN7", loans.Tables[0].Rows[0]["Bal"]), new ErrorData()));
+            MemoMidDS read = new MemoMidDS();
+            memo.fillByID(read, "MB1");
+            Assert.Equal("M/", read.Tables["BillMast"].Rows[0]["Pfix"]);
+            Assert.Equal(6.79m, read.Tables["BillMast"].Rows[0]["TotDr"]);
+            DataRow line = Assert.Single(read.Tables["VoLoanDet"].Rows.Cast<DataRow>());
+            Assert.Equal(6.79m, line["Dr"]);
+            Assert.Equal(1, line["IsMemo"]);
+            Assert.Equal("HLN", line["AcMastId"]);
+            Assert.Equal(new DateTime(2024, 5, 1), line["EffectDt"]);
+            // Corrected to 10.
+            read.Tables["VoLoanDet"].Rows[0]["Amount"] = 10;
+            Assert.True(memo.update(read, new ErrorData()));
+            Assert.Equal(10m, db.Scalar("SELECT Dr FROM VoLoanDet WHERE BillMastId = 'MB1'"));
+
+            // A negative amount on a debit memo takes back: it is credited.
+            Assert.True(memo.insert(newMemo("MB2", "2024-05-02", "HLN", "#INT-PENAL", 1, "VoLoanDet", "LN7", -4), new ErrorData()));
+            Assert.Equal(4m, db.Scalar("SELECT TotCr FROM BillMast WHERE BillMastId = 'MB2'"));
+            // Interest on the savings is credited; the loan line the form left on it is dropped.
+            MemoMidDS savings = newMemo("MB3", "2024-05-03", "HSB", "#INT-NORMAL", 2, "VoDepoDet", "SB7", 12);
+            newRow(savings, "VoLoanDet", "VoLoanDetId", "MB3L", "BillMastId", "MB3", "AcHeadId", "HLN", "AcSubId", "LN7", "Amount", 5);
+            Assert.True(memo.insert(savings, new ErrorData()));
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM VoLoanDet WHERE BillMastId = 'MB3'"));
+            // Entered for authorisation: kept aside (T -1).
+            Assert.True(memo.insertupdateEntryMode(newMemo("MB4", "2024-05-04", "HLN", "#INT-PENAL", 1, "VoLoanDet", "LN7", 3), new ErrorData(), EntryEnum.Insert, 1));
+            Assert.Equal(-1, Convert.ToInt32(db.Scalar("SELECT T FROM BillMast WHERE BillMastId = 'MB4'")));
+
+            // The ledger of the memos of the quarter: the loan's and the savings', in date order.
+            DataRow[] ledger = memo.getMemoLedger("BILLMAST.LOCID = 'L01'", "BILLMAST.DT BETWEEN '2024-04-01' AND '2024-06-30'").Tables[0].Select();
+            Assert.Equal(new[] { "PL7", "PL7", "SB7" }, ledger.Select(r => r["Account"].ToString()));
+            Assert.Equal(new[] { 10m, 0m, 0m }, ledger.Select(r => (decimal)r["Dr"]));
+            Assert.Equal(new[] { 0m, 4m, 12m }, ledger.Select(r => (decimal)r["Cr"]));
+            Assert.Equal("Savings", ledger[2]["AcParentName"]);
+            Assert.Equal("Interest memo", ledger[2]["Remark"]);
+
+            // A memo dated in the next financial year is refused with nothing written.
+            ErrorData errors = new ErrorData();
+            Assert.False(memo.insert(newMemo("MB5", "2025-04-02", "HLN", "#INT-PENAL", 1, "VoLoanDet", "LN7", 3), errors));
+            Assert.Contains("not in the current financial year", errors.Tables[0].Rows[0]["ErrorMsg"].ToString());
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM BillMast WHERE BillMastId = 'MB5'"));
+
+            // Deleted, the memos leave the ledger and the loan: its penal interest is again that of
+            // 4 000 overdue, now for 34 days.
+            foreach (string id in new[] { "MB1", "MB2", "MB3", "MB4" })
+            {
+                memo.fillByID(read, id);
+                Assert.True(memo.delete(read, new ErrorData()));
+            }
+            Assert.Empty(memo.getMemoLedger("BILLMAST.LOCID = 'L01'", "BILLMAST.DT BETWEEN '2024-04-01' AND '2024-06-30'").Tables[0].Rows);
+            loans = memo.getMemoAutoFillSubAcList("AcSubAll.AcParentId = 'HLN'", "2024-05-04", "2024-04-01");
+            memo.fillMemoAutoFillLoanStatus(loans, "2024-05-04", "#INT-PENAL", true);
+            Assert.Equal(7.45m, loans.Tables[0].Rows[0]["Bal"]);
         }
 
         [Fact]
