@@ -3291,3 +3291,283 @@ CREATE TABLE CCTrMast (
     AcHeadId varchar(50),
     AcSubId varchar(50)
 );
+
+-- Voucher workflows (issue 8, branch workflows): bills and cheque collection, bank and branch
+-- reconciliation, money transfers, budgets, the core import.
+
+-- A bill or cheque sent for collection (DS/BcTranTables.cs): its closure (BcExtra: the proceeds
+-- and the accounts they go to), its track (BcTrack: sent, realised or returned) and the charges
+-- taken on it.
+CREATE TABLE BcExtra (
+    BcExtraId varchar(50) NOT NULL PRIMARY KEY,
+    R int NOT NULL DEFAULT 0,
+    T int NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    BillMastId varchar(50),
+    BillDate datetime,
+    ProceedsAmount int,
+    IsFormReceived int,
+    DrawnOn varchar(200),
+    AcSubIdCr varchar(50),
+    InstrumentTypeCr varchar(50),
+    InstrumentNoCr varchar(50),
+    InstrumentNoDr varchar(50),
+    AcMastIdCr varchar(50),
+    AcHeadIdCr varchar(50),
+    AcHeadIdDr varchar(50),
+    AcSubIdDr varchar(50),
+    InstrumentTypeDr varchar(50),
+    ClosureType int,
+    AcMastIdDr varchar(50),
+    BcMastId varchar(50),
+    BillTypeID varchar(50),
+    TotalUtilisation decimal(18,2),
+    TotalProceeds decimal(18,2),
+    CrVoMastId varchar(50),
+    DrVoMastId varchar(50)
+);
+
+CREATE TABLE BcTrack (
+    BcTrackId varchar(50) NOT NULL PRIMARY KEY,
+    R int NOT NULL DEFAULT 0,
+    T int NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    BillMastId varchar(50),
+    Dt datetime,
+    RealisationDT datetime,
+    BcMastFactId varchar(50),
+    CrAcMastId varchar(50),
+    CrAcHeadId varchar(50),
+    CrAcSubId varchar(50),
+    DrAcMastId varchar(50),
+    DrAcHeadId varchar(50),
+    DrAcSubId varchar(50),
+    VcTypeSubId varchar(50),
+    SecId varchar(50),
+    ReturnID varchar(50),
+    BCBaseId varchar(50),
+    VcTypeId varchar(50),
+    BcMastId varchar(50),
+    BcParentId varchar(50),
+    ReturnReason varchar(200),
+    ActionType int,
+    BCOUT int,
+    BCIN int,
+    Remark varchar(200)
+);
+
+CREATE TABLE BcProcedingCharge (
+    BcProcedingChargeId varchar(50) NOT NULL PRIMARY KEY,
+    R int NOT NULL DEFAULT 0,
+    T int NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    BillMastId varchar(50),
+    BcChargeMastID varchar(50),
+    Amount decimal(18,2)
+);
+
+-- The charges of a collected bill or cheque (DS/BcTranTables.cs and DS/CCTranTables.cs alike).
+CREATE TABLE BcUtilisationCharge (
+    BcUtilisationChargeId varchar(50) NOT NULL PRIMARY KEY,
+    R int NOT NULL DEFAULT 0,
+    T int NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    BillMastId varchar(50),
+    BcChargeMastID varchar(50),
+    Amount decimal(18,2),
+    AcMastID varchar(50),
+    AcHeadId varchar(50),
+    AcSubId varchar(50),
+    BcMastId varchar(50),
+    VoMastId varchar(50)
+);
+
+-- A cheque collected (DS/CCTranTables.cs): the clearing bill it went in (CCClBillAdd, clTrType
+-- not 0), its track (CCTrack: sent, realised or returned; CCBaseId the cheque) and its closure.
+CREATE TABLE CCClBillAdd (
+    CCClBillAddId varchar(50) NOT NULL PRIMARY KEY,
+    R int NOT NULL DEFAULT 0,
+    T int NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    BillMastId varchar(50),
+    BID varchar(50),
+    clTrType int,
+    Dt datetime,
+    Totamt decimal(18,2),
+    Remark varchar(200),
+    SecID varchar(50)
+);
+
+CREATE TABLE CCTrack (
+    CcTrackId varchar(50) NOT NULL PRIMARY KEY,
+    R int NOT NULL DEFAULT 0,
+    T int NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LOCID varchar(50),
+    EDT datetime,
+    PHID varchar(50),
+    Tno varchar(30) NOT NULL DEFAULT '',
+    SEcID varchar(50),
+    BillMastID varchar(50),
+    ActionType int,
+    Amount decimal(18,2),
+    BID varchar(50),
+    CCBaseId varchar(50),
+    CCIN int,
+    CCMastFactID varchar(50),
+    CCMastId varchar(50),
+    ccOut int,
+    CcParentId varchar(50),
+    CCReturnId varchar(50),
+    CCRmpModeId varchar(50),
+    CCTrId varchar(50),
+    Commission decimal(18,2),
+    CrAcHeadId varchar(50),
+    CrAcMastID varchar(50),
+    CrAcSubId varchar(50),
+    Tax decimal(18,2),
+    NetAmount decimal(18,2),
+    DDPOCQNo varchar(50),
+    DrAcHeadID varchar(50),
+    DrAcMastId varchar(50),
+    DrAcSubId varchar(50),
+    DrawnOn varchar(200),
+    dt datetime,
+    DDPOCQDt datetime,
+    Oc decimal(18,2),
+    OrgBrMastToId varchar(50),
+    Postage decimal(18,2),
+    TaxRate decimal(18,2),
+    RealisationDt datetime,
+    Remark varchar(200),
+    ReturnReason varchar(200),
+    vctypeId varchar(50),
+    VcTypeSubId varchar(50)
+);
+
+CREATE TABLE CCBillExtra (
+    CCBillExtraId varchar(50) NOT NULL PRIMARY KEY,
+    R int NOT NULL DEFAULT 0,
+    T int NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    BillMastId varchar(50),
+    TotalCharges decimal(18,2),
+    IncludeRemittance int,
+    DrawnOn varchar(200),
+    AcSubIdCr varchar(50),
+    ModeOfAdjType varchar(50),
+    DDPOCqNo varchar(50),
+    DDPOCqDt datetime,
+    AcMastIdCr varchar(50),
+    AcHeadIdCr varchar(50),
+    AcHeadIdDr varchar(50),
+    AcSubIdDr varchar(50),
+    AcMastIdDr varchar(50),
+    CcMastId varchar(50),
+    CrVoMastId varchar(50),
+    DrVoMastId varchar(50),
+    Amount decimal(18,2),
+    NetAmount decimal(18,2),
+    LocIdDR varchar(50),
+    LocIdCR varchar(50)
+);
+
+-- Bank reconciliation (Mid.BkReconcile): the ledger heads of the voucher lines and the accounts
+-- that describe a line, as the lists read them.
+CREATE VIEW AcHead AS SELECT * FROM AcMast WHERE Type = 2;
+CREATE VIEW DescAcMast AS SELECT * FROM AcMast;
+
+-- The prefix of a voucher type or sub-type, and of a general master, that the lists show.
+ALTER TABLE VoucherBillType ADD COLUMN IF NOT EXISTS Pfix varchar(20);
+CREATE OR REPLACE VIEW VoucherBillTypeGrp AS SELECT * FROM VoucherBillType WHERE Type = 1;
+ALTER TABLE AllMast ADD COLUMN IF NOT EXISTS Pfix varchar(20);
+
+-- Branch reconciliation (Mid.BReconcilTran, VoucherBReconcilMidWF). A voucher line on a branch
+-- or head-office account carries a BrVoDet row: posted at TrLocId for ConnectLocId, of a kind
+-- (BrVoType, BranchVoType): 0 the origin of a transfer, 1 a pending entry that the connected
+-- branch made before it had the origin, 2 the entry that answers an origin. BrVoCon links two
+-- such lines (FBrVoDetId, TBrVoDetId) once they are reconciled.
+CREATE TABLE BranchVoType (
+    IntCode int NOT NULL PRIMARY KEY,
+    BrVoTypeName varchar(100)
+);
+INSERT INTO BranchVoType (IntCode, BrVoTypeName) VALUES (0, 'Origin'), (1, 'Pending'), (2, 'Reconciliation');
+
+-- How the money went between the offices (BrVoDet.TranModeType).
+CREATE TABLE HoBranchTranMode (
+    IntCode int NOT NULL PRIMARY KEY,
+    BrTranModeName varchar(100)
+);
+
+CREATE TABLE BrVoCon (
+    BrVoConID varchar(50) NOT NULL PRIMARY KEY,
+    R int NOT NULL DEFAULT 0,
+    T int NOT NULL DEFAULT 0,
+    SlNo int NOT NULL DEFAULT 0,
+    LocID varchar(50),
+    EDt datetime,
+    PhID varchar(50),
+    TNo varchar(30) NOT NULL DEFAULT '',
+    BillMastId varchar(50),
+    VoMastId varchar(50),
+    FBrVoDetId varchar(50),
+    TBrVoDetId varchar(50),
+    Dr decimal(18,2),
+    Cr decimal(18,2),
+    IsClosed int
+);
+
+-- The branch lines of posted vouchers that no live BrVoCon has reconciled yet, with their
+-- voucher's number: the origins (BrReconsilTrans) and the pending entries (BrPendingTrans).
+CREATE VIEW BrOpenLines AS
+SELECT D.*, B.Pfix, B.VcNo, B.Sfix, B.BillNo
+FROM BrVoDet D
+    INNER JOIN BillMast B ON B.BillMastId = D.BillMastId AND B.R = 0 AND B.T = 0
+WHERE D.R = 0 AND D.T = 0
+    AND NOT EXISTS (SELECT 1 FROM BrVoCon C WHERE C.R = 0 AND (C.FBrVoDetId = D.BrVoDetId OR C.TBrVoDetId = D.BrVoDetId));
+CREATE VIEW BrReconsilTrans AS SELECT * FROM BrOpenLines WHERE BrVoType = 0;
+CREATE VIEW BrPendingTrans AS SELECT * FROM BrOpenLines WHERE BrVoType = 1;
+
+-- Whether a branch keeps its accounts in a core banking system (CoreImport).
+ALTER TABLE LocSec ADD COLUMN IF NOT EXISTS IsCore int DEFAULT 0;
+
+-- Money transfers with the sub-type of their voucher (MTMast.getMTMastAllList).
+CREATE VIEW MTMastAll AS
+SELECT MTMast.*, BillMast.VcTypeSubId
+FROM MTMast
+    LEFT OUTER JOIN BillMast ON BillMast.BillMastId = MTMast.BillMastId
+WHERE MTMast.R = 0;
+
+-- Budgets with their lines and the report format (RepDet) each budget is for.
+CREATE VIEW BudgetViewAll AS
+SELECT BudgetMast.BudgetMastID, BudgetMast.LocID, BudgetMast.RepDetId, BudgetMast.TotAmount,
+    BudgetMast.YearStartDt, BudgetMast.YearEndDt, BudgetDet.BudgetDetID, BudgetDet.Dt, BudgetDet.Amount,
+    RepDet.RepMastID
+FROM BudgetMast
+    INNER JOIN BudgetDet ON BudgetDet.BudgetMastId = BudgetMast.BudgetMastID AND BudgetDet.R = 0
+    LEFT OUTER JOIN RepDet ON RepDet.RepDetID = BudgetMast.RepDetId
+WHERE BudgetMast.R = 0;

@@ -1,0 +1,211 @@
+using System;
+using System.Data;
+
+using Common;
+using BusinessRules;
+using Mid.DS;
+using Xunit;
+
+using static Mid.Tests.VoucherTests;
+
+namespace Mid.Tests
+{
+    /// The voucher workflows (issue 8): bills and cheque collection, bank and branch
+    /// reconciliation, revoking a voucher, asset rectification, the core import, budgets and
+    /// money transfers, on the books that VoucherTests opens.
+    [Collection("Database")]
+    public class WorkflowTests
+    {
+        private const string YrStart = "2024-04-01", YrEnd = "2025-03-31";
+        private readonly TestDatabase db;
+
+        public WorkflowTests(TestDatabase db)
+        {
+            this.db = db;
+            new VoucherTests(db);
+        }
+
+        private static void stamp(DataRow row)
+        {
+            row["LocID"] = TestDatabase.LocID;
+            row["PhID"] = "PH01";
+            row["EDt"] = DateTime.Now;
+        }
+
+        private static string errorText(ErrorData errors)
+        {
+            string text = string.Empty;
+            foreach (DataRow row in errors.Tables[0].Rows)
+                text += row["ErrorMsg"] + "|";
+            return text;
+        }
+
+        private static VoucherMidDS read(string billMastId, Action<VoucherMidDS> addTables = null)
+        {
+            VoucherMidDS ds = new MidDSCollection().getVoucherMidDS();
+            if (addTables != null)
+                addTables(ds);
+            new VoucherMid().fillByID(ds, billMastId);
+            return ds;
+        }
+
+        /// A new row of the table with the values given; the other columns that take no null get
+        /// a blank, as the form leaves them.
+        private static DataRow addRow(DataTable table, params object[] values)
+        {
+            DataRow row = table.NewRow();
+            for (int i = 0; i < values.Length; i += 2)
+                row[(string)values[i]] = values[i + 1];
+            foreach (DataColumn column in table.Columns)
+            {
+                if (!column.AllowDBNull && row.IsNull(column))
+                    row[column] = column.ColumnName.EndsWith("Id", StringComparison.OrdinalIgnoreCase) && column.Ordinal == 0 ? BusinessHelper.NewPrimaryID(table.TableName)
+                        : column.DataType == typeof(string) ? "" : column.DataType == typeof(DateTime) ? (object)DateTime.Now : 0;
+            }
+            table.Rows.Add(row);
+            return row;
+        }
+
+        /// What the savings account moved from one day to the other (Cr - Dr).
+        private static decimal moved(string acSubId, string fromDate, string toDate)
+        {
+            SubAccount subAccount = new SubAccount();
+            return subAccount.getAcSubClbal(acSubId, "VHSB", toDate, "#ALL", "#ALL") - subAccount.getAcSubOpbal(acSubId, "VHSB", fromDate, "#ALL", "#ALL");
+        }
+
+        /// A bill of 1 000 collected for member VP1: the bank gets the proceeds, 980 go to VSB1
+        /// and 20 of commission to VINC.
+        private static VoucherMidDS collectedBill(string date, string drawnOn)
+        {
+            VoucherMidDS ds = newVoucher("#7", "VADJ", date);
+            new BcTranTables().addBcCloseTranTables(ds);
+            line(ds, "VBANK", 1000, 0);
+            deposit(ds, "VSB1", 0, 980);
+            line(ds, "VINC", 0, 20);
+            DataRow extra = ds.Tables["BcExtra"].NewRow();
+            extra["BcExtraId"] = BusinessHelper.NewPrimaryID("BcExtra");
+            extra["BillMastId"] = billId(ds);
+            extra["BillDate"] = date;
+            extra["ProceedsAmount"] = 1000;
+            extra["IsFormReceived"] = 1;
+            extra["DrawnOn"] = drawnOn;
+            extra["AcMastIdCr"] = "VHSB";
+            extra["AcSubIdCr"] = "VSB1";
+            extra["AcMastIdDr"] = "VBANK";
+            extra["InstrumentTypeCr"] = "#TRANSFER";
+            extra["InstrumentTypeDr"] = "#CHEQUE";
+            extra["TotalProceeds"] = 1000;
+            extra["TotalUtilisation"] = 20;
+            stamp(extra);
+            ds.Tables["BcExtra"].Rows.Add(extra);
+            DataRow track = ds.Tables["BcTrack"].NewRow();
+            track["BcTrackId"] = BusinessHelper.NewPrimaryID("BcTrack");
+            track["BillMastId"] = billId(ds);
+            track["Dt"] = date;
+            track["RealisationDT"] = date;
+            track["BCBaseId"] = "BC-" + drawnOn;
+            track["ActionType"] = 2;
+            track["BCIN"] = 1;
+            track["BCOUT"] = 0;
+            track["BcMastFactId"] = "BC-" + drawnOn;
+            track["Remark"] = "realised";
+            stamp(track);
+            ds.Tables["BcTrack"].Rows.Add(track);
+            DataRow charge = ds.Tables["BcUtilisationCharge"].NewRow();
+            charge["BcUtilisationChargeId"] = BusinessHelper.NewPrimaryID("BcUtilisationCharge");
+            charge["BillMastId"] = billId(ds);
+            charge["BcChargeMastID"] = "COMMISSION";
+            charge["Amount"] = 20;
+            charge["AcMastID"] = "VINC";
+            stamp(charge);
+            ds.Tables["BcUtilisationCharge"].Rows.Add(charge);
+            Utility.FillLink(ds, "BillMast", "BillMastId", DateTime.Now);
+            return ds;
+        }
+
+        [Fact]
+        public void BillsCollectionVouchersPostChangeAndGo()
+        {
+            BcWf wf = new BcWf();
+            ErrorData errors = new ErrorData();
+            VoucherMidDS first = collectedBill("2024-06-12", "Canara Bank");
+            VoucherMidDS second = collectedBill("2024-06-13", "State Bank");
+            Assert.True(wf.insert(first, errors, TestDatabase.LocID, YrStart, YrEnd, "2024-06-12", 1, YrStart), errorText(errors));
+            Assert.True(wf.insert(second, errors, TestDatabase.LocID, YrStart, YrEnd, "2024-06-13", 1, YrStart), errorText(errors));
+            string id = billId(first);
+
+            VoucherMidDS back = read(id, ds => new BcTranTables().addBcCloseTranTables(ds));
+            Assert.Equal("Canara Bank", back.Tables["BcExtra"].Rows[0]["DrawnOn"]);
+            Assert.Equal(20m, back.Tables["BcUtilisationCharge"].Rows[0]["Amount"]);
+            Assert.Equal(1000m, back.Tables["BillMast"].Rows[0]["TotDr"]);
+            Assert.Equal(1960m, Convert.ToDecimal(db.Scalar("SELECT sum(Cr) FROM Voucher WHERE AcSubId = 'VSB1' AND BillMastId IN ('" + id + "', '" + billId(second) + "')")));
+
+            // The commission of the first bill becomes 30, taken from the deposit.
+            back.Tables["Voucher"].Select("AcMastId = 'VINC'")[0]["Cr"] = 30m;
+            back.Tables["Voucher"].Select("AcSubId = 'VSB1'")[0]["Cr"] = 970m;
+            back.Tables["VoDepoDet"].Rows[0]["Cr"] = 970m;
+            back.Tables["BcUtilisationCharge"].Rows[0]["Amount"] = 30m;
+            Assert.True(wf.update(back, errors, TestDatabase.LocID, YrStart, YrEnd, "2024-06-12", 1, YrStart), errorText(errors));
+            Assert.Equal(30m, Convert.ToDecimal(db.Scalar("SELECT Cr FROM Voucher WHERE AcMastId = 'VINC' AND BillMastId = '" + id + "'")));
+            Assert.Equal(30m, Convert.ToDecimal(db.Scalar("SELECT Amount FROM BcUtilisationCharge WHERE BillMastId = '" + id + "'")));
+
+            Assert.True(wf.delete(read(id, ds => new BcTranTables().addBcCloseTranTables(ds)), errors, TestDatabase.LocID, YrStart, YrEnd, "2024-06-12", 1, YrStart), errorText(errors));
+            Assert.Equal("2", db.Scalar("SELECT R FROM BcExtra WHERE BillMastId = '" + id + "'").ToString());
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM Voucher WHERE R = 0 AND BillMastId = '" + id + "'"));
+        }
+
+        /// A cheque of 500 on another bank, paid in by member VP2 and realised through the
+        /// clearing into VSB2.
+        private static VoucherMidDS collectedCheque(string date, string chequeNo)
+        {
+            VoucherMidDS ds = newVoucher("#7", "VADJ", date);
+            new CCTranTables().addCcTranTables(ds);
+            line(ds, "VBANK", 500, 0);
+            deposit(ds, "VSB2", 0, 500);
+            DataTable track = ds.Tables["CCTrack"];
+            addRow(track, "BillMastID", billId(ds), "CCBaseId", chequeNo, "CCIN", 0, "ccOut", 1, "Amount", 500, "NetAmount", 500,
+                "DDPOCQNo", chequeNo, "DrawnOn", "Federal Bank", "RealisationDt", date, "CrAcMastID", "VHSB", "CrAcSubId", "VSB2", "DrAcMastId", "VBANK",
+                "ActionType", 2, "LOCID", TestDatabase.LocID, "PHID", "PH01");
+            // A line the form left without a cheque is dropped.
+            addRow(track, "BillMastID", billId(ds), "Amount", 99, "LOCID", TestDatabase.LocID, "PHID", "PH01");
+            addRow(ds.Tables["CCClBillAdd"], "BillMastId", billId(ds), "clTrType", 1, "Remark", "clearing of " + date, "LocID", TestDatabase.LocID, "PhID", "PH01");
+            addRow(ds.Tables["CCClBillAdd"], "BillMastId", billId(ds), "clTrType", 0, "LocID", TestDatabase.LocID, "PhID", "PH01");
+            Utility.FillLink(ds, "BillMast", "BillMastId", DateTime.Now);
+            return ds;
+        }
+
+        [Fact]
+        public void ChequeCollectionVouchersPostChangeAndGo()
+        {
+            CcWF wf = new CcWF();
+            ErrorData errors = new ErrorData();
+            VoucherMidDS first = collectedCheque("2024-06-14", "CQ-101");
+            VoucherMidDS second = collectedCheque("2024-06-15", "CQ-102");
+            Assert.True(wf.insert(first, errors, TestDatabase.LocID, YrStart, YrEnd, "2024-06-14", 1, YrStart), errorText(errors));
+            Assert.True(wf.insert(second, errors, TestDatabase.LocID, YrStart, YrEnd, "2024-06-15", 1, YrStart), errorText(errors));
+            string id = billId(first);
+
+            // The cheque and its clearing bill take the voucher's date, section and total.
+            VoucherMidDS back = read(id, ds => new CCTranTables().addCcTranTables(ds));
+            DataRow track = back.Tables["CCTrack"].Rows[0];
+            Assert.Equal(1, back.Tables["CCTrack"].Rows.Count);
+            Assert.Equal("CQ-101", track["CCBaseId"]);
+            Assert.Equal(new DateTime(2024, 6, 14), track["dt"]);
+            Assert.Equal("S01", track["SEcID"]);
+            Assert.Equal(1, back.Tables["CCClBillAdd"].Rows.Count);
+            Assert.Equal(500, back.Tables["CCClBillAdd"].Rows[0]["Totamt"]);
+            Assert.Equal(500m, moved("VSB2", "2024-06-14", "2024-06-14"));
+
+            back.Tables["Voucher"].Select("AcMastId = 'VBANK'")[0]["Dr"] = 450m;
+            back.Tables["Voucher"].Select("AcSubId = 'VSB2'")[0]["Cr"] = 450m;
+            back.Tables["VoDepoDet"].Rows[0]["Cr"] = 450m;
+            Assert.True(wf.update(back, errors, TestDatabase.LocID, YrStart, YrEnd, "2024-06-14", 1, YrStart), errorText(errors));
+            Assert.Equal(450m, moved("VSB2", "2024-06-14", "2024-06-14"));
+
+            Assert.True(wf.delete(read(id, ds => new CCTranTables().addCcTranTables(ds)), errors, TestDatabase.LocID, YrStart, YrEnd, "2024-06-14", 1, YrStart), errorText(errors));
+            Assert.Equal(0m, moved("VSB2", "2024-06-14", "2024-06-14"));
+            Assert.Equal("2", db.Scalar("SELECT R FROM CCTrack WHERE BillMastID = '" + id + "'").ToString());
+            Assert.Equal(500m, moved("VSB2", "2024-06-15", "2024-06-15"));
+        }
+    }
+}
