@@ -32,9 +32,7 @@ namespace Mid.DAL
                     dataBase.UpdateDataForHO(rectificationDS, entry, trn, "BillMast", "BillMastId");
                     string edt = Common.Utility.CleanDateTime(billMastRow["Edt"].ToString());
                     
-                    //updatation on Save And Approve
-                    if (entry == Common.EntryEnum.New || entry == Common.EntryEnum.Modify)
-                        trn.Commit();
+                    trn.Commit();
                     return true;
                 }
             }

@@ -23,6 +23,11 @@ namespace Mid.Tests
         {
             this.db = db;
             new VoucherTests(db);
+            if (db.Scalar("SELECT count(*) FROM AcMast WHERE AcMastId = 'WBANK'").ToString() != "0")
+                return;
+            db.Execute("INSERT INTO AcMast (AcMastId, LocID, Account, Name, Type, AcActId, AcSuperId, BalSheet, HasSubAc, IsClosed)"
+                + " VALUES ('WBANK', 'L01', 'District bank', 'District bank', 2, '#ACACTBANK', '#ACMASBANK', 1, 0, 0)");
+            db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix) VALUES ('#BRST', 0, 'BR/')");
         }
 
         private static void stamp(DataRow row)
@@ -206,6 +211,138 @@ namespace Mid.Tests
             Assert.Equal(0m, moved("VSB2", "2024-06-14", "2024-06-14"));
             Assert.Equal("2", db.Scalar("SELECT R FROM CCTrack WHERE BillMastID = '" + id + "'").ToString());
             Assert.Equal(500m, moved("VSB2", "2024-06-15", "2024-06-15"));
+        }
+
+        /// A transfer voucher of two ledger lines.
+        private static string transfer(string date, string drAcMastId, string crAcMastId, decimal amount)
+        {
+            VoucherMidDS ds = newVoucher("#7", "VADJ", date);
+            line(ds, drAcMastId, amount, 0);
+            line(ds, crAcMastId, 0, amount);
+            ErrorData errors = new ErrorData();
+            Assert.True(post(ds, errors), errorText(errors));
+            return billId(ds);
+        }
+
+        /// A bank statement of the date: the pending entries of the bank account cleared on the
+        /// dates given by their amount.
+        private static BkReconcileDS statement(string date, DataTable pending, params object[] clearedOn)
+        {
+            BkReconcileDS ds = new BkReconcileDS();
+            DataRow master = addRow(ds.Tables["BkReconcileM"], "Dt", date, "AcMastId", "WBANK", "NoMastId", "#BRST", "SecID", "S01",
+                "LocID", TestDatabase.LocID, "PhID", "PH01", "UN", "tester");
+            foreach (DataRow entry in pending.Rows)
+            {
+                int i = Array.IndexOf(clearedOn, (decimal)entry["Dr"] + (decimal)entry["Cr"]);
+                addRow(ds.Tables["BkReconcileDet"], "BkReconcileMID", master["BkReconcileMID"], "BillMastID", entry["BillMastId"], "VoucherID", entry["voucherId"],
+                    "Dt", entry["Dt"], "Dr", entry["Dr"], "CR", entry["Cr"], "ReconcilDt", i < 0 ? DBNull.Value : clearedOn[i + 1], "IsReconcil", i < 0 ? 0 : 1,
+                    "LocID", TestDatabase.LocID, "PhID", "PH01");
+            }
+            return ds;
+        }
+
+        [Fact]
+        public void BankEntriesReconcileAgainstTwoStatements()
+        {
+            transfer("2024-06-03", "WBANK", "VINC", 800);
+            transfer("2024-06-05", "VEXP", "WBANK", 300);
+            transfer("2024-06-20", "WBANK", "VINC", 200);
+            BkReconcile bkReconcile = new BkReconcile();
+            ErrorData errors = new ErrorData();
+
+            // The statement of 10 June shows the first two; a statement with nothing cleared is refused.
+            DataTable pending = bkReconcile.getPendingBankReconsilationList("WBANK", "2024-06-10").Tables[0];
+            Assert.Equal(2, pending.Rows.Count);
+            Assert.False(bkReconcile.insert(statement("2024-06-10", pending), errors));
+            Assert.Contains("No Recondilation Data Found in Grid", errorText(errors));
+            BkReconcileDS june10 = statement("2024-06-10", pending, 800m, "2024-06-04", 300m, "2024-06-08");
+            Assert.True(bkReconcile.insert(june10, new ErrorData()));
+            string firstId = june10.Tables["BkReconcileM"].Rows[0]["BkReconcileMID"].ToString();
+            Assert.Equal("1", june10.Tables["BkReconcileM"].Rows[0]["BillNo"].ToString());
+
+            // By 30 June only the entry of the 20th is pending; it cleared on the 25th, not the 24th.
+            pending = bkReconcile.getPendingBankReconsilationList("WBANK", "2024-06-30").Tables[0];
+            Assert.Equal(1, pending.Rows.Count);
+            Assert.Equal(200m, pending.Rows[0]["Dr"]);
+            BkReconcileDS june30 = statement("2024-06-30", pending, 200m, "2024-06-24");
+            Assert.True(bkReconcile.insert(june30, new ErrorData()));
+            string secondId = june30.Tables["BkReconcileM"].Rows[0]["BkReconcileMID"].ToString();
+            BkReconcileDS saved = new BkReconcileDS();
+            bkReconcile.fillByID(saved, secondId);
+            saved.Tables["BkReconcileDet"].Rows[0]["ReconcilDt"] = new DateTime(2024, 6, 25);
+            Assert.True(bkReconcile.update(saved, new ErrorData()));
+            Assert.Equal(0, bkReconcile.getPendingBankReconsilationList("WBANK", "2024-06-30").Tables[0].Rows.Count);
+
+            DataTable reconciled = bkReconcile.getBankReconsilationedList("BkReconcileM.AcMastId = 'WBANK'").Tables[0];
+            Assert.Equal(3, reconciled.Rows.Count);
+            Assert.Equal(new DateTime(2024, 6, 25), reconciled.Rows[2]["ReconcilDt"]);
+            Assert.Equal(2, bkReconcile.getBkRecondilationList("BkReconcileM.AcMastId = 'WBANK'").Tables[0].Rows.Count);
+            Assert.Equal(2, bkReconcile.getBkRecondilationList("WBANK", "2024-06-01", "2024-06-10", TestDatabase.LocID).Tables[0].Rows.Count);
+            Assert.Equal(2, bkReconcile.getBkReconcileSavedList(firstId).Tables[0].Rows.Count);
+
+            // The first statement withdrawn, its two entries are pending again.
+            BkReconcileDS first = new BkReconcileDS();
+            bkReconcile.fillByID(first, firstId);
+            Assert.True(bkReconcile.delete(first, new ErrorData()));
+            Assert.Equal(2, bkReconcile.getPendingBankReconsilationList("WBANK", "2024-06-30").Tables[0].Rows.Count);
+        }
+
+        [Fact]
+        public void RevokedVoucherLeavesTheBalances()
+        {
+            Account account = new Account();
+            decimal before = account.getClbal("WBANK", "2024-07-31", "#ALL", "#ALL");
+            string kept = transfer("2024-07-02", "WBANK", "VINC", 150);
+            string revoked = transfer("2024-07-03", "WBANK", "VINC", 400);
+            Assert.Equal(before - 550, account.getClbal("WBANK", "2024-07-31", "#ALL", "#ALL"));
+
+            Assert.True(new RevokePostVoucher().revokePostedVoucher(revoked));
+            Assert.Equal(before - 150, account.getClbal("WBANK", "2024-07-31", "#ALL", "#ALL"));
+            Assert.Equal("-2", new VoucherMid().getRandTState(revoked).Tables[0].Rows[0]["T"].ToString());
+            Assert.Equal(2L, db.Scalar("SELECT count(*) FROM Voucher WHERE T = -2 AND BillMastId = '" + revoked + "'"));
+            Assert.Equal(2L, db.Scalar("SELECT count(*) FROM Voucher WHERE T = 0 AND BillMastId = '" + kept + "'"));
+        }
+
+        /// An asset rectification entry of the date: the item's book value and depreciation set
+        /// right by the amounts given.
+        private static AssetRectificationDS rectifying(string date, int vcNo, string assetItemId, decimal bookValue, decimal depreciation)
+        {
+            AssetRectificationDS ds = new AssetRectificationDS();
+            DataRow bill = addRow(ds.Tables["BillMast"], "VcTypeId", "#AR", "VcTypeSubId", "#AR", "Dt", date, "VcNo", vcNo, "BillNo", vcNo.ToString(),
+                "TNo", BusinessHelper.getTranNumber(), "LocID", TestDatabase.LocID, "SecID", "S01", "PhID", "PH01");
+            addRow(ds.Tables["VoAssetDet"], "BillmastID", bill["BillMastId"], "AssetItemID", assetItemId, "BookValue", bookValue, "DepAmount", depreciation,
+                "Amount", bookValue, "DepUpToDt", date, "LocID", TestDatabase.LocID, "PhID", "PH01");
+            // A line left without an item is dropped.
+            addRow(ds.Tables["VoAssetDet"], "BillmastID", bill["BillMastId"], "BookValue", 5m, "LocID", TestDatabase.LocID, "PhID", "PH01");
+            return ds;
+        }
+
+        [Fact]
+        public void AssetRectificationEntries()
+        {
+            AssetRectification rectification = new AssetRectification();
+            AssetRectificationDS first = rectifying("2024-08-01", 1, "WAST1", -1200, -100);
+            Assert.True(rectification.insert(first, new ErrorData()));
+            Assert.True(rectification.insert(rectifying("2024-08-02", 2, "WAST1", -300, -25), new ErrorData()));
+            string id = first.Tables["BillMast"].Rows[0]["BillMastId"].ToString();
+
+            AssetRectificationDS back = new AssetRectificationDS();
+            rectification.fillByID(back, id);
+            Assert.Equal(1, back.Tables["VoAssetDet"].Rows.Count);
+            Assert.Equal("#NA", back.Tables["VoAssetDet"].Rows[0]["AssetAtId"]);
+            DataRow summary = rectification.getAssetSummaryByAssetItemID("WAST1").Tables[0].Rows[0];
+            Assert.Equal(1500m, summary["BookValue"]);
+            Assert.Equal(125m, summary["DepAmount"]);
+
+            back.Tables["VoAssetDet"].Rows[0]["BookValue"] = -1000m;
+            Assert.True(rectification.update(back, new ErrorData()));
+            Assert.Equal(1300m, rectification.getAssetSummaryByAssetItemID("WAST1").Tables[0].Rows[0]["BookValue"]);
+            Assert.Equal(2, rectification.getAssetRectificationList("Dt >= '2024-08-01'").Tables[0].Rows.Count);
+
+            rectification.fillByID(back, id);
+            Assert.True(rectification.delete(back, new ErrorData()));
+            Assert.Equal(300m, rectification.getAssetSummaryByAssetItemID("WAST1").Tables[0].Rows[0]["BookValue"]);
+            Assert.Equal(1, rectification.getAssetRectificationList("Dt >= '2024-08-01'").Tables[0].Rows.Count);
         }
     }
 }
