@@ -80,7 +80,7 @@ namespace Mid.DAL
 		/// 
         public DataSet getEntityProperty(string mtMastID)
         {
-            string sqlCommnd = "SELECT MTMAST.* FROM MTMAST WHERE MTAMASTID ='" + (mtMastID == null ? null : mtMastID.Replace("'", "''")) + "'";
+            string sqlCommnd = "SELECT MTMAST.* FROM MTMAST WHERE MTMASTID ='" + (mtMastID == null ? null : mtMastID.Replace("'", "''")) + "'";
 
             DataSet dataSet;
 

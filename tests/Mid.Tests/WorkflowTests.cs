@@ -344,5 +344,137 @@ namespace Mid.Tests
             Assert.Equal(300m, rectification.getAssetSummaryByAssetItemID("WAST1").Tables[0].Rows[0]["BookValue"]);
             Assert.Equal(1, rectification.getAssetRectificationList("Dt >= '2024-08-01'").Tables[0].Rows.Count);
         }
+
+        [Fact]
+        public void CoreImportRenumbersTheAccountsOfAPrefixedSeries()
+        {
+            db.Execute("INSERT INTO LocSec (LocSecId, Name, IsCore) VALUES ('W02', 'Core branch', 1)");
+            db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix) VALUES ('WNSB', 0, 'CB-')");
+            db.Execute("INSERT INTO AcMast (AcMastId, LocID, Account, Name, Type, AcParentId, NomastId, Pfix, Vcno, IsClosed) VALUES"
+                + " ('WSB5', 'L01', 'SB/5', 'Member SB/5', 3, 'VHSB', 'WNSB', 'SB/', 5, 0), ('WSB6', 'L01', 'SB/6', 'Member SB/6', 3, 'VHSB', 'WNSB', 'SB/', 6, 0)");
+            CoreImport coreImport = new CoreImport();
+            Assert.Equal(1, coreImport.getIsCoreByLocSecID("W02"));
+            Assert.Equal(0, coreImport.getIsCoreByLocSecID(TestDatabase.LocID));
+            Assert.Contains(coreImport.getFieldList("ACMAST").Tables[0].Select(), row => row["Name"].ToString() == "ECCNO");
+
+            DataSet accounts = coreImport.getPfixSfixAccounts("Acmast.AcMastId IN ('WSB5', 'WSB6')");
+            Assert.Equal(2, accounts.Tables[0].Rows.Count);
+            Assert.Equal("Savings deposits", accounts.Tables[0].Rows[0]["AcGroup"]);
+            Assert.True(coreImport.updateNewAcNo(accounts));
+            Assert.Equal("CB-1|SB/5|", db.Scalar("SELECT Account || '|' || EccNo || '|' || Pfix FROM AcMast WHERE AcMastId = 'WSB5'"));
+            Assert.Equal("CB-2", db.Scalar("SELECT Account FROM AcMast WHERE AcMastId = 'WSB6'"));
+            Assert.Equal(0, coreImport.getPfixSfixAccounts("Acmast.AcMastId IN ('WSB5', 'WSB6')").Tables[0].Rows.Count);
+
+            Assert.True(coreImport.post("UPDATE AcMast SET EccNo = 'CORE-77' WHERE AcMastId = 'WSB6'"));
+            Assert.Equal("CORE-77", db.Scalar("SELECT EccNo FROM AcMast WHERE AcMastId = 'WSB6'"));
+        }
+
+        /// The budget of a line of the monthly progress report for the year, kept by the head
+        /// office, with the amounts of its months.
+        private static BudgetMastDS budget(string repDetId, decimal total, params object[] months)
+        {
+            BudgetMastDS ds = new BudgetMastDS();
+            DataRow master = addRow(ds.Tables["BudgetMast"], "RepDetId", repDetId, "TotAmount", total, "YearStartDt", YrStart, "YearEndDt", YrEnd,
+                "LocID", "PH01", "PhID", "PH01", "TNo", BusinessHelper.getTranNumber());
+            for (int i = 0; i < months.Length; i += 2)
+                addRow(ds.Tables["BudgetDet"], "BudgetMastId", master["BudgetMastID"], "Dt", months[i], "Amount", months[i + 1], "LocID", "PH01", "PhID", "PH01");
+            return ds;
+        }
+
+        [Fact]
+        public void BudgetsOfTheReportLines()
+        {
+            db.Execute("INSERT INTO RepDet (RepDetID, RepMastID, Description) VALUES ('WRD1', '#REPMT16', 'Deposits'), ('WRD2', '#REPMT16', 'Loans')");
+            BudgetMast budgetMast = new BudgetMast();
+            BudgetMastDS deposits = budget("WRD1", 120000, "2024-04-30", 10000m, "2024-05-31", 12000m);
+            Assert.True(budgetMast.insert(deposits, new ErrorData()));
+            Assert.True(budgetMast.insert(budget("WRD2", 60000, "2024-04-30", 5000m), new ErrorData()));
+            string id = deposits.Tables["BudgetMast"].Rows[0]["BudgetMastID"].ToString();
+            Assert.Equal(id, budgetMast.getCurBudgetMastID("WRD1", YrStart, YrEnd));
+            Assert.Equal(120000m, budgetMast.getentityproperty(id).Tables[0].Rows[0]["TotAmount"]);
+
+            // A second budget of the same line and year is refused.
+            Exception refused = Assert.ThrowsAny<Exception>(() => budgetMast.insert(budget("WRD1", 1, "2024-04-30", 1m), new ErrorData()));
+            Assert.Contains("DUPLICATE BUDGET ENTRY IS NOT ALLOWED", refused.Message);
+
+            BudgetMastDS back = new BudgetMastDS();
+            budgetMast.fillByID(back, id);
+            Assert.Equal(2, back.Tables["BudgetDet"].Rows.Count);
+            back.Tables["BudgetDet"].Select("Amount = 12000")[0]["Amount"] = 15000m;
+            Assert.True(budgetMast.update(back, new ErrorData()));
+            DataTable lines = budgetMast.getBudgetDetList("#REPMT16", YrStart, YrEnd).Tables[0];
+            Assert.Equal(3, lines.Rows.Count);
+            Assert.Equal(15000m, lines.Select("RepDetId = 'WRD1' AND Dt = '2024-05-31'")[0]["Amount"]);
+
+            budgetMast.fillByID(back, id);
+            Assert.True(budgetMast.delete(back, new ErrorData()));
+            Assert.Equal(1, budgetMast.getBudgetDetList("#REPMT16", YrStart, YrEnd).Tables[0].Rows.Count);
+        }
+
+        /// A money transfer of the amount from VSB1 to an account at another bank, with the
+        /// voucher that takes it out of VSB1 and through the bank account.
+        private static MTMastDS moneyTransfer(string date, decimal amount, VoucherMidDS voucher)
+        {
+            deposit(voucher, "VSB1", amount, 0);
+            line(voucher, "WBANK", 0, amount);
+            Utility.FillLink(voucher, "BillMast", "BillMastId", DateTime.Now);
+            MTMastDS ds = new MTMastDS();
+            DataRow master = addRow(ds.Tables["MTMast"], "Dt", date, "MTTypeId", "#NEFT", "MTTypeSubId", "WNEFT", "BillMastId", billId(voucher),
+                "StatusCode", "S", "LocID", TestDatabase.LocID, "SecID", "S01", "PhID", "PH01", "TNo", BusinessHelper.getTranNumber());
+            addRow(ds.Tables["MTDet"], "DrAcmastId", "VHSB", "DrAcSubId", "VSB1", "Dr", amount, "CrAcmastId", "WBANK", "IFSCMastId", "SBIN0001234",
+                "MTAccountNo", "3004-" + amount, "Remark", "rent", "LocID", TestDatabase.LocID, "PhID", "PH01");
+            return ds;
+        }
+
+        [Fact]
+        public void MoneyTransfersWithTheirVouchersAndAReturn()
+        {
+            db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix) VALUES ('WNMT', 0, 'MT/')");
+            db.Execute("INSERT INTO AllMast (AllMastId, Name, NoMastId, SecId) VALUES ('WNEFT', 'NEFT out', 'WNMT', 'S01')");
+            VoucherMidDS paidIn = newVoucher("#7", "VADJ", "2024-09-01");
+            line(paidIn, "WBANK", 5000, 0);
+            deposit(paidIn, "VSB1", 0, 5000);
+            ErrorData errors = new ErrorData();
+            Assert.True(post(paidIn, errors), errorText(errors));
+            MTMast mtMast = new MTMast();
+            VoucherMidDS firstVoucher = newVoucher("#7", "VADJ", "2024-09-10");
+            MTMastDS first = moneyTransfer("2024-09-10", 700, firstVoucher);
+            Assert.True(mtMast.insert(first, firstVoucher, errors, TestDatabase.LocID, YrStart, YrEnd, "2024-09-10", 1, YrStart), errorText(errors));
+            VoucherMidDS secondVoucher = newVoucher("#7", "VADJ", "2024-09-11");
+            Assert.True(mtMast.insert(moneyTransfer("2024-09-11", 250, secondVoucher), secondVoucher, errors, TestDatabase.LocID, YrStart, YrEnd, "2024-09-11", 1, YrStart), errorText(errors));
+            string id = first.Tables["MTMast"].Rows[0]["MTMastID"].ToString();
+            Assert.Equal(-700m, moved("VSB1", "2024-09-10", "2024-09-10"));
+
+            DataRow property = mtMast.getEntityProperty(id).Tables[0].Rows[0];
+            Assert.Equal("1", property["MTNo"].ToString());
+            Assert.Equal("MT/", property["Pfix"]);
+            Assert.Equal(2, mtMast.getMTMastList("MTMAST.Dt >= '2024-09-10' AND MTMAST.Dt <= '2024-09-11'").Tables[0].Rows.Count);
+            DataRow listed = mtMast.getMTMastAllList("MTMastAll.MTMastId = '" + id + "'").Tables[0].Rows[0];
+            Assert.Equal("NEFT out", listed["MTSubTypeName"]);
+
+            // The first transfer came back: the money returns to VSB1 and the transfer is marked so.
+            VoucherMidDS back = newVoucher("#7", "VADJ", "2024-09-12");
+            deposit(back, "VSB1", 0, 700);
+            line(back, "WBANK", 700, 0);
+            Utility.FillLink(back, "BillMast", "BillMastId", DateTime.Now);
+            Assert.True(mtMast.insertReturnEntry(id, back, errors, TestDatabase.LocID, YrStart, YrEnd, "2024-09-12", 1, YrStart), errorText(errors));
+            Assert.Equal("R", mtMast.getEntityProperty(id).Tables[0].Rows[0]["StatusCode"]);
+            Assert.Equal(0m, moved("VSB1", "2024-09-10", "2024-09-12") + 250);
+
+            // The second transfer is changed to 300, then withdrawn with its voucher.
+            string secondId = secondVoucher.Tables["BillMast"].Rows[0]["BillMastId"].ToString();
+            MTMastDS second = new MTMastDS();
+            mtMast.fillByID(second, db.Scalar("SELECT MTMastId FROM MTMast WHERE BillMastId = '" + secondId + "'").ToString());
+            VoucherMidDS secondBack = read(secondId);
+            second.Tables["MTDet"].Rows[0]["Dr"] = 300m;
+            secondBack.Tables["Voucher"].Select("AcSubId = 'VSB1'")[0]["Dr"] = 300m;
+            secondBack.Tables["VoDepoDet"].Rows[0]["Dr"] = 300m;
+            secondBack.Tables["Voucher"].Select("AcMastId = 'WBANK'")[0]["Cr"] = 300m;
+            Assert.True(mtMast.update(second, secondBack, errors, TestDatabase.LocID, YrStart, YrEnd, "2024-09-11", 1, YrStart), errorText(errors));
+            Assert.Equal(-300m, moved("VSB1", "2024-09-11", "2024-09-11"));
+            Assert.True(mtMast.delete(second, read(secondId), errors, TestDatabase.LocID, YrStart, YrEnd, "2024-09-11", 1, YrStart), errorText(errors));
+            Assert.Equal(0m, moved("VSB1", "2024-09-11", "2024-09-11"));
+            Assert.Equal(1, mtMast.getMTMastList("MTMAST.Dt >= '2024-09-10' AND MTMAST.Dt <= '2024-09-11'").Tables[0].Rows.Count);
+        }
     }
 }
