@@ -102,7 +102,7 @@ namespace Mid
                             if (isValid)
                             {
                                 VoucherMidDB voucherMidDB = new VoucherMidDB();
-                                isValid = voucherMidDB.post(voucherMidDS, EntryEnum.New, trans, dataBase, errorData);
+                                isValid = voucherMidDB.post(voucherMidDS, entry, trans, dataBase, errorData);
 
 
                             }

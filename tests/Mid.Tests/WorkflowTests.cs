@@ -476,5 +476,145 @@ namespace Mid.Tests
             Assert.Equal(0m, moved("VSB1", "2024-09-11", "2024-09-11"));
             Assert.Equal(1, mtMast.getMTMastList("MTMAST.Dt >= '2024-09-10' AND MTMAST.Dt <= '2024-09-11'").Tables[0].Rows.Count);
         }
+
+        /// A voucher of this branch on the branch account VBRAC against the bank: a line for the
+        /// head office L02 of the kind (0 an origin, 2 the answer to the other office's origin
+        /// F, with its reference and date), debited or credited.
+        private static VoucherMidDS branchVoucher(string date, int drCrType, decimal amount, int brVoType, DataRow answered)
+        {
+            VoucherMidDS ds = newVoucher("#7", "VADJ", date);
+            new BReconcilTranTables().addBReconcilTranTables(ds);
+            VBrVoDet branch = new VBrVoDet();
+            branch.voMastID = master(ds, "VBRAC", null, "#BRADJ", drCrType, amount);
+            branch.dt = date;
+            VBrVoDetChild child = new VBrVoDetChild();
+            child.acmastId = "VBRAC";
+            child.amount = amount;
+            child.drcrType = drCrType;
+            child.brVoType = brVoType;
+            child.trLocId = TestDatabase.LocID;
+            child.connectLocId = "L02";
+            child.tranModeType = 3;
+            child.originDt = answered == null ? date : Utility.CleanDate(answered["OriginDt"].ToString());
+            child.refNo = answered == null ? null : answered["RefNo"].ToString();
+            branch.vBrVoDetChildRows.Add(child);
+            branch.prepareBrVoDet(ds, branch);
+            line(ds, "WBANK", drCrType == 2 ? amount : 0, drCrType == 1 ? amount : 0);
+            if (answered != null)
+                addRow(ds.Tables["BrVoCon"], "BillMastId", billId(ds), "VoMastId", branch.voMastID, "FBrVoDetId", answered["BrVoDetId"], "TBrVoDetId", ds.Tables["BrVoDet"].Rows[0]["BrVoDetId"],
+                    "Dr", answered["Cr"], "Cr", answered["Dr"], "IsClosed", 1, "LocID", TestDatabase.LocID, "PhID", "PH01");
+            Utility.FillLink(ds, "BillMast", "BillMastId", DateTime.Now);
+            return ds;
+        }
+
+        /// A line that the head office L02 posted for this branch: an origin (0) or a pending
+        /// entry (1), with its reference and date.
+        private void headOfficeLine(string id, string date, int brVoType, string refNo, string originDt, decimal dr, decimal cr)
+        {
+            db.Execute("INSERT INTO BillMast (BillMastId, LocID, VcTypeId, Dt, BillNo, Pfix, VcNo, TotDr, TotCr) VALUES ('" + id + "', 'L02', '#7', '" + date + "', '" + id + "', 'HO/', 1, " + (dr + cr) + ", " + (dr + cr) + ")");
+            db.Execute("INSERT INTO BrVoDet (BrVoDetId, LocID, BillMastId, AcMastId, BrVoType, TrLocId, ConnectLocId, RefNo, Dt, OriginDt, Amount, Dr, Cr, TranModeType)"
+                + " VALUES ('" + id + "D', 'L02', '" + id + "', 'VBRAC', " + brVoType + ", 'L02', 'L01', '" + refNo + "', '" + date + "', '" + originDt + "', " + (dr + cr) + ", " + dr + ", " + cr + ", 3)");
+        }
+
+        [Fact]
+        public void BranchEntriesAreAnsweredMatchedAndReconciled()
+        {
+            db.Execute("INSERT INTO LocSec (LocSecId, Name, BrPfix) VALUES ('L02', 'Head office', 'HO')");
+            db.Execute("INSERT INTO HoBranchTranMode (IntCode, BrTranModeName) VALUES (3, 'Transfer')");
+            db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix) VALUES ('WNBR', 0, 'BRR/')");
+            db.Execute("INSERT INTO AllMast (AllMastId, Name, NoMastId, SecId, Pfix) VALUES ('WBRREC', 'Branch reconciliation', 'WNBR', 'S01', 'BRR/')");
+            VoucherBReconcilMidWF wf = new VoucherBReconcilMidWF();
+            ErrorData errors = new ErrorData();
+
+            // This branch sends 1 000 and 300 to the head office; the head office made a pending entry
+            // for the first and an origin of its own for the second, and sends 400 of its own.
+            VoucherMidDS sent = branchVoucher("2024-10-01", 1, 1000, 0, null);
+            Assert.True(wf.insert(sent, errors, TestDatabase.LocID, YrStart, YrEnd, "2024-10-01", 1, YrStart), errorText(errors));
+            VoucherMidDS sentToo = branchVoucher("2024-10-02", 1, 300, 0, null);
+            Assert.True(wf.insert(sentToo, errors, TestDatabase.LocID, YrStart, YrEnd, "2024-10-02", 1, YrStart), errorText(errors));
+            DataRow sentLine = sent.Tables["BrVoDet"].Rows[0], sentTooLine = sentToo.Tables["BrVoDet"].Rows[0];
+            Assert.StartsWith("A/" + sent.Tables["BillMast"].Rows[0]["BillNo"] + "/", sentLine["RefNo"].ToString());
+            headOfficeLine("WHO1", "2024-10-01", 1, sentLine["RefNo"].ToString(), "2024-10-01", 0, 1000);
+            headOfficeLine("WHO2", "2024-10-02", 0, sentTooLine["RefNo"].ToString(), "2024-10-02", 0, 300);
+            headOfficeLine("WHO3", "2024-10-03", 0, "HO/9/1", "2024-10-03", 0, 400);
+
+            BReconcilTran bReconcilTran = new BReconcilTran();
+            DataTable pending = bReconcilTran.getBReconcilationPendingList().Tables[0];
+            Assert.Equal("#AGAINST", pending.Select("BrVoDetId = '" + sentLine["BrVoDetId"] + "'")[0]["ProcessType"]);
+            Assert.Equal("WHO1D", pending.Select("BrVoDetId = '" + sentLine["BrVoDetId"] + "'")[0]["AgainstBrVoDetId"]);
+            Assert.Equal("WHO2D", pending.Select("BrVoDetId = '" + sentTooLine["BrVoDetId"] + "'")[0]["AgainstBrVoDetId"]);
+            Assert.Equal("#MATCH", pending.Select("BrVoDetId = 'WHO2D'")[0]["ProcessType"]);
+            Assert.Equal("#NEW", pending.Select("BrVoDetId = 'WHO3D'")[0]["ProcessType"]);
+            Assert.Single(pending.Select("ProcessType = '#NEW'"));
+
+            // This branch answers the head office's 400 with a voucher of its own.
+            VoucherMidDS answer = branchVoucher("2024-10-04", 2, 400, 2, pending.Select("BrVoDetId = 'WHO3D'")[0]);
+            Assert.True(wf.insert(answer, errors, TestDatabase.LocID, YrStart, YrEnd, "2024-10-04", 1, YrStart), errorText(errors));
+            Assert.Empty(bReconcilTran.getBReconcilationPendingList().Tables[0].Select("ProcessType = '#NEW'"));
+            Assert.Equal(-900m, bReconcilTran.getAcBalanceByCondi("Voucher.AcMastId = 'VBRAC' AND Voucher.Dt BETWEEN '2024-10-01' AND '2024-10-04'"));
+
+            // The pending entry and the matching origins are reconciled without a voucher.
+            VoucherMidDS reconciled = newVoucher("WBRREC", "WBRREC", "2024-10-05");
+            new BReconcilTranTables().addBReconcilTranTables(reconciled);
+            reconciled.Tables["BillMast"].Rows[0]["SecId"] = "S01";
+            reconciled.Tables["BillMast"].Rows[0]["VoFormType"] = 0;
+            reconciled.Tables["BillExtra"].Rows[0]["DataPostType"] = 1;
+            foreach (DataRow row in new[] { pending.Select("BrVoDetId = '" + sentLine["BrVoDetId"] + "'")[0], pending.Select("BrVoDetId = 'WHO2D'")[0] })
+                addRow(reconciled.Tables["BrVoCon"], "FBrVoDetId", row["BrVoDetId"], "TBrVoDetId", row["AgainstBrVoDetId"], "Dr", row["Dr"], "Cr", row["Cr"], "IsClosed", 1,
+                    "LocID", TestDatabase.LocID, "PhID", "PH01");
+            Utility.FillLink(reconciled, "BillMast", "BillMastId", DateTime.Now);
+            Assert.True(bReconcilTran.insert(reconciled, errors));
+            Assert.Equal(0, bReconcilTran.getBReconcilationPendingList().Tables[0].Rows.Count);
+            DataRow processed = bReconcilTran.getProcessedBrReconcilTrans("Billmast.Dt = '2024-10-05'").Tables[0].Rows[0];
+            Assert.Equal("Branch reconciliation", processed["VcTypeName"]);
+            Assert.Equal("1", processed["BillNo"].ToString());
+
+            // The lists of the offices' lines.
+            Assert.Equal(2, bReconcilTran.getHoBranchOriginTranList(billId(sent)).Tables[0].Rows.Count + bReconcilTran.getHoBranchOriginTranList(billId(sentToo)).Tables[0].Rows.Count);
+            Assert.Equal("Transfer", bReconcilTran.getHoBranchOriginTranList(billId(sent)).Tables[0].Rows[0]["BrTranModeName"]);
+            Assert.Equal("WHO1D", bReconcilTran.getBrVoDetID("BrVoType = 1 AND RefNo = '" + sentLine["RefNo"] + "'"));
+            DataTable ledger = bReconcilTran.getHoBranchTransactionLedger("Billmast.Dt BETWEEN '2024-10-01' AND '2024-10-04'").Tables[0];
+            Assert.Equal(3, ledger.Rows.Count);
+            Assert.Equal("Head office", ledger.Rows[0]["CONLOCSECName"]);
+            Assert.Equal(0, bReconcilTran.getProcessedPendingList("Billmast.Dt >= '2024-10-01'", "BrPendingTrans.OriginDt >= '2024-10-01'").Tables[0].Rows.Count);
+
+            // Taking the reconciliation back makes the pending entry wait again.
+            Assert.True(bReconcilTran.delete(reconciled, errors));
+            DataRow waiting = bReconcilTran.getProcessedPendingList("Billmast.Dt >= '2024-10-01'", "BrPendingTrans.OriginDt >= '2024-10-01'").Tables[0].Rows[0];
+            Assert.Equal("Pending", waiting["BrVoTypeName"]);
+            Assert.Equal("Main branch", waiting["ConLocSecName"]);
+            Assert.Equal(3, bReconcilTran.getBReconcilationPendingList().Tables[0].Rows.Count);
+
+            // An answered voucher is changed; deleting a branch voucher is refused.
+            VoucherMidDS back = read(billId(sentToo), ds => new BReconcilTranTables().addBReconcilTranTables(ds));
+            string billNo = back.Tables["BillMast"].Rows[0]["BillNo"].ToString();
+            back.Tables["Voucher"].Rows[0]["Remark"] = "sent by transfer";
+            Assert.True(wf.update(back, errors, TestDatabase.LocID, YrStart, YrEnd, "2024-10-02", 1, YrStart), errorText(errors));
+            Assert.Equal(billNo, db.Scalar("SELECT BillNo FROM BillMast WHERE BillMastId = '" + billId(sentToo) + "'"));
+            Assert.False(wf.delete(read(billId(sentToo)), errors, YrStart, YrEnd, 1));
+            Assert.Equal("0", db.Scalar("SELECT R FROM BillMast WHERE BillMastId = '" + billId(sentToo) + "'").ToString());
+        }
+
+        [Fact]
+        public void HeadOfficeAccountInterestRunsOnItsDailyBalance()
+        {
+            // The head office lends 10 000 on 1 June at 6% and takes 4 000 back on 11 June.
+            db.Execute("INSERT INTO AcMast (AcMastId, LocID, Account, Name, Type, AcActId, AcSuperId, BalSheet, HasSubAc, IsClosed)"
+                + " VALUES ('WHOAC', 'L01', 'Head office account', 'Head office account', 2, '#HOAC', '#ACMASBRANCH', 1, 0, 0)");
+            db.Execute("INSERT INTO IntSlab (IntSlabId, AcMastId, Dt, DrIntRate, CrIntRate, IntRate) VALUES ('WIS1', 'WHOAC', '2024-04-01', 9, 6, 6)");
+            transfer("2024-06-01", "WBANK", "WHOAC", 10000);
+            transfer("2024-06-11", "WHOAC", "WBANK", 4000);
+
+            DataSet status = new BReconcilTran().getHoBranchIntStatus("WHOAC", "2024-06-01", "2024-06-30");
+            // 10 000 for 10 days and 6 000 for 20 days at 6%.
+            DataRow june1 = status.Tables[0].Select("Dt = '2024-06-01'")[0];
+            Assert.Equal(16.44m, june1["CrIntAmount"]);
+            Assert.Equal(new DateTime(2024, 6, 10), june1["RepToDt"]);
+            Assert.Equal(6000m, status.Tables[0].Select("Dt = '2024-06-11'")[0]["Balance"]);
+            DataRow total = status.Tables["HoBrTable"].Rows[0];
+            Assert.Equal("Head office account", total["BranchName"]);
+            Assert.Equal(36.17m, total["IntAmount"]);
+            Assert.Equal(0m, total["DrIntAmount"]);
+        }
     }
 }
