@@ -616,5 +616,41 @@ namespace Mid.Tests
             Assert.Equal(36.17m, total["IntAmount"]);
             Assert.Equal(0m, total["DrIntAmount"]);
         }
+
+        /// A line of a sub-account under its head, with its VoMast row of the transaction type.
+        private static void subLine(VoucherMidDS ds, string head, string acSubId, string voTrTypeId, decimal dr, decimal cr)
+        {
+            string voMastId = master(ds, head, acSubId, voTrTypeId, dr > 0 ? 1 : 2, dr + cr);
+            addRow(ds.Tables["Voucher"], "VoucherId", BusinessHelper.NewPrimaryID("Voucher"), "BillMastId", billId(ds), "VoMastId", voMastId, "AcMastId", head,
+                "AcHeadId", head, "AcSubId", acSubId, "VoTrTypeId", voTrTypeId, "Dr", dr, "Cr", cr, "PrefixId", dr > 0 ? "#BY" : "#TO", "LocID", TestDatabase.LocID, "PhID", "PH01");
+        }
+
+        [Fact]
+        public void AnAccountIsClosedOnlyWithItsWholeBalance()
+        {
+            // An advance of 500 to a supplier's account under sundry debtors.
+            db.Execute("INSERT INTO AcMast (AcMastId, LocID, Account, Name, Type, AcActId, AcSuperId, AcParentId, BalSheet, HasSubAc, IsClosed) VALUES"
+                + " ('WHSUN', 'L01', 'Sundry debtors', 'Sundry debtors', 2, '#SUNDRY', '#ACMASASSETS', NULL, 1, 1, 0),"
+                + " ('WSD1', 'L01', 'SD-1', 'Supplier one', 3, '#SUNDRY', '#ACMASASSETS', 'WHSUN', 0, 0, 0)");
+            VoucherMidDS advance = newVoucher("#7", "VADJ", "2024-11-04");
+            subLine(advance, "WHSUN", "WSD1", "#GENERAL", 500, 0);
+            line(advance, "WBANK", 0, 500);
+            ErrorData errors = new ErrorData();
+            Assert.True(post(advance, errors), errorText(errors));
+
+            // Closing it with 300 would leave 200 and is refused; with 500 it closes the account.
+            VoucherMidDS closing = newVoucher("#7", "VADJ", "2024-11-05");
+            closing.Tables["BillMast"].Rows[0]["VoFormType"] = 1;
+            subLine(closing, "WHSUN", "WSD1", "#ACCLOSE", 0, 300);
+            line(closing, "WBANK", 300, 0);
+            Assert.False(post(closing, errors));
+            Assert.Contains("#CM326 A/c No.SD-1", errorText(errors));
+            Assert.Equal("0", db.Scalar("SELECT IsClosed FROM AcMast WHERE AcMastId = 'WSD1'").ToString());
+            closing.Tables["Voucher"].Select("AcSubId = 'WSD1'")[0]["Cr"] = 500m;
+            closing.Tables["Voucher"].Select("AcMastId = 'WBANK'")[0]["Dr"] = 500m;
+            errors = new ErrorData();
+            Assert.True(post(closing, errors), errorText(errors));
+            Assert.Equal("1", db.Scalar("SELECT IsClosed FROM AcMast WHERE AcMastId = 'WSD1'").ToString());
+        }
     }
 }
