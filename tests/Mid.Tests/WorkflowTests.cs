@@ -30,13 +30,6 @@ namespace Mid.Tests
             db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix) VALUES ('#BRST', 0, 'BR/')");
         }
 
-        private static void stamp(DataRow row)
-        {
-            row["LocID"] = TestDatabase.LocID;
-            row["PhID"] = "PH01";
-            row["EDt"] = DateTime.Now;
-        }
-
         private static string errorText(ErrorData errors)
         {
             string text = string.Empty;
@@ -87,43 +80,13 @@ namespace Mid.Tests
             line(ds, "VBANK", 1000, 0);
             deposit(ds, "VSB1", 0, 980);
             line(ds, "VINC", 0, 20);
-            DataRow extra = ds.Tables["BcExtra"].NewRow();
-            extra["BcExtraId"] = BusinessHelper.NewPrimaryID("BcExtra");
-            extra["BillMastId"] = billId(ds);
-            extra["BillDate"] = date;
-            extra["ProceedsAmount"] = 1000;
-            extra["IsFormReceived"] = 1;
-            extra["DrawnOn"] = drawnOn;
-            extra["AcMastIdCr"] = "VHSB";
-            extra["AcSubIdCr"] = "VSB1";
-            extra["AcMastIdDr"] = "VBANK";
-            extra["InstrumentTypeCr"] = "#TRANSFER";
-            extra["InstrumentTypeDr"] = "#CHEQUE";
-            extra["TotalProceeds"] = 1000;
-            extra["TotalUtilisation"] = 20;
-            stamp(extra);
-            ds.Tables["BcExtra"].Rows.Add(extra);
-            DataRow track = ds.Tables["BcTrack"].NewRow();
-            track["BcTrackId"] = BusinessHelper.NewPrimaryID("BcTrack");
-            track["BillMastId"] = billId(ds);
-            track["Dt"] = date;
-            track["RealisationDT"] = date;
-            track["BCBaseId"] = "BC-" + drawnOn;
-            track["ActionType"] = 2;
-            track["BCIN"] = 1;
-            track["BCOUT"] = 0;
-            track["BcMastFactId"] = "BC-" + drawnOn;
-            track["Remark"] = "realised";
-            stamp(track);
-            ds.Tables["BcTrack"].Rows.Add(track);
-            DataRow charge = ds.Tables["BcUtilisationCharge"].NewRow();
-            charge["BcUtilisationChargeId"] = BusinessHelper.NewPrimaryID("BcUtilisationCharge");
-            charge["BillMastId"] = billId(ds);
-            charge["BcChargeMastID"] = "COMMISSION";
-            charge["Amount"] = 20;
-            charge["AcMastID"] = "VINC";
-            stamp(charge);
-            ds.Tables["BcUtilisationCharge"].Rows.Add(charge);
+            addRow(ds.Tables["BcExtra"], "BillMastId", billId(ds), "BillDate", date, "ProceedsAmount", 1000, "IsFormReceived", 1, "DrawnOn", drawnOn,
+                "AcMastIdCr", "VHSB", "AcSubIdCr", "VSB1", "AcMastIdDr", "VBANK", "InstrumentTypeCr", "#TRANSFER", "InstrumentTypeDr", "#CHEQUE",
+                "TotalProceeds", 1000, "TotalUtilisation", 20, "LocID", TestDatabase.LocID, "PhID", "PH01");
+            addRow(ds.Tables["BcTrack"], "BillMastId", billId(ds), "Dt", date, "RealisationDT", date, "BCBaseId", "BC-" + drawnOn, "BcMastFactId", "BC-" + drawnOn,
+                "ActionType", 2, "BCIN", 1, "BCOUT", 0, "Remark", "realised", "LocID", TestDatabase.LocID, "PhID", "PH01");
+            addRow(ds.Tables["BcUtilisationCharge"], "BcUtilisationChargeId", BusinessHelper.NewPrimaryID("BcUtilisationCharge"), "BillMastId", billId(ds),
+                "BcChargeMastID", "COMMISSION", "Amount", 20, "AcMastID", "VINC", "LocID", TestDatabase.LocID, "PhID", "PH01");
             Utility.FillLink(ds, "BillMast", "BillMastId", DateTime.Now);
             return ds;
         }
@@ -568,6 +531,9 @@ namespace Mid.Tests
             DataRow processed = bReconcilTran.getProcessedBrReconcilTrans("Billmast.Dt = '2024-10-05'").Tables[0].Rows[0];
             Assert.Equal("Branch reconciliation", processed["VcTypeName"]);
             Assert.Equal("1", processed["BillNo"].ToString());
+            reconciled.Tables["BillMast"].Rows[0]["RefNo"] = "statement 5 Oct";
+            Assert.True(bReconcilTran.update(reconciled, errors));
+            Assert.Equal("statement 5 Oct", db.Scalar("SELECT RefNo FROM BillMast WHERE BillMastId = '" + billId(reconciled) + "'"));
 
             // The lists of the offices' lines.
             Assert.Equal(2, bReconcilTran.getHoBranchOriginTranList(billId(sent)).Tables[0].Rows.Count + bReconcilTran.getHoBranchOriginTranList(billId(sentToo)).Tables[0].Rows.Count);
