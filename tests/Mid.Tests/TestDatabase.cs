@@ -23,10 +23,10 @@ namespace Mid.Tests
             using (NpgsqlConnection connection = new NpgsqlConnection(server + ";Database=postgres"))
             {
                 connection.Open();
-                new NpgsqlCommand("DROP DATABASE IF EXISTS mid_test_workflows WITH (FORCE)", connection).ExecuteNonQuery();
-                new NpgsqlCommand("CREATE DATABASE mid_test_workflows", connection).ExecuteNonQuery();
+                new NpgsqlCommand("DROP DATABASE IF EXISTS mid_test WITH (FORCE)", connection).ExecuteNonQuery();
+                new NpgsqlCommand("CREATE DATABASE mid_test", connection).ExecuteNonQuery();
             }
-            string connectionString = server + ";Database=mid_test_workflows";
+            string connectionString = server + ";Database=mid_test";
             SqlServerStandInFactory.ExecuteScript(connectionString, File.ReadAllText(Path.Combine(root, "stubs/SqlServerStandIn/compat.sql")));
             SqlServerStandInFactory.ExecuteScript(connectionString, File.ReadAllText(Path.Combine(root, "db/schema.sql")));
             Environment.SetEnvironmentVariable(DataAccess.DataBase.ConnectionSetting, connectionString);
