@@ -4076,3 +4076,7 @@ WHERE Voucher.R = 0 AND Voucher.T = 0;
 -- The deposit masters, as the TDS statement reads them; the same view as the day operations'
 -- (the PDA lists), made here too where theirs is not.
 CREATE OR REPLACE VIEW Deposit AS SELECT * FROM DepoMast;
+
+-- Standing-instruction execution (StInstTran, ReminderTran): the names of what was done with an
+-- instruction (StiRefExe.StiActiontype), a coded list of PLCodeMast.
+CREATE VIEW StInstStatus AS SELECT IntCode, PlCodeName FROM PLCodeMast WHERE R = 0 AND PLEntityId = '#STINSTSTATUS';

@@ -465,7 +465,7 @@ namespace Mid.Tests
             account("AT_R11", "RD-11", 3, "AT_SIR", null, null, 0, 1);
             account("AT_L11", "LN-11", 3, "AT_SIL", null, null, 0, 1);
             db.Execute("INSERT INTO AcExtra (AcExtraId, AcMastId, IsStndInstuYN) VALUES ('AT_X11', 'AT_S11', 0), ('AT_X12', 'AT_R11', 0)");
-            db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix, Sfix) VALUES ('#SINTRU', 0, 'SI', '')");
+            db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix, Sfix) VALUES ('#SINTRU', 0, 'SI', '') ON CONFLICT DO NOTHING");
             voucher("AT_SIS", "AT_S11", "2024-05-01", 0, 2000);
             StInstMast si = new StInstMast();
 
@@ -521,7 +521,7 @@ namespace Mid.Tests
         [Fact]
         public void RemindersComeDueToTheirUserUntilStopped()
         {
-            db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix, Sfix) VALUES ('#REMINDER', 0, 'RM', '')");
+            db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix, Sfix) VALUES ('#REMINDER', 0, 'RM', '') ON CONFLICT DO NOTHING");
             ReminderMast reminders = new ReminderMast();
             // Insurance renewal due on 10 June, shown to user U02 three days before.
             StInstMastDS ds = newInstruction(null, null, null, null, 0, 0);

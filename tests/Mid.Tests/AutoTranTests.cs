@@ -8,9 +8,10 @@ using Xunit;
 
 namespace Mid.Tests
 {
-    /// The automatic transactions (issue 9): wallet and pigmy collection sets, salary deductions
-    /// and TDS, on the books of VoucherTests (cash, the savings head VHSB with VSB1..VSB3, the
-    /// loan VLN1, the shares VSH1) and a pigmy head with its agent opened here.
+    /// The automatic transactions (issue 9): wallet and pigmy collection sets, salary deductions,
+    /// TDS, standing instructions and reminders executed, on the books of VoucherTests (cash, the
+    /// savings head VHSB with VSB1..VSB3, the loan VLN1, the shares VSH1) and a pigmy head with
+    /// its agent and a recurring deposit opened here.
     [Collection("Database")]
     public class AutoTranTests
     {
@@ -401,6 +402,251 @@ namespace Mid.Tests
             {
                 Settings.generalSetting.isTDSEnabled = false;
             }
+        }
+
+        /// The recurring deposit RD-1 of VP1 (head ARD), the coded names of what an execution did
+        /// and the number series of instructions, reminders and reminder actions. The masters
+        /// are entered on 30 March 2024, so they take numbers of the year 2023-24.
+        private void instructions()
+        {
+            if (db.Scalar("SELECT count(*) FROM AcMast WHERE AcMastId = 'ARD'").ToString() != "0")
+                return;
+            db.Execute("INSERT INTO AcMast (AcMastId, LocID, Account, Name, Type, AcActId, AcSuperId, BalSheet, HasSubAc, IsClosed) VALUES"
+                + " ('ARD', 'L01', 'Recurring deposits', 'Recurring deposits', 2, '#RD', '" + Constants.ACMASDEPOSITLIABILITIES + "', 1, 1, 0)");
+            db.Execute("INSERT INTO AcMast (AcMastId, LocID, Account, Name, Type, AcParentId, AcActId, AcSuperId, PartyMastId, AcOpenDt, IsClosed) VALUES"
+                + " ('ARD1', 'L01', 'RD-1', 'Member RD-1', 3, 'ARD', '#RD', '" + Constants.ACMASDEPOSITLIABILITIES + "', 'VP1', '2024-04-01', 0)");
+            db.Execute("INSERT INTO DepoMast (DepoMastId, LocID, AcMastId, AcParentId, IntRate, DpAmt, InstAmt, NoOfInst) VALUES ('ARDM1', 'L01', 'ARD1', 'ARD', 6, 500, 500, 12)");
+            db.Execute("INSERT INTO PLCodeMast (PLCodeMastId, PLEntityId, IntCode, PlCodeName) VALUES ('ASTS0', '#STINSTSTATUS', 0, 'Executed'),"
+                + " ('ASTS1', '#STINSTSTATUS', 1, 'Forwarded'), ('ASTS2', '#STINSTSTATUS', 2, 'Discarded')");
+            db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix, Sfix) VALUES ('#SINTRU', 0, 'SI', ''), ('#REMINDER', 0, 'RM', ''),"
+                + " ('#REMINDERTR', 0, 'RT', '') ON CONFLICT DO NOTHING");
+        }
+
+        /// An instruction (StEntityID #STI) or a reminder (#RMD) kept through its master, monthly
+        /// from fromDt to the year end; dueDtType says how an action carries it (1 a day, 2 a week).
+        private static string instruction(string entity, string fromDt, int dueDtType, string drSub, string crHead, string crSub)
+        {
+            StInstMastDS ds = new StInstMastDS();
+            DataRow row = ds.Tables["StInstMast"].NewRow();
+            foreach (DataColumn column in row.Table.Columns)
+            {
+                if (!column.AllowDBNull && row.IsNull(column))
+                    row[column] = column.DataType == typeof(string) ? (object)string.Empty
+                        : column.DataType == typeof(DateTime) ? (object)DateTime.Today : Convert.ChangeType(0, column.DataType);
+            }
+            object[] values = { BusinessHelper.NewPrimaryID("StInstMast"), TestDatabase.LocID, "S01", "PH01", "M1", "tester", BusinessHelper.getTranNumber(),
+                "2024-03-30", fromDt, "2025-03-31", 3, 1, 1, dueDtType, drSub == null ? null : "VHSB", drSub, crHead, crSub, 1, 500m, entity, "U02" };
+            string[] columns = { "StInstMastId", "LocID", "SecID", "PhID", "MID", "UN", "TNo", "Dt", "FromDt", "ToDt", "SInstPrdType", "IntwlPrd",
+                "IntwlPrdType", "DueDtType", "DrAcmastId", "DrAcSubId", "CrAcmastId", "CrAcSubId", "AmountType", "Amount", "StEntityID", "ToUserId" };
+            for (int i = 0; i < columns.Length; i++)
+                row[columns[i]] = values[i] ?? DBNull.Value;
+            ds.Tables["StInstMast"].Rows.Add(row);
+            if (entity == "#RMD")
+            {
+                row["IsRemind"] = 1;
+                row["ReminDays"] = 3;
+                Assert.True(new ReminderMast().insert(ds, new ErrorData()));
+            }
+            else
+                Assert.True(new StInstMast().insert(ds, new ErrorData(), "2024-04-01"));
+            return row["StInstMastId"].ToString();
+        }
+
+        /// The first pending row, with what the user chose to do with it, as the screen adds it.
+        private static DataRow chosen(DataTable pending, int action, string reason)
+        {
+            foreach (string column in new[] { "SInstToDoAct", "StiReason", "StiSysError", "TrUserId" })
+                pending.Columns.Add(column);
+            DataRow row = pending.Rows[0];
+            row["SInstToDoAct"] = action;
+            row["StiReason"] = reason;
+            row["StiSysError"] = string.Empty;
+            return row;
+        }
+
+        /// The execution's own rows (StinstTr, StiRefExe) in the DataSet of its voucher or action.
+        private static void executionRows(DataSet ds)
+        {
+            foreach (string table in new[] { "StinstTr", "StiRefExe" })
+            {
+                DataRow row = ds.Tables[table].NewRow();
+                row[table + "Id"] = BusinessHelper.NewPrimaryID(table);
+                row["LocID"] = TestDatabase.LocID;
+                row["PhID"] = "PH01";
+                row["EDt"] = DateTime.Now;
+                ds.Tables[table].Rows.Add(row);
+            }
+        }
+
+        private static VoucherMidDS siVoucher(string date)
+        {
+            VoucherMidDS ds = VoucherTests.newVoucher("#7", "VADJ", date);
+            new StInstruTranTables().addStandingInstructionTranTablesToVoucherDS(ds);
+            executionRows(ds);
+            return ds;
+        }
+
+        private static VoucherMidDS readSiVoucher(string billMastId)
+        {
+            VoucherMidDS ds = new MidDSCollection().getVoucherMidDS();
+            new StInstruTranTables().addStandingInstructionTranTablesToVoucherDS(ds);
+            new VoucherMid().fillByID(ds, billMastId);
+            return ds;
+        }
+
+        /// The checks of VoucherSinstruMidWF on an instruction's voucher before it is executed.
+        private static bool voucherChecked(VoucherMidDS ds, ErrorData errors)
+        {
+            Utility.FillLink(ds, "BillMast", "BillMastId", DateTime.Now);
+            VoucherMid voucher = new VoucherMid();
+            voucher.setData(ds, EntryEnum.Insert, TestDatabase.LocID, Utility.CleanDate(ds.Tables["BillMast"].Rows[0]["Dt"].ToString()));
+            return voucher.validate(ds, errors, EntryEnum.Insert, "2024-04-01", "2025-03-31", "2024-04-01");
+        }
+
+        /// A payment into RD-1 on the voucher.
+        private static void intoRd(VoucherMidDS ds, decimal amount)
+        {
+            VDepoDet lines = new VDepoDet();
+            lines.voMastID = VoucherTests.master(ds, "ARD", "ARD1", "#DPRCPT", 2, amount);
+            lines.effectDt = ds.Tables["BillMast"].Rows[0]["Dt"].ToString();
+            lines.vDepoDetChildRows.Add(new VDepoDetChild { acmastId = "ARD", acHeadId = "ARD", acSubId = "ARD1", elementID = "#PRINCIPLE", amount = amount, drCrtype = 2 });
+            lines.prepareVoDepoDet(ds, lines);
+        }
+
+        [Fact]
+        public void StandingInstructionFallsDueIsForwardedThenPaidAndThePaymentDeleted()
+        {
+            instructions();
+            // 500 a month from SB-1 into RD-1 from 5 June; short of money it is carried a day.
+            string id = instruction("#STI", "2024-06-05", 1, "VSB1", "ARD", "ARD1");
+            StInstMast si = new StInstMast();
+            StInstTran run = new StInstTran();
+            Func<string, DataTable> pending = date => si.getPendingSInstruList("StInstRefSum.StInstMastId = '" + id + "'", "StInstAll.IsStop = 0", date, "2024-04-01").Tables[0];
+
+            // 5 June: forwarded. Its reference closes; it is due again on 6 June and, as the first
+            // of the month, sets the next month's due on 5 July.
+            DataRow due = chosen(pending("2024-06-05"), 1, "balance short");
+            VoucherMidDS forward = siVoucher("2024-06-05");
+            Utility.FillLink(forward, "BillMast", "BillMastId", DateTime.Now);
+            Assert.True(run.insert(forward, new ErrorData(), due));
+            string forwardId = VoucherTests.billId(forward);
+            Assert.Equal("1|FORWARDED Ref.No.:1 Dr: -SB-1 TO Cr -RD-1 [Member SB-1]", db.Scalar("SELECT StiActiontype || '|' || Remark FROM StiRefExe WHERE BillMastId = '" + forwardId + "'"));
+            Assert.Equal("1|1", db.Scalar("SELECT sum(StiIn) || '|' || sum(StiOut) FROM StIRefTrack WHERE R = 0 AND StIRefMastID = '" + due["StIRefMastID"] + "'"));
+            Assert.Empty(pending("2024-06-05").Rows);
+            Assert.Equal(new DateTime(2024, 6, 6), pending("2024-06-06").Rows[0]["Dt"]);
+            Assert.Equal(2, pending("2024-07-05").Rows.Count);
+
+            // Its reason corrected on the screen that still holds the row: reloaded without the
+            // references it made, which setData makes again.
+            VoucherMidDS changed = readSiVoucher(forwardId);
+            foreach (string table in new[] { "StIRefTrack", "StIRefMast" })
+                foreach (DataRow row in changed.Tables[table].Select())
+                    row.Delete();
+            due["StiReason"] = "no balance on the day";
+            Assert.True(run.update(changed, new ErrorData(), due));
+            Assert.Equal("no balance on the day", db.Scalar("SELECT StiReason FROM StiRefExe WHERE BillMastId = '" + forwardId + "'"));
+            Assert.Single(pending("2024-06-06").Rows);
+            Assert.Equal(2, pending("2024-07-05").Rows.Count);
+
+            // 6 June: paid by a transfer checked as the workflow checks it; one that does not
+            // balance is refused and nothing of it is written.
+            decimal sb = balance("VSB1", "VHSB", "2024-06-30");
+            DataRow carried = chosen(pending("2024-06-06"), 0, "paid");
+            VoucherMidDS wrong = siVoucher("2024-06-06");
+            VoucherTests.deposit(wrong, "VSB1", 500, 0);
+            intoRd(wrong, 400);
+            ErrorData errors = new ErrorData();
+            Assert.False(voucherChecked(wrong, errors));
+            Assert.Contains("credit total 400", errorText(errors));
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM BillMast WHERE BillMastId = '" + VoucherTests.billId(wrong) + "'"));
+            VoucherMidDS paid = siVoucher("2024-06-06");
+            VoucherTests.deposit(paid, "VSB1", 500, 0);
+            intoRd(paid, 500);
+            errors = new ErrorData();
+            Assert.True(voucherChecked(paid, errors), errorText(errors));
+            Assert.True(run.insert(paid, errors, carried));
+            string paidId = VoucherTests.billId(paid);
+            Assert.Equal(sb - 500, balance("VSB1", "VHSB", "2024-06-30"));
+            Assert.Equal(500m, balance("ARD1", "ARD", "2024-06-30"));
+            Assert.Equal(2L, db.Scalar("SELECT count(*) FROM VoMast WHERE BillMastId = '" + paidId + "' AND StinstTrID = '" + paid.Tables["StinstTr"].Rows[0]["StinstTrId"] + "'"));
+            Assert.Empty(pending("2024-06-30").Rows);
+            Assert.Equal(new DateTime(2024, 7, 5), pending("2024-07-05").Rows[0]["Dt"]);
+            Assert.Single(pending("2024-07-05").Rows);
+            DataTable runs = run.getStInstTranList("Billmast.BillmastId IN ('" + forwardId + "', '" + paidId + "')").Tables[0];
+            Assert.Equal(new[] { "Forwarded", "Executed" }, new[] { runs.Rows[0]["StatusName"], runs.Rows[1]["StatusName"] });
+
+            // The payment deleted: the money goes back and the day's instruction is due again.
+            Assert.True(run.delete(readSiVoucher(paidId), new ErrorData()));
+            Assert.Equal(sb, balance("VSB1", "VHSB", "2024-06-30"));
+            Assert.Equal(new DateTime(2024, 6, 6), pending("2024-06-30").Rows[0]["Dt"]);
+            Assert.Single(run.getStInstTranList("Billmast.BillmastId IN ('" + forwardId + "', '" + paidId + "')").Tables[0].Rows);
+        }
+
+        /// An action on a reminder (StiRemTrMast) on the date, with its execution rows.
+        private static ReminderTRDS reminderAction(string date)
+        {
+            ReminderTRDS ds = new ReminderTRDS();
+            new StInstruTranTables().addStandingInstructionTranTablesToOther(ds);
+            DataRow row = ds.Tables["StiRemTrMast"].NewRow();
+            row["StiRemTrMastID"] = BusinessHelper.NewPrimaryID("StiRemTrMast");
+            row["LocID"] = TestDatabase.LocID;
+            row["SecID"] = "S01";
+            row["PhID"] = "PH01";
+            row["MID"] = "M1";
+            row["UN"] = "tester";
+            row["EDt"] = DateTime.Now;
+            row["TNo"] = BusinessHelper.getTranNumber();
+            row["Dt"] = date;
+            ds.Tables["StiRemTrMast"].Rows.Add(row);
+            executionRows(ds);
+            Utility.FillLink(ds, "StiRemTrMast", "StiRemTrMastID", DateTime.Now);
+            return ds;
+        }
+
+        [Fact]
+        public void ReminderIsPutOffAWeekThenDoneAndTheActionDeleted()
+        {
+            instructions();
+            // The locker rent, due on the 10th of each month from June, is shown to U02 three days
+            // before; put off, it comes back a week later.
+            string id = instruction("#RMD", "2024-06-10", 2, null, null, null);
+            ReminderMast reminders = new ReminderMast();
+            ReminderTran run = new ReminderTran();
+            Func<string, DataTable> pending = date => reminders.getPendingReminderList("StInstRefSum.ToUserId = 'U02' AND StInstRefSum.Dt <= '" + date + "'",
+                "RemindMastALL.StInstMastId = '" + id + "'").Tables[0];
+
+            // 8 June: put off. The reminder closes and comes back on 15 June; as the month's
+            // first it sets July's, due on the 10th and shown from the 7th. A track row that
+            // neither opens nor closes is not kept.
+            ReminderTRDS putOff = reminderAction("2024-06-08");
+            DataRow blank = putOff.Tables["StIRefTrack"].NewRow();
+            blank["StIRefTrackID"] = BusinessHelper.NewPrimaryID("StIRefTrack");
+            blank["LocID"] = TestDatabase.LocID;
+            blank["PhID"] = "PH01";
+            blank["EDt"] = DateTime.Now;
+            putOff.Tables["StIRefTrack"].Rows.Add(blank);
+            string blankId = blank["StIRefTrackID"].ToString();
+            Assert.True(run.insert(putOff, new ErrorData(), chosen(pending("2024-06-08"), 1, "after the holidays")));
+            string putOffId = putOff.Tables["StiRemTrMast"].Rows[0]["StiRemTrMastID"].ToString();
+            Assert.Equal("RT|1|1|U02", db.Scalar("SELECT M.Pfix || '|' || M.RemTrNo || '|' || E.StiActiontype || '|' || E.ToUserId FROM StiRemTrMast M"
+                + " JOIN StiRefExe E ON E.StiRemTrMastID = M.StiRemTrMastID WHERE M.StiRemTrMastID = '" + putOffId + "'"));
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM StIRefTrack WHERE StIRefTrackID = '" + blankId + "'"));
+            Assert.Empty(pending("2024-06-14").Rows);
+            DataRow back = pending("2024-06-15").Rows[0];
+            Assert.Equal(new object[] { new DateTime(2024, 6, 15), new DateTime(2024, 6, 10) }, new[] { back["Dt"], back["DueDt"] });
+            Assert.Equal(new DateTime(2024, 7, 10), pending("2024-07-07").Select("StIRefMastID <> '" + back["StIRefMastID"] + "'")[0]["DueDt"]);
+
+            // 15 June: done. It closes and makes no other; July's stays.
+            ReminderTRDS done = reminderAction("2024-06-15");
+            Assert.True(run.insert(done, new ErrorData(), chosen(pending("2024-06-15"), 0, "paid")));
+            Assert.Empty(pending("2024-07-06").Rows);
+            Assert.Equal(new DateTime(2024, 7, 10), pending("2024-07-07").Rows[0]["DueDt"]);
+            Assert.Single(pending("2024-07-07").Rows);
+
+            // The action deleted: the reminder put off is due again.
+            Assert.True(run.delete(done, new ErrorData()));
+            Assert.Equal(2, pending("2024-07-07").Rows.Count);
+            Assert.Equal("2", db.Scalar("SELECT R FROM StiRemTrMast WHERE StiRemTrMastID = '" + done.Tables["StiRemTrMast"].Rows[0]["StiRemTrMastID"] + "'").ToString());
         }
     }
 }
