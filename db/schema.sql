@@ -4397,3 +4397,7 @@ FROM BudgetMast
     INNER JOIN BudgetDet ON BudgetDet.BudgetMastId = BudgetMast.BudgetMastID AND BudgetDet.R = 0
     LEFT OUTER JOIN RepDet ON RepDet.RepDetID = BudgetMast.RepDetId
 WHERE BudgetMast.R = 0;
+
+-- Standing-instruction execution (StInstTran, ReminderTran): the names of what was done with an
+-- instruction (StiRefExe.StiActiontype), a coded list of PLCodeMast.
+CREATE VIEW StInstStatus AS SELECT IntCode, PlCodeName FROM PLCodeMast WHERE R = 0 AND PLEntityId = '#STINSTSTATUS';
