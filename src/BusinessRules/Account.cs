@@ -36,7 +36,7 @@ namespace BusinessRules
         private Common.Model.Account getAcProperties(string acMastId, IDbConnection connection, IDbTransaction transaction)
         {
             Common.Model.Account account = new Common.Model.Account();
-            DataTable table = query(connection, transaction, "SELECT * FROM AcMast WHERE AcMastId = @p0", acMastId).Tables[0];
+            DataTable table = DataBase.Query(connection, transaction, "SELECT * FROM AcMast WHERE AcMastId = @p0", acMastId).Tables[0];
             if (table.Rows.Count == 0)
                 return account;
             DataRow row = table.Rows[0];
@@ -82,7 +82,7 @@ namespace BusinessRules
         /// The tax class of the account; empty where it has none.
         public string getVatClassId(string acMastId, IDbConnection connection)
         {
-            DataTable table = query(connection, null, "SELECT vatClassId FROM AcMast WHERE AcMastId = @p0", acMastId).Tables[0];
+            DataTable table = DataBase.Query(connection, null, "SELECT vatClassId FROM AcMast WHERE AcMastId = @p0", acMastId).Tables[0];
             return table.Rows.Count == 0 ? string.Empty : table.Rows[0][0].ToString();
         }
 
@@ -90,7 +90,7 @@ namespace BusinessRules
         /// account, else the series named after the account. NoTrack keeps its numbers per location.
         public string getNomastid(string acParentId, string locId, string secId)
         {
-            DataTable table = query(null, null, "SELECT NomastId FROM AcMast WHERE AcMastId = @p0", acParentId).Tables[0];
+            DataTable table = DataBase.Query(null, null, "SELECT NomastId FROM AcMast WHERE AcMastId = @p0", acParentId).Tables[0];
             if (table.Rows.Count == 0 || table.Rows[0][0].ToString() == string.Empty)
                 return acParentId;
             return table.Rows[0][0].ToString();
@@ -103,24 +103,24 @@ namespace BusinessRules
         /// The ledger accounts that meet the condition (on the Account view).
         public DataSet getAcListByCondi(string condiString, IDbConnection connection)
         {
-            return query(connection, null, "SELECT * FROM Account WHERE " + condiString + " ORDER BY PrintOrder, Account");
+            return DataBase.Query(connection, null, "SELECT * FROM Account WHERE " + condiString + " ORDER BY PrintOrder, Account");
         }
 
         /// The ledger accounts of a kind (AcActId).
         public DataSet getByActId(string acActId)
         {
-            return query(null, null, "SELECT * FROM Account WHERE AcActId = @p0 ORDER BY PrintOrder, Account", acActId);
+            return DataBase.Query(null, null, "SELECT * FROM Account WHERE AcActId = @p0 ORDER BY PrintOrder, Account", acActId);
         }
 
         /// The ledger accounts under a group of the top level (AcSuperId).
         public DataSet getByAcSuperID(string acSuperId)
         {
-            return query(null, null, "SELECT * FROM Account WHERE AcSuperId = @p0 ORDER BY PrintOrder, Account", acSuperId);
+            return DataBase.Query(null, null, "SELECT * FROM Account WHERE AcSuperId = @p0 ORDER BY PrintOrder, Account", acSuperId);
         }
 
         public DataSet getByCommandString(string commandString)
         {
-            return query(null, null, commandString);
+            return DataBase.Query(null, null, commandString);
         }
 
         #endregion
@@ -142,7 +142,7 @@ namespace BusinessRules
         private decimal balance(string function, string acMastId, string date, string locId, string secId)
         {
             date = Utility.CleanDate(date);
-            DataTable table = query(null, null, "SELECT ISNULL(" + Settings.dbFuncPfix + function + "(@p0, @p1, @p2, @p3, @p4), 0)",
+            DataTable table = DataBase.Query(null, null, "SELECT ISNULL(" + Settings.dbFuncPfix + function + "(@p0, @p1, @p2, @p3, @p4), 0)",
                 acMastId, date, Utility.getFinancialStartDt(date), all(locId), all(secId)).Tables[0];
             return Convert.ToDecimal(table.Rows[0][0]);
         }
@@ -152,7 +152,7 @@ namespace BusinessRules
         public DataSet getClbalList(string condiString, string date, string locId, string secId)
         {
             date = Utility.CleanDate(date);
-            return query(null, null, "SELECT AcMastId, AcParentId, Account, Accountk, Type, DrCr, BalSheet, ISNULL("
+            return DataBase.Query(null, null, "SELECT AcMastId, AcParentId, Account, Accountk, Type, DrCr, BalSheet, ISNULL("
                 + Settings.dbFuncPfix + "AcClBal(AcMastId, @p0, @p1, @p2, @p3), 0) AS Amount FROM Account WHERE " + condiString,
                 date, Utility.getFinancialStartDt(date), all(locId), all(secId));
         }
@@ -184,7 +184,7 @@ namespace BusinessRules
             if (acSubId != null && acSubId != DBNull.Value)
                 sql += " AND AcSubId = " + addValue(values, acSubId.ToString());
             sql += locSecCondi("AcSubSum", locId, secId, values);
-            return Convert.ToDecimal(query(connection, transaction, sql, values.ToArray()).Tables[0].Rows[0][0]);
+            return Convert.ToDecimal(DataBase.Query(connection, transaction, sql, values.ToArray()).Tables[0].Rows[0][0]);
         }
 
         /// Receipts (Cr) and disbursements (Dr) of the ledger accounts listed (a quoted in-list of
@@ -196,7 +196,7 @@ namespace BusinessRules
                 + "ISNULL(RandD.Dr, 0) AS Dr, ISNULL(RandD.Cr, 0) AS Cr FROM Account LEFT OUTER JOIN "
                 + periodSums(fromDate, toDate, locId, secId, values) + " AS RandD ON RandD.AcMastId = Account.AcMastId"
                 + " WHERE Account.AcMastId IN (" + (acMastIdInList ?? "''") + ") ORDER BY Account.PrintOrder, Account.Account";
-            return query(null, null, sql, values.ToArray());
+            return DataBase.Query(null, null, sql, values.ToArray());
         }
 
         /// The ledger accounts under a group (AcParentId or AcSuperId; null for all) with their
@@ -216,7 +216,7 @@ namespace BusinessRules
                 string parent = addValue(values, acParentId);
                 sql += " AND (Account.AcParentId = " + parent + " OR Account.AcSuperId = " + parent + ")";
             }
-            return query(null, null, sql + " ORDER BY Account.PrintOrder, Account.Account", values.ToArray());
+            return DataBase.Query(null, null, sql + " ORDER BY Account.PrintOrder, Account.Account", values.ToArray());
         }
 
         /// Dr and Cr of a ledger account day by day (Dt); a head or a sub-account that is given
@@ -231,7 +231,7 @@ namespace BusinessRules
                 condi += " AND AcSubSum.AcSubId = " + addValue(values, acSubId);
             string sql = "SELECT AcSubSum.AcMastId, AcSubSum.Dt, SUM(AcSubSum.Dr) AS Dr, SUM(AcSubSum.Cr) AS Cr FROM AcSubSum WHERE "
                 + condi + periodCondi(fromDate, toDate, locId, secId, values) + " GROUP BY AcSubSum.AcMastId, AcSubSum.Dt ORDER BY AcSubSum.Dt";
-            return query(null, null, sql, values.ToArray());
+            return DataBase.Query(null, null, sql, values.ToArray());
         }
 
         /// The net movement (Cr - Dr, in Amount) of each ledger account that meets the condition,
@@ -242,7 +242,7 @@ namespace BusinessRules
             string sql = "SELECT AcSubSum.AcMastId, AcSubSum.Dt, SUM(AcSubSum.Bal) AS Amount FROM AcSubSum INNER JOIN Account"
                 + " ON Account.AcMastId = AcSubSum.AcMastId WHERE " + condiString + periodCondi(fromDate, toDate, locId, secId, values)
                 + " GROUP BY AcSubSum.AcMastId, AcSubSum.Dt ORDER BY AcSubSum.AcMastId, AcSubSum.Dt";
-            return query(null, null, sql, values.ToArray());
+            return DataBase.Query(null, null, sql, values.ToArray());
         }
 
         /// The balances (Bal) of the sub-accounts in the daily sums (AcSubSum) that meet the
@@ -254,7 +254,7 @@ namespace BusinessRules
                 + " WHERE " + condiString + " GROUP BY AcSubSum.AcMastId, AcSubSum.AcHeadId, AcSubSum.AcSubId) AS LedgBalance";
             if (!string.IsNullOrEmpty(balCondiString))
                 sql += " WHERE " + balCondiString;
-            return query(null, null, sql);
+            return DataBase.Query(null, null, sql);
         }
 
         /// The balances at the end of the date of the sub-accounts on linked ledger accounts (lines
@@ -276,7 +276,7 @@ namespace BusinessRules
             if (!string.IsNullOrEmpty(balCondiString))
                 sql += " WHERE " + balCondiString;
             sql += " ORDER BY " + (string.IsNullOrEmpty(orderString) ? "AcSub.Pfix, AcSub.Vcno, AcSub.Sfix" : orderString);
-            return query(null, null, sql, values.ToArray());
+            return DataBase.Query(null, null, sql, values.ToArray());
         }
 
         #endregion
@@ -323,25 +323,6 @@ namespace BusinessRules
         private static int toInt(object value)
         {
             return value == DBNull.Value ? 0 : Convert.ToInt32(value);
-        }
-
-        /// Runs the query with the values as parameters @p0, @p1, ...: on the caller's transaction
-        /// or connection where it gives one, else on a connection of its own.
-        private static DataSet query(IDbConnection connection, IDbTransaction transaction, string sql, params object[] values)
-        {
-            DataBase dataBase = new DataBase();
-            if (connection == null && transaction == null)
-            {
-                using (IDbConnection ownConnection = dataBase.GetConnection())
-                {
-                    return query(ownConnection, null, sql, values);
-                }
-            }
-            DbCommand command = dataBase.getSqlStringCommand(sql);
-            for (int i = 0; i < values.Length; i++)
-                dataBase.addInParameter(command, "@p" + i, values[i] is DateTime ? DbType.DateTime : DbType.String, values[i]);
-            command.Transaction = (DbTransaction)transaction;
-            return dataBase.ExecuteDataset(transaction != null ? transaction.Connection : connection, command);
         }
 
         #endregion

@@ -37,7 +37,7 @@ namespace BusinessRules
                 + ")) AS TrialBal";
             if (!string.IsNullOrEmpty(balCondiString))
                 sql += " WHERE " + balCondiString;
-            return query(sql + " ORDER BY Pname, PrintOrder, Account", date, yrStartDt, all(locId), all(secId), DateTime.Parse(yrStartDt));
+            return DataBase.Query(null, null, sql + " ORDER BY Pname, PrintOrder, Account", date, yrStartDt, all(locId), all(secId), DateTime.Parse(yrStartDt));
         }
 
         /// The profit and loss account from one date to the other: the income and expense accounts
@@ -149,26 +149,13 @@ namespace BusinessRules
             }
             sql += " GROUP BY AcMastId) AS RandD ON RandD.AcMastId = Account.AcMastId WHERE Account.Type = 2 AND Account.BalSheet = 0"
                 + " ORDER BY Account.PrintOrder, Account.Account";
-            return query(sql, values.ToArray()).Tables[0];
+            return DataBase.Query(null, null, sql, values.ToArray()).Tables[0];
         }
 
         /// "#ALL" for a location or section that is not given.
         private static string all(string id)
         {
             return string.IsNullOrEmpty(id) ? "#ALL" : id;
-        }
-
-        /// Runs the query with the values as parameters @p0, @p1, ... on a connection of its own.
-        private static DataSet query(string sql, params object[] values)
-        {
-            DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand(sql);
-            for (int i = 0; i < values.Length; i++)
-                dataBase.addInParameter(command, "@p" + i, values[i] is DateTime ? DbType.DateTime : DbType.String, values[i]);
-            using (IDbConnection connection = dataBase.GetConnection())
-            {
-                return dataBase.ExecuteDataset(connection, command);
-            }
         }
     }
 }

@@ -46,7 +46,7 @@ namespace BusinessRules
         /// row of the AcMast table of the DataSet).
         public void updatePartySharedFieldList(DataSet dataSet, string partyMastId)
         {
-            DataTable party = query(null, "SELECT * FROM PartyMast WHERE PartyMastId = @p0", partyMastId).Tables[0];
+            DataTable party = DataBase.Query(null, null, "SELECT * FROM PartyMast WHERE PartyMastId = @p0", partyMastId).Tables[0];
             if (party.Rows.Count == 0)
                 return;
             DataRow acMastRow = dataSet.Tables["AcMast"].Rows[0];
@@ -59,25 +59,8 @@ namespace BusinessRules
 
         private static string value(IDbTransaction transaction, string sql, string id)
         {
-            DataTable table = query(transaction, sql, id).Tables[0];
+            DataTable table = DataBase.Query(null, transaction, sql, id).Tables[0];
             return table.Rows.Count == 0 ? string.Empty : table.Rows[0][0].ToString();
-        }
-
-        /// Runs the query with the id as @p0, on the caller's transaction where it gives one.
-        private static DataSet query(IDbTransaction transaction, string sql, string id)
-        {
-            DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand(sql);
-            dataBase.addInParameter(command, "@p0", DbType.String, id);
-            if (transaction != null)
-            {
-                command.Transaction = (DbTransaction)transaction;
-                return dataBase.ExecuteDataset(transaction.Connection, command);
-            }
-            using (IDbConnection connection = dataBase.GetConnection())
-            {
-                return dataBase.ExecuteDataset(connection, command);
-            }
         }
     }
 }

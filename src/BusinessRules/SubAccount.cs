@@ -24,14 +24,14 @@ namespace BusinessRules
 
         public DataSet getEntityproperty(string acMastId, IDbTransaction transaction)
         {
-            return query(null, transaction, "SELECT * FROM AcSub WHERE AcMastId = @p0", acMastId);
+            return DataBase.Query(null, transaction, "SELECT * FROM AcSub WHERE AcMastId = @p0", acMastId);
         }
 
         /// The properties that a voucher line checks.
         public Common.Model.SubAc getSubAcCommonAcProperties(string acMastId, IDbConnection connection)
         {
             Common.Model.SubAc subAc = new Common.Model.SubAc();
-            DataTable table = query(connection, null, "SELECT * FROM AcSub WHERE AcMastId = @p0", acMastId).Tables[0];
+            DataTable table = DataBase.Query(connection, null, "SELECT * FROM AcSub WHERE AcMastId = @p0", acMastId).Tables[0];
             if (table.Rows.Count == 0)
                 return subAc;
             DataRow row = table.Rows[0];
@@ -89,7 +89,7 @@ namespace BusinessRules
         /// The PAN of the account, else the PAN of its primary customer.
         public string getPanNo(string acMastId)
         {
-            DataTable table = query(null, null, "SELECT PanNo, PriPartyMastId FROM AcSub WHERE AcMastId = @p0", acMastId).Tables[0];
+            DataTable table = DataBase.Query(null, null, "SELECT PanNo, PriPartyMastId FROM AcSub WHERE AcMastId = @p0", acMastId).Tables[0];
             if (table.Rows.Count == 0)
                 return string.Empty;
             string panNo = table.Rows[0]["PanNo"].ToString();
@@ -121,7 +121,7 @@ namespace BusinessRules
                 values.Add(secId);
                 sql += " AND SecID = @p2";
             }
-            return Convert.ToInt32(query(null, null, sql, values.ToArray()).Tables[0].Rows[0][0]);
+            return Convert.ToInt32(DataBase.Query(null, null, sql, values.ToArray()).Tables[0].Rows[0][0]);
         }
 
         /// False, with the reason, where the account names a customer that is not a live customer.
@@ -160,7 +160,7 @@ namespace BusinessRules
             string yrStartDt, IDbConnection connection)
         {
             date = Utility.CleanDate(date);
-            DataTable table = query(connection, null, "SELECT ISNULL(" + Settings.dbFuncPfix + function + "(@p0, @p1, @p2, @p3, @p4, @p5), 0)",
+            DataTable table = DataBase.Query(connection, null, "SELECT ISNULL(" + Settings.dbFuncPfix + function + "(@p0, @p1, @p2, @p3, @p4, @p5), 0)",
                 acMastId, acParentId, date, string.IsNullOrEmpty(yrStartDt) ? Utility.getFinancialStartDt(date) : Utility.CleanDate(yrStartDt),
                 all(locId), all(secId)).Tables[0];
             return Convert.ToDecimal(table.Rows[0][0]);
@@ -180,7 +180,7 @@ namespace BusinessRules
             }
             if (!string.IsNullOrEmpty(condiString))
                 sql += " AND " + condiString;
-            return Convert.ToDecimal(query(null, null, sql, values.ToArray()).Tables[0].Rows[0][0]);
+            return Convert.ToDecimal(DataBase.Query(null, null, sql, values.ToArray()).Tables[0].Rows[0][0]);
         }
 
         /// Dr and Cr day by day (Dt) of the sub-accounts of a ledger account, or of the one given,
@@ -200,7 +200,7 @@ namespace BusinessRules
             if (!string.IsNullOrEmpty(condiString))
                 sql += " AND " + condiString;
             sql += " GROUP BY AcSubSum.AcMastId, AcSubSum.AcSubId, AcSubSum.Dt ORDER BY AcSubSum.AcSubId, AcSubSum.Dt";
-            return query(null, null, sql, values.ToArray());
+            return DataBase.Query(null, null, sql, values.ToArray());
         }
 
         /// The accounts of a view (AcSub, AcSubAll, ...) with all its columns, under the ledger
@@ -242,7 +242,7 @@ namespace BusinessRules
             if (!string.IsNullOrEmpty(condiString))
                 sql += " AND " + condiString;
             sql += " ORDER BY " + (string.IsNullOrEmpty(orderString) ? view + ".AcParentId, " + view + ".Pfix, " + view + ".Vcno, " + view + ".Sfix" : orderString);
-            return query(null, null, sql, values.ToArray());
+            return DataBase.Query(null, null, sql, values.ToArray());
         }
 
         #endregion
@@ -263,27 +263,8 @@ namespace BusinessRules
         /// The first value the query finds as text; empty where it finds none.
         private static string value(IDbConnection connection, string sql, params object[] values)
         {
-            DataTable table = query(connection, null, sql, values).Tables[0];
+            DataTable table = DataBase.Query(connection, null, sql, values).Tables[0];
             return table.Rows.Count == 0 ? string.Empty : table.Rows[0][0].ToString();
-        }
-
-        /// Runs the query with the values as parameters @p0, @p1, ...: on the caller's transaction
-        /// or connection where it gives one, else on a connection of its own.
-        private static DataSet query(IDbConnection connection, IDbTransaction transaction, string sql, params object[] values)
-        {
-            DataBase dataBase = new DataBase();
-            if (connection == null && transaction == null)
-            {
-                using (IDbConnection ownConnection = dataBase.GetConnection())
-                {
-                    return query(ownConnection, null, sql, values);
-                }
-            }
-            DbCommand command = dataBase.getSqlStringCommand(sql);
-            for (int i = 0; i < values.Length; i++)
-                dataBase.addInParameter(command, "@p" + i, values[i] is DateTime ? DbType.DateTime : DbType.String, values[i]);
-            command.Transaction = (DbTransaction)transaction;
-            return dataBase.ExecuteDataset(transaction != null ? transaction.Connection : connection, command);
         }
 
         #endregion

@@ -171,23 +171,10 @@ namespace BusinessRules
             return total;
         }
 
-        /// The first value of the query with the values as parameters @p0, @p1, ...: on the
-        /// caller's transaction or connection where it gives one, else on a connection of its own.
+        /// The first value of the query (see DataBase.Query).
         private static object scalar(IDbConnection connection, IDbTransaction transaction, string sql, params object[] values)
         {
-            DataBase dataBase = new DataBase();
-            if (connection == null && transaction == null)
-            {
-                using (IDbConnection ownConnection = dataBase.GetConnection())
-                {
-                    return scalar(ownConnection, null, sql, values);
-                }
-            }
-            DbCommand command = dataBase.getSqlStringCommand(sql);
-            for (int i = 0; i < values.Length; i++)
-                dataBase.addInParameter(command, "@p" + i, values[i] is DateTime ? DbType.DateTime : DbType.String, values[i]);
-            command.Transaction = (DbTransaction)transaction;
-            return dataBase.ExecuteDataset(transaction != null ? transaction.Connection : connection, command).Tables[0].Rows[0][0];
+            return DataBase.Query(connection, transaction, sql, values).Tables[0].Rows[0][0];
         }
     }
 }

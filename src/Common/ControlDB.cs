@@ -36,11 +36,7 @@ namespace Common
 
         internal static DataSet query(DataBase dataBase, IDbConnection connection, IDbTransaction transaction, string sql, params object[] values)
         {
-            DbCommand command = dataBase.getSqlStringCommand(sql);
-            for (int i = 0; i < values.Length; i++)
-                dataBase.addInParameter(command, "@p" + i, values[i] is decimal ? DbType.Decimal : DbType.String, values[i]);
-            command.Transaction = (DbTransaction)transaction;
-            return dataBase.ExecuteDataset(connection, command);
+            return DataBase.Query(connection, transaction, sql, values);
         }
     }
 }

@@ -11,24 +11,13 @@ namespace Common
         /// The BillMast row of the voucher.
         public DataSet getBillMastByBillMastID(string billMastId)
         {
-            return query("SELECT * FROM BillMast WHERE BillMastId = @id", billMastId);
+            return DataBase.Query(null, null, "SELECT * FROM BillMast WHERE BillMastId = @p0", billMastId);
         }
 
         /// The live Voucher lines of the voucher.
         public DataSet getVoucherByBillMastID(string billMastId)
         {
-            return query("SELECT * FROM Voucher WHERE BillMastId = @id AND R = 0", billMastId);
-        }
-
-        private static DataSet query(string sql, string id)
-        {
-            DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand(sql);
-            dataBase.addInParameter(command, "@id", DbType.String, id);
-            using (IDbConnection connection = dataBase.GetConnection())
-            {
-                return dataBase.ExecuteDataset(connection, command);
-            }
+            return DataBase.Query(null, null, "SELECT * FROM Voucher WHERE BillMastId = @p0 AND R = 0", billMastId);
         }
     }
 }

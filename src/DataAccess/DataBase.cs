@@ -127,6 +127,30 @@ namespace DataAccess
             return createCommand(transaction.Connection, transaction, commandType, commandText).ExecuteNonQuery();
         }
 
+        /// Runs SQL with the values as parameters @p0, @p1, ...: inside the caller's transaction or
+        /// on its connection where it gives one, else on a connection of its own.
+        internal static DataSet Query(IDbConnection connection, IDbTransaction transaction, string sql, params object[] values)
+        {
+            DataBase dataBase = new DataBase();
+            if (connection == null && transaction == null)
+            {
+                using (IDbConnection ownConnection = dataBase.GetConnection())
+                {
+                    return Query(ownConnection, null, sql, values);
+                }
+            }
+            DbCommand command = dataBase.getSqlStringCommand(sql);
+            for (int i = 0; i < values.Length; i++)
+            {
+                object value = values[i];
+                DbType type = value is DateTime ? DbType.DateTime : value is decimal ? DbType.Decimal
+                    : value is int ? DbType.Int32 : value is short ? DbType.Int16 : DbType.String;
+                dataBase.addInParameter(command, "@p" + i, type, value);
+            }
+            command.Transaction = (DbTransaction)transaction;
+            return dataBase.ExecuteDataset(transaction != null ? transaction.Connection : connection, command);
+        }
+
         /// Fills one table of the DataSet from a command made by getSqlStringCommand.
         public void FillDataset(IDbCommand command, DataSet dataSet, string tableName)
         {

@@ -143,11 +143,7 @@ namespace DataAccess
 
         private static DataSet query(DataBase dataBase, IDbConnection connection, IDbTransaction transaction, string sql, params object[] values)
         {
-            System.Data.Common.DbCommand command = dataBase.getSqlStringCommand(sql);
-            for (int i = 0; i < values.Length; i++)
-                dataBase.addInParameter(command, "@p" + i, values[i] is int ? DbType.Int32 : DbType.String, values[i]);
-            command.Transaction = (System.Data.Common.DbTransaction)transaction;
-            return dataBase.ExecuteDataset(connection, command);
+            return DataBase.Query(connection, transaction, sql, values);
         }
     }
 }

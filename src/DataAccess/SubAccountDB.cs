@@ -9,30 +9,19 @@ namespace DataAccess
         /// The AcExtra rows of the account.
         public DataSet getAcExtaRowByAcMastID(string acMastId)
         {
-            return query("SELECT * FROM AcExtra WHERE AcMastId = @id AND R = 0", acMastId);
+            return DataBase.Query(null, null, "SELECT * FROM AcExtra WHERE AcMastId = @p0 AND R = 0", acMastId);
         }
 
         /// The AcMast row of the account.
         public DataSet getAcMastRowByAcMastID(string acMastId)
         {
-            return query("SELECT * FROM AcMast WHERE AcMastId = @id", acMastId);
+            return DataBase.Query(null, null, "SELECT * FROM AcMast WHERE AcMastId = @p0", acMastId);
         }
 
         /// The accounts that the voucher (BillMastId) closed.
         public DataSet getAcMastRowByBillMastID(string billMastId)
         {
-            return query("SELECT * FROM AcMast WHERE BillMastId = @id AND R = 0", billMastId);
-        }
-
-        private static DataSet query(string sql, string id)
-        {
-            DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand(sql);
-            dataBase.addInParameter(command, "@id", DbType.String, id);
-            using (IDbConnection connection = dataBase.GetConnection())
-            {
-                return dataBase.ExecuteDataset(connection, command);
-            }
+            return DataBase.Query(null, null, "SELECT * FROM AcMast WHERE BillMastId = @p0 AND R = 0", billMastId);
         }
     }
 }

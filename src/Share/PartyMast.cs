@@ -14,25 +14,14 @@ namespace Share
         /// kind of organisation).
         public DataSet getPartyTDSProperty(string partyMastId)
         {
-            return query("SELECT PartyMastId, PartyNo, Name, PanNo, BirthDt, isnull(AgeOnOpDt, 0) AS AgeOnOpDt, OrgTypeId FROM PartyMast WHERE PartyMastId = @id", partyMastId);
+            return DataBase.Query(null, null, "SELECT PartyMastId, PartyNo, Name, PanNo, BirthDt, isnull(AgeOnOpDt, 0) AS AgeOnOpDt, OrgTypeId FROM PartyMast WHERE PartyMastId = @p0", partyMastId);
         }
 
         /// The age given when the party was opened; 0 where none was.
         public int getAgeOnOpDt(string partyMastId)
         {
-            DataSet ds = query("SELECT isnull(AgeOnOpDt, 0) FROM PartyMast WHERE PartyMastId = @id", partyMastId);
+            DataSet ds = DataBase.Query(null, null, "SELECT isnull(AgeOnOpDt, 0) FROM PartyMast WHERE PartyMastId = @p0", partyMastId);
             return ds.Tables[0].Rows.Count == 0 ? 0 : Convert.ToInt32(ds.Tables[0].Rows[0][0]);
-        }
-
-        private static DataSet query(string sql, string partyMastId)
-        {
-            DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand(sql);
-            dataBase.addInParameter(command, "@id", DbType.String, partyMastId);
-            using (IDbConnection connection = dataBase.GetConnection())
-            {
-                return dataBase.ExecuteDataset(connection, command);
-            }
         }
     }
 }

@@ -12,25 +12,13 @@ namespace Loan.DAL
     {
         internal static DataSet query(IDbConnection connection, string sql, params object[] values)
         {
-            DataBase dataBase = new DataBase();
-            DbCommand command = command_(dataBase, sql, values);
-            if (connection != null)
-                return dataBase.ExecuteDataset(connection, command);
-            using (IDbConnection own = dataBase.GetConnection())
-            {
-                return dataBase.ExecuteDataset(own, command);
-            }
+            return DataBase.Query(connection, null, sql, values);
         }
 
         /// Inside the caller's transaction, where one is given.
         internal static DataTable table(IDbTransaction transaction, string sql, params object[] values)
         {
-            if (transaction == null)
-                return table((IDbConnection)null, sql, values);
-            DataBase dataBase = new DataBase();
-            DbCommand command = command_(dataBase, sql, values);
-            command.Transaction = (DbTransaction)transaction;
-            return dataBase.ExecuteDataset(transaction.Connection, command).Tables[0];
+            return DataBase.Query(null, transaction, sql, values).Tables[0];
         }
 
         internal static DataTable table(IDbConnection connection, string sql, params object[] values)
@@ -56,18 +44,6 @@ namespace Loan.DAL
         internal static DateTime date(string value)
         {
             return string.IsNullOrEmpty(value) ? Common.Settings.userInfo.today : DateTime.Parse(Common.Utility.CleanDate(value));
-        }
-
-        private static DbCommand command_(DataBase dataBase, string sql, object[] values)
-        {
-            DbCommand command = dataBase.getSqlStringCommand(sql);
-            for (int i = 0; i < values.Length; i++)
-            {
-                object value = values[i];
-                DbType type = value is DateTime ? DbType.DateTime : value is decimal ? DbType.Decimal : value is int ? DbType.Int32 : DbType.String;
-                dataBase.addInParameter(command, "@p" + i, type, value);
-            }
-            return command;
         }
     }
 }
