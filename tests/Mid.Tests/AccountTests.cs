@@ -465,7 +465,7 @@ namespace Mid.Tests
             account("AT_R11", "RD-11", 3, "AT_SIR", null, null, 0, 1);
             account("AT_L11", "LN-11", 3, "AT_SIL", null, null, 0, 1);
             db.Execute("INSERT INTO AcExtra (AcExtraId, AcMastId, IsStndInstuYN) VALUES ('AT_X11', 'AT_S11', 0), ('AT_X12', 'AT_R11', 0)");
-            db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix, Sfix) VALUES ('#SINTRU', 0, 'SI', '')");
+            db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix, Sfix) VALUES ('#SINTRU', 0, 'SI', '') ON CONFLICT DO NOTHING");
             voucher("AT_SIS", "AT_S11", "2024-05-01", 0, 2000);
             StInstMast si = new StInstMast();
 
@@ -555,7 +555,7 @@ namespace Mid.Tests
             Assert.Empty(reminders.getReminderMastListByCondi("StInstMastId = '" + id + "'").Tables[0].Rows);
         }
 
-        private static StInstMastDS newInstruction(string drHead, string drSub, string crHead, string crSub, int trType, int amountType)
+        internal static StInstMastDS newInstruction(string drHead, string drSub, string crHead, string crSub, int trType, int amountType)
         {
             StInstMastDS ds = new StInstMastDS();
             DataRow row = ds.Tables["StInstMast"].NewRow();

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Security.Cryptography;
 
 using Common;
+using Mid.DS;
 using Xunit;
 
 namespace Mid.Tests
@@ -206,6 +207,141 @@ namespace Mid.Tests
             Assert.Equal("U02", db.Scalar("SELECT UCID FROM BillMast WHERE BillMastId = 'IB3'"));
             Assert.Equal(1L, db.Scalar("SELECT count(*) FROM DataForHO WHERE TableName = 'Billmast' AND FactId = 'IB1'"));
             Assert.Throws<DALException>(() => dayEnd.update("NOLOC", "2024-06-01"));
+        }
+
+        /// Branch DE1 of the voucher books (VoucherTests): its books began on 1 April 2024 and its
+        /// last day ended on 30 June.
+        private void dayEndBranch()
+        {
+            VoucherTests.books(db);
+            Settings.generalSetting.CashId = "VCASH";
+            Settings.generalSetting.tranRestrictDate = null;
+            Settings.generalSetting.isServiceTaxEnabled = false;
+            db.Execute("INSERT INTO LocSec (LocSecId, Name, BookBeginDT, DayEndDt) SELECT 'DE1', 'Day end branch', '2024-04-01', '2024-06-30'"
+                + " WHERE NOT EXISTS (SELECT 1 FROM LocSec WHERE LocSecId = 'DE1')");
+        }
+
+        /// A voucher of branch DE1 on 1 July with its lines on the ledger accounts, linked as the
+        /// form links it.
+        private static VoucherMidDS branchVoucher(string vcTypeId, string vcTypeSubId, params (string acMastId, decimal dr, decimal cr)[] lines)
+        {
+            VoucherMidDS ds = VoucherTests.newVoucher(vcTypeId, vcTypeSubId, "2024-07-01");
+            foreach (var line in lines)
+                VoucherTests.line(ds, line.acMastId, line.dr, line.cr);
+            foreach (DataTable table in ds.Tables)
+                foreach (DataRow row in table.Rows)
+                    if (table.Columns.Contains("LocID"))
+                        row["LocID"] = "DE1";
+            Utility.FillLink(ds, "BillMast", "BillMastId", DateTime.Now);
+            return ds;
+        }
+
+        [Fact]
+        public void DayEndClosesTheDayOnceNothingWaitsAndTheBooksBalance()
+        {
+            dayEndBranch();
+            const string day = "2024-07-01", yrStart = "2024-04-01", yrEnd = "2025-03-31";
+            Assert.True(new DayBegin().update("DE1", day));
+            VoucherMidWF wf = new VoucherMidWF();
+            Assert.True(wf.insert(branchVoucher("#1", "VRCPT", ("VINC", 0, 300)), new ErrorData(), "DE1", yrStart, yrEnd, day, 1, yrStart));
+            Assert.True(wf.insert(branchVoucher("#2", "VPAY", ("VEXP", 120, 0)), new ErrorData(), "DE1", yrStart, yrEnd, day, 1, yrStart));
+            VoucherMidDS waiting = branchVoucher("#2", "VPAY", ("VEXP", 75, 0), ("VCASH", 0, 75));
+            Assert.True(wf.insertupdateEntryMode(waiting, new ErrorData(), EntryEnum.Insert, "DE1", yrStart, yrEnd, day, yrStart));
+            DayEnd dayEnd = new DayEnd();
+
+            // No voucher is authenticated yet (from the main branch the book-begin date is DE1's
+            // own): the day stays open.
+            Assert.False(dayEnd.validateAuthonticationPending("DE1", day, "L01", null));
+            Assert.False(dayEnd.update("DE1", day, "CS1", false, "DE1", yrStart));
+
+            // A second user authenticates the posted vouchers; the payment saved in entry mode
+            // (T -1) still waits and keeps the day open.
+            db.Execute("UPDATE BillMast SET UCID = 'U02' WHERE LocID = 'DE1' AND T = 0");
+            Assert.False(dayEnd.validatePostPending("DE1", day, "DE1", yrStart));
+            Assert.False(dayEnd.update("DE1", day, "CS1", false, "DE1", yrStart));
+            Assert.Equal(new DateTime(2024, 6, 30), db.Scalar("SELECT DayEndDt FROM LocSec WHERE LocSecId = 'DE1'"));
+
+            // The waiting payment is dropped.
+            VoucherMidDS saved = new MidDSCollection().getVoucherMidDS();
+            new VoucherMid().fillByID(saved, waiting.Tables["BillMast"].Rows[0]["BillMastId"].ToString());
+            Assert.True(wf.deleteEntryMode(saved, 1));
+            Assert.True(dayEnd.validatePostPending("DE1", day, "L01", null));
+            Assert.True(dayEnd.validateAuthonticationPending("DE1", day, "DE1", yrStart));
+
+            // A line written without its other side unbalances the trial balance.
+            db.Execute("INSERT INTO Voucher (VoucherId, LocID, AcMastId, AcHeadId, AcSubId, Dt, Dr, Cr) VALUES ('DEV1', 'DE1', 'VEXP', 'VEXP', 'VEXP', '2024-07-01', 10, 0)");
+            Assert.False(dayEnd.validateTrialBalance("DE1", day));
+            Assert.False(dayEnd.update("DE1", day, "CS1", false, "DE1", yrStart));
+            db.Execute("UPDATE Voucher SET R = 2 WHERE VoucherId = 'DEV1'");
+            Assert.True(dayEnd.validateTrialBalance("DE1", day));
+
+            Assert.True(dayEnd.update("DE1", day, "CS1", false, "DE1", yrStart));
+            Assert.Equal("2024-07-01|2024-07-01|CS1", db.Scalar("SELECT to_char(DayBeginDt, 'YYYY-MM-DD') || '|' || to_char(DayEndDt, 'YYYY-MM-DD') || '|' || ChkSumId FROM LocSec WHERE LocSecId = 'DE1'"));
+            Assert.Equal(2L, db.Scalar("SELECT count(*) FROM DataForHO WHERE TableName = 'LocSec' AND FactId = 'DE1'"));
+            Assert.Throws<DALException>(() => dayEnd.update("NOLOC", day, null, true, "DE1", yrStart));
+        }
+
+        [Fact]
+        public void DayEndChecksRefuseWhatIsLeftUndone()
+        {
+            dayEndBranch();
+            const string day = "2024-07-02";
+            DayEnd dayEnd = new DayEnd();
+
+            // Cash entries of the day that the cashier has not verified.
+            db.Execute("INSERT INTO CashierVerify (CashierVerifyId, LocID, Dt, BillMastId, Amount) VALUES ('DCV1', 'DE1', '2024-07-02', 'DB1', 300)");
+            Assert.False(dayEnd.validateCashierVerification("DE1", day));
+            Assert.True(dayEnd.validateCashierVerification("DE1", "2024-07-03"));
+            db.Execute("UPDATE CashierVerify SET UCID = 'U02' WHERE CashierVerifyId = 'DCV1'");
+            Assert.True(dayEnd.validateCashierVerification("DE1", day));
+
+            // Accounts, customers, photos and signatures entered and not yet authenticated.
+            db.Execute("INSERT INTO AcMast (AcMastId, LocID, Account, Name, Type, AcParentId, AcActId, AcSuperId, AcOpenDt, IsClosed) VALUES"
+                + " ('DES1', 'DE1', 'SB-D1', 'Saver one', 3, 'VHSB', '#SB', '#ACMASDEPOSITLIABILITIES', '2024-07-02', 0),"
+                + " ('DES2', 'DE1', 'SB-D2', 'Saver two', 3, 'VHSB', '#SB', '#ACMASDEPOSITLIABILITIES', '2024-07-02', 0)");
+            db.Execute("INSERT INTO PartyMast (PartyMastId, LocID, Dt) VALUES ('DEP1', 'DE1', '2024-07-02')");
+            db.Execute("INSERT INTO PhotoMast (PhotoMastId, LocID, AcMastId) VALUES ('DEPH1', 'DE1', 'DES1')");
+            Assert.False(dayEnd.validateAcMastAuthonticationPending("DE1", "2024-04-01", day));
+            Assert.True(dayEnd.validateAcMastAuthonticationPending("DE1", "2024-04-01", "2024-07-01"));
+            Assert.False(dayEnd.validatePartyMastAuthonticationPending("DE1", "2024-04-01", day));
+            Assert.False(dayEnd.validatePhotoSignAuthonticationPending("DE1"));
+            foreach (string table in new[] { "AcMast", "PartyMast", "PhotoMast" })
+                db.Execute("UPDATE " + table + " SET UCID = 'U02' WHERE LocID = 'DE1'");
+            Assert.True(dayEnd.validateAcMastAuthonticationPending("DE1", "2024-04-01", day));
+            Assert.True(dayEnd.validatePartyMastAuthonticationPending("DE1", "2024-04-01", day));
+            Assert.True(dayEnd.validatePhotoSignAuthonticationPending("DE1"));
+
+            // A standing instruction of the branch due from 5 June and not carried out, till it is stopped.
+            StInstMastDS instruction = AccountTests.newInstruction("VHSB", "DES1", "VHSB", "DES2", 0, 1);
+            instruction.Tables["StInstMast"].Rows[0]["LocID"] = "DE1";
+            db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix, Sfix) VALUES ('#SINTRU', 0, 'SI', '') ON CONFLICT DO NOTHING");
+            StInstMast stInstMast = new StInstMast();
+            Assert.True(stInstMast.insert(instruction, new ErrorData(), "2024-04-01"));
+            Assert.True(dayEnd.validatePendingStandingInstrucitons("DE1", "2024-06-04", "2024-04-01"));
+            Assert.False(dayEnd.validatePendingStandingInstrucitons("DE1", day, "2024-04-01"));
+            Assert.True(stInstMast.updateIsStopFlag(stInstMast.getentityproperty(instruction.Tables["StInstMast"].Rows[0]["StInstMastId"].ToString()).Tables[0].Select(), day));
+            Assert.True(dayEnd.validatePendingStandingInstrucitons("DE1", day, "2024-04-01"));
+
+            // An entry another office made for this branch that no voucher here has answered; once
+            // that office takes it back the check is as before (other tests' entries may still wait).
+            bool before = dayEnd.validatePendingNewBranchReconcilationTrans();
+            db.Execute("INSERT INTO BillMast (BillMastId, LocID, VcTypeId, Dt, BillNo) VALUES ('DEHO1', 'DE9', '#7', '2024-07-02', 'HO/1')");
+            db.Execute("INSERT INTO BrVoDet (BrVoDetId, LocID, BillMastId, AcMastId, BrVoType, TrLocId, ConnectLocId, RefNo, Dt, OriginDt, Amount, Dr, Cr)"
+                + " VALUES ('DEHO1D', 'DE9', 'DEHO1', 'VBRAC', 0, 'DE9', 'DE1', 'HO/1/1', '2024-07-02', '2024-07-02', 250, 0, 250)");
+            try
+            {
+                Assert.False(dayEnd.validatePendingNewBranchReconcilationTrans());
+            }
+            finally
+            {
+                db.Execute("UPDATE BillMast SET R = 2 WHERE BillMastId = 'DEHO1'");
+            }
+            Assert.Equal(before, dayEnd.validatePendingNewBranchReconcilationTrans());
+
+            // The day must lie in the financial year the user works in.
+            Assert.True(dayEnd.validateDateBelongsToFinPeriod("DE1", "2025-03-31"));
+            Assert.False(dayEnd.validateDateBelongsToFinPeriod("DE1", "2025-04-01"));
+            Assert.False(dayEnd.validateDateBelongsToFinPeriod("DE1", "2024-03-31"));
         }
 
         [Fact]

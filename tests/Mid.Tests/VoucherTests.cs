@@ -41,7 +41,7 @@ namespace Mid.Tests
                 + id + "', 'L01', '" + number + "', 'Member " + number + "', 3, '" + head + "', '" + actId + "', '" + superId + "', '" + party + "', '2024-04-01', 0)");
         }
 
-        private static void books(TestDatabase db)
+        internal static void books(TestDatabase db)
         {
             if (db.Scalar("SELECT count(*) FROM AcMast WHERE AcMastId = 'VCASH'").ToString() != "0")
                 return;
