@@ -555,7 +555,7 @@ namespace Mid.Tests
             Assert.Empty(reminders.getReminderMastListByCondi("StInstMastId = '" + id + "'").Tables[0].Rows);
         }
 
-        private static StInstMastDS newInstruction(string drHead, string drSub, string crHead, string crSub, int trType, int amountType)
+        internal static StInstMastDS newInstruction(string drHead, string drSub, string crHead, string crSub, int trType, int amountType)
         {
             StInstMastDS ds = new StInstMastDS();
             DataRow row = ds.Tables["StInstMast"].NewRow();
