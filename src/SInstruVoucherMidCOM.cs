@@ -46,6 +46,7 @@ namespace Mid
                             break;
                         case EntryEnum.Delete:
                             returnVal = voucherBal.tranValidate(voucherMidDS, errorData, tran, dataBase, entry, subAcIdList, yrStartDt, yrEndDt, isOnline);
+                            if (returnVal) BusinessRules.BusinessHelper.FillDeleteFlag(voucherMidDS, "BillMast", "BillMastId");
                             break;
                     }
 

@@ -407,7 +407,7 @@ namespace Mid.Tests
         /// The recurring deposit RD-1 of VP1 (head ARD), the coded names of what an execution did
         /// and the number series of instructions, reminders and reminder actions. The masters
         /// are entered on 30 March 2024, so they take numbers of the year 2023-24.
-        private void instructions()
+        internal void instructions()
         {
             if (db.Scalar("SELECT count(*) FROM AcMast WHERE AcMastId = 'ARD'").ToString() != "0")
                 return;
@@ -424,7 +424,7 @@ namespace Mid.Tests
 
         /// An instruction (StEntityID #STI) or a reminder (#RMD) kept through its master, monthly
         /// from fromDt to the year end; dueDtType says how an action carries it (1 a day, 2 a week).
-        private static string instruction(string entity, string fromDt, int dueDtType, string drSub, string crHead, string crSub)
+        internal static string instruction(string entity, string fromDt, int dueDtType, string drSub, string crHead, string crSub)
         {
             StInstMastDS ds = new StInstMastDS();
             DataRow row = ds.Tables["StInstMast"].NewRow();
@@ -453,7 +453,7 @@ namespace Mid.Tests
         }
 
         /// The first pending row, with what the user chose to do with it, as the screen adds it.
-        private static DataRow chosen(DataTable pending, int action, string reason)
+        internal static DataRow chosen(DataTable pending, int action, string reason)
         {
             foreach (string column in new[] { "SInstToDoAct", "StiReason", "StiSysError", "TrUserId" })
                 pending.Columns.Add(column);
@@ -478,7 +478,7 @@ namespace Mid.Tests
             }
         }
 
-        private static VoucherMidDS siVoucher(string date)
+        internal static VoucherMidDS siVoucher(string date)
         {
             VoucherMidDS ds = VoucherTests.newVoucher("#7", "VADJ", date);
             new StInstruTranTables().addStandingInstructionTranTablesToVoucherDS(ds);
@@ -486,7 +486,7 @@ namespace Mid.Tests
             return ds;
         }
 
-        private static VoucherMidDS readSiVoucher(string billMastId)
+        internal static VoucherMidDS readSiVoucher(string billMastId)
         {
             VoucherMidDS ds = new MidDSCollection().getVoucherMidDS();
             new StInstruTranTables().addStandingInstructionTranTablesToVoucherDS(ds);
@@ -504,7 +504,7 @@ namespace Mid.Tests
         }
 
         /// A payment into RD-1 on the voucher.
-        private static void intoRd(VoucherMidDS ds, decimal amount)
+        internal static void intoRd(VoucherMidDS ds, decimal amount)
         {
             VDepoDet lines = new VDepoDet();
             lines.voMastID = VoucherTests.master(ds, "ARD", "ARD1", "#DPRCPT", 2, amount);
@@ -530,7 +530,7 @@ namespace Mid.Tests
             Utility.FillLink(forward, "BillMast", "BillMastId", DateTime.Now);
             Assert.True(run.insert(forward, new ErrorData(), due));
             string forwardId = VoucherTests.billId(forward);
-            Assert.Equal("1|FORWARDED Ref.No.:1 Dr: -SB-1 TO Cr -RD-1 [Member SB-1]", db.Scalar("SELECT StiActiontype || '|' || Remark FROM StiRefExe WHERE BillMastId = '" + forwardId + "'"));
+            Assert.Equal("1|FORWARDED Ref.No.:" + due["STINSTNO"] + " Dr: -SB-1 TO Cr -RD-1 [Member SB-1]", db.Scalar("SELECT StiActiontype || '|' || Remark FROM StiRefExe WHERE BillMastId = '" + forwardId + "'"));
             Assert.Equal("1|1", db.Scalar("SELECT sum(StiIn) || '|' || sum(StiOut) FROM StIRefTrack WHERE R = 0 AND StIRefMastID = '" + due["StIRefMastID"] + "'"));
             Assert.Empty(pending("2024-06-05").Rows);
             Assert.Equal(new DateTime(2024, 6, 6), pending("2024-06-06").Rows[0]["Dt"]);

@@ -176,6 +176,84 @@ namespace Mid.Tests
             Assert.Equal(500m, moved("VSB2", "2024-06-15", "2024-06-15"));
         }
 
+        [Fact]
+        public void StandingInstructionVouchersPostChangeGoAndWaitForAuthorisation()
+        {
+            // 500 a month from SB-9, which holds 1 500, into RD-1 from 5 August.
+            new AutoTranTests(db).instructions();
+            db.Execute("INSERT INTO AcMast (AcMastId, LocID, Account, Name, Type, AcParentId, AcActId, AcSuperId, PartyMastId, AcOpenDt, IsClosed)"
+                + " VALUES ('WSB9', 'L01', 'SB-9', 'Member SB-9', 3, 'VHSB', '#SB', '" + Constants.ACMASDEPOSITLIABILITIES + "', 'WP9', '2024-04-01', 0)");
+            db.Execute("INSERT INTO DepoMast (DepoMastId, LocID, AcMastId, AcParentId, IntRate) VALUES ('WDM9', 'L01', 'WSB9', 'VHSB', 4)");
+            VoucherMidDS funding = newVoucher("#7", "VADJ", "2024-08-01");
+            line(funding, "VBANK", 1500, 0);
+            deposit(funding, "WSB9", 0, 1500);
+            Assert.True(post(funding, new ErrorData()));
+            string id = AutoTranTests.instruction("#STI", "2024-08-05", 1, "WSB9", "ARD", "ARD1");
+            Func<string, DataTable> pending = date => new StInstMast().getPendingSInstruList("StInstRefSum.StInstMastId = '" + id + "'", "StInstAll.IsStop = 0", date, YrStart).Tables[0];
+            Func<decimal> rd = () => new SubAccount().getAcSubClbal("ARD1", "ARD", "2024-08-31", "#ALL", "#ALL");
+            Func<decimal, VoucherMidDS> paying = amount =>
+            {
+                VoucherMidDS ds = AutoTranTests.siVoucher("2024-08-05");
+                deposit(ds, "WSB9", amount, 0);
+                AutoTranTests.intoRd(ds, amount);
+                Utility.FillLink(ds, "BillMast", "BillMastId", DateTime.Now);
+                return ds;
+            };
+            decimal rdBefore = rd();
+            VoucherSinstruMidWF wf = new VoucherSinstruMidWF();
+            DataRow due = AutoTranTests.chosen(pending("2024-08-05"), 0, "paid");
+
+            // Four instalments at once take more than SB-9 holds: refused, nothing of it written.
+            VoucherMidDS tooMuch = paying(2000);
+            ErrorData errors = new ErrorData();
+            Assert.False(wf.insert(tooMuch, errors, due, TestDatabase.LocID, YrStart, YrEnd, "2024-08-05", 1, YrStart));
+            Assert.Contains("withdrawal 2000 exceeds the balance 1500", errorText(errors));
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM BillMast B FULL JOIN StiRefExe E ON E.BillMastId = B.BillMastId WHERE '" + billId(tooMuch) + "' IN (B.BillMastId, E.BillMastId)"));
+
+            // One instalment: August's reference closes, September's opens, the money moves.
+            VoucherMidDS paid = paying(500);
+            errors = new ErrorData();
+            Assert.True(wf.insert(paid, errors, due, TestDatabase.LocID, YrStart, YrEnd, "2024-08-05", 1, YrStart), errorText(errors));
+            string paidId = billId(paid);
+            Assert.Equal(1000m, moved("WSB9", "2024-08-01", "2024-08-31"));
+            Assert.Equal(rdBefore + 500, rd());
+            Assert.Empty(pending("2024-08-31").Rows);
+            Assert.Equal(new DateTime(2024, 9, 5), pending("2024-09-05").Rows[0]["Dt"]);
+
+            // Changed to two instalments, reloaded without the references it made, which the
+            // workflow makes again.
+            VoucherMidDS changed = AutoTranTests.readSiVoucher(paidId);
+            foreach (string table in new[] { "StIRefTrack", "StIRefMast" })
+                foreach (DataRow row in changed.Tables[table].Select())
+                    row.Delete();
+            foreach (string table in new[] { "Voucher", "VoDepoDet" })
+                foreach (DataRow row in changed.Tables[table].Rows)
+                    row[(decimal)row["Dr"] > 0 ? "Dr" : "Cr"] = 1000m;
+            foreach (DataRow row in changed.Tables["VoMast"].Rows)
+                row["Amount"] = 1000m;
+            Assert.True(wf.update(changed, errors, due, TestDatabase.LocID, YrStart, YrEnd, "2024-08-05", 1, YrStart), errorText(errors));
+            Assert.Equal(500m, moved("WSB9", "2024-08-01", "2024-08-31"));
+            Assert.Equal(rdBefore + 1000, rd());
+            Assert.Equal("1|1", db.Scalar("SELECT sum(StiIn) || '|' || sum(StiOut) FROM StIRefTrack WHERE R = 0 AND BillMastId = '" + paidId + "'"));
+            Assert.Single(pending("2024-09-05").Rows);
+
+            // Deleted: the money goes back and August's instruction is due again.
+            Assert.True(wf.delete(AutoTranTests.readSiVoucher(paidId), errors, YrStart, YrEnd, 1), errorText(errors));
+            Assert.Equal("2|2", db.Scalar("SELECT B.R || '|' || E.R FROM BillMast B JOIN StiRefExe E ON E.BillMastId = B.BillMastId WHERE B.BillMastId = '" + paidId + "'"));
+            Assert.Equal(1500m, moved("WSB9", "2024-08-01", "2024-08-31"));
+            Assert.Equal(rdBefore, rd());
+            Assert.Equal(new DateTime(2024, 8, 5), pending("2024-09-05").Rows[0]["Dt"]);
+            Assert.Single(pending("2024-09-05").Rows);
+
+            // Entered for authorisation (T = -1): numbered, it moves no money and the instruction waits.
+            VoucherMidDS entered = paying(500);
+            Assert.True(wf.insertEntryMode(entered, errors, due, TestDatabase.LocID, YrStart, YrEnd, "2024-08-05", 1, YrStart), errorText(errors));
+            Assert.Equal("-1|-1|-1", db.Scalar("SELECT B.T || '|' || E.T || '|' || min(K.T) FROM BillMast B JOIN StiRefExe E ON E.BillMastId = B.BillMastId"
+                + " JOIN StIRefTrack K ON K.BillMastId = B.BillMastId WHERE B.BillNo IS NOT NULL AND B.BillMastId = '" + billId(entered) + "' GROUP BY B.T, E.T"));
+            Assert.Equal(1500m, moved("WSB9", "2024-08-01", "2024-08-31"));
+            Assert.Equal(new DateTime(2024, 8, 5), pending("2024-08-31").Rows[0]["Dt"]);
+        }
+
         /// A transfer voucher of two ledger lines.
         private static string transfer(string date, string drAcMastId, string crAcMastId, decimal amount)
         {
