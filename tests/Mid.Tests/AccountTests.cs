@@ -407,6 +407,72 @@ namespace Mid.Tests
         }
 
         [Fact]
+        public void AccountsAreClosedByTheirClosingEntryAndOpenAgainWhenItGoes()
+        {
+            account("AT_CLH", "Closing deposits", 2, null, "#ACMASDEPOSITLIABILITIES", "#SB", 1, 1);
+            account("AT_CL1", "Gopal", 3, "AT_CLH", null, null, 0, 1);
+            account("AT_CL2", "Leela", 3, "AT_CLH", null, null, 0, 1);
+            db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix, Sfix) VALUES ('AT_NCL', 0, 'CL/', '')");
+            db.Execute("INSERT INTO AllMast (AllMastId, NoMastId, SecId) VALUES ('AT_ACCL', 'AT_NCL', 'S01')");
+            AcCloseMast closing = new AcCloseMast();
+            string open = "AcParentId = 'AT_CLH' AND IsClosed = 0";
+            Assert.Equal(new object[] { "AT_CL1", "AT_CL2" }, closing.getNonTranAcmastList(open).Tables[0].Rows.Cast<DataRow>().Select(r => r["AcSubId"]));
+
+            // Gopal's account closed on 20 June: the entry numbered and kept, the account closed by it.
+            Assert.True(closing.insert(newClosing("AT_ACB1", "2024-06-20", "AT_CL1"), new ErrorData()));
+            Assert.Equal("CL/1|2024-06-20|Account closed|AT_ACB1E", db.Scalar("SELECT B.Pfix || B.BillNo || '|' || V.Dt::date || '|' || N.Narration || '|' || E.BillExtraId"
+                + " FROM BillMast B JOIN VoMast V USING (BillMastId) JOIN Narration N USING (BillMastId) JOIN BillExtra E USING (BillMastId) WHERE B.BillMastId = 'AT_ACB1'"));
+            Assert.Equal("1|AT_ACB1", db.Scalar("SELECT IsClosed || '|' || BillMastId FROM AcMast WHERE AcMastId = 'AT_CL1'"));
+            DataRow closed = Assert.Single(closing.getSubNoValuelistByBillmastId("AT_ACB1").Tables[0].Rows.Cast<DataRow>());
+            Assert.Equal(new object[] { "Gopal", "AT_CLH", "AT_CL1" }, new[] { closed["Account"], closed["AcHeadId"], closed["AcSubId"] });
+            Assert.Equal(new object[] { "AT_CL2" }, closing.getNonTranAcmastList(open).Tables[0].Rows.Cast<DataRow>().Select(r => r["AcSubId"]));
+
+            // Changed to Leela's account: Gopal's opens again and hers is closed.
+            AcCloseMastDS ds = new AcCloseMastDS();
+            closing.fillByID(ds, "AT_ACB1");
+            ds.Tables["VoMast"].Rows[0]["AcSubId"] = "AT_CL2";
+            Assert.True(closing.update(ds, new ErrorData()));
+            Assert.Equal("AT_CL2|1", db.Scalar("SELECT string_agg(AcMastId || '|' || IsClosed, ',') FROM AcMast WHERE BillMastId = 'AT_ACB1'"));
+            Assert.Equal(0, Convert.ToInt32(db.Scalar("SELECT IsClosed FROM AcMast WHERE AcMastId = 'AT_CL1'")));
+
+            // Deleted: the entry is marked deleted and Leela's account opens again.
+            Assert.True(closing.delete(ds, new ErrorData()));
+            Assert.Equal("2|2|2|2", db.Scalar("SELECT B.R || '|' || V.R || '|' || N.R || '|' || E.R FROM BillMast B JOIN VoMast V USING (BillMastId)"
+                + " JOIN Narration N USING (BillMastId) JOIN BillExtra E USING (BillMastId) WHERE B.BillMastId = 'AT_ACB1'"));
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM AcMast WHERE BillMastId = 'AT_ACB1' OR (AcParentId = 'AT_CLH' AND IsClosed <> 0)"));
+            Assert.Empty(closing.getSubNoValuelistByBillmastId("AT_ACB1").Tables[0].Rows);
+
+            // A closing dated in the next financial year is refused and nothing is written.
+            ErrorData errors = new ErrorData();
+            Assert.False(closing.insert(newClosing("AT_ACB2", "2025-04-02", "AT_CL1"), errors));
+            Assert.Contains("not in the current financial year", errors.Tables[0].Rows[0]["ErrorMsg"].ToString());
+            Assert.Equal(0L, db.Scalar("SELECT (SELECT count(*) FROM BillMast WHERE BillMastId = 'AT_ACB2') + (SELECT count(*) FROM AcMast WHERE IsClosed <> 0 AND AcParentId = 'AT_CLH')"));
+        }
+
+        /// A closing entry of the account as the form makes it: the bill, its extra row, the
+        /// account's VoMast line and the narration.
+        private static AcCloseMastDS newClosing(string id, string date, string acSubId)
+        {
+            AcCloseMastDS ds = new AcCloseMastDS();
+            ds.Tables["BillMast"].Rows.Add(closingRow(ds, "BillMast", id, "Dt", date, "VcTypeId", "#7", "VcTypeSubId", "AT_ACCL", "MID", "M1", "UN", "tester"));
+            ds.Tables["BillExtra"].Rows.Add(closingRow(ds, "BillExtra", id + "E", "BillMastId", id));
+            ds.Tables["VoMast"].Rows.Add(closingRow(ds, "VoMast", id + "V", "BillMastId", id, "AcMastId", "AT_CLH", "AcHeadId", "AT_CLH", "AcSubId", acSubId));
+            ds.Tables["Narration"].Rows.Add(closingRow(ds, "Narration", id + "N", "BillMastId", id, "Narration", "Account closed"));
+            return ds;
+        }
+
+        private static DataRow closingRow(DataSet ds, string table, string id, params object[] values)
+        {
+            DataRow row = ds.Tables[table].NewRow();
+            row[table + "Id"] = id;
+            row["LocID"] = TestDatabase.LocID;
+            row["PhID"] = "PH01";
+            for (int i = 0; i < values.Length; i += 2)
+                row[(string)values[i]] = values[i + 1];
+            return row;
+        }
+
+        [Fact]
         public void MiscListsAndUpdatesWorkOnTheirMasters()
         {
             // A loan in credit and a deposit in debit; the loan head's NPA class passed to its loans.
