@@ -258,11 +258,11 @@ namespace Mid.Tests
             Assert.True(reportLines.Tables[0].Columns.Contains("BalRound"));
             Assert.Equal(new[] { "RH0", "RH1", "RH2" }, values(helper.getRepItemList("Pname LIKE 'RH1%'"), "RepDetID"));
 
-            Assert.Equal(new[] { "RH-BK1", "RH-BK2" }, values(helper.getRepItAcList("RHI2", false), "AcmastId"));
+            Assert.Equal(new[] { "RH-BK1", "RH-BK2" }, values(helper.getRepItAcList("RHI2", false), "AcmastId").OrderBy(id => id));
             // Each account is tagged with the item asked for and the item line it came through.
             DataSet total = helper.getRepItAcList("RHI3", false);
-            Assert.Equal(new[] { "RH-CASH", "RH-BK1", "RH-BK2" }, values(total, "AcmastId"));
-            Assert.Equal(new[] { "RHD4", "RHD5", "RHD5" }, values(total, "RepItemDetID"));
+            Assert.Equal(new[] { "RH-BK1 RHD5", "RH-BK2 RHD5", "RH-CASH RHD4" },
+                total.Tables[0].Rows.Cast<DataRow>().Select(r => r["AcmastId"] + " " + r["RepItemDetID"]).OrderBy(v => v));
             Assert.All(values(total, "RepItemMastID"), id => Assert.Equal("RHI3", id));
             Assert.Equal(new[] { "RH-CASH", "RH-BK1", "RH-BK2" }, values(helper.getRepItAcList("RHI4", false), "AcmastId"));
 

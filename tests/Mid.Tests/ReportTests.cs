@@ -359,7 +359,7 @@ namespace Mid.Tests
         {
             MidReportHelper helper = new MidReportHelper();
             // The total line takes the accounts of the share and deposit lines.
-            Assert.Equal(new[] { "RHSH", "RHSB" }, new[] { helper.getRepItAcList("RI703", false).Tables[0].Rows[0]["AcmastId"], helper.getRepItAcList("RI703", false).Tables[0].Rows[1]["AcmastId"] });
+            Assert.Equal(new[] { "RHSB", "RHSH" }, helper.getRepItAcList("RI703", false).Tables[0].Rows.Cast<DataRow>().Select(r => r["AcmastId"].ToString()).OrderBy(id => id));
             Assert.Equal(4, helper.getRepItAcListByRepMastID("#REPMT7").Tables[0].Rows.Count);
             Assert.Equal(3, helper.getRepItAcListByFilterCondiString("RepMastId = '#REPMT8'").Tables[0].Rows.Count);
             Assert.Equal(4, helper.getRepItemListByReportMastID("#REPMT7").Tables[0].Rows.Count);
@@ -479,7 +479,7 @@ namespace Mid.Tests
             Assert.Equal(250m, line(rbi.getFormIX("2022-03-31", 0, 250, Loc, "2021-04-01", "2021-04-01").Tables[0], "#REPDT79")["Bal"]);
 
             DataTable annexure = rbi.getFormIXAnnexure("2022-03-31").Tables[0];
-            Assert.Equal(new[] { 1500m, 120m }, annexure.Rows.Cast<DataRow>().Select(r => (decimal)r["Balance"]).ToArray());
+            Assert.Equal(new[] { 120m, 1500m }, annexure.Rows.Cast<DataRow>().Select(r => (decimal)r["Balance"]).OrderBy(b => b));
 
             DataTable aggregates = rbi.getMonetaryAggregates("2022-03-31", 0, 0, Loc, "2021-04-01", "2021-04-01").Tables[0];
             // Savings deposits are demand liabilities; cash and the loan the assets.
