@@ -136,6 +136,10 @@ namespace Mid.Tests
                 Assert.True(license.insert(ds, new ErrorData()));
             }
             Assert.Equal("PLAG2", license.getLastPig_LicenseID());
+            db.Execute("INSERT INTO AcMast (AcMastId, Type, Account, Name, AcParentId) VALUES ('AG1', 3, 'AG/1', 'Agent One', 'AGHEAD')");
+            DataSet agents = license.LicenseAgentList("AcSub.R = 0");
+            Assert.Equal("Agent One", agents.Tables[0].Select("Pig_LicenseID = 'PLAG1'")[0]["Name"]);
+            Assert.Equal(DBNull.Value, agents.Tables[0].Select("Pig_LicenseID = 'PLAG2'")[0]["Name"]);
 
             PDALicenseDS changed = new PDALicenseDS();
             license.fillByID(changed, "PLAG1");
