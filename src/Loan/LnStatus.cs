@@ -59,6 +59,11 @@ namespace Loan
             row["IntRate"] = intRate;
             row["PIntRate"] = pIntRate;
 
+            // Interest already charged by posted lines (a memo, a notice) up to their TillDt is not
+            // accrued again: accrual runs from the last such date of each kind.
+            DateTime intTill = chargedTill(acSubId, IntNormal, upTo, connection);
+            DateTime pIntTill = chargedTill(acSubId, IntPenal, upTo, connection);
+
             // Principal: the loan's lines on its head, and the interest on the daily balance.
             DataTable lines = ModuleDB.table(connection, "SELECT Dt, ISNULL(Dr, 0) AS Dr, ISNULL(Cr, 0) AS Cr FROM Voucher"
                 + " WHERE AcSubId = @p0 AND AcMastId = @p1 AND R = 0 AND T = 0 AND Dt <= @p2 ORDER BY Dt", acSubId, head, upTo > intUpTo ? upTo : intUpTo);
@@ -68,8 +73,8 @@ namespace Loan
             foreach (DataRow line in lines.Rows)
             {
                 DateTime dt = Convert.ToDateTime(line["Dt"]).Date;
-                if (dt <= intUpTo && last != DateTime.MinValue && balance > 0)
-                    product += balance * (dt - last).Days;
+                if (dt <= intUpTo && last != DateTime.MinValue && balance > 0 && dt > intTill)
+                    product += balance * (dt - (last > intTill ? last : intTill)).Days;
                 if (dt <= intUpTo)
                     last = dt;
                 if (dt > upTo)
@@ -81,8 +86,8 @@ namespace Loan
                 repaid += cr;
                 balance += dr - cr;
             }
-            if (last != DateTime.MinValue && balance > 0 && intUpTo > last)
-                product += balance * (intUpTo - last).Days;
+            if (last != DateTime.MinValue && balance > 0 && intUpTo > last && intUpTo > intTill)
+                product += balance * (intUpTo - (last > intTill ? last : intTill)).Days;
             row["LnIssue"] = issued;
             row["TotDispAmt"] = issued;
             row["TotPrinRcv"] = repaid;
@@ -128,7 +133,8 @@ namespace Loan
             if (config.processInterest)
             {
                 intDue = Math.Round(product * intRate / 36500, 2);
-                pIntDue = Math.Round(od * pIntRate * odDays / 36500, 2);
+                int pIntDays = odDays == 0 ? 0 : Math.Min(odDays, (upTo - pIntTill).Days);
+                pIntDue = Math.Round(od * pIntRate * pIntDays / 36500, 2);
             }
             // Interest is taken in only where the configuration asks for it.
             decimal intRcv = config.processInterest ? received(elements, IntNormal) : 0;
@@ -158,6 +164,16 @@ namespace Loan
                 setPeriodSlab(row, config.prdSlabTrID, odDays, connection);
             statusTable.Rows.Add(row);
             return row;
+        }
+
+        /// The last TillDt up to which posted lines of the loan charged interest of the element;
+        /// DateTime.MinValue where none did.
+        private static DateTime chargedTill(string acSubId, string elementId, DateTime upTo, IDbConnection connection)
+        {
+            object till = ModuleDB.scalar(connection, "SELECT MAX(VoLoanDet.TillDt) FROM VoLoanDet INNER JOIN BillMast ON BillMast.BillMastId = VoLoanDet.BillMastId"
+                + " WHERE VoLoanDet.AcSubId = @p0 AND VoLoanDet.ElementId = @p1 AND ISNULL(VoLoanDet.Dr, 0) <> 0 AND VoLoanDet.R = 0"
+                + " AND BillMast.R = 0 AND BillMast.T = 0 AND BillMast.Dt <= @p2", acSubId, elementId, upTo);
+            return till == null ? DateTime.MinValue : Convert.ToDateTime(till).Date;
         }
 
         private static decimal charged(DataTable elements, string elementId)

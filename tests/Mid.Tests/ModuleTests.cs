@@ -404,6 +404,9 @@ namespace Mid.Tests
             Assert.Equal(1, line["IsMemo"]);
             Assert.Equal("HLN", line["AcMastId"]);
             Assert.Equal(new DateTime(2024, 5, 1), line["EffectDt"]);
+            // What the memo charged is not accrued again: the penal interest due on 1 May stays 6.79.
+            memo.fillMemoAutoFillLoanStatus(loans, "2024-05-01", "#INT-PENAL", true);
+            Assert.Equal(6.79m, loans.Tables[0].Rows[0]["Bal"]);
             // Corrected to 10.
             read.Tables["VoLoanDet"].Rows[0]["Amount"] = 10;
             Assert.True(memo.update(read, new ErrorData()));
