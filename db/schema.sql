@@ -3161,14 +3161,22 @@ FROM PartyMast Party
 WHERE Party.R = 0;
 
 -- The live customers with their member account and the names of their area, occupation and
--- designation.
+-- designation, and of their place (VillageId) with the taluk, district, state and country it
+-- lies in (each the AllParentId of the one before).
 CREATE VIEW PartyAll AS
 SELECT PartyList.*, Area.Name AS AreaName, Area.NameK AS AreaNameK, Occupation.Name AS OccupationName,
-    Designation.Name AS DesignationName
+    Designation.Name AS DesignationName, Place.Name AS VillageName, Place.NameK AS PlaceNameK,
+    Taluk.Name AS Talukname, Taluk.NameK AS TaluknameK, District.Name AS DistrictName, District.NameK AS DistrictNameK,
+    State.Name AS StateName, State.NameK AS StateNameK, Country.Name AS CountryName, Country.NameK AS CountryNameK
 FROM PartyList
     LEFT OUTER JOIN AllMast Area ON Area.AllMastId = PartyList.AreaId
     LEFT OUTER JOIN AllMast Occupation ON Occupation.AllMastId = PartyList.OccupationId
-    LEFT OUTER JOIN AllMast Designation ON Designation.AllMastId = PartyList.DesignationId;
+    LEFT OUTER JOIN AllMast Designation ON Designation.AllMastId = PartyList.DesignationId
+    LEFT OUTER JOIN AllMast Place ON Place.AllMastId = PartyList.VillageId
+    LEFT OUTER JOIN AllMast Taluk ON Taluk.AllMastId = Place.AllParentId
+    LEFT OUTER JOIN AllMast District ON District.AllMastId = Taluk.AllParentId
+    LEFT OUTER JOIN AllMast State ON State.AllMastId = District.AllParentId
+    LEFT OUTER JOIN AllMast Country ON Country.AllMastId = State.AllParentId;
 
 -- Day operations and data exchange (issue 11, branch dayops): the working dates of a location,
 -- the data received from the head office, counters, remote logins and the PDA (collection
@@ -3829,6 +3837,9 @@ FROM PartyAddress
 WHERE PartyAddress.R = 0;
 
 CREATE VIEW AddressAllK AS SELECT * FROM PartyAddressK WHERE R = 0;
+
+-- The local-language addresses by language (MidSubAcDB.getCommonddQueryByCondi).
+CREATE VIEW AddressK AS SELECT * FROM PartyAddressK;
 
 CREATE TABLE IF NOT EXISTS PartyAddK (
     PartyAddKId varchar(50) NOT NULL PRIMARY KEY,

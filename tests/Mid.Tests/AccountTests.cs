@@ -351,6 +351,11 @@ namespace Mid.Tests
             Assert.Single(lists.getPartyWiseLedgeBalance("AcSub.AcParentId = 'AT_RD'", "2024-06-30", 500, 1).Tables[0].Rows);
             Assert.Empty(lists.getPartyWiseLedgeBalance("AcSub.AcParentId = 'AT_RD'", "2024-06-30", 700, 0).Tables[0].Rows);
 
+            // The customers' accounts with their permanent address and balance.
+            db.Execute("INSERT INTO PartyAddress (AddressId, PartyMastId, AddCategoryId, Name, Add1) VALUES ('AT_AD2', 'AT_P2', '#PA', 'Suma', 'Lake road')");
+            DataRow address = lists.getCommonddQueryByCondi("AcMast.AcParentId = 'AT_RD'", "1=1", "#ALL", "", "#PA").Tables[0].Rows[0];
+            Assert.Equal(new object[] { "AT_R1", "Lake road", 600m }, new[] { address["AcMastId"], address["Add1"], address["BAL"] });
+
             // Ids that point nowhere: a sub-account without its head, a voucher line on no account.
             Assert.Single(lists.getInvalidGroupIdSubAcList().Tables[0].Select("AcMastId = 'AT_ORPH'"));
             Assert.Single(lists.getInvalidAcSubIdList().Tables[0].Select("TableName = 'VOUCHER' AND AcSubId = 'AT_LOST'"));
