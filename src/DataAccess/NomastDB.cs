@@ -12,7 +12,7 @@ namespace DataAccess
     /// numbered through the years: their year is empty).
     public class NomastDB
     {
-        /// The series settings; an unknown series gives automatic numbers without prefix.
+        /// The series settings; an unknown series gives automatic numbers without prefix or suffix.
         public Number getNoConfig(string noMastId, DateTime date, string locId, IDbTransaction transaction, DataBase dataBase)
         {
             return getNoConfig(noMastId, transaction.Connection, transaction, dataBase);
@@ -21,6 +21,8 @@ namespace DataAccess
         public Number getNoConfig(string noMastId, IDbConnection connection, IDbTransaction transaction, DataBase dataBase)
         {
             Number number = new Number();
+            number.pPfix = string.Empty;
+            number.sPfix = string.Empty;
             DataSet ds = query(dataBase, connection, transaction, "SELECT NoEntryType, Pfix, Sfix FROM NoMast WHERE NoMastId = @p0", noMastId);
             if (ds.Tables[0].Rows.Count > 0)
             {
