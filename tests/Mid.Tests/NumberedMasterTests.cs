@@ -481,6 +481,14 @@ namespace Mid.Tests
             Assert.Equal(180000m, basic["Amount"]);
             Assert.Equal(1L, basic["PvYrFormCount"]);
             Assert.Equal(150000m, basic["PvYrAmount"]);
+            // The interest paid in the year on the customer's deposits (ledger #1101) beside the income declared.
+            db.Execute("INSERT INTO AcMast (AcMastId, Type, Account, AcParentId, PartyMastId) VALUES ('TX-FDH', 2, 'FD', NULL, NULL), ('TX-FD1', 3, 'FD/1', 'TX-FDH', 'TX-P1')");
+            db.Execute("INSERT INTO DepoMast (DepoMastId, AcMastId, AcParentId) VALUES ('TX-DM1', 'TX-FD1', 'TX-FDH')");
+            db.Execute("INSERT INTO BillMast (BillMastId, Dt) VALUES ('TX-B1', '2024-06-30'), ('TX-B2', '2023-06-30')");
+            db.Execute("INSERT INTO Voucher (VoucherId, BillMastId, AcMastId, AcSubId, Dt, Dr, Cr) VALUES"
+                + " ('TX-V1', 'TX-B1', '#1101', 'TX-FD1', '2024-06-30', 2200, 0), ('TX-V2', 'TX-B2', '#1101', 'TX-FD1', '2023-06-30', 900, 0)");
+            DataRow income = single(tds.getITIncomeDetails("1=1", 2, "2024-04-01", "2025-03-31", "2024-04-01", "2025-03-31"));
+            Assert.Equal(new object[] { "C1", 180000m, 2200m }, new[] { income["PartyNo"], income["DeclaredIncome"], income["CurPaidInt"] });
 
             TDSDocMDS ds = new TDSDocMDS();
             tds.fillByID(ds, "TX3");
