@@ -1,5 +1,4 @@
 using System.Data;
-using System.Data.Common;
 
 using DataAccess;
 
@@ -11,13 +10,7 @@ namespace BIllsCollection
         /// The live clearing houses that are active (isActive 1) or not (0).
         public DataSet getClHouseMastList(int isActive)
         {
-            DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand("SELECT * FROM CCClHouseMast WHERE R = 0 AND IsActive = @active ORDER BY Name");
-            dataBase.addInParameter(command, "@active", DbType.Int32, isActive);
-            using (IDbConnection connection = dataBase.GetConnection())
-            {
-                return dataBase.ExecuteDataset(connection, command);
-            }
+            return DataBase.Query(null, null, "SELECT * FROM CCClHouseMast WHERE R = 0 AND IsActive = @p0 ORDER BY Name", isActive);
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.Common;
 
 using DataAccess;
 
@@ -50,10 +49,7 @@ namespace BIllsCollection
         /// The member banks that clear through the bank branch (their OrgBrMastId).
         public DataSet getSubMembersList(string orgBrMastId)
         {
-            DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand("SELECT OrgBrMastId, Name FROM OrgBrMast WHERE R = 0 AND OrgBrParentId = @id ORDER BY Name");
-            dataBase.addInParameter(command, "@id", DbType.String, orgBrMastId);
-            return execute(dataBase, command);
+            return DataBase.Query(null, null, "SELECT OrgBrMastId, Name FROM OrgBrMast WHERE R = 0 AND OrgBrParentId = @p0 ORDER BY Name", orgBrMastId);
         }
 
         /// The inward cheques of the member bank presented on the day, per account they are
@@ -71,43 +67,23 @@ namespace BIllsCollection
 
         private decimal houseTotal(int ccIn, string dt, string ccClHouseMastId)
         {
-            DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand("SELECT ISNULL(SUM(Amount), 0) FROM CCTrMast"
-                + " WHERE R = 0 AND T = 0 AND CCIN = @in AND Dt = @dt AND CCClHouseMastId = @house AND OrgBrMastId IS NULL");
-            dataBase.addInParameter(command, "@in", DbType.Int32, ccIn);
-            dataBase.addInParameter(command, "@dt", DbType.DateTime, DateTime.Parse(dt));
-            dataBase.addInParameter(command, "@house", DbType.String, ccClHouseMastId);
-            return Convert.ToDecimal(execute(dataBase, command).Tables[0].Rows[0][0]);
+            return Convert.ToDecimal(DataBase.Query(null, null, "SELECT ISNULL(SUM(Amount), 0) FROM CCTrMast"
+                + " WHERE R = 0 AND T = 0 AND CCIN = @p0 AND Dt = @p1 AND CCClHouseMastId = @p2 AND OrgBrMastId IS NULL",
+                ccIn, DateTime.Parse(dt), ccClHouseMastId).Tables[0].Rows[0][0]);
         }
 
         private DataSet memberTotal(int ccIn, string dt, string orgBrMastId)
         {
-            DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand("SELECT SUM(Amount) AS Amount, AcMastId AS AcMastID, AcHeadId AS ACHEADID, AcSubId AS AcSubID FROM CCTrMast"
-                + " WHERE R = 0 AND T = 0 AND CCIN = @in AND Dt = @dt AND OrgBrMastId = @org GROUP BY AcMastId, AcHeadId, AcSubId");
-            dataBase.addInParameter(command, "@in", DbType.Int32, ccIn);
-            dataBase.addInParameter(command, "@dt", DbType.DateTime, DateTime.Parse(dt));
-            dataBase.addInParameter(command, "@org", DbType.String, orgBrMastId);
-            return execute(dataBase, command);
+            return DataBase.Query(null, null, "SELECT SUM(Amount) AS Amount, AcMastId AS AcMastID, AcHeadId AS ACHEADID, AcSubId AS AcSubID FROM CCTrMast"
+                + " WHERE R = 0 AND T = 0 AND CCIN = @p0 AND Dt = @p1 AND OrgBrMastId = @p2 GROUP BY AcMastId, AcHeadId, AcSubId",
+                ccIn, DateTime.Parse(dt), orgBrMastId);
         }
 
         /// The total (Amount) of the inward or outward cheques of the day by the date column.
         private DataSet summary(int ccIn, string dateColumn, string dt)
         {
-            DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand("SELECT SUM(Amount) AS Amount FROM CCTrMast"
-                + " WHERE R = 0 AND T = 0 AND CCIN = @in AND " + dateColumn + " = @dt");
-            dataBase.addInParameter(command, "@in", DbType.Int32, ccIn);
-            dataBase.addInParameter(command, "@dt", DbType.DateTime, DateTime.Parse(dt));
-            return execute(dataBase, command);
-        }
-
-        private static DataSet execute(DataBase dataBase, DbCommand command)
-        {
-            using (IDbConnection connection = dataBase.GetConnection())
-            {
-                return dataBase.ExecuteDataset(connection, command);
-            }
+            return DataBase.Query(null, null, "SELECT SUM(Amount) AS Amount FROM CCTrMast"
+                + " WHERE R = 0 AND T = 0 AND CCIN = @p0 AND " + dateColumn + " = @p1", ccIn, DateTime.Parse(dt));
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.Data;
-using System.Data.Common;
 
 using DataAccess;
 
@@ -12,11 +11,7 @@ namespace BusinessRules
         /// The number series of the sub-type; empty where it has none.
         public string getNOID(string allMastId)
         {
-            DataBase dataBase = new DataBase();
-            using (IDbConnection connection = dataBase.GetConnection())
-            {
-                return getNOID(allMastId, connection);
-            }
+            return getNOID(allMastId, null);
         }
 
         public string getNOID(string allMastId, IDbConnection connection)
@@ -29,17 +24,7 @@ namespace BusinessRules
         /// connection of its own where the caller gives none.
         public DataSet getNoIDSecID(string allMastId, IDbConnection connection)
         {
-            DataBase dataBase = new DataBase();
-            if (connection == null)
-            {
-                using (IDbConnection ownConnection = dataBase.GetConnection())
-                {
-                    return getNoIDSecID(allMastId, ownConnection);
-                }
-            }
-            DbCommand command = dataBase.getSqlStringCommand("SELECT NoMastId, SecId FROM AllMast WHERE AllMastId = @id");
-            dataBase.addInParameter(command, "@id", DbType.String, allMastId);
-            return dataBase.ExecuteDataset(connection, command);
+            return DataBase.Query(connection, null, "SELECT NoMastId, SecId FROM AllMast WHERE AllMastId = @p0", allMastId);
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.Data;
-using System.Data.Common;
 
 using Common;
 using DataAccess;
@@ -12,13 +11,7 @@ namespace BusinessRules
         /// The Company row of the active head office (Settings.companyInfo.ActivePHID).
         public DataSet getCompanyInfo()
         {
-            DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand("SELECT Company.* FROM Company WHERE ActivePHID = @phid");
-            dataBase.addInParameter(command, "@phid", DbType.String, Settings.companyInfo.ActivePHID);
-            using (IDbConnection connection = dataBase.GetConnection())
-            {
-                return dataBase.ExecuteDataset(connection, command);
-            }
+            return DataBase.Query(null, null, "SELECT Company.* FROM Company WHERE ActivePHID = @p0", Settings.companyInfo.ActivePHID);
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.Common;
 
 using Common;
 using DataAccess;
@@ -95,34 +94,19 @@ namespace BusinessRules
 
         private static object mastValue(string configMastId, string column, IDbConnection connection, IDbTransaction transaction)
         {
-            return value("SELECT " + column + " FROM ConfigMast WHERE R = 0 AND ConfigMastId = @id", configMastId, null, connection, transaction);
+            return value(DataBase.Query(connection, transaction, "SELECT " + column + " FROM ConfigMast WHERE R = 0 AND ConfigMastId = @p0", configMastId));
         }
 
         private static object detValue(string configMastId, string column, string key, IDbConnection connection, IDbTransaction transaction)
         {
             if (key == null)
                 return null;
-            return value("SELECT NumValue FROM ConfigDet WHERE R = 0 AND ConfigMastId = @id AND " + column + " = @key", configMastId, key, connection, transaction);
+            return value(DataBase.Query(connection, transaction, "SELECT NumValue FROM ConfigDet WHERE R = 0 AND ConfigMastId = @p0 AND " + column + " = @p1", configMastId, key));
         }
 
-        /// The first value that the query finds, or null; on the caller's transaction or
-        /// connection where it gives one, else on a connection of its own.
-        private static object value(string sql, string configMastId, string key, IDbConnection connection, IDbTransaction transaction)
+        /// The first value that the query found, or null.
+        private static object value(DataSet ds)
         {
-            DataBase dataBase = new DataBase();
-            if (connection == null && transaction == null)
-            {
-                using (IDbConnection ownConnection = dataBase.GetConnection())
-                {
-                    return value(sql, configMastId, key, ownConnection, null);
-                }
-            }
-            DbCommand command = dataBase.getSqlStringCommand(sql);
-            dataBase.addInParameter(command, "@id", DbType.String, configMastId);
-            if (key != null)
-                dataBase.addInParameter(command, "@key", DbType.String, key);
-            command.Transaction = (DbTransaction)transaction;
-            DataSet ds = dataBase.ExecuteDataset(transaction != null ? transaction.Connection : connection, command);
             return ds.Tables[0].Rows.Count == 0 || ds.Tables[0].Rows[0][0] == DBNull.Value ? null : ds.Tables[0].Rows[0][0];
         }
     }

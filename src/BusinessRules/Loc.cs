@@ -1,5 +1,4 @@
 using System.Data;
-using System.Data.Common;
 
 using Common;
 using DataAccess;
@@ -54,23 +53,13 @@ namespace BusinessRules
 
         private static string value(string column, string locId)
         {
-            DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand("SELECT " + column + " FROM LocSec WHERE LocSecId = @id");
-            dataBase.addInParameter(command, "@id", DbType.String, locId);
-            using (IDbConnection connection = dataBase.GetConnection())
-            {
-                DataTable table = dataBase.ExecuteDataset(connection, command).Tables[0];
-                return table.Rows.Count == 0 ? string.Empty : table.Rows[0][0].ToString();
-            }
+            DataTable table = DataBase.Query(null, null, "SELECT " + column + " FROM LocSec WHERE LocSecId = @p0", locId).Tables[0];
+            return table.Rows.Count == 0 ? string.Empty : table.Rows[0][0].ToString();
         }
 
         private static DataSet query(string sql)
         {
-            DataBase dataBase = new DataBase();
-            using (IDbConnection connection = dataBase.GetConnection())
-            {
-                return dataBase.ExecuteDataset(connection, CommandType.Text, sql);
-            }
+            return DataBase.Query(null, null, sql);
         }
     }
 }

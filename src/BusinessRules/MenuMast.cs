@@ -1,5 +1,4 @@
 using System.Data;
-using System.Data.Common;
 
 using DataAccess;
 
@@ -10,26 +9,17 @@ namespace BusinessRules
     {
         public string getMenuItemIdByFormID(string formID)
         {
-            return getMenuItemId("SELECT MenuItemID FROM MenuItem WHERE FormID = @formID", formID, null);
+            return getMenuItemId(DataBase.Query(null, null, "SELECT MenuItemID FROM MenuItem WHERE FormID = @p0", formID));
         }
 
         public string getMenuItemIdByFormIDEntityID(string formID, string entityID)
         {
-            return getMenuItemId("SELECT MenuItemID FROM MenuItem WHERE FormID = @formID AND EntityID = @entityID", formID, entityID);
+            return getMenuItemId(DataBase.Query(null, null, "SELECT MenuItemID FROM MenuItem WHERE FormID = @p0 AND EntityID = @p1", formID, entityID));
         }
 
-        private string getMenuItemId(string sql, string formID, string entityID)
+        private static string getMenuItemId(DataSet ds)
         {
-            DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand(sql);
-            dataBase.addInParameter(command, "@formID", DbType.String, formID);
-            if (entityID != null)
-                dataBase.addInParameter(command, "@entityID", DbType.String, entityID);
-            using (IDbConnection connection = dataBase.GetConnection())
-            {
-                DataSet ds = dataBase.ExecuteDataset(connection, command);
-                return ds.Tables[0].Rows.Count == 0 ? string.Empty : ds.Tables[0].Rows[0]["MenuItemID"].ToString();
-            }
+            return ds.Tables[0].Rows.Count == 0 ? string.Empty : ds.Tables[0].Rows[0]["MenuItemID"].ToString();
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.Data;
-using System.Data.Common;
 
 using DataAccess;
 
@@ -11,14 +10,8 @@ namespace Common
         /// The parent (the type) of a general master row; empty where there is no such row.
         public string getParentById(string allMastId)
         {
-            DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand("SELECT AllParentId FROM AllMast WHERE AllMastId = @id");
-            dataBase.addInParameter(command, "@id", DbType.String, allMastId);
-            using (IDbConnection connection = dataBase.GetConnection())
-            {
-                DataSet ds = dataBase.ExecuteDataset(connection, command);
-                return ds.Tables[0].Rows.Count == 0 ? string.Empty : ds.Tables[0].Rows[0]["AllParentId"].ToString();
-            }
+            DataSet ds = DataBase.Query(null, null, "SELECT AllParentId FROM AllMast WHERE AllMastId = @p0", allMastId);
+            return ds.Tables[0].Rows.Count == 0 ? string.Empty : ds.Tables[0].Rows[0]["AllParentId"].ToString();
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.Data;
-using System.Data.Common;
 
 using DataAccess;
 
@@ -13,14 +12,8 @@ namespace Common
         /// empty where it has none.
         public string getVcPfix(string vcTypeSubId)
         {
-            DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand("SELECT NoMast.Pfix FROM AllMast INNER JOIN NoMast ON NoMast.NoMastId = AllMast.NoMastId WHERE AllMast.AllMastId = @id");
-            dataBase.addInParameter(command, "@id", DbType.String, vcTypeSubId);
-            using (IDbConnection connection = dataBase.GetConnection())
-            {
-                DataTable table = dataBase.ExecuteDataset(connection, command).Tables[0];
-                return table.Rows.Count == 0 ? string.Empty : table.Rows[0][0].ToString();
-            }
+            DataTable table = DataBase.Query(null, null, "SELECT NoMast.Pfix FROM AllMast INNER JOIN NoMast ON NoMast.NoMastId = AllMast.NoMastId WHERE AllMast.AllMastId = @p0", vcTypeSubId).Tables[0];
+            return table.Rows.Count == 0 ? string.Empty : table.Rows[0][0].ToString();
         }
     }
 }

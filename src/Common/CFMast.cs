@@ -1,5 +1,4 @@
 using System.Data;
-using System.Data.Common;
 
 using DataAccess;
 
@@ -12,13 +11,7 @@ namespace Common
         /// The CfMast row with the id, for the caller to change and write back.
         public DataSet getCFMastByID(string cfMastId)
         {
-            DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand("SELECT * FROM CfMast WHERE CfMastId = @id");
-            dataBase.addInParameter(command, "@id", DbType.String, cfMastId);
-            using (IDbConnection connection = dataBase.GetConnection())
-            {
-                return dataBase.ExecuteDataset(connection, command);
-            }
+            return DataBase.Query(null, null, "SELECT * FROM CfMast WHERE CfMastId = @p0", cfMastId);
         }
     }
 }

@@ -14,15 +14,14 @@ namespace Common
         /// separated (empty when every counter was set).
         public string updateAgentControl(DataTable controlTbl, IDbConnection connection)
         {
-            DataBase dataBase = new DataBase();
             List<string> missing = new List<string>();
             foreach (DataRow row in controlTbl.Rows)
             {
                 string controlId = row["ControlId"].ToString();
-                if (ControlDB.query(dataBase, connection, null, "SELECT ControlId FROM Control WHERE ControlId = @p0", controlId).Tables[0].Rows.Count == 0)
+                if (DataBase.Query(connection, null, "SELECT ControlId FROM Control WHERE ControlId = @p0", controlId).Tables[0].Rows.Count == 0)
                     missing.Add(controlId);
                 else
-                    ControlDB.query(dataBase, connection, null, "UPDATE Control SET LastNo = @p1 WHERE ControlId = @p0", controlId, Convert.ToDecimal(row["LastNo"]));
+                    DataBase.Query(connection, null, "UPDATE Control SET LastNo = @p1 WHERE ControlId = @p0", controlId, Convert.ToDecimal(row["LastNo"]));
             }
             return string.Join(",", missing);
         }

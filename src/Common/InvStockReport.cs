@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.Common;
 
 using DataAccess;
 
@@ -35,14 +34,7 @@ namespace Common
                 + " WHERE ItMast.R = 0 AND " + (string.IsNullOrEmpty(condiString) ? "1=1" : condiString)
                 + " GROUP BY ItMast.ItMastId, ItMast.ItName, ItMast.ItNameK, ItMast.AcMastId) AS ItStock ORDER BY "
                 + (string.IsNullOrEmpty(orderString) ? "ItName" : orderString);
-            DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand(sql);
-            for (int i = 0; i < values.Count; i++)
-                dataBase.addInParameter(command, "@p" + i, values[i] is DateTime ? DbType.DateTime : DbType.String, values[i]);
-            using (IDbConnection connection = dataBase.GetConnection())
-            {
-                return dataBase.ExecuteDataset(connection, command);
-            }
+            return DataBase.Query(null, null, sql, values.ToArray());
         }
     }
 }

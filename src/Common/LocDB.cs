@@ -1,5 +1,4 @@
 using System.Data;
-using System.Data.Common;
 
 using DataAccess;
 
@@ -12,13 +11,7 @@ namespace Common
         /// no such location.
         public DataSet getLocSecByLocSecID(string locSecId)
         {
-            DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand("SELECT * FROM LocSec WHERE LocSecId = @id");
-            dataBase.addInParameter(command, "@id", DbType.String, locSecId);
-            using (IDbConnection connection = dataBase.GetConnection())
-            {
-                return dataBase.ExecuteDataset(connection, command);
-            }
+            return DataBase.Query(null, null, "SELECT * FROM LocSec WHERE LocSecId = @p0", locSecId);
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.Data;
-using System.Data.Common;
 
 using DataAccess;
 
@@ -12,22 +11,7 @@ namespace Common
         /// connection where it gives one.
         public string getPanNO(string partyMastId, IDbConnection connection, IDbTransaction transaction)
         {
-            DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand("SELECT PanNo FROM PartyMast WHERE PartyMastId = @id");
-            dataBase.addInParameter(command, "@id", DbType.String, partyMastId);
-            DataSet ds;
-            if (transaction != null || connection != null)
-            {
-                command.Transaction = (DbTransaction)transaction;
-                ds = dataBase.ExecuteDataset(transaction != null ? transaction.Connection : connection, command);
-            }
-            else
-            {
-                using (IDbConnection ownConnection = dataBase.GetConnection())
-                {
-                    ds = dataBase.ExecuteDataset(ownConnection, command);
-                }
-            }
+            DataSet ds = DataBase.Query(connection, transaction, "SELECT PanNo FROM PartyMast WHERE PartyMastId = @p0", partyMastId);
             return ds.Tables[0].Rows.Count == 0 ? string.Empty : ds.Tables[0].Rows[0][0].ToString();
         }
     }

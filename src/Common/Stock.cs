@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.Common;
 
 using DataAccess;
 
@@ -14,16 +13,10 @@ namespace Common
         /// on or before the date, in Amount, for the ones that meet the condition.
         public DataSet manualStockValue(string condiString, string date)
         {
-            DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand("SELECT * FROM (SELECT S.AcMastId, S.LocId, S.SecId, S.Dt, S.Amount FROM ManualStock S"
+            return DataBase.Query(null, null, "SELECT * FROM (SELECT S.AcMastId, S.LocId, S.SecId, S.Dt, S.Amount FROM ManualStock S"
                 + " WHERE S.R = 0 AND S.Dt = (SELECT MAX(L.Dt) FROM ManualStock L WHERE L.R = 0 AND L.AcMastId = S.AcMastId"
-                + " AND L.LocId = S.LocId AND ISNULL(L.SecId, '') = ISNULL(S.SecId, '') AND L.Dt < @before)) AS Stock WHERE "
-                + (string.IsNullOrEmpty(condiString) ? "1=1" : condiString));
-            dataBase.addInParameter(command, "@before", DbType.DateTime, DateTime.Parse(Utility.CleanDate(date)).AddDays(1));
-            using (IDbConnection connection = dataBase.GetConnection())
-            {
-                return dataBase.ExecuteDataset(connection, command);
-            }
+                + " AND L.LocId = S.LocId AND ISNULL(L.SecId, '') = ISNULL(S.SecId, '') AND L.Dt < @p0)) AS Stock WHERE "
+                + (string.IsNullOrEmpty(condiString) ? "1=1" : condiString), DateTime.Parse(Utility.CleanDate(date)).AddDays(1));
         }
     }
 }

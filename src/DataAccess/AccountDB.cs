@@ -1,5 +1,4 @@
 using System.Data;
-using System.Data.Common;
 
 namespace DataAccess
 {
@@ -9,15 +8,7 @@ namespace DataAccess
         /// Gives the live sub-accounts of the ledger account the NPA classification.
         public void updateNpaLnCode(string acParentId, string npaLnCode)
         {
-            DataBase dataBase = new DataBase();
-            DbCommand command = dataBase.getSqlStringCommand("UPDATE AcMast SET NpaLnCode = @code WHERE AcParentId = @parent AND R = 0");
-            dataBase.addInParameter(command, "@code", DbType.String, npaLnCode);
-            dataBase.addInParameter(command, "@parent", DbType.String, acParentId);
-            using (IDbConnection connection = dataBase.GetConnection())
-            {
-                command.Connection = (DbConnection)connection;
-                command.ExecuteNonQuery();
-            }
+            DataBase.Query(null, null, "UPDATE AcMast SET NpaLnCode = @p0 WHERE AcParentId = @p1 AND R = 0", npaLnCode, acParentId);
         }
     }
 }

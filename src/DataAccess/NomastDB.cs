@@ -23,7 +23,7 @@ namespace DataAccess
             Number number = new Number();
             number.pPfix = string.Empty;
             number.sPfix = string.Empty;
-            DataSet ds = query(dataBase, connection, transaction, "SELECT NoEntryType, Pfix, Sfix FROM NoMast WHERE NoMastId = @p0", noMastId);
+            DataSet ds = DataBase.Query(connection, transaction, "SELECT NoEntryType, Pfix, Sfix FROM NoMast WHERE NoMastId = @p0", noMastId);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 DataRow row = ds.Tables[0].Rows[0];
@@ -73,7 +73,7 @@ namespace DataAccess
                 sql += " AND NoMastId = @p5";
                 values = new object[] { values[0], values[1], values[2], values[3], values[4], row["NoMastId"] };
             }
-            return Convert.ToInt32(query(dataBase, transaction, sql, values).Tables[0].Rows[0][0]) == 0;
+            return Convert.ToInt32(DataBase.Query(null, transaction, sql, values).Tables[0].Rows[0][0]) == 0;
         }
 
         /// Gives an account row (AcMast) the next number of its series: Vcno, and Account made
@@ -109,7 +109,7 @@ namespace DataAccess
         public bool validateDuplicateAccountNumber(DataRow acMastRow, EntryEnum entry, IDbTransaction transaction, DataBase dataBase)
         {
             string sql = "SELECT count(*) FROM AcMast WHERE R = 0 AND Account = @p0 AND AcParentId = @p1 AND LocId = @p2 AND AcMastId <> @p3";
-            DataSet ds = query(dataBase, transaction, sql, acMastRow["Account"].ToString(), acMastRow["AcParentId"].ToString(),
+            DataSet ds = DataBase.Query(null, transaction, sql, acMastRow["Account"].ToString(), acMastRow["AcParentId"].ToString(),
                 acMastRow["LocId"].ToString(), acMastRow["AcMastId"].ToString());
             return Convert.ToInt32(ds.Tables[0].Rows[0][0]) == 0;
         }
@@ -117,18 +117,18 @@ namespace DataAccess
         private int nextNumber(string noMastId, string locId, string yearStart, IDbTransaction transaction, DataBase dataBase)
         {
             string id = trackId(noMastId, locId, yearStart);
-            DataSet ds = query(dataBase, transaction, "SELECT LastNo FROM NoTrack WHERE NoTrackId = @p0", id);
+            DataSet ds = DataBase.Query(null, transaction, "SELECT LastNo FROM NoTrack WHERE NoTrackId = @p0", id);
             int next;
             if (ds.Tables[0].Rows.Count == 0)
             {
                 next = 1;
-                query(dataBase, transaction, "INSERT INTO NoTrack (NoTrackId, NoMastId, LocId, YrStartDt, LastNo) VALUES (@p0, @p1, @p2, @p3, @p4)",
+                DataBase.Query(null, transaction, "INSERT INTO NoTrack (NoTrackId, NoMastId, LocId, YrStartDt, LastNo) VALUES (@p0, @p1, @p2, @p3, @p4)",
                     id, noMastId, locId, yearStart, next);
             }
             else
             {
                 next = Convert.ToInt32(ds.Tables[0].Rows[0]["LastNo"]) + 1;
-                query(dataBase, transaction, "UPDATE NoTrack SET LastNo = @p1 WHERE NoTrackId = @p0", id, next);
+                DataBase.Query(null, transaction, "UPDATE NoTrack SET LastNo = @p1 WHERE NoTrackId = @p0", id, next);
             }
             return next;
         }
@@ -136,16 +136,6 @@ namespace DataAccess
         private static string trackId(string noMastId, string locId, string yearStart)
         {
             return noMastId + "|" + locId + "|" + yearStart;
-        }
-
-        private static DataSet query(DataBase dataBase, IDbTransaction transaction, string sql, params object[] values)
-        {
-            return query(dataBase, transaction.Connection, transaction, sql, values);
-        }
-
-        private static DataSet query(DataBase dataBase, IDbConnection connection, IDbTransaction transaction, string sql, params object[] values)
-        {
-            return DataBase.Query(connection, transaction, sql, values);
         }
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using System.Data.Common;
 
 using Common;
 
@@ -39,16 +38,9 @@ namespace DataAccess
                 return;
             string[] ids = lockAcmastIdString.Split(',');
             List<string> names = new List<string>();
-            DbCommand command = dataBase.getSqlStringCommand(string.Empty);
             for (int i = 0; i < ids.Length; i++)
-            {
                 names.Add("@p" + i);
-                dataBase.addInParameter(command, "@p" + i, DbType.String, ids[i]);
-            }
-            command.CommandText = "UPDATE AcMast SET R = R WHERE AcMastId IN (" + string.Join(", ", names) + ")";
-            command.Connection = (DbConnection)transaction.Connection;
-            command.Transaction = (DbTransaction)transaction;
-            command.ExecuteNonQuery();
+            DataBase.Query(null, transaction, "UPDATE AcMast SET R = R WHERE AcMastId IN (" + string.Join(", ", names) + ")", ids);
         }
     }
 }

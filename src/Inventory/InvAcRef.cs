@@ -1,5 +1,4 @@
 using System.Data;
-using System.Data.Common;
 
 using Common;
 using DataAccess;
@@ -15,18 +14,11 @@ namespace Inventory
         /// where given, is a further condition on InvAcRef.
         public bool validateDelete(DataSet voucherDS, ErrorData errorData, string condiString)
         {
-            DataBase dataBase = new DataBase();
             string sql = "SELECT BillMast.BillNo FROM InvAcRef INNER JOIN BillMast ON BillMast.BillMastId = InvAcRef.BillMastId"
-                + " WHERE InvAcRef.R = 0 AND BillMast.R = 0 AND InvAcRef.RefBillMastId = @id";
+                + " WHERE InvAcRef.R = 0 AND BillMast.R = 0 AND InvAcRef.RefBillMastId = @p0";
             if (!string.IsNullOrEmpty(condiString))
                 sql += " AND " + condiString;
-            DbCommand command = dataBase.getSqlStringCommand(sql);
-            dataBase.addInParameter(command, "@id", DbType.String, voucherDS.Tables["BillMast"].Rows[0]["BillMastId"].ToString());
-            DataTable bills;
-            using (IDbConnection connection = dataBase.GetConnection())
-            {
-                bills = dataBase.ExecuteDataset(connection, command).Tables[0];
-            }
+            DataTable bills = DataBase.Query(null, null, sql, voucherDS.Tables["BillMast"].Rows[0]["BillMastId"].ToString()).Tables[0];
             bool success = true;
             foreach (DataRow bill in bills.Rows)
                 success &= BusinessRules.BusinessHelper.logerror(string.Empty, "Inventory bill No. " + bill["BillNo"] + " refers to this voucher, delete the bill instead", errorData);
