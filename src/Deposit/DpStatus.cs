@@ -87,16 +87,7 @@ namespace Deposit
         /// Places the amount in the slab of the amount slab set whose range holds it.
         public void fillAmountSlab(DataRow row, string amtSlabTrId, decimal amount)
         {
-            DataTable slab = ModuleDB.table((IDbConnection)null, "SELECT PrdSlabTrDetId, Name, SlNo, PrdSlabSubId, PrdSlabSubName FROM PrdSlabTrDet"
-                + " WHERE PrdSlabTrId = @p0 AND R = 0 AND FromAmt <= @p1 AND ToAmt >= @p1 ORDER BY SlNo", amtSlabTrId, amount);
-            row["PRDSLABSLNO"] = 0;
-            if (slab.Rows.Count == 0)
-                return;
-            row["PRDSLABID"] = slab.Rows[0]["PrdSlabTrDetId"];
-            row["PRDSLABNAME"] = slab.Rows[0]["Name"];
-            row["PRDSLABSLNO"] = slab.Rows[0]["SlNo"];
-            row["PRDSLABSUBID"] = slab.Rows[0]["PrdSlabSubId"];
-            row["PRDSLABSUBNAME"] = slab.Rows[0]["PrdSlabSubName"];
+            Loan.LnStatus.setSlab(row, amtSlabTrId, "Amt", amount, null);
         }
 
         public DataSet getLeanedLoanAcListWithBal(string dpAcSubId, string date, string yrStartDt)

@@ -196,8 +196,15 @@ namespace Loan
         /// Places the days in the slab of the set whose range holds them.
         internal static void setPeriodSlab(DataRow row, string prdSlabTrId, int days, IDbConnection connection)
         {
+            setSlab(row, prdSlabTrId, "Days", days, connection);
+        }
+
+        /// Places the value in the slab of the set whose range (From<range> to To<range>: Days,
+        /// Amt) holds it.
+        internal static void setSlab(DataRow row, string prdSlabTrId, string range, object value, IDbConnection connection)
+        {
             DataTable slab = ModuleDB.table(connection, "SELECT PrdSlabTrDetId, Name, SlNo, PrdSlabSubId, PrdSlabSubName FROM PrdSlabTrDet"
-                + " WHERE PrdSlabTrId = @p0 AND R = 0 AND FromDays <= @p1 AND ToDays >= @p1 ORDER BY SlNo", prdSlabTrId, days);
+                + " WHERE PrdSlabTrId = @p0 AND R = 0 AND From" + range + " <= @p1 AND To" + range + " >= @p1 ORDER BY SlNo", prdSlabTrId, value);
             row["PRDSLABSLNO"] = 0;
             if (slab.Rows.Count == 0)
                 return;
