@@ -314,12 +314,12 @@ namespace BusinessRules
         }
 
         /// "#ALL" for a location or section that is not given.
-        private static string all(string id)
+        internal static string all(string id)
         {
             return string.IsNullOrEmpty(id) ? "#ALL" : id;
         }
 
-        private static int toInt(object value)
+        internal static int toInt(object value)
         {
             return value == DBNull.Value ? 0 : Convert.ToInt32(value);
         }

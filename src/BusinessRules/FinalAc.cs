@@ -25,8 +25,8 @@ namespace BusinessRules
             date = Utility.CleanDate(date);
             string yrStartDt = Utility.getFinancialStartDt(date);
             string condi = "(" + (string.IsNullOrEmpty(condiString) ? "1=1" : condiString) + ")";
-            string earlier = "(SELECT ISNULL(SUM(Bal), 0) FROM AcSubSum WHERE Dt < @p4" + (all(locId) == "#ALL" ? "" : " AND LocID = @p2")
-                + (all(secId) == "#ALL" ? "" : " AND SecID = @p3") + " AND AcMastId IN (SELECT AcMastId FROM Account WHERE Type = 2 AND BalSheet = 0 AND "
+            string earlier = "(SELECT ISNULL(SUM(Bal), 0) FROM AcSubSum WHERE Dt < @p4" + (Account.all(locId) == "#ALL" ? "" : " AND LocID = @p2")
+                + (Account.all(secId) == "#ALL" ? "" : " AND SecID = @p3") + " AND AcMastId IN (SELECT AcMastId FROM Account WHERE Type = 2 AND BalSheet = 0 AND "
                 + condi + "))";
             string sql = "SELECT * FROM (SELECT AcMastId, AcParentId, AcParentName, Account, Accountk, AcActId, AcSuperId, Pname, PrintOrder, DrCr, BalSheet, "
                 + "ISNULL(" + Settings.dbFuncPfix + "AcClBal(AcMastId, @p0, @p1, @p2, @p3), 0) + CASE WHEN AcMastId = '#ACMASPANDLAC' THEN " + earlier
@@ -36,7 +36,7 @@ namespace BusinessRules
                 + ")) AS TrialBal";
             if (!string.IsNullOrEmpty(balCondiString))
                 sql += " WHERE " + balCondiString;
-            return DataBase.Query(null, null, sql + " ORDER BY Pname, PrintOrder, Account", date, yrStartDt, all(locId), all(secId), DateTime.Parse(yrStartDt));
+            return DataBase.Query(null, null, sql + " ORDER BY Pname, PrintOrder, Account", date, yrStartDt, Account.all(locId), Account.all(secId), DateTime.Parse(yrStartDt));
         }
 
         /// The profit and loss account from one date to the other: the income and expense accounts
@@ -113,12 +113,14 @@ namespace BusinessRules
         /// account and branch in Amount.
         public DataSet getMannualStockList(string date, string locId, string secId)
         {
-            string condi = "1=1";
-            if (all(locId) != "#ALL")
-                condi += " AND LocId = '" + locId.Replace("'", "''") + "'";
-            if (all(secId) != "#ALL")
-                condi += " AND SecId = '" + secId.Replace("'", "''") + "'";
-            return new Stock().manualStockValue(condi, date);
+            DataSet ds = new Stock().manualStockValue(null, date);
+            foreach (DataRow row in ds.Tables[0].Rows)
+            {
+                if ((Account.all(locId) != "#ALL" && row["LocId"].ToString() != locId) || (Account.all(secId) != "#ALL" && row["SecId"].ToString() != secId))
+                    row.Delete();
+            }
+            ds.AcceptChanges();
+            return ds;
         }
 
         private static decimal stockSum(DataSet stockDs)
@@ -136,12 +138,12 @@ namespace BusinessRules
                 + "ISNULL(RandD.Dr, 0) AS Dr, ISNULL(RandD.Cr, 0) AS Cr, ISNULL(RandD.Cr, 0) - ISNULL(RandD.Dr, 0) AS Amount, "
                 + "CASE WHEN Account.DrCr = 2 OR (ISNULL(Account.DrCr, 0) <> 1 AND ISNULL(RandD.Cr, 0) > ISNULL(RandD.Dr, 0)) THEN 1 ELSE 0 END AS IsIncome "
                 + "FROM Account LEFT OUTER JOIN (SELECT AcMastId, SUM(Dr) AS Dr, SUM(Cr) AS Cr FROM AcSubSum WHERE Dt >= @p0 AND Dt < @p1";
-            if (all(locId) != "#ALL")
+            if (Account.all(locId) != "#ALL")
             {
                 values.Add(locId);
                 sql += " AND LocID = @p" + (values.Count - 1);
             }
-            if (all(secId) != "#ALL")
+            if (Account.all(secId) != "#ALL")
             {
                 values.Add(secId);
                 sql += " AND SecID = @p" + (values.Count - 1);
@@ -151,10 +153,5 @@ namespace BusinessRules
             return DataBase.Query(null, null, sql, values.ToArray()).Tables[0];
         }
 
-        /// "#ALL" for a location or section that is not given.
-        private static string all(string id)
-        {
-            return string.IsNullOrEmpty(id) ? "#ALL" : id;
-        }
     }
 }

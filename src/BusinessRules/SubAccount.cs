@@ -44,9 +44,9 @@ namespace BusinessRules
             subAc.locID = row["LocID"].ToString();
             subAc.secID = row["SecID"].ToString();
             subAc.ucId = row["UCID"].ToString();
-            subAc.isClosed = toInt(row["IsClosed"]);
-            subAc.activeType = toInt(row["ActiveType"]);
-            subAc.t = toInt(row["T"]);
+            subAc.isClosed = Account.toInt(row["IsClosed"]);
+            subAc.activeType = Account.toInt(row["ActiveType"]);
+            subAc.t = Account.toInt(row["T"]);
             return subAc;
         }
 
@@ -161,7 +161,7 @@ namespace BusinessRules
             date = Utility.CleanDate(date);
             DataTable table = DataBase.Query(connection, null, "SELECT ISNULL(" + Settings.dbFuncPfix + function + "(@p0, @p1, @p2, @p3, @p4, @p5), 0)",
                 acMastId, acParentId, date, string.IsNullOrEmpty(yrStartDt) ? Utility.getFinancialStartDt(date) : Utility.CleanDate(yrStartDt),
-                all(locId), all(secId)).Tables[0];
+                Account.all(locId), Account.all(secId)).Tables[0];
             return Convert.ToDecimal(table.Rows[0][0]);
         }
 
@@ -225,16 +225,16 @@ namespace BusinessRules
             fromDate = Utility.CleanDate(fromDate);
             toDate = Utility.CleanDate(toDate);
             yrStartDt = string.IsNullOrEmpty(yrStartDt) ? Utility.getFinancialStartDt(fromDate) : Utility.CleanDate(yrStartDt);
-            List<object> values = new List<object> { fromDate, toDate, yrStartDt, all(locId), all(secId),
+            List<object> values = new List<object> { fromDate, toDate, yrStartDt, Account.all(locId), Account.all(secId),
                 DateTime.Parse(fromDate), DateTime.Parse(toDate).AddDays(1) };
             string sql = "SELECT " + view + ".*, ISNULL(" + Settings.dbFuncPfix + "SubAcOpBal(" + view + ".AcMastId, " + view + ".AcParentId, @p0, @p2, @p3, @p4), 0) AS OPBAL, "
                 + "ISNULL(RandD.Dr, 0) AS DR, ISNULL(RandD.Cr, 0) AS CR, "
                 + "ISNULL(" + Settings.dbFuncPfix + "SubAcClBal(" + view + ".AcMastId, " + view + ".AcParentId, @p1, @p2, @p3, @p4), 0) AS CLBAL"
                 + " FROM " + view + " LEFT OUTER JOIN (SELECT AcSubSum.AcMastId, AcSubSum.AcSubId, SUM(AcSubSum.Dr) AS Dr, SUM(AcSubSum.Cr) AS Cr"
                 + " FROM AcSubSum WHERE AcSubSum.Dt >= @p5 AND AcSubSum.Dt < @p6";
-            if (all(locId) != "#ALL")
+            if (Account.all(locId) != "#ALL")
                 sql += " AND AcSubSum.LocID = @p3";
-            if (all(secId) != "#ALL")
+            if (Account.all(secId) != "#ALL")
                 sql += " AND AcSubSum.SecID = @p4";
             sql += " GROUP BY AcSubSum.AcMastId, AcSubSum.AcSubId) AS RandD ON RandD.AcMastId = " + view + ".AcParentId AND RandD.AcSubId = "
                 + view + ".AcMastId WHERE " + view + ".AcParentId IN (" + (acParentIdInList ?? "''") + ")";
@@ -247,17 +247,6 @@ namespace BusinessRules
         #endregion
 
         #region SQL
-
-        /// "#ALL" for a location or section that is not given.
-        private static string all(string id)
-        {
-            return string.IsNullOrEmpty(id) ? "#ALL" : id;
-        }
-
-        private static int toInt(object value)
-        {
-            return value == DBNull.Value ? 0 : Convert.ToInt32(value);
-        }
 
         /// The first value the query finds as text; empty where it finds none.
         private static string value(IDbConnection connection, string sql, params object[] values)

@@ -276,8 +276,7 @@ namespace Loan
         /// The loans of the party with a balance (balCondiString) on the date, with their status.
         public DataSet getLiabilityByPartyMastID(string partyMastId, string balCondiString, string toDt, string locId, string yrStartDt, string bookBeginDT)
         {
-            DataSet ds = new LoanMast().getLoanMastStatusByCondi("LoanViewAll.PartyMastId = '" + (partyMastId ?? string.Empty).Replace("'", "''") + "'",
-                balCondiString, toDt, null, yrStartDt);
+            DataSet ds = new LoanMast().statusByCondi("LoanViewAll.PartyMastId = @p1", balCondiString, toDt, null, partyMastId ?? string.Empty);
             LnStatusConfig config = new LnStatusConfig();
             config.lnStatusUpToDate = toDt;
             config.processInterest = false;
@@ -305,9 +304,9 @@ namespace Loan
             {
                 if (head["AcParentId"].ToString() != Constants.ACMASLOANSASSET)
                     continue;
-                string condi = "LoanViewAll.AcParentId = '" + head["AcMastId"].ToString().Replace("'", "''") + "'"
-                    + (string.IsNullOrEmpty(locId) || locId == "#ALL" ? string.Empty : " AND LoanViewAll.LocId = '" + locId.Replace("'", "''") + "'");
-                DataSet loans = new LoanMast().getLoanMastStatusByCondi(condi, "LEDGBALANCE.BAL<>0", toDate, null, yrStartDt);
+                bool oneLocation = !string.IsNullOrEmpty(locId) && locId != "#ALL";
+                DataSet loans = new LoanMast().statusByCondi("LoanViewAll.AcParentId = @p1" + (oneLocation ? " AND LoanViewAll.LocId = @p2" : string.Empty),
+                    "LEDGBALANCE.BAL<>0", toDate, null, head["AcMastId"].ToString(), locId);
                 fillLoanStatus(loans, config, locId, bookBeginDT);
                 head["OD"] = loans.Tables[0].Rows.Count == 0 ? 0 : ModuleDB.dec(loans.Tables[0].Compute("SUM(TOTOD)", null));
                 head["TotIntDue"] = loans.Tables[0].Rows.Count == 0 ? 0 : ModuleDB.dec(loans.Tables[0].Compute("SUM(TotalInt)", null));

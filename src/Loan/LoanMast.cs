@@ -17,10 +17,19 @@ namespace Loan
         /// any), with LEDGBALANCE's BAL.
         public DataSet getLoanMastStatusByCondi(string condiString, string balCondiString, string statusDate, string orderString, string yrStartDt)
         {
+            return statusByCondi(condiString, balCondiString, statusDate, orderString);
+        }
+
+        /// As above; the values of the condition go in as parameters @p1, @p2, ...
+        internal DataSet statusByCondi(string condiString, string balCondiString, string statusDate, string orderString, params object[] values)
+        {
+            object[] parameters = new object[values.Length + 1];
+            parameters[0] = ModuleDB.date(statusDate);
+            values.CopyTo(parameters, 1);
             return ModuleDB.query(null, "SELECT LoanViewAll.*, ISNULL(LEDGBALANCE.BAL, 0) AS LedgBal FROM LoanViewAll"
                 + " LEFT OUTER JOIN " + ledgerBalance + " ON LEDGBALANCE.AcSubId = LoanViewAll.AcMastId AND LEDGBALANCE.AcMastId = LoanViewAll.AcParentId"
                 + " WHERE " + condiString + balanceCondition(balCondiString)
-                + " ORDER BY " + (string.IsNullOrEmpty(orderString) ? defaultOrder : orderString), ModuleDB.date(statusDate));
+                + " ORDER BY " + (string.IsNullOrEmpty(orderString) ? defaultOrder : orderString), parameters);
         }
 
         /// As above; where the configuration asks for it the loan's last action code is added.
