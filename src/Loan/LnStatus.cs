@@ -140,8 +140,8 @@ namespace Loan
             decimal intRcv = config.processInterest ? received(elements, IntNormal) : 0;
             row["RunCurTotInt"] = config.processInterest ? intDue + charged(elements, IntNormal) : 0;
             row["TotIntRcv"] = intRcv;
-            row["BalInt"] = config.processInterest ? intDue + charged(elements, IntNormal) - intRcv : 0;
-            row["BalPInt"] = config.processInterest ? pIntDue + charged(elements, IntPenal) - received(elements, IntPenal) : 0;
+            row["BalInt"] = config.processInterest ? intDue + charged(elements, IntNormal) - intRcv - inMemo(acSubId, IntNormal, upTo, connection) : 0;
+            row["BalPInt"] = config.processInterest ? pIntDue + charged(elements, IntPenal) - received(elements, IntPenal) - inMemo(acSubId, IntPenal, upTo, connection) : 0;
             row["BalOdInt"] = config.processInterest ? charged(elements, IntOd) - received(elements, IntOd) : 0;
             row["BalOthrInt"] = config.processInterest ? charged(elements, IntOtherCharge) - received(elements, IntOtherCharge) : 0;
             row["BalRInt"] = config.processInterest ? charged(elements, IntRebate) - received(elements, IntRebate) : 0;
@@ -174,6 +174,20 @@ namespace Loan
                 + " WHERE VoLoanDet.AcSubId = @p0 AND VoLoanDet.ElementId = @p1 AND ISNULL(VoLoanDet.Dr, 0) <> 0 AND VoLoanDet.R = 0"
                 + " AND BillMast.R = 0 AND BillMast.T = 0 AND BillMast.Dt <= @p2", acSubId, elementId, upTo);
             return till == null ? DateTime.MinValue : Convert.ToDateTime(till).Date;
+        }
+
+        /// A memo's line of the element (IsMemo 1) is the element's balance up to its TillDt: the
+        /// other lines dated up to that TillDt are in it already. Returns their Dr less Cr.
+        private static decimal inMemo(string acSubId, string elementId, DateTime upTo, IDbConnection connection)
+        {
+            DataTable memo = ModuleDB.table(connection, "SELECT TOP 1 VoLoanDet.VoLoanDetId, VoLoanDet.TillDt FROM VoLoanDet INNER JOIN BillMast ON BillMast.BillMastId = VoLoanDet.BillMastId"
+                + " WHERE VoLoanDet.AcSubId = @p0 AND VoLoanDet.ElementId = @p1 AND VoLoanDet.IsMemo = 1 AND ISNULL(VoLoanDet.Dr, 0) <> 0 AND VoLoanDet.TillDt IS NOT NULL"
+                + " AND VoLoanDet.R = 0 AND BillMast.R = 0 AND BillMast.T = 0 AND BillMast.Dt <= @p2 ORDER BY VoLoanDet.TillDt DESC", acSubId, elementId, upTo);
+            if (memo.Rows.Count == 0)
+                return 0;
+            return ModuleDB.dec(ModuleDB.scalar(connection, "SELECT SUM(ISNULL(VoLoanDet.Dr, 0) - ISNULL(VoLoanDet.Cr, 0)) FROM VoLoanDet INNER JOIN BillMast ON BillMast.BillMastId = VoLoanDet.BillMastId"
+                + " WHERE VoLoanDet.AcSubId = @p0 AND VoLoanDet.ElementId = @p1 AND VoLoanDet.VoLoanDetId <> @p2 AND VoLoanDet.R = 0 AND BillMast.R = 0 AND BillMast.T = 0 AND BillMast.Dt <= @p3",
+                acSubId, elementId, memo.Rows[0]["VoLoanDetId"], memo.Rows[0]["TillDt"]));
         }
 
         private static decimal charged(DataTable elements, string elementId)

@@ -449,6 +449,18 @@ namespace Mid.Tests
             loans = memo.getMemoAutoFillSubAcList("AcSubAll.AcParentId = 'HLN'", "2024-05-04", "2024-04-01");
             memo.fillMemoAutoFillLoanStatus(loans, "2024-05-04", "#INT-PENAL", true);
             Assert.Equal(7.45m, loans.Tables[0].Rows[0]["Bal"]);
+
+            // The interest due on 1 May (466.85 accrued less the 100 received on 15 April) booked as
+            // a memo is the interest due that day; a month later 101.92 more has accrued.
+            loans = memo.getMemoAutoFillSubAcList("AcSubAll.AcParentId = 'HLN'", "2024-05-01", "2024-04-01");
+            memo.fillMemoAutoFillLoanStatus(loans, "2024-05-01", "#INT-NORMAL", false);
+            Assert.Equal(366.85m, loans.Tables[0].Rows[0]["Bal"]);
+            Assert.True(memo.insert(newMemo("MB6", "2024-05-01", "HLN", "#INT-NORMAL", 1, "VoLoanDet", "LN7", loans.Tables[0].Rows[0]["Bal"]), new ErrorData()));
+            memo.fillMemoAutoFillLoanStatus(loans, "2024-05-01", "#INT-NORMAL", false);
+            Assert.Equal(366.85m, loans.Tables[0].Rows[0]["Bal"]);
+            loans = memo.getMemoAutoFillSubAcList("AcSubAll.AcParentId = 'HLN'", "2024-06-01", "2024-04-01");
+            memo.fillMemoAutoFillLoanStatus(loans, "2024-06-01", "#INT-NORMAL", false);
+            Assert.Equal(468.77m, loans.Tables[0].Rows[0]["Bal"]);
         }
 
         [Fact]
