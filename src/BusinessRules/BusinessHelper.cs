@@ -154,7 +154,7 @@ namespace BusinessRules
             table.Columns.Add(column);
         }
 
-        /// The values of the column as a quoted list for an SQL IN (...).
+        /// The values of the column as a quoted list for an SQL IN (...); null where there are none.
         public static string getInListString(DataTable table, string columnName)
         {
             DataRow[] rows = new DataRow[table.Rows.Count];
@@ -171,7 +171,7 @@ namespace BusinessRules
                 if (!values.Contains(value))
                     values.Add(value);
             }
-            return values.Count == 0 ? "''" : string.Join(",", values);
+            return values.Count == 0 ? null : string.Join(",", values);
         }
 
         /// Age in whole years on today's date; 0 where no birth date is given.

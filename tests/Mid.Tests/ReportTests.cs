@@ -477,6 +477,16 @@ namespace Mid.Tests
             Assert.Equal(new[] { 1.77m, -0.73m }, figures(form, "BalRound", "#REPDT81", "#REPDT152"));
             // A profit given by hand stands in for the books' result.
             Assert.Equal(250m, line(rbi.getFormIX("2022-03-31", 0, 250, Loc, "2021-04-01", "2021-04-01").Tables[0], "#REPDT79")["Bal"]);
+            // A loan line whose item maps no account leaves the overdue at 0.
+            db.Execute("UPDATE RepDet SET RepItemMastId = 'RIX79' WHERE RepDetID = '#REPDT139'");
+            try
+            {
+                Assert.Equal(0m, line(rbi.getFormIX("2022-03-31", 0, 0, Loc, "2021-04-01", "2021-04-01").Tables[0], "#REPDT140")["Bal"]);
+            }
+            finally
+            {
+                db.Execute("UPDATE RepDet SET RepItemMastId = 'RIX129' WHERE RepDetID = '#REPDT139'");
+            }
 
             DataTable annexure = rbi.getFormIXAnnexure("2022-03-31").Tables[0];
             Assert.Equal(new[] { 120m, 1500m }, annexure.Rows.Cast<DataRow>().Select(r => (decimal)r["Balance"]).OrderBy(b => b));
