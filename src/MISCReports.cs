@@ -1374,7 +1374,7 @@ namespace Mid
 		{
 			int units=1000;
 			BusinessRules.Account myAcc = new BusinessRules.Account();
-			DataSet DepositDS = myAcc.getRandDOpCl(yrEndDt,toDate,strLocID,"#ALL","#ACMASDEPOSITLIABILITIES");
+			DataSet DepositDS = myAcc.getRandDOpCl(yrStartDt,toDate,strLocID,"#ALL","#ACMASDEPOSITLIABILITIES");
 			
 			//From Condistring fromedate us to be changed to the month's first.
 			DateTime monthstartdt=Common.Utility.getMonthStartDt(DateTime.Parse(toDate));

@@ -177,7 +177,7 @@ namespace Mid.DAL
             
             cmdString = "SELECT TOP 1 RCSMastID FROM RcsMast "+ Settings.dbNoLockString+
                         " WHERE LocId ='"+quoteValue(strLocID)+"' AND Dt <'" + quoteValue(date) + "' AND RcsMast.R = 0 AND RcsMast.T = 0 " +
-                        " ORDER BY Dt,TNO DESC ";
+                        " ORDER BY Dt DESC,TNO DESC ";
 
             object tempObject;
             DataBase dataBase = new DataBase();

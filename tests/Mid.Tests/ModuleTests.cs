@@ -782,10 +782,13 @@ namespace Mid.Tests
             Assert.Equal(10m, reports.getAnnexure8Proforma(npa).Tables[0].Rows[0]["NonAgriBal"]);
 
             // Deposits against what is lent out: 9 500 held, more lent, nothing left with the society.
-            DataSet deposits = reports.getAnnexure12("L01", "2024-06-30", "2024-04-01", "2024-03-31");
+            DataSet deposits = reports.getAnnexure12("L01", "2024-06-30", "2024-04-01", "2025-03-31");
             Assert.Equal(5.5m, deposits.Tables["DEPOSITS"].Select("Particulars = 'Savings'")[0]["CLBAL"]);
             Assert.Equal(4m, deposits.Tables["DEPOSITS"].Select("Particulars = 'Fixed deposits'")[0]["CLBAL"]);
             Assert.Equal(0m, deposits.Tables["INVESTED"].Rows[0]["CLBAL"]);
+            // In the year before, the savings were all opened: the year opened at nothing.
+            DataRow lastYear = reports.getAnnexure12("L01", "2024-03-31", "2023-04-01", "2024-03-31").Tables["DEPOSITS"].Select("Particulars = 'Savings'")[0];
+            Assert.Equal(new[] { 0m, 5.5m }, new[] { (decimal)lastYear["OPBAL"], (decimal)lastYear["CLBAL"] });
         }
 
         private static void stamp(DataRow row)
@@ -829,7 +832,10 @@ namespace Mid.Tests
             rcs.fillByID(read, "RCS1");
             Assert.Equal("Secretary", read.Tables["RcsMast"].Rows[0]["CEOName"]);
             Assert.Equal(120, Convert.ToInt32(rcs.getRcsPage2List("RcsMastId = 'RCS1'").Tables[0].Rows[0]["TotNo1"]));
+            // The last return before a date is the latest one.
+            Assert.True(rcs.insert(newReturn("RCS2", "2024-06-30"), new ErrorData()));
             Assert.Equal("RCS1", rcs.getLastRcsMast("2024-04-30", TestDatabase.LocID).Tables[0].Rows[0]["RcsMastId"]);
+            Assert.Equal("RCS2", rcs.getLastRcsMast("2024-07-15", TestDatabase.LocID).Tables[0].Rows[0]["RcsMastId"]);
 
             Assert.True(rcs.delete(read, new ErrorData()));
             Assert.Empty(rcs.getRcsMastList("RcsMastId = 'RCS1' AND R = 0").Tables[0].Rows);
