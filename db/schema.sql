@@ -2721,6 +2721,7 @@ CREATE TABLE LoanMast (
     AcParentId varchar(50),
     PaySalDmdMastId varchar(50),
     LnSourceId varchar(50),
+    LnPurpId varchar(50),
     LnPurpDesc varchar(200),
     SancDt datetime,
     DueDt datetime,
@@ -2838,7 +2839,8 @@ CREATE TABLE PayOrgEmp (
     PaySubDeptId varchar(50),
     DesignationId varchar(50),
     EmpNo varchar(50),
-    PrintOrdName varchar(200)
+    PrintOrdName varchar(200),
+    EDt datetime
 );
 
 -- Period slabs (overdue and maturity periods): a slab set per date, its slabs in days (or, for
@@ -2910,7 +2912,8 @@ CREATE TABLE CqMast (
     R smallint NOT NULL DEFAULT 0,
     AcMastId varchar(50),
     CqDocNo varchar(50),
-    CqType int DEFAULT 1
+    CqType int DEFAULT 1,
+    DocMastId varchar(50)
 );
 
 -- Freezes of an account: FreezeStatus 1 freezes, 0 releases; the details allow a debit
@@ -3552,7 +3555,8 @@ CREATE TABLE BillAdd (
     EDt datetime,
     BillMastId varchar(50),
     Name varchar(200),
-    Address varchar(400)
+    Address varchar(400),
+    CarrierId varchar(50)
 );
 
 -- The voucher types (Type 1: #1 receipt, #2 payment, #7 adjustment, ...) and their sub-types
@@ -3677,7 +3681,8 @@ CREATE TABLE IF NOT EXISTS OrgBrMast (
     R smallint NOT NULL DEFAULT 0,
     Name varchar(200),
     OrgBrParentId varchar(50),
-    VillageId varchar(50)
+    VillageId varchar(50),
+    EDt datetime
 );
 
 CREATE TABLE CCTrMast (
@@ -4412,3 +4417,35 @@ WHERE BudgetMast.R = 0;
 -- Standing-instruction execution (StInstTran, ReminderTran): the names of what was done with an
 -- instruction (StiRefExe.StiActiontype), a coded list of PLCodeMast.
 CREATE VIEW StInstStatus AS SELECT IntCode, PlCodeName FROM PLCodeMast WHERE R = 0 AND PLEntityId = '#STINSTSTATUS';
+
+-- The tables whose references to a master entry (caste, designation, area, village, land type,
+-- relation, carrier, document, machine, qualification) a reference change
+-- (SubAcMaintenance.changeCustomerAllmastReference) or a merge (MIScClass.mergeMastId) rewrites;
+-- the members of a group (PartyMem, PDAUpDnDB), the land and crops pledged or owned by survey
+-- number (MidSubAcDB).
+CREATE TABLE PartyMem (PartyMemId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0, EDt datetime,
+    Code varchar(50), Name varchar(200), CasteId varchar(50), DesignationId varchar(50));
+CREATE TABLE PayOrgMast (PayOrgMastId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0, EDt datetime,
+    DesignationId varchar(50), AreaId varchar(50), VillageId varchar(50));
+CREATE TABLE PartyLand (PartyLandId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0, T smallint NOT NULL DEFAULT 0, EDt datetime,
+    PartyMastId varchar(50), SarveNo varchar(50), VillageId varchar(50), LandTypeId varchar(50));
+CREATE TABLE PledgeCrop (PledgeCropId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0, T smallint NOT NULL DEFAULT 0,
+    AcMastId varchar(50), SarveNo varchar(50));
+CREATE TABLE PartyMastTemple (PartyMastTempleId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0, EDt datetime, VillageId varchar(50));
+CREATE TABLE AddressTemple (AddressTempleId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0, EDt datetime, VillageId varchar(50));
+CREATE TABLE PartyMachine (PartyMachineId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0, MachItemId varchar(50));
+CREATE TABLE PartyExtra (PartyExtraId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0, EduId varchar(50));
+CREATE TABLE InsuNominee (InsuNomineeId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0, RelationId varchar(50));
+CREATE TABLE InsuMem (InsuMemId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0, RelationId varchar(50));
+CREATE TABLE QuotAdd (QuotAddId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0, CarrierId varchar(50));
+CREATE TABLE MandiAdd (MandiAddId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0, CarrierId varchar(50));
+CREATE TABLE POAdd (POAddId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0, CarrierId varchar(50));
+CREATE TABLE GoodsAdd (GoodsAddId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0, CarrierId varchar(50));
+CREATE TABLE DOAdd (DOAddId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0, CarrierId varchar(50));
+CREATE TABLE PlaceMast (PlaceMastId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0, EDt datetime);
+CREATE TABLE DocRefMast (DocRefMastId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0, DocMastId varchar(50));
+CREATE TABLE DocRefDet (DocRefDetId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0, DocMastId varchar(50));
+CREATE TABLE DocTr (DocTrId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0, DocMastId varchar(50));
+CREATE TABLE DocTrDet (DocTrDetId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0, DocMastId varchar(50));
+CREATE TABLE CqOpMast (CqOpMastId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0, DocMastId varchar(50));
+CREATE TABLE CQTr (CQTrId varchar(50) NOT NULL PRIMARY KEY, R smallint NOT NULL DEFAULT 0, DocMastId varchar(50));

@@ -228,9 +228,11 @@ namespace Mid.Tests
             Assert.True(maintenance.revokeClosedAccount("AT_F2", new ErrorData()));
             Assert.Equal(0L, db.Scalar("SELECT count(*) FROM AcMast WHERE AcMastId = 'AT_F2' AND (IsClosed <> 0 OR BillMastId IS NOT NULL)"));
 
-            db.Execute("UPDATE AcMast SET OccupationId = 'AT_OC1' WHERE AcMastId = 'AT_F1'");
-            Assert.True(maintenance.changeCustomerAllmastReference("#occupation", "AT_OC1", "AT_OC2"));
-            Assert.Equal("AT_OC2", db.Scalar("SELECT OccupationId FROM AcMast WHERE AcMastId = 'AT_F1'"));
+            // A caste changed on the accounts and on the members of groups.
+            db.Execute("UPDATE AcMast SET CasteId = 'AT_CA1' WHERE AcMastId = 'AT_F1'");
+            db.Execute("INSERT INTO PartyMem (PartyMemId, Code, Name, CasteId) VALUES ('AT_PM1', '01', 'Group member', 'AT_CA1')");
+            Assert.True(maintenance.changeCustomerAllmastReference("#cast", "AT_CA1", "AT_CA2"));
+            Assert.Equal("AT_CA2|AT_CA2", db.Scalar("SELECT CasteId || '|' || (SELECT CasteId FROM PartyMem WHERE PartyMemId = 'AT_PM1') FROM AcMast WHERE AcMastId = 'AT_F1'"));
         }
 
         private static Common.Model.Number number(int vcNo)
@@ -506,15 +508,16 @@ namespace Mid.Tests
             Assert.True(misc.langUpdate("AcMast", names.Select()));
             Assert.Equal("Chinnada saala", misc.getByMISCTableID("#ACMAST").Tables[0].Select("AcMastId = 'AT_LNH'")[0]["AccountK"]);
             db.Execute("INSERT INTO AllMast (AllMastId, Type, Name, PhId) VALUES ('AT_OC8', 2, 'Farmer', 'PH01'), ('AT_OC9', 2, 'Agriculturist', 'PH01')");
-            db.Execute("UPDATE AcMast SET OccupationId = 'AT_OC8' WHERE AcMastId = 'AT_DP1'");
+            db.Execute("UPDATE AcMast SET CasteId = 'AT_OC8' WHERE AcMastId = 'AT_DP1'");
+            db.Execute("INSERT INTO PartyMem (PartyMemId, Code, Name, CasteId) VALUES ('AT_PM2', '02', 'Group member', 'AT_OC8')");
             DataTable merge = new DataTable();
             merge.Columns.Add("OldmastId");
             merge.Columns.Add("NewmastId");
             merge.Rows.Add("AT_OC8", "AT_OC9");
             DataSet changes = new DataSet();
             changes.Tables.Add(merge);
-            Assert.True(misc.mergeMastId(changes, "#OC"));
-            Assert.Equal("AT_OC9|2", db.Scalar("SELECT OccupationId || '|' || (SELECT R FROM AllMast WHERE AllMastId = 'AT_OC8') FROM AcMast WHERE AcMastId = 'AT_DP1'"));
+            Assert.True(misc.mergeMastId(changes, "#CASTE"));
+            Assert.Equal("AT_OC9|AT_OC9|2", db.Scalar("SELECT CasteId || '|' || (SELECT CasteId FROM PartyMem WHERE PartyMemId = 'AT_PM2') || '|' || (SELECT R FROM AllMast WHERE AllMastId = 'AT_OC8') FROM AcMast WHERE AcMastId = 'AT_DP1'"));
             Assert.Empty(misc.getByMISCTableID("#ALLMAST").Tables[0].Select("AllMastId = 'AT_OC8'"));
             db.Execute("INSERT INTO MenuItem (MenuItemID, MenuName) VALUES ('AT_MI1', 'Cash receipt')");
             db.Execute("INSERT INTO UndoRule (UndoRuleId, FactId, mid, Reason, EDT) VALUES ('AT_U1', 'AT_B1', 'AT_MI1', 'Wrong amount', '2024-06-01')");
