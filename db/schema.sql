@@ -2642,13 +2642,13 @@ $$;
 -- Opening balance of a sub-account under its head on a date (before the date).
 CREATE FUNCTION dbo.SubAcOpBal(p_sub varchar, p_parent varchar, p_date varchar, p_yrstart varchar, p_loc varchar, p_sec varchar)
     RETURNS decimal(18,2) LANGUAGE sql STABLE AS $$
-    SELECT dbo.acBalBefore(p_parent, p_sub, CAST(CAST(p_date AS timestamp) AS date), p_yrstart, p_loc, p_sec)
+    SELECT dbo.acBalBefore(p_parent, p_sub, CAST(tsql_date(p_date) AS date), p_yrstart, p_loc, p_sec)
 $$;
 
 -- Closing balance of a sub-account under its head on a date (the date's lines included).
 CREATE FUNCTION dbo.SubAcClBal(p_sub varchar, p_parent varchar, p_date varchar, p_yrstart varchar, p_loc varchar, p_sec varchar)
     RETURNS decimal(18,2) LANGUAGE sql STABLE AS $$
-    SELECT dbo.acBalBefore(p_parent, p_sub, CAST(CAST(p_date AS timestamp) AS date) + 1, p_yrstart, p_loc, p_sec)
+    SELECT dbo.acBalBefore(p_parent, p_sub, CAST(tsql_date(p_date) AS date) + 1, p_yrstart, p_loc, p_sec)
 $$;
 
 -- The closing balance with the collections the agent has taken (PmcDet) and not yet posted.
@@ -2657,18 +2657,18 @@ CREATE FUNCTION dbo.SubAcClBalWithShadow(p_sub varchar, p_parent varchar, p_date
     SELECT dbo.SubAcClBal(p_sub, p_parent, p_date, p_yrstart, p_loc, p_sec)
         + coalesce((SELECT sum(coalesce(Cr, 0) - coalesce(Dr, 0)) FROM PmcDet
                     WHERE AcSubId = p_sub AND AcMastId = p_parent AND R = 0
-                      AND Dt < CAST(CAST(p_date AS timestamp) AS date) + 1), 0)
+                      AND Dt < CAST(tsql_date(p_date) AS date) + 1), 0)
 $$;
 
 -- Opening and closing balance of a ledger account, all its lines (its sub-accounts') together.
 CREATE FUNCTION dbo.AcOpBal(p_ac varchar, p_date varchar, p_yrstart varchar, p_loc varchar, p_sec varchar)
     RETURNS decimal(18,2) LANGUAGE sql STABLE AS $$
-    SELECT dbo.acBalBefore(p_ac, '', CAST(CAST(p_date AS timestamp) AS date), p_yrstart, p_loc, p_sec)
+    SELECT dbo.acBalBefore(p_ac, '', CAST(tsql_date(p_date) AS date), p_yrstart, p_loc, p_sec)
 $$;
 
 CREATE FUNCTION dbo.AcClBal(p_ac varchar, p_date varchar, p_yrstart varchar, p_loc varchar, p_sec varchar)
     RETURNS decimal(18,2) LANGUAGE sql STABLE AS $$
-    SELECT dbo.acBalBefore(p_ac, '', CAST(CAST(p_date AS timestamp) AS date) + 1, p_yrstart, p_loc, p_sec)
+    SELECT dbo.acBalBefore(p_ac, '', CAST(tsql_date(p_date) AS date) + 1, p_yrstart, p_loc, p_sec)
 $$;
 
 -- The date of the last debit of a sub-account on or before a date.
@@ -2676,7 +2676,7 @@ CREATE FUNCTION dbo.subAcLastDrDt(p_parent varchar, p_sub varchar, p_date varcha
     RETURNS timestamp LANGUAGE sql STABLE AS $$
     SELECT max(Dt) FROM Voucher
     WHERE AcMastId = p_parent AND AcSubId = p_sub AND R = 0 AND T = 0 AND coalesce(Dr, 0) > 0
-      AND Dt < CAST(CAST(p_date AS timestamp) AS date) + 1
+      AND Dt < CAST(tsql_date(p_date) AS date) + 1
       AND (p_loc = '#ALL' OR LocID = p_loc) AND (p_sec = '#ALL' OR SecID = p_sec)
 $$;
 
@@ -3300,7 +3300,7 @@ CREATE FUNCTION dbo.getLastCrVoucherDt(p_sub varchar, p_date varchar, p_loc varc
     RETURNS timestamp LANGUAGE sql STABLE AS $$
     SELECT max(Dt) FROM Voucher
     WHERE AcSubId = p_sub AND R = 0 AND T = 0 AND coalesce(Cr, 0) > 0
-      AND Dt < CAST(CAST(p_date AS timestamp) AS date) + 1
+      AND Dt < CAST(tsql_date(p_date) AS date) + 1
       AND (p_loc = '#ALL' OR LocID = p_loc) AND (p_sec = '#ALL' OR SecID = p_sec)
 $$;
 

@@ -3,7 +3,8 @@
 // rest) into PostgreSQL: TOP n, CONVERT(type, x[, style]), [name], WITH (NOLOCK), SELECT ... INTO #t,
 // #t, N'..', EXEC proc args, dbo.table.column, LIMIT as a name, and T-SQL batches whose
 // statements have no ';' between them.
-// String literals are never changed.
+// String literals are never changed; an empty one after >= is typed text, so that a date column
+// compared with it reads it as SQL Server does (compat.sql).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -348,6 +349,8 @@ namespace SqlServerStandIn
             }
             else if (n.IsWord("into") && g >= 0 && seq[g].Temp && !IsInsert(seq, i))
                 sb.Append("INTO TEMP");
+            else if (n.Kind == K.Str && n.Text == "''" && Prev(seq, i) >= 0 && seq[Prev(seq, i)].IsPunct(">="))
+                sb.Append("''::text");
             else if (n.IsWord("limit"))
                 sb.Append("\"limit\"");   // T-SQL has no LIMIT: here it is a name (an alias)
             else if (n.IsWord("dbo") && IsColumnOfDboTable(seq, i, to))

@@ -44,6 +44,21 @@ BEGIN
 EXCEPTION WHEN duplicate_object THEN NULL;
 END $$;
 
+-- SQL Server reads an empty string where a date is wanted as 1 January 1900: tsql_date serves
+-- the date parameters of the dbo. functions, and a date column compared with >= '' (which
+-- TSqlRewriter types as text) goes through the operator below.
+CREATE OR REPLACE FUNCTION public.tsql_date(text) RETURNS timestamp
+    LANGUAGE sql STABLE PARALLEL SAFE AS $$SELECT CASE WHEN $1 = '' THEN timestamp '1900-01-01' ELSE CAST($1 AS timestamp) END$$;
+
+CREATE OR REPLACE FUNCTION public.tsql_date_ge(timestamp, text) RETURNS boolean
+    LANGUAGE sql STABLE PARALLEL SAFE AS 'SELECT $1 >= public.tsql_date($2)';
+
+DO $$
+BEGIN
+    CREATE OPERATOR public.>= (LEFTARG = timestamp, RIGHTARG = text, FUNCTION = public.tsql_date_ge);
+EXCEPTION WHEN duplicate_function OR duplicate_object THEN NULL;
+END $$;
+
 -- What `exec sp_msForEachTable 'EXEC sp_spaceused ''?'''` gives on SQL Server, as one result:
 -- a row per table with its name, row count and sizes ('16 KB'), all as text like sp_spaceused.
 -- TSqlRewriter turns that exec into SELECT * FROM sp_spaceused_all().

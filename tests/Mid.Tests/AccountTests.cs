@@ -576,6 +576,19 @@ namespace Mid.Tests
             Assert.True(si.updateIsStopFlag(si.getentityproperty(id).Tables[0].Select(), "2024-07-01"));
             Assert.Equal(0, si.getTotPendingSInstrutions(pendingCondition, "StInstAll.IsStop = 0", "2024-07-31", "2024-04-01"));
             Assert.Equal("AUTO-NOT APPLICABLE", db.Scalar("SELECT StopReason FROM StInstMast WHERE StInstMastId = '" + id + "'"));
+            // A second one stopped through its entry: stopped, its pending reference closed.
+            StInstMastDS second = newInstruction("AT_SIS", "AT_S11", "AT_SIR", "AT_R11", 0, 1);
+            Assert.True(si.insert(second, new ErrorData(), "2024-04-01"));
+            string secondId = second.Tables["StInstMast"].Rows[0]["StInstMastId"].ToString();
+            second = new StInstMastDS();
+            si.fillByID(second, secondId);
+            si.fillExtraTablesByID(second, secondId);
+            second.Tables["StInstMast"].Rows[0]["IsStop"] = 1;
+            second.Tables["StInstMast"].Rows[0]["StopDt"] = "2024-06-20";
+            Assert.True(si.update(second, new ErrorData(), "2024-04-01"));
+            Assert.Equal("1|1|1", db.Scalar("SELECT IsStop || '|' || (SELECT sum(StiIn) || '|' || sum(StiOut) FROM StIRefTrack WHERE R = 0 AND StInstMastId = '" + secondId
+                + "') FROM StInstMast WHERE StInstMastId = '" + secondId + "'"));
+            Assert.Equal(0, si.getTotPendingSInstrutions("StInstRefSum.StInstMastId = '" + secondId + "'", "1=1", "2024-06-30", "2024-04-01"));
             Assert.True(si.delete(ds, new ErrorData()));
             Assert.Equal(3L, db.Scalar("SELECT (SELECT count(*) FROM StInstMast WHERE R = 2 AND StInstMastId = '" + id + "') + (SELECT count(*) FROM StIRefMast"
                 + " WHERE R = 2 AND StInstMastId = '" + id + "') + (SELECT count(*) FROM StIRefTrack WHERE R = 2 AND StInstMastId = '" + id + "')"));
