@@ -180,14 +180,12 @@ namespace Loan
         /// other lines dated up to that TillDt are in it already. Returns their Dr less Cr.
         private static decimal inMemo(string acSubId, string elementId, DateTime upTo, IDbConnection connection)
         {
-            DataTable memo = ModuleDB.table(connection, "SELECT TOP 1 VoLoanDet.VoLoanDetId, VoLoanDet.TillDt FROM VoLoanDet INNER JOIN BillMast ON BillMast.BillMastId = VoLoanDet.BillMastId"
-                + " WHERE VoLoanDet.AcSubId = @p0 AND VoLoanDet.ElementId = @p1 AND VoLoanDet.IsMemo = 1 AND ISNULL(VoLoanDet.Dr, 0) <> 0 AND VoLoanDet.TillDt IS NOT NULL"
-                + " AND VoLoanDet.R = 0 AND BillMast.R = 0 AND BillMast.T = 0 AND BillMast.Dt <= @p2 ORDER BY VoLoanDet.TillDt DESC", acSubId, elementId, upTo);
-            if (memo.Rows.Count == 0)
-                return 0;
             return ModuleDB.dec(ModuleDB.scalar(connection, "SELECT SUM(ISNULL(VoLoanDet.Dr, 0) - ISNULL(VoLoanDet.Cr, 0)) FROM VoLoanDet INNER JOIN BillMast ON BillMast.BillMastId = VoLoanDet.BillMastId"
-                + " WHERE VoLoanDet.AcSubId = @p0 AND VoLoanDet.ElementId = @p1 AND VoLoanDet.VoLoanDetId <> @p2 AND VoLoanDet.R = 0 AND BillMast.R = 0 AND BillMast.T = 0 AND BillMast.Dt <= @p3",
-                acSubId, elementId, memo.Rows[0]["VoLoanDetId"], memo.Rows[0]["TillDt"]));
+                + " INNER JOIN (SELECT TOP 1 M.VoLoanDetId, M.TillDt FROM VoLoanDet M INNER JOIN BillMast MB ON MB.BillMastId = M.BillMastId"
+                + " WHERE M.AcSubId = @p0 AND M.ElementId = @p1 AND M.IsMemo = 1 AND ISNULL(M.Dr, 0) <> 0 AND M.TillDt IS NOT NULL"
+                + " AND M.R = 0 AND MB.R = 0 AND MB.T = 0 AND MB.Dt <= @p2 ORDER BY M.TillDt DESC) AS Memo"
+                + " ON VoLoanDet.VoLoanDetId <> Memo.VoLoanDetId AND BillMast.Dt <= Memo.TillDt"
+                + " WHERE VoLoanDet.AcSubId = @p0 AND VoLoanDet.ElementId = @p1 AND VoLoanDet.R = 0 AND BillMast.R = 0 AND BillMast.T = 0", acSubId, elementId, upTo));
         }
 
         private static decimal charged(DataTable elements, string elementId)
