@@ -50,7 +50,7 @@ namespace Mid
 
         /// <summary>
         /// Marks the BillMast rows for deletion by BillMastID, then posts them. The result of post
-        /// is discarded. Only an exception gives false, and in that case ErrorData is not filled.
+        /// is returned. An exception also gives false, and in that case ErrorData is not filled.
         /// </summary>
         public bool delete(AcCloseMastDS acCloseMastDS, ErrorData errorData)
         {
@@ -58,8 +58,7 @@ namespace Mid
             {
                 BusinessHelper.FillDeleteFlag((DataSet)acCloseMastDS, DataBaseDefn.BillMast, DataBaseDefn.BillMast_Fld.BillMastID);
                 AcCloseMastDB acCloseMastDB = new AcCloseMastDB();
-                acCloseMastDB.post(acCloseMastDS, EntryEnum.Delete);
-                return true;
+                return acCloseMastDB.post(acCloseMastDS, EntryEnum.Delete);
             }
             catch { return false; }
         }
