@@ -50,7 +50,7 @@ namespace Mid
         }
 
         /// <summary>
-        /// Any exception returns false, and the return value of post is ignored.
+        /// Any exception returns false; otherwise the return value of post is returned.
         /// </summary>
         public bool delete(AssetRectificationDS rectificationDS, ErrorData errorData)
         {
@@ -58,8 +58,7 @@ namespace Mid
             {
                 BusinessHelper.FillDeleteFlag((DataSet)rectificationDS, DataBaseDefn.BillMast, DataBaseDefn.BillMast_Fld.BillMastID);
                 AssetRectificationDB assetRectificationDB = new AssetRectificationDB();
-                assetRectificationDB.post(rectificationDS, EntryEnum.Delete);
-                return true;
+                return assetRectificationDB.post(rectificationDS, EntryEnum.Delete);
             }
             catch { return false; }
         }
