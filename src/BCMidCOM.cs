@@ -59,10 +59,13 @@ namespace Mid
                             break;
                     }
 
-                    // Commit runs whatever acceptB is, so a false from the call above still
-                    // commits any work it did. If the call throws, the finally block disposes the
+                    // Commit runs only when acceptB is true; a false from the call above rolls
+                    // back any work it did. If the call throws, the finally block disposes the
                     // transaction without committing.
-                    tran.Commit();
+                    if (acceptB)
+                        tran.Commit();
+                    else
+                        tran.Rollback();
                 }
             }
             finally
