@@ -24,7 +24,7 @@ namespace Mid.BDPBL
             SubAccount sub = new SubAccount();
             // Sub-account balances with Dr/Cr movements for the period are loaded once and queried
             // with Compute for every report row.
-            _LoanDrCrDs = sub.getSubAcRandDWithOpBal("acsuball", acParentIDInList, fromDate, _Date, locID, "#ALL", "1=1", null);
+            _LoanDrCrDs = sub.getSubAcRandDWithOpBal("acsuball", acParentIDInList, fromDate, _Date, locID, secID, "1=1", null);
         }
         #endregion Constructor
 
