@@ -129,12 +129,10 @@ namespace Mid
                               curPercentageSum = new decimal(0);
                               break;
                           case "#REPDT500":
-                              // The grand total sums every row, including the subtotals already
-                              // written. It relies on the data ordering to avoid counting rows
-                              // twice.
-                              object yrSum = tempDs.Tables[0].Compute("SUM(CurYrBudget)", null);
-                              object mnSum = tempDs.Tables[0].Compute("SUM(CurMnBudget)", null);
-                              object percentSum = tempDs.Tables[0].Compute("SUM(Percentage)", null);
+                              // The grand total sums the subtotal rows already written.
+                              object yrSum = tempDs.Tables[0].Compute("SUM(CurYrBudget)", "RepDetId IN('#REPDT483','#REPDT487','#REPDT493','#REPDT498')");
+                              object mnSum = tempDs.Tables[0].Compute("SUM(CurMnBudget)", "RepDetId IN('#REPDT483','#REPDT487','#REPDT493','#REPDT498')");
+                              object percentSum = tempDs.Tables[0].Compute("SUM(Percentage)", "RepDetId IN('#REPDT483','#REPDT487','#REPDT493','#REPDT498')");
                               dr["CurYrBudget"] = yrSum == System.DBNull.Value ? new decimal(0) : decimal.Parse(yrSum.ToString());
                               dr["CurMnBudget"] = mnSum == System.DBNull.Value ? new decimal(0) : decimal.Parse(mnSum.ToString());
                               dr["Percentage"] = percentSum == System.DBNull.Value ? new decimal(0) : decimal.Parse(percentSum.ToString());
@@ -186,11 +184,11 @@ namespace Mid
                           dr["CurMnBudget"] = System.Math.Round(mnBudget / roundVal, 0);
                       }
                       dr["Percentage"] = 0;
-                      // This block compares against the unrounded CLBAL, whereas the
-                      // working-capital block uses CLBALROUND.
-                      if (decimal.Parse(dr["CurMnBudget"].ToString()) != new decimal(0) && decimal.Parse(dr["CLBAL"].ToString()) != new decimal(0))
+                      // This block compares against CLBALROUND, as the working-capital block
+                      // does.
+                      if (decimal.Parse(dr["CurMnBudget"].ToString()) != new decimal(0) && decimal.Parse(dr["CLBALROUND"].ToString()) != new decimal(0))
                       {
-                          dr["Percentage"] = decimal.Parse(dr["CLBAL"].ToString()) * 100 / decimal.Parse(dr["CurMnBudget"].ToString());
+                          dr["Percentage"] = decimal.Parse(dr["CLBALROUND"].ToString()) * 100 / decimal.Parse(dr["CurMnBudget"].ToString());
                       }
                       curYrBudgetSum += decimal.Parse(dr["CurYrBudget"].ToString());
                       curMonBudgetSum += decimal.Parse(dr["CurMnBudget"].ToString());
@@ -1013,8 +1011,8 @@ namespace Mid
               strActiveLocId, yrStartDt, bookBeginDT);
 
           DataSet dt = midHelperObj.getRepItemListByReportMastID("#REPMT9");
-          BusinessHelper.createColumn(dt, "BAL", "INTEGER");
-          BusinessHelper.createColumn(dt, "BALROUND", "INTEGER");
+          BusinessHelper.createColumn(dt, "BAL", "DECIMAL");
+          BusinessHelper.createColumn(dt, "BALROUND", "DECIMAL");
           BusinessHelper.createColumn(dt, "BALNO", "INTEGER");
 
           BusinessHelper.createColumn(dt, "DMD", "DECIMAL");

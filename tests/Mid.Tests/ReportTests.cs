@@ -151,6 +151,7 @@ namespace Mid.Tests
             rep(db, "#REPMT16", "#REPDT481", null, "RI481", "RHSH");
             rep(db, "#REPMT16", "#REPDT482", null, "RI482", "RHSB");
             rep(db, "#REPMT16", "#REPDT483", null, "RI483");
+            rep(db, "#REPMT16", "#REPDT500", null, "RI500");
             rep(db, "#REPMT17", "#REPDT501", null, "RI501", "RCASH");
             rep(db, "#REPMT17", "#REPDT507", null, "RI507", "RHLN");
             rep(db, "#REPMT19", "#REPDT526", null, "RI526", "RSTK");
@@ -421,9 +422,10 @@ namespace Mid.Tests
             Assert.Equal(new[] { 1000m, 7000m }, figures(capital, "CLBAL", "#REPDT481", "#REPDT482"));
             Assert.Equal(new[] { 0m, 0m }, figures(capital, "OPBAL", "#REPDT481", "#REPDT482"));
             // The budget of March: 800 of 1 200 for the year, reached by 125%; the group total
-            // below takes the same.
+            // below and the grand total take the same.
             Assert.Equal(new[] { 1200m, 800m, 125m }, figures(line(capital, "#REPDT481"), "CurYrBudget", "CurMnBudget", "Percentage"));
             Assert.Equal(new[] { 1200m, 800m, 125m }, figures(line(capital, "#REPDT483"), "CurYrBudget", "CurMnBudget", "Percentage"));
+            Assert.Equal(new[] { 1200m, 800m, 125m }, figures(line(capital, "#REPDT500"), "CurYrBudget", "CurMnBudget", "Percentage"));
             Assert.Equal(1770m, line(progress.Tables["ASSETSCAPITALINV"], "#REPDT501")["CLBAL"]);
             Assert.Equal(new[] { 2000m, 500m, 1500m, 500m }, figures(line(progress.Tables["LoanDispRcpt"], "#REPDT507"), "TotIssueAmount", "TotRcptAmount", "TotBalAmount", "TotOdAmount"));
             // The fertiliser: 50 counted before the year, 300 bought and 150 sold in it, none in
