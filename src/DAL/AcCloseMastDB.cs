@@ -40,7 +40,7 @@ namespace Mid.DAL
                     DataSet acMastDS =  subAccountDB.getAcMastRowByBillMastID(billMastRow["BillMastId"].ToString());
                     acMastDS.Tables[0].TableName = "AcMast";
                     foreach(DataRow row in acMastDS.Tables["AcMast"].Rows){
-                          row["Billmastid"]=null;
+                          row["Billmastid"]=DBNull.Value;
                           row["IsClosed"]=0;
                           row["Edt"]=edt;
                     }
