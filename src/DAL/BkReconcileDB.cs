@@ -44,7 +44,8 @@ namespace Mid.DAL
             }
             finally
             {
-                trn.Dispose();
+                if (trn != null)
+                    trn.Dispose();
             }
 
         }
