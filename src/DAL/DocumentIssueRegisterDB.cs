@@ -75,9 +75,9 @@ namespace Mid.DAL
             " as DocType " +
             "from DocIssueReg inner join Account on DocIssueReg.AcMastID = Account.Acmastid " +
             " left " +
-            " join  acsub on DocIssueReg.AcSubID  = acsub.AcMastId " +
+            " join  acsub on DocIssueReg.AcSubID  = acsub.AcMastId and AcSub.R = 0 and  acsub.T = 0 " +
             " inner join LocSec on locsec.locsecid = DocIssueReg.locid ";
-            strCommandStr += " where DocIssueReg.R = 0 and DocIssueReg.T = 0 and AcSub.R = 0 and  acsub.T = 0 " +
+            strCommandStr += " where DocIssueReg.R = 0 and DocIssueReg.T = 0 " +
                 " and " + strCondi;
             
 

@@ -298,6 +298,10 @@ namespace Mid.Tests
             Assert.Equal("Main branch", card["Branch"]);
             Assert.Equal("ID CARD ISSUE", card["DocType"]);
             Assert.Equal("SHARE CERTIFICATE ISSUE", single(register.getDocIssueList("DocIssueReg.AcSubId = 'SH-2'"))["DocType"]);
+            // One issued on the head alone is listed too.
+            ErrorData headErrors = new ErrorData();
+            Assert.True(register.insert(newIssue("DI3", 0, null, "ID-8"), headErrors), errors(headErrors));
+            Assert.Equal("Share capital", single(register.getDocIssueList("DocIssueReg.LedgerSlNo = 'ID-8'"))["AcHead"]);
 
             DocIssueRegDS ds = new DocIssueRegDS();
             register.fillByID(ds, "DI2");
