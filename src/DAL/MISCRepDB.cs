@@ -22,7 +22,7 @@ namespace Mid.DAL
             viewname = viewname.ToUpper();
 
             string locCondi = viewname + ".LOCID = '" + sqlEscape(strLocID) + "'";
-            string secCondi = viewname + ".SECID ='" + sqlEscape(strSecID) + "'";
+            string secCondi = "ACSUBSUM.SECID ='" + sqlEscape(strSecID) + "'";
 
             if (strLocID == null || strLocID == string.Empty || strLocID == "#ALL")
             {
@@ -93,11 +93,12 @@ namespace Mid.DAL
                  + Common.Settings.dbNoLockString + " ON LoanViewAll.CasteID = Caste.CasteID "
                  + " WHERE LimitCCLDetAll.ACMASTID + convert(varchar(20),LimitCCLDetAll.EFFECTdt,21) + LimitCCLDetAll.tno "
                  + " IN "
-                 + "(select LimitCCLDetAll.acmastid +convert(varchar(20),max(LimitCCLDetAll.effectdt),21)+ MAX(LimitCCLDetAll.tno) "
+                 + "(select MAX(LimitCCLDetAll.acmastid +convert(varchar(20),LimitCCLDetAll.effectdt,21)+ LimitCCLDetAll.tno) "
                  + " FROM  LimitCCLDetAll INNER JOIN LoanViewAll "
                  + " ON LimitCCLDetAll.Acmastid = LoanViewAll.AcmastId "
                  + " WHERE " + filterString //add filterString here to do the filter.
-                 + " group by LimitCCLDetAll.acmastid)";
+                 + " group by LimitCCLDetAll.acmastid)"
+                 + " ORDER BY " + orderString;
 
 
             DataBase db = new DataBase();

@@ -764,7 +764,8 @@ namespace Mid.Tests
 
             // KCC: the crop loan of the self-help group gets a limit of 10 000 in June and 1 000
             // more is issued; figures in thousands.
-            db.Execute("INSERT INTO LimitCCLDet (LimitCCLDetId, LocID, AcMastId, EffectDt, Amount, TNo) VALUES ('LK3', 'L01', 'KC8', '2024-06-05', 10000, '3')");
+            // An earlier limit of the month numbered later (4) does not hide the last one.
+            db.Execute("INSERT INTO LimitCCLDet (LimitCCLDetId, LocID, AcMastId, EffectDt, Amount, TNo) VALUES ('LK3', 'L01', 'KC8', '2024-06-05', 10000, '3'), ('LK4', 'L01', 'KC8', '2024-06-02', 7000, '4')");
             voucher(db, "B88", "2024-06-10", "HKC", "KC8", 1000, 0, "VoLoanDet", LnStatusPrincipal, "#LNISSUE");
             DataSet kcc = reports.getAnnexure2("LoanViewAll.AcParentId = 'HKC'", "2024-06-30", "2024-04-01");
             Assert.Equal(3m, kcc.Tables[0].Select("CALCID = '#3'")[0]["SHGAMT"]);
