@@ -45,7 +45,8 @@ namespace Mid.DAL
             }
             finally
             {
-                dbTran.Dispose();
+                if (dbTran != null)
+                    dbTran.Dispose();
             }
             
         }
@@ -85,7 +86,8 @@ namespace Mid.DAL
             }
             finally
             {
-                dbTran.Dispose();
+                if (dbTran != null)
+                    dbTran.Dispose();
             }
 
         }
