@@ -40,7 +40,8 @@ namespace Mid.DAL
             }
             finally
             {
-                transaction.Dispose();
+                if (transaction != null)
+                    transaction.Dispose();
             }
         }
 
