@@ -27,7 +27,8 @@ namespace Mid.DAL
                 else
                 {
                     cmdString = "Select StInstMastId From StInstMast " + Settings.dbNoLockString +
-                                " Where Tno = '" + tempTno + "' AND PhId ='"+ Common.Settings.companyInfo.ActivePHID +"'";
+                                " Where Tno = '" + tempTno + "' AND PhId ='"+ Common.Settings.companyInfo.ActivePHID +"'" +
+                                " AND " + paraCondiString + " AND IsUserLevel = 1 AND R = 0 ";
                     tempStInstMastID = dataBase.ExecuteScalar(cn, CommandType.Text, cmdString);
                 }
             }
