@@ -54,7 +54,8 @@ namespace DataAccess
             }
             finally
             {
-                myTran.Dispose();
+                if (myTran != null)
+                    myTran.Dispose();
             }
         }
 
