@@ -54,10 +54,8 @@ namespace Mid
                 BusinessHelper.FillDeleteFlag(
                     iFSCBKMastDS, "IFSCBKMast", "IFSCBKMastId");
                 IFSCBKMastDB iFSCBKMastDB = new IFSCBKMastDB();
-                iFSCBKMastDB.post(iFSCBKMastDS, EntryEnum.Delete);
-
-                // Returns false only when an exception is thrown here.
-                return true;
+                // Returns false when the post reports failure or an exception is thrown here.
+                return iFSCBKMastDB.post(iFSCBKMastDS, EntryEnum.Delete);
             }
             catch
             {
