@@ -76,9 +76,7 @@ namespace Mid
                 // posting comes back as false.
                 BusinessHelper.FillDeleteFlag(memoMidDS, "BillMast", "BillMastId");
                 MemoMidDB memoMidDB = new MemoMidDB();
-                memoMidDB.post(memoMidDS, Common.EntryEnum.DeleteMode);
-                
-                return true;
+                return memoMidDB.post(memoMidDS, Common.EntryEnum.DeleteMode);
             }
             catch { return false; }
         }
