@@ -27,7 +27,7 @@ namespace Mid
 
         public bool update(VoucherMidDS voucherMidDS, ErrorData errorData)
         {
-            setData(voucherMidDS, EntryEnum.INSERT);
+            setData(voucherMidDS, EntryEnum.UPDATE);
             isValidated = validate(voucherMidDS, errorData, EntryEnum.UPDATE);
             if (isValidated)
             {
@@ -44,7 +44,7 @@ namespace Mid
                 BusinessRules.BusinessHelper.FillDeleteFlag(voucherMidDS, "BillMast", "BillMastId");
                 BReconcilTranDB bReconcilTranDB = new BReconcilTranDB();
                 isValidated = bReconcilTranDB.post(voucherMidDS, EntryEnum.UPDATE);
-                return true;
+                return isValidated;
             }
             catch
             {
@@ -620,6 +620,8 @@ namespace Mid
         {
             VoucherMid voucherMid = new VoucherMid();
             voucherMid.setData(voucherMidDS, EntryEnum.UPDATE, strLocID, dayBeginDt);
+            setDataToCCTrack(voucherMidDS, EntryEnum.UPDATE);
+            setDataToCCCLBillAdd(voucherMidDS, EntryEnum.UPDATE);
 
             if (voucherMid.validate(voucherMidDS, errorData, EntryEnum.UPDATE, yrStartDt, yrEndDt, bookBeginDT))
             {
