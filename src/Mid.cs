@@ -44,8 +44,8 @@ namespace Mid
             {
                 BusinessHelper.FillDeleteFlag(bkReconcileDS, "BkReconcileM", "BkReconcileMId");
                 DAL.BkReconcileDB bkReconcileDb = new DAL.BkReconcileDB();
-                isValidated = bkReconcileDb.post(bkReconcileDS, EntryEnum.pageEntry);
-                return true;
+                isValidated = bkReconcileDb.post(bkReconcileDS, EntryEnum.delete);
+                return isValidated;
             }
             catch
             {
@@ -178,8 +178,7 @@ namespace Mid
             {
                 BusinessHelper.FillDeleteFlag(bookMastDS, "AcMast", "AcMastId");
                 DAL.BookMastDB bookMastDb = new DAL.BookMastDB();
-                bookMastDb.post(bookMastDS, EntryEnum.delete);
-                return true;
+                return bookMastDb.post(bookMastDS, EntryEnum.delete);
             }
             catch
             {
@@ -238,7 +237,7 @@ namespace Mid
 
             if (acRow["NoEntryType"].ToString() == "1" )
             {
-                if (acRow["Vcno"] == null || acRow["Vcno"].ToString()=="0")
+                if (acRow["Vcno"] == null || acRow["Vcno"] == DBNull.Value || acRow["Vcno"].ToString() == string.Empty || acRow["Vcno"].ToString()=="0")
                 {
                     bnValid = bnValid & (BusinessHelper.logerror("#CMSUBACCOUNTNOBLANK", errorData));
                 }
