@@ -1,6 +1,7 @@
 using System;
 using Common;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Xml.XPath;
@@ -374,10 +375,10 @@ namespace Mid
                     // Folds rows left to right with each row's own operator, starting from zero.
                     // Example: rows "+100" then "-30" give 0+100=100, then 100-30=70. A "*" or "/"
                     // on the first row works against zero.
-                    arithCalcString = totAmt + repItAcDr["CalcOperator"].ToString() + amt;
+                    arithCalcString = totAmt.ToString(CultureInfo.InvariantCulture) + repItAcDr["CalcOperator"].ToString() + amt.ToString(CultureInfo.InvariantCulture);
                     totAmt = (decimal)Evaluate(arithCalcString);
                     amtRound = ((repItAcDr.IsNull("BalanceRound")) ? 0 : decimal.Parse(repItAcDr["BalanceRound"].ToString()));
-                    arithCalcString = totAmtRound + repItAcDr["CalcOperator"].ToString() + amtRound;
+                    arithCalcString = totAmtRound.ToString(CultureInfo.InvariantCulture) + repItAcDr["CalcOperator"].ToString() + amtRound.ToString(CultureInfo.InvariantCulture);
                     totAmtRound = (decimal)Evaluate(arithCalcString);
                 }
 
@@ -385,9 +386,9 @@ namespace Mid
                 // single-row detail is always added, whatever its RepItemCalcOperator.
                 if (repItAcDrs.Length > 1)
                 {
-                    arithCalcString = finalAmt + repDetDr["RepItemCalcOperator"].ToString() + totAmt;
+                    arithCalcString = finalAmt.ToString(CultureInfo.InvariantCulture) + repDetDr["RepItemCalcOperator"].ToString() + totAmt.ToString(CultureInfo.InvariantCulture);
                     finalAmt = (decimal)Evaluate(arithCalcString);
-                    arithCalcString = finalAmtInRound + repDetDr["RepItemCalcOperator"].ToString() + totAmtRound;
+                    arithCalcString = finalAmtInRound.ToString(CultureInfo.InvariantCulture) + repDetDr["RepItemCalcOperator"].ToString() + totAmtRound.ToString(CultureInfo.InvariantCulture);
                     finalAmtInRound = (decimal)Evaluate(arithCalcString);
                 }
                 else
