@@ -54,8 +54,7 @@ namespace Mid
             {
                 BusinessHelper.FillDeleteFlag(subAccountDS, "AcMast", "AcMastId");
                 MidSubAcDB midSubAcDB = new MidSubAcDB();
-                midSubAcDB.post(subAccountDS, EntryEnum.Delete);
-                return true;
+                return midSubAcDB.post(subAccountDS, EntryEnum.Delete);
             }
             catch
             {
@@ -155,7 +154,7 @@ namespace Mid
 
             if (acMastRow["NoEntryType"].ToString() == "1")
             {
-                if (acMastRow["Vcno"] == null || acMastRow["Vcno"].ToString() == "0")
+                if (acMastRow["Vcno"] == null || acMastRow.IsNull("Vcno") || acMastRow["Vcno"].ToString() == "0")
                 {
                     isValid &= BusinessHelper.logerror("#CMSUBACCOUNTNOBLANK", errorData);
                 }
