@@ -500,7 +500,7 @@ namespace Mid
 
 			DataRow acSubRow = subAccountDS.Tables["AcExtra"].Rows[0];
 			acSubRow["CollectorAcId"] = sourceRow["CollectorAcId"];
-			acSubRow["CollectorSubId"] = sourceRow["CollectorAcId"];
+			acSubRow["CollectorSubId"] = sourceRow["CollectorSubId"];
             acSubRow["AcSubParentId"] = sourceRow["AcParentID"];
             acSubRow["AcSubBaseId"] = sourceRow["AcmastId"];
 
