@@ -89,13 +89,16 @@ namespace Mid
 
 
 				//set EntryType
-				acOpenDt = DateTime.Parse(dr["AcOpenDt"].ToString());
+				if(dr["AcOpenDt"].ToString() != string.Empty)
+				{
+					acOpenDt = DateTime.Parse(dr["AcOpenDt"].ToString());
 
-				nomastBR = new Nomast();
+					nomastBR = new Nomast();
 
-				numModel = nomastBR.getNoConfig(strNomastid,acOpenDt);
+					numModel = nomastBR.getNoConfig(strNomastid,acOpenDt);
 				
-				dr["noEntryType"] = numModel.noEntryType; 
+					dr["noEntryType"] = numModel.noEntryType; 
+				}
 
 			}
 			//set the other properties of the account
@@ -118,7 +121,7 @@ namespace Mid
 
 			DataTable dt = mkt_SubAcDS.Tables["Mkt_OrdDet"];
 
-			string sql1="PayToPartyID is  null OR PayToPartyID='' OR VoAcMastID is  null OR VoAcMastID=''";
+			string sql1="(PayToPartyID is  null OR PayToPartyID='') AND (VoAcMastID is  null OR VoAcMastID='')";
 				
 			DataRow[] dr1 = mkt_SubAcDS.Tables["Mkt_OrdDet"].Select(sql1); 
 			
