@@ -51,9 +51,7 @@ namespace Mid
 
 				Mid.DAL.NoticeMastDB noticeMastDB= new NoticeMastDB();
 				
-				noticeMastDB.post(noticeMastDS, EntryEnum.Delete);
-				
-				return true;
+				return noticeMastDB.post(noticeMastDS, EntryEnum.Delete);
 
 			}
 			catch
