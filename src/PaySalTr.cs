@@ -46,8 +46,7 @@ namespace Mid
                 BusinessHelper.FillDeleteFlag(paySalTrDS, "BillMast", "BillMastId");
 
                 PaySalTrDB paySalTrDB = new PaySalTrDB();
-                paySalTrDB.post(paySalTrDS, EntryEnum.delete, xmlLogDS);
-                return true;
+                return paySalTrDB.post(paySalTrDS, EntryEnum.delete, xmlLogDS);
             }
             catch
             {
@@ -240,7 +239,10 @@ namespace Mid
                                             setLoanXMLData(paySalTrDetRow, lnStatusDs, xmlOutPutDs.Tables["TableLnStatus"]);
                                         }
                                     }
-                                    totStrDmd = getLoanPayDemandAmount(paySalDmdDetRow, lnStatusDs, empRow["AcmastId"].ToString(), dmdDt, isIPLoan);
+                                    if (lnStatusDs.Tables[0].Rows.Count > 0)
+                                    {
+                                        totStrDmd = getLoanPayDemandAmount(paySalDmdDetRow, lnStatusDs, empRow["AcmastId"].ToString(), dmdDt, isIPLoan);
+                                    }
                                 }
                                 break;
                             case "#ACMASSHARECAPITAL":
