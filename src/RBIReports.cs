@@ -186,7 +186,7 @@ namespace Mid
                             decimal interimProfitOBRound = decimal.Parse(drs[0]["BalRound"].ToString());
 
                             // Example: #REPDT160 holds 500 and the later subtotal is 450. The
-                            // difference of 50 is added to #REPDT150, and this row shows 500.
+                            // difference of 50 is taken from #REPDT150, and this row shows 500.
                             decimal interimProfitDiff = interimProfitOB - bal;
                             decimal interimProfitDiffRound = interimProfitOBRound - balRound;
 
@@ -194,8 +194,8 @@ namespace Mid
                             decimal surplusOB = decimal.Parse(drs[0]["Bal"].ToString());
                             decimal surplusOBRound = decimal.Parse(drs[0]["BalRound"].ToString());
 
-                            surplusOB += interimProfitDiff;
-                            surplusOBRound += interimProfitDiffRound;
+                            surplusOB -= interimProfitDiff;
+                            surplusOBRound -= interimProfitDiffRound;
 
                             drs[0]["Bal"] = surplusOB;
                             drs[0]["BalRound"] = surplusOBRound;
@@ -237,9 +237,10 @@ namespace Mid
                             break;
                         if (subDetDs != null)
                         {
-                            // The direct cast assumes Compute returns a decimal. If the DCB result
-                            // had no rows, it returns DBNull and the cast throws.
-                            bal = (decimal)subDetDs.Tables[0].Compute("SUM(TOTOD)", null);
+                            // If the DCB result had no rows, Compute returns DBNull, which is
+                            // taken as 0.
+                            obj = subDetDs.Tables[0].Compute("SUM(TOTOD)", null);
+                            bal = (obj == DBNull.Value) ? 0 : decimal.Parse(obj.ToString());
                             dr["Bal"] = bal;
                             if (bal != 0)
                             {
