@@ -49,7 +49,7 @@ namespace Mid
 
         /// <summary>
         /// Marks the RcsMast rows for deletion before posting; any exception is swallowed and
-        /// reported only as false, and the post result is stored but not returned.
+        /// reported only as false, and the post result is stored and returned.
         /// </summary>
         public bool delete(RCSPacsDS rCSPacsDS, Common.ErrorData errorData)
         {
@@ -59,7 +59,7 @@ namespace Mid
 
                 RCSPacsDB rCSPacsDB = new RCSPacsDB();
                 isValidated = rCSPacsDB.post(rCSPacsDS, Common.EntryEnum.Delete);
-                return true;
+                return isValidated;
             }
             catch
             {
