@@ -64,9 +64,7 @@ namespace Mid
                     BusinessHelper.FillDeleteFlag(stInstMastDS, "StInstMast", "StInstMastId");
 
                     StInstMastDB stInstMastDB = new StInstMastDB();
-                    stInstMastDB.post(stInstMastDS, Common.EntryEnum.Delete);
-                    
-                    return true;
+                    return stInstMastDB.post(stInstMastDS, Common.EntryEnum.Delete);
                 }
                 catch
                 {
