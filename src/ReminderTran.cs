@@ -53,7 +53,7 @@ namespace Mid
 
                 ReminderTranDB reminderTranDB = new ReminderTranDB();
                 isValidated = reminderTranDB.post(reminderTRDS, Common.EntryEnum.Delete);
-                return true;
+                return isValidated;
             }
             catch
             {
