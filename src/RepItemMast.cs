@@ -55,7 +55,7 @@ namespace Mid
 				BusinessRules.BusinessHelper.FillDeleteFlag(repItemDS,"RepItemMast","RepItemMastId");
 				Mid.DAL.RepItemMastDB repItemMastDB = new Mid.DAL.RepItemMastDB();
 				this.isValidated = repItemMastDB.post(repItemDS, EntryEnum.Delete);
-				return true;
+				return this.isValidated;
 			}
 			catch
 			{return false;}
