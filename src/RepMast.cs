@@ -58,7 +58,7 @@ namespace Mid
 					"RepMast", "RepMastId");
 				Mid.DAL.RepMastDB repMastDB = new Mid.DAL.RepMastDB();
 				this.isValidated = repMastDB.post(repMastDS, EntryEnum.Delete);
-				return true;
+				return this.isValidated;
 			}
 			catch
 			{return false;}
