@@ -64,7 +64,7 @@ namespace Mid
             }
             finally
             {
-                tran.Dispose();
+                if (tran != null) { tran.Dispose(); }
             }
 
             return returnVal;
@@ -114,9 +114,9 @@ namespace Mid
             }
             finally
             {
-                // tran is null when the connection or an earlier step fails, so this Dispose call
-                // then throws.
-                tran.Dispose();
+                // tran is null when the connection or an earlier step fails, so Dispose is called
+                // only when a transaction was begun.
+                if (tran != null) { tran.Dispose(); }
             }
             return returnVal;
         }
