@@ -50,7 +50,7 @@ namespace Mid
         }
 
         /// <summary>
-        /// Marks the rows for deletion and posts them. Returns true once post returns, and false if
+        /// Marks the rows for deletion and posts them. Returns the result of post, and false if
         /// marking or posting throws.
         /// </summary>
         public bool delete(StInstMastDS stInstMastDS, Common.ErrorData errorData)
@@ -62,8 +62,8 @@ namespace Mid
                 {
                     BusinessRules.BusinessHelper.FillDeleteFlag(stInstMastDS,"StInstMast","StInstMastId");          
                     StInstMastDB db = new StInstMastDB();
-                    db.post(stInstMastDS, Common.EntryEnum.Delete);
-                    return true; ;
+                    isValidated = db.post(stInstMastDS, Common.EntryEnum.Delete);
+                    return isValidated;
                 }
                 catch
                 {
@@ -261,7 +261,7 @@ namespace Mid
             Common.Model.Account debitAccount = objAcc.getAcProperties(dr["DrAcmastId"].ToString());
             Common.Model.Account creditAccount = objAcc.getAcProperties(dr["CrAcmastId"].ToString());
             
-            if (dr["DrAcSubId"].Equals(dr["CrAcSubId"]))
+            if (!dr.IsNull("DrAcSubId") && dr["DrAcSubId"].Equals(dr["CrAcSubId"]))
             {
                 // Every rule uses &= instead of returning early, so all failing rules are logged
                 // to errorData in one pass and the result is false if any one failed.

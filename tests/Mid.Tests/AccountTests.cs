@@ -565,6 +565,11 @@ namespace Mid.Tests
             Assert.Equal(new[] { "Both Debit And Credit Account same is not allowed", "Debit Account Should not be Loan Account", "Amount type should be Fixed" },
                 errors.Tables[0].Rows.Cast<DataRow>().Select(r => r["ErrorMsg"].ToString()));
             Assert.Single(si.getStInstMastListByCondi("DrAcmastId IN ('AT_SIS', 'AT_SIL')").Tables[0].Rows);
+            // Two ledger accounts with no sub-accounts are not the same account.
+            account("AT_SIG1", "SI rent", 2, null, "#ACMASOTHERLIAB", null, 0, 1);
+            account("AT_SIG2", "SI suspense", 2, null, "#ACMASOTHERLIAB", null, 0, 1);
+            errors = new ErrorData();
+            Assert.True(si.insert(newInstruction("AT_SIG1", null, "AT_SIG2", null, 0, 1), errors, "2024-04-01"), string.Join("|", errors.Tables[0].Rows.Cast<DataRow>().Select(r => r["ErrorMsg"])));
 
             // Changed as loaded; stopped; deleted with its references.
             ds = new StInstMastDS();
