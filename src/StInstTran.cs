@@ -53,7 +53,7 @@ using Mid.DAL;
     public bool delete(VoucherMidDS voucherMidDS,ErrorData errorData)
     {
       // Any exception during delete marking or posting is turned into false. The result of post is
-      // stored in isValidated but is not what gets returned.
+      // stored in isValidated and returned.
       try
       {
 
@@ -67,7 +67,7 @@ using Mid.DAL;
       {
         return false;
       }
-      return true;
+      return this.isValidated;
     }
     //----------------------------------------
     public bool postAnyWay(VoucherMidDS voucherMidDS,EntryEnum entry)
