@@ -833,6 +833,7 @@ namespace Mid
 						if (failedFlag == 0)
 						{
 							exceededRow["tdsamt"] = exceededRow[intcolname];
+							exceededRow["TotIntPay"] = new decimal(0);
 						}
 						continue;
 					}
@@ -871,16 +872,19 @@ namespace Mid
 							if (room >= excessTDS)
 							{
 								shortRow["TdsAmt"] = rowTDS + excessTDS;
+								shortRow["TotIntPay"] = rowInt - rowTDS - excessTDS;
 								excessTDS = new decimal(0);
 								break;
 							}
 							shortRow["TdsAmt"] = rowTDS + room;
+							shortRow["TotIntPay"] = new decimal(0);
 							excessTDS = excessTDS - room;
 						}
 					}
 					if (failedFlag == 0)
 					{
 						exceededRow["tdsamt"] = exceededRow[intcolname];
+						exceededRow["TotIntPay"] = new decimal(0);
 					}
 					prevPartymastId = partymastId;
 				}

@@ -356,6 +356,13 @@ namespace Mid.Tests
                 Assert.Equal(3900m, rows.Rows[0]["TotIntPay"]);
                 Assert.Equal(0m, rows.Rows[1]["Tdsamt"]);
                 Assert.Equal(0, rows.Rows[2]["TDSFlag"]);
+                // C-1 paid 100 on one deposit and 5 000 on another: the TDS beyond the 100 moves
+                // to the other, and each keeps its interest less its TDS.
+                DataSet twoDeposits = interest.Clone();
+                twoDeposits.Tables[0].Rows.Add("AP1", null, "AHFD", "AFD1", 100m);
+                twoDeposits.Tables[0].Rows.Add("AP1", null, "AHFD", "AFD1", 5000m);
+                tds.fillAndAdjustTDStoIntTrPrinceDs(twoDeposits, date, null);
+                Assert.Equal(new object[] { 100m, 0m, 1010m, 3990m }, new[] { twoDeposits.Tables[0].Rows[0]["Tdsamt"], twoDeposits.Tables[0].Rows[0]["TotIntPay"], twoDeposits.Tables[0].Rows[1]["Tdsamt"], twoDeposits.Tables[0].Rows[1]["TotIntPay"] });
                 DataTable detail = new MidDSCollection().getVoucherMidDS().Tables["VoTDSDet"];
                 tds.insertVoTDSDet(detail, "VM1", "AP1", "#1101", "AHFD", "AFD1", rows.Rows[0]);
                 Assert.Equal(1100m, detail.Rows[0]["TdsCr"]);
