@@ -59,8 +59,7 @@ namespace Mid
             {
                 BusinessRules.BusinessHelper.FillDeleteFlag(tDSDocMDS, "TDSDocM", "TDSDocMId");
                 Mid.DAL.TDSDocMDB tDSDocMDB = new Mid.DAL.TDSDocMDB();
-                tDSDocMDB.post(tDSDocMDS, EntryEnum.Delete);
-                return true;
+                return tDSDocMDB.post(tDSDocMDS, EntryEnum.Delete);
             }
             catch
             {
