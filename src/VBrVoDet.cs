@@ -204,10 +204,10 @@ namespace Mid
                     myVoucherRow["AcHeadId"] = brVoDetRows["AcheadId"];
                     myVoucherRow["AcSubId"] = brVoDetRows["AcSubId"];
                     myVoucherRow["Remark"] = myActiveVomastRow["Remark"];
-                    // This adds both sides instead of netting them. With drSum 80 and crSum 20 on
-                    // a Dr header, realAmount is 100 and goes to Dr; the sign flips only when
+                    // This nets the two sides. With drSum 80 and crSum 20 on
+                    // a Dr header, realAmount is 60 and goes to Dr; the sign flips only when
                     // credits are larger.
-                    decimal realAmount = crSum + drSum;
+                    decimal realAmount = Math.Abs(drSum - crSum);
                     if (drcrType == (int)DrCr.Dr)
                     {
                         if (crSum > drSum) realAmount *= -1;
