@@ -249,7 +249,7 @@ namespace Mid
             if (processSTax)
             {
                 ServiceTax stax = new ServiceTax();
-                stax.autoFillServiceTax(myParaDS.Tables["VoDepoDet"], voMastID, myActiveVoMastRow["Dt"].ToString(), Settings.locationInfo.locationID, "DEPOSIT","#GSTW", Settings.locationInfo.statecode,stax.getRoundOffType(),int.Parse(myActiveVoMastRow["DrCrType"].ToString()));
+                stax.autoFillServiceTax(myParaDS.Tables["VoDepoDet"], vDepoDet.voMastID, myActiveVoMastRow["Dt"].ToString(), Settings.locationInfo.locationID, "DEPOSIT","#GSTW", Settings.locationInfo.statecode,stax.getRoundOffType(),int.Parse(myActiveVoMastRow["DrCrType"].ToString()));
             }
             if (isPrepareVoucher)
             {
