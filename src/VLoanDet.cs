@@ -238,7 +238,7 @@ namespace Mid
 			// rows it adds or changes are included in the ledger entries.
 			if ( processSTax ) {
 				ServiceTax objST = new ServiceTax();
-				objST.autoFillServiceTax(myParaDS.Tables["VoLoanDet"],voMastID,dr["Dt"].ToString(),Settings.locationInfo.locationID ,"LOAN","#GSTW",Settings.locationInfo.statecode,objST.getRoundOffType(),int.Parse(dr["drcrtype"].ToString()));
+				objST.autoFillServiceTax(myParaDS.Tables["VoLoanDet"],vLoanDet.voMastID,dr["Dt"].ToString(),Settings.locationInfo.locationID ,"LOAN","#GSTW",Settings.locationInfo.statecode,objST.getRoundOffType(),int.Parse(dr["drcrtype"].ToString()));
 				
 			}
 			
@@ -381,7 +381,7 @@ namespace Mid
 						aVoucherRow["AcSubId"] = System.DBNull.Value;
 					} else if ( FillFlag == 2 ) {
 						aVoucherRow["AcHeadId"] = activeRow["AcHeadId"];
-						aVoucherRow["AcSubId"] = activeRow["AcHeadId"];
+						aVoucherRow["AcSubId"] = System.DBNull.Value;
 					} else {
 						aVoucherRow["AcHeadId"] = activeRow["AcHeadId"];
 						aVoucherRow["AcSubId"] = activeRow["AcSubId"];
