@@ -277,10 +277,10 @@ namespace Mid
                     newVoucherRow[Constants.ACHEADID] = soureVoRentDetRow["AcheadId"];
                     newVoucherRow[Constants.ACSUBID] = soureVoRentDetRow["AcSubId"];
                     newVoucherRow["Remark"] = myActiveVomastRow["Remark"];
-                    // Dr and Cr are added together, not netted, and the larger side picks the
-                    // sign. Example with type 1: Dr 100 and Cr 30 give voucherAmt 130 on Dr; Cr
-                    // 100 and Dr 30 give 130 on Cr.
-                    voucherAmt = crAmt + drAmt;
+                    // Dr and Cr are netted, and the larger side picks the
+                    // sign. Example with type 1: Dr 100 and Cr 30 give voucherAmt 70 on Dr; Cr
+                    // 100 and Dr 30 give 70 on Cr.
+                    voucherAmt = Math.Abs(crAmt - drAmt);
                     if (voMastDrcrType == 1)
                     {
                         if (crAmt > drAmt)

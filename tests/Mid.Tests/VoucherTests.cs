@@ -458,9 +458,16 @@ namespace Mid.Tests
             VRentDetChild rentLine = new VRentDetChild();
             rentLine.acmastId = "VRENT";
             rentLine.elementId = "#PRINCIPLE";
-            rentLine.amount = 100;
+            rentLine.amount = 130;
             rentLine.drcrType = 2;
             rent.vRentDetChildRows.Add(rentLine);
+            // A rebate of 30 on the same account: the voucher line takes the net 100.
+            VRentDetChild rebate = new VRentDetChild();
+            rebate.acmastId = "VRENT";
+            rebate.elementId = "#REBATE";
+            rebate.amount = 30;
+            rebate.drcrType = 1;
+            rent.vRentDetChildRows.Add(rebate);
             rent.prepareVoRentDet(ds, rent);
 
             VShareDet share = new VShareDet();
@@ -516,7 +523,8 @@ namespace Mid.Tests
             string slNo = back.Tables["VoMast"].Select("AcMastId = 'VBRAC'")[0]["SlNo"].ToString();
             Assert.Equal("A/" + back.Tables["BillMast"].Rows[0]["BillNo"] + "/" + slNo, brVoDet["RefNo"]);
             Assert.Equal(200m, brVoDet["Cr"]);
-            Assert.Equal(100m, back.Tables["VoRentDet"].Rows[0]["Cr"]);
+            Assert.Equal(130m, back.Tables["VoRentDet"].Select("ElementId = '#PRINCIPLE'")[0]["Cr"]);
+            Assert.Equal(100m, back.Tables["Voucher"].Select("AcMastId = 'VRENT'")[0]["Cr"]);
             Assert.Equal(15, back.Tables["VoShareDet"].Rows[0]["ShareNos"]);
             Assert.Equal("GROUP-POLICY", back.Tables["VoInsuDet"].Rows[0]["InsuMastId"]);
             Assert.Equal("INV-77", back.Tables["AcRefMast"].Rows[0]["RefNo"]);
