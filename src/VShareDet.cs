@@ -379,11 +379,10 @@ namespace Mid
                     }
                     else
                     {
-                        // Dr and Cr are added, not netted, and the larger side only picks the
-                        // sign. Example with DrCrType 1: Dr 100 and Cr 30 give 130 on Dr; Dr 30
-                        // and Cr 100 give 130 on Cr. This relies on each detail row having only
-                        // one non-zero side.
-                        vchkAmt = crAmt + drAmt;
+                        // Dr and Cr are netted, and the larger side picks the sign. Example with
+                        // DrCrType 1: Dr 100 and Cr 30 give 70 on Dr; Dr 30 and Cr 100 give 70
+                        // on Cr.
+                        vchkAmt = Math.Abs(crAmt - drAmt);
                         if (drCrType == 1)
                         {
                             if (crAmt > drAmt)
