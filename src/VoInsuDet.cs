@@ -209,10 +209,10 @@ namespace Mid
                     voucherRow["AcSubId"] = drNext["AcSubId"];
                     voucherRow["Remark"] = drNext["Remark"];
 
-                    // The total is Dr plus Cr, not their difference. The larger side only decides
-                    // the sign. For example, Dr 30 and Cr 50 with drCrType 1 gives 80, negated to
-                    // -80, so Cr is 80.
-                    finalAmt = totCr + totDr;
+                    // The total is the difference of Dr and Cr. The larger side decides the sign.
+                    // For example, Dr 30 and Cr 50 with drCrType 1 gives 20, negated to -20, so
+                    // Cr is 20.
+                    finalAmt = Math.Abs(totCr - totDr);
                     if (drCrType == 1)
                     {
                         if (totCr > totDr)
