@@ -47,8 +47,7 @@ namespace Mid
                 BusinessHelper.FillDeleteFlag(voTrTypeDS, "VoTrType", "VoTrTypeId");
 
                 VoTrTypeDB voTrTypeDB = new VoTrTypeDB();
-                voTrTypeDB.post(voTrTypeDS, EntryEnum.Delete);
-                return true;
+                return voTrTypeDB.post(voTrTypeDS, EntryEnum.Delete);
             }
             catch
             {
