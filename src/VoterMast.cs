@@ -55,8 +55,7 @@ namespace Mid
                 BusinessHelper.FillDeleteFlag(voterMastDS, "VoterMast", "VoterMastId");
 
                 VoterMastDB voterMastDB = new VoterMastDB();
-                voterMastDB.post(voterMastDS, EntryEnum.Delete);
-                return true;
+                return voterMastDB.post(voterMastDS, EntryEnum.Delete);
             }
 
             catch
@@ -394,6 +393,7 @@ namespace Mid
                 {
                     case 1:
                         retDate = astartDt.AddDays(interwalprd);
+                        retDate = retDate.AddDays(-1);
                         break;
                     case 2:
                         retDate = astartDt.AddMonths(interwalprd);

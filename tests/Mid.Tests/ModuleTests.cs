@@ -259,6 +259,8 @@ namespace Mid.Tests
             // One transaction in each month of February and March, none in April.
             Assert.True(voter.isMinTranMaintained(sb, voter.getThareekuByInterwal("2024-02-01", "2024-03-31", 1, 2), 1));
             Assert.False(voter.isMinTranMaintained(sb, voter.getThareekuByInterwal("2024-02-01", "2024-04-30", 1, 2), 1));
+            // Periods of 29 days: 1 to 29 February, then 1 to 29 March.
+            Assert.True(voter.isMinTranMaintained(sb, voter.getThareekuByInterwal("2024-02-01", "2024-03-29", 29, 1), 1));
             // She attended one of the two meetings.
             Assert.True(voter.isMinAttandanceMaintained("P7", 1, "2023-04-01", "2024-03-31", null));
             Assert.False(voter.isMinAttandanceMaintained("P7", 2, "2023-04-01", "2024-03-31", null));
