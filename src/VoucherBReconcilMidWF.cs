@@ -95,7 +95,7 @@ namespace Mid
                                     break;
                                 case EntryEnum.Delete:
                                     isValid = voucherMid.tranValidate(voucherMidDS, errorData, trans, dataBase, entry, subAcLockIdList, yrStartDt, yrEndDt, isOnline);
-                                    isValid = false;
+                                    if (isValid) BusinessRules.BusinessHelper.FillDeleteFlag(voucherMidDS, "BillMast", "BillMastId");
                                     break;
                             }
 

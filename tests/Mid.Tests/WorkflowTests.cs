@@ -629,14 +629,14 @@ namespace Mid.Tests
             Assert.Equal("Main branch", waiting["ConLocSecName"]);
             Assert.Equal(3, bReconcilTran.getBReconcilationPendingList().Tables[0].Rows.Count);
 
-            // An answered voucher is changed; deleting a branch voucher is refused.
+            // An answered voucher is changed, then deleted.
             VoucherMidDS back = read(billId(sentToo), ds => new BReconcilTranTables().addBReconcilTranTables(ds));
             string billNo = back.Tables["BillMast"].Rows[0]["BillNo"].ToString();
             back.Tables["Voucher"].Rows[0]["Remark"] = "sent by transfer";
             Assert.True(wf.update(back, errors, TestDatabase.LocID, YrStart, YrEnd, "2024-10-02", 1, YrStart), errorText(errors));
             Assert.Equal(billNo, db.Scalar("SELECT BillNo FROM BillMast WHERE BillMastId = '" + billId(sentToo) + "'"));
-            Assert.False(wf.delete(read(billId(sentToo)), errors, YrStart, YrEnd, 1));
-            Assert.Equal("0", db.Scalar("SELECT R FROM BillMast WHERE BillMastId = '" + billId(sentToo) + "'").ToString());
+            Assert.True(wf.delete(read(billId(sentToo)), errors, YrStart, YrEnd, 1), errorText(errors));
+            Assert.Equal("2", db.Scalar("SELECT R FROM BillMast WHERE BillMastId = '" + billId(sentToo) + "'").ToString());
         }
 
         [Fact]
