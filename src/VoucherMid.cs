@@ -3389,11 +3389,13 @@ namespace Mid
                 dsActualBalance = new decimal(0);
                 decimal totOutwardAmt = new decimal(0);
                 decimal totInwardAmt = new decimal(0);
+                accountmastid = null;
+                accountheadid = null;
+                accountsubid = null;
                 System.Data.DataSet dsClearingInAmt = ccTrMastBS.getSubMembersClearingINAmt(strDt, aDataRow["OrgBrMastid"].ToString());
                 System.Data.DataSet dsClearingOutAmt = ccTrMastBS.getSubMembersClearingOUTAmt(strDt, aDataRow["OrgBrMastid"].ToString());
                 // Each member bank takes its account from the clearing rows, with the outward row
-                // winning when both exist. When neither exists, the previous bank's account is
-                // used.
+                // winning when both exist. When neither exists, no account is matched.
                 if (dsClearingInAmt.Tables[0].Rows.Count > 0)
                 {
                     totInwardAmt = (dsClearingInAmt.Tables[0].Rows[0]["Amount"] == null || dsClearingInAmt.Tables[0].Rows[0]["Amount"] == System.DBNull.Value) ? new decimal(0)

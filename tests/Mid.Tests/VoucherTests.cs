@@ -737,9 +737,22 @@ namespace Mid.Tests
                 db.Execute("INSERT INTO Voucher (VoucherId, BillMastId, VoMastId, VcTypeId, AcMastId, Dt, Dr, Cr) VALUES ('VCCV2', 'VCCB2', 'VCCM2', '#CLADJ', 'VBANK', '2024-12-02', 0, 1000)");
                 errors = new ErrorData();
                 Assert.True(new VoucherMid().validateCCDayEndVoucher("2024-12-02", errors), errorText(errors));
+
+                // On 3 December one member bank presents 300 outward, adjusted on its account; the
+                // other presents nothing and needs no adjustment.
+                db.Execute("UPDATE Company SET OrgBrMastId = 'VOB' WHERE ActivePHID = 'PH01'");
+                db.Execute("INSERT INTO OrgBrMast (OrgBrMastId, Name, OrgBrParentId) VALUES ('VOM1', 'A member', 'VOB'), ('VOM2', 'B member', 'VOB')");
+                db.Execute("INSERT INTO CCTrMast (CCTrMastId, CCIN, OrgBrMastId, Dt, Amount, AcMastId) VALUES ('VCC2', 0, 'VOM1', '2024-12-03', 300, 'VMEM1')");
+                db.Execute("INSERT INTO BillMast (BillMastId, LocID, VcTypeId, Dt, TotDr, TotCr) VALUES ('VCCB3', 'L01', '#CCOCCOPEN', '2024-12-03', 300, 300),"
+                    + " ('VCCB4', 'L01', '#CLADJ', '2024-12-03', 300, 300)");
+                db.Execute("INSERT INTO VoMast (VoMastId, BillMastId, AcMastId) VALUES ('VCCM4', 'VCCB4', 'VMEM1')");
+                db.Execute("INSERT INTO Voucher (VoucherId, BillMastId, VoMastId, VcTypeId, AcMastId, Dt, Dr, Cr) VALUES ('VCCV4', 'VCCB4', 'VCCM4', '#CLADJ', 'VMEM1', '2024-12-03', 0, 300)");
+                errors = new ErrorData();
+                Assert.True(new VoucherMid().validateCCDayEndVoucher("2024-12-03", errors), errorText(errors));
             }
             finally
             {
+                db.Execute("UPDATE Company SET OrgBrMastId = NULL WHERE ActivePHID = 'PH01'");
                 db.Execute("DELETE FROM ConfigMast WHERE ConfigMastId IN ('#CM438', '#CM291')");
             }
         }
