@@ -64,9 +64,9 @@ namespace Mid
             }
             finally
             {
-                // tran is still null if an exception is thrown before BeginTransaction, so this
-                // Dispose call then throws and replaces the original exception.
-                tran.Dispose();
+                // tran is still null if an exception is thrown before BeginTransaction, so
+                // Dispose is only called when a transaction was begun.
+                tran?.Dispose();
             }
             return b;
         }
@@ -104,7 +104,7 @@ namespace Mid
             }
             finally
             {
-                tran.Dispose();
+                tran?.Dispose();
             }
             return b;
         }
