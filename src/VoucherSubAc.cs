@@ -36,6 +36,7 @@ namespace Mid
             bool partyMastIDUpdated = false,isControlACNull = false;            
             decimal balAmt, drAmt, crAmt, cashLimitAmt, TotalCashReceiptAmount,crAmtXvalue,curVoucherBal;
             object oTemp;
+            bool partyAllMastIDUpdated = false;
             // BillMast row 0 supplies the form type, voucher type and date used for every line, so
             // the DataSet must hold at least one BillMast row or this throws.
             int voFormType = int.Parse(vSubAcDS.Tables["BillMast"].Rows[0]["VoFormType"].ToString());            
@@ -328,10 +329,11 @@ namespace Mid
                             cashLimitAmt = (decimal)cmObj.getConfigNByID(Constants._CM789, tran);
                             if (cashLimitAmt > 0)
                             {
-                                if (!partyMastIDUpdated)
+                                if (!partyAllMastIDUpdated)
                                 {
                                     // This pass fills the party ID for every row, not only the
                                     // control-account rows filled by the daily check.
+                                    partyAllMastIDUpdated = true;
                                     foreach (DataRow dr in voucherSummaryTable.Rows)
                                     {
                                         if (dr.RowState == DataRowState.Deleted)
@@ -450,8 +452,9 @@ namespace Mid
                             cashLimitAmt = (decimal)cmObj.getConfigNByID(Constants._CM789, tran);
                             if (cashLimitAmt > 0)
                             {
-                                if (!partyMastIDUpdated)
+                                if (!partyAllMastIDUpdated)
                                 {
+                                    partyAllMastIDUpdated = true;
                                     foreach (DataRow dr in voucherSummaryTable.Rows)
                                     {
                                         if (dr.RowState == DataRowState.Deleted)
