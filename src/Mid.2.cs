@@ -741,7 +741,10 @@ namespace Mid
                                 yrStartDt, yrEndDt, isOnline);
                             break;
                     }
-                    cDReAppTran.Commit();
+                    if (blnReturn)
+                        cDReAppTran.Commit();
+                    else
+                        cDReAppTran.Rollback();
                 }
 
             }
