@@ -80,7 +80,8 @@ namespace Mid.DAL
             }
             finally
             {
-                trn.Dispose();
+                if (trn != null)
+                    trn.Dispose();
             }
         }
 

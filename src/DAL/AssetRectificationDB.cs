@@ -42,7 +42,8 @@ namespace Mid.DAL
             }
             finally
             {
-                trn.Dispose();
+                if (trn != null)
+                    trn.Dispose();
             }
         }
 

@@ -41,7 +41,8 @@ namespace Mid.DAL
             }
             finally
             {
-                tran.Dispose();
+                if (tran != null)
+                    tran.Dispose();
             }
 
         }
@@ -84,7 +85,8 @@ namespace Mid.DAL
             }
             finally
             {
-                tran.Dispose();
+                if (tran != null)
+                    tran.Dispose();
             }
         }
     }

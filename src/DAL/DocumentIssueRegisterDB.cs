@@ -37,7 +37,8 @@ namespace Mid.DAL
             }
             finally
             {
-                tran.Dispose();
+                if (tran != null)
+                    tran.Dispose();
             }
         }
         public void fillByID(Mid.DS.DocIssueRegDS docIssueRegDS, string DocIssueRegID)

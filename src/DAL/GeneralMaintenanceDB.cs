@@ -39,7 +39,8 @@ namespace Mid.DAL
             }
             finally
             {
-                tran.Dispose();
+                if (tran != null)
+                    tran.Dispose();
             }
         }
         /// <summary>
@@ -225,7 +226,8 @@ namespace Mid.DAL
             }
             finally
             {
-                tran.Dispose();
+                if (tran != null)
+                    tran.Dispose();
             }
         }
         //Year End
@@ -268,7 +270,8 @@ namespace Mid.DAL
             }
             finally
             {
-                tran.Dispose();
+                if (tran != null)
+                    tran.Dispose();
             }
         }
         // Memo Vouchers
@@ -311,7 +314,8 @@ namespace Mid.DAL
             }
             finally
             {
-                tran.Dispose();
+                if (tran != null)
+                    tran.Dispose();
             }
         }
         // R and D & Branch Bills/ Vouchers
@@ -354,7 +358,8 @@ namespace Mid.DAL
             }
             finally
             {
-                tran.Dispose();
+                if (tran != null)
+                    tran.Dispose();
             }
         }
         // Sales Bills
@@ -397,7 +402,8 @@ namespace Mid.DAL
             }
             finally
             {
-                tran.Dispose();
+                if (tran != null)
+                    tran.Dispose();
             }
         }
         // Purchase Bills
@@ -441,7 +447,8 @@ namespace Mid.DAL
             }
             finally
             {
-                tran.Dispose();
+                if (tran != null)
+                    tran.Dispose();
             }
         }
     }

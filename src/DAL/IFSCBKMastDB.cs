@@ -44,7 +44,8 @@ namespace Mid.DAL
             }
             finally
             {
-                myTran.Dispose();
+                if (myTran != null)
+                    myTran.Dispose();
             }
            
         }

@@ -45,7 +45,8 @@ namespace Mid.DAL
             }
             finally
             {
-                myTran.Dispose();
+                if (myTran != null)
+                    myTran.Dispose();
             }
            
         }
@@ -89,7 +90,8 @@ namespace Mid.DAL
             }
             finally
             {
-                myTran.Dispose();
+                if (myTran != null)
+                    myTran.Dispose();
             }
 
         }

@@ -49,7 +49,8 @@ namespace Mid.DAL
 			}
 			finally
 			{
-				dbTran.Dispose();
+				if (dbTran != null)
+					dbTran.Dispose();
 			}
 			#endregion
 		}
@@ -95,7 +96,8 @@ namespace Mid.DAL
 			}
 			finally
 			{
-				dbTran.Dispose();
+				if (dbTran != null)
+					dbTran.Dispose();
 			}
 			#endregion
 		}

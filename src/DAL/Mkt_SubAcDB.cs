@@ -72,7 +72,8 @@ namespace Mid.DAL
 			}
 			finally
 			{
-				dbTran.Dispose();
+				if (dbTran != null)
+					dbTran.Dispose();
 			}
 			#endregion
 		}

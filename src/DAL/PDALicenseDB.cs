@@ -44,7 +44,8 @@ namespace Mid.DAL
             }
             finally
             {
-                transaction.Dispose();
+                if (transaction != null)
+                    transaction.Dispose();
             }
         }
 

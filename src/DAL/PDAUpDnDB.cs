@@ -45,7 +45,8 @@ namespace Mid.DAL
             catch { throw; }
             finally
             {
-                tran.Dispose();
+                if (tran != null)
+                    tran.Dispose();
             }
         }
 
@@ -468,7 +469,8 @@ namespace Mid.DAL
             catch { throw; }
             finally
             {
-                tran.Dispose();
+                if (tran != null)
+                    tran.Dispose();
             }
         }
     }

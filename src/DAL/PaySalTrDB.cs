@@ -97,7 +97,8 @@ namespace Mid.DAL
             }
             finally
             {
-                transaction.Dispose();
+                if (transaction != null)
+                    transaction.Dispose();
             }
         }
 

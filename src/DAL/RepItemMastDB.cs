@@ -34,7 +34,8 @@ namespace Mid.DAL
             }
             finally
             {
-                tran.Dispose();
+                if (tran != null)
+                    tran.Dispose();
             }
         }
 

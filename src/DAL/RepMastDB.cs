@@ -41,7 +41,8 @@ namespace Mid.DAL
 			}
 			finally 
 			{
-				tran.Dispose();
+				if (tran != null)
+					tran.Dispose();
 			}
 		}
 

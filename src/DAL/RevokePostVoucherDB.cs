@@ -65,7 +65,8 @@ namespace Mid.DAL
 			}
 			finally
 			{
-				tran.Dispose();
+				if (tran != null)
+					tran.Dispose();
 			}
 		}
 	}

@@ -95,7 +95,8 @@ namespace Mid.DAL
 			}
 			finally 
 			{
-				tran.Dispose();
+				if (tran != null)
+					tran.Dispose();
 			}
 		}
 	
@@ -222,7 +223,8 @@ namespace Mid.DAL
 			}
 			finally
 			{
-				tran.Dispose();
+				if (tran != null)
+					tran.Dispose();
 			}
 		}
 

@@ -40,7 +40,8 @@ namespace Mid.DAL
             }
             finally
             {
-                dbTransaction.Dispose();
+                if (dbTransaction != null)
+                    dbTransaction.Dispose();
             }
         }
         #endregion
@@ -87,7 +88,8 @@ namespace Mid.DAL
             }
             finally
             {
-                dbTransaction.Dispose();
+                if (dbTransaction != null)
+                    dbTransaction.Dispose();
             }
         }
 
