@@ -67,10 +67,7 @@ namespace Mid
                 {
                     BusinessHelper.FillDeleteFlag(docIssueRegDS, "DocIssueReg", "DocIssueRegId");
                     DocumentIssueRegisterDB docIssueRegDB = new DocumentIssueRegisterDB();
-                    // The post result is ignored here; only an exception makes this method return
-                    // false.
-                    docIssueRegDB.post(docIssueRegDS, EntryEnum.Remove);
-                    return true;
+                    return docIssueRegDB.post(docIssueRegDS, EntryEnum.Remove);
                 }
                 catch
                 {

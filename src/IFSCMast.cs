@@ -71,10 +71,7 @@ namespace Mid
                 BusinessHelper.FillDeleteFlag(iFSCMastDS, "IFSCMast", "IFSCMastId");
                 IFSCMastDB iFSCMastDB = new IFSCMastDB();
 
-                // The boolean result of post is ignored; only an exception makes this method
-                // return false.
-                iFSCMastDB.post(iFSCMastDS, EntryEnum.Delete);
-                return true;
+                return iFSCMastDB.post(iFSCMastDS, EntryEnum.Delete);
             }
             catch
             {

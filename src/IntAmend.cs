@@ -69,8 +69,7 @@ namespace Mid
                 BusinessHelper.FillDeleteFlag(intAmendDS, "IntAmend", "IntAmendId");
                 IntAmendDB intAmendDB = new IntAmendDB();
 
-                intAmendDB.post(intAmendDS, EntryEnum.Delete);
-                return true;
+                return intAmendDB.post(intAmendDS, EntryEnum.Delete);
             }
             catch
             {

@@ -67,9 +67,7 @@ namespace Mid
                 BusinessHelper.FillDeleteFlag(locEntityDS, "LocEntityM", "LocEntityMID");
                 LocEntityDB locEntityDB = new LocEntityDB();
 
-                // The result of post is ignored; only an exception gives false.
-                locEntityDB.post(locEntityDS, EntryEnum.Delete);
-				return true;
+                return locEntityDB.post(locEntityDS, EntryEnum.Delete);
 			}
 			catch
 			{

@@ -43,7 +43,7 @@ namespace Mid
             {
                 BusinessRules.BusinessHelper.FillDeleteFlag(voucherMidDS, "BillMast", "BillMastId");
                 BReconcilTranDB bReconcilTranDB = new BReconcilTranDB();
-                isValidated = bReconcilTranDB.post(voucherMidDS, EntryEnum.UPDATE);
+                isValidated = bReconcilTranDB.post(voucherMidDS, EntryEnum.DELETE);
                 return isValidated;
             }
             catch
@@ -516,7 +516,7 @@ namespace Mid
                 BusinessRules.BusinessHelper.FillDeleteFlag(budgetMastDS, "BudgetMast", "BudgetMastId");
                 BudgetMastDB budgetMastDB = new BudgetMastDB();
                 isValidated = budgetMastDB.post(budgetMastDS, EntryEnum.DELETE);
-                return true;
+                return isValidated;
             }
             catch
             {

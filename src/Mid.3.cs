@@ -62,10 +62,8 @@ namespace Mid
                 // Rows are flagged for deletion on BillMast by BillMastId before posting.
                 BusinessHelper.FillDeleteFlag(noticeTrDs, "BillMast", "BillMastId");
                 NoticeTrDB noticeTrDB = new NoticeTrDB();
-                // The result of post is not checked here. Only an exception makes this method
-                // return false, and the exception itself is swallowed.
-                noticeTrDB.post(noticeTrDs, EntryEnum.Delete);
-                return true;
+                // Only an exception is swallowed here and gives false.
+                return noticeTrDB.post(noticeTrDs, EntryEnum.Delete);
             }
             catch
             {
@@ -368,8 +366,7 @@ namespace Mid
             {
                 BusinessHelper.FillDeleteFlag(p20MastDS, "P20Mast", "P20MastId");
                 P20MastDB p20MastDB = new P20MastDB();
-                p20MastDB.post(p20MastDS, EntryEnum.Delete);
-                return true;
+                return p20MastDB.post(p20MastDS, EntryEnum.Delete);
             }
             catch
             {

@@ -56,9 +56,7 @@ namespace Mid
 
 				Mid.DAL.Mkt_SubAcDB mkt_SubAcDB= new Mkt_SubAcDB();
 				
-				mkt_SubAcDB.post(mkt_SubAcDS,EntryEnum.Delete);
-				
-				return true;
+				return mkt_SubAcDB.post(mkt_SubAcDS,EntryEnum.Delete);
 			}
 			catch
 			{
