@@ -366,7 +366,8 @@ namespace Mid.DAL
 				} 
 				else 
 				{
-					commandString = "Select StInstMastId From StInstMast "+Settings.dbNoLockString+" Where Tno = '"+ objectTno +"' AND PhId ='"+Settings.companyInfo.ActivePHID+"'";
+					commandString = "Select StInstMastId From StInstMast "+Settings.dbNoLockString+" Where Tno = '"+ objectTno +"' AND PhId ='"+Settings.companyInfo.ActivePHID+"'" +
+						" AND "+ paraCondiString +" AND IsUserLevel = 0 AND R = 0 ";
 					objectStInstMastId =	dataBase.ExecuteScalar(conn, CommandType.Text, commandString);
 
 				}
