@@ -151,7 +151,7 @@ namespace Mid
 	
 			if(drmain["NoEntryType"].ToString() == "1")
 			{
-				if(drmain["Vcno"] == null ||
+				if(drmain["Vcno"] == null || drmain.IsNull("Vcno") ||
 					drmain["Vcno"].ToString() == "0") 
 				{
 					isEverythingOK &= BusinessHelper.logerror("#CMSUBACCOUNTNOBLANK",errorData);
