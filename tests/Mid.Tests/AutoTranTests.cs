@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Mid.Tests
 {
-    /// The automatic transactions (issue 9): wallet and pigmy collection sets, salary deductions,
+    /// The automatic transactions: wallet and pigmy collection sets, salary deductions,
     /// TDS, standing instructions and reminders executed, on the books of VoucherTests (cash, the
     /// savings head VHSB with VSB1..VSB3, the loan VLN1, the shares VSH1) and a pigmy head with
     /// its agent and a recurring deposit opened here.

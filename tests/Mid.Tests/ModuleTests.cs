@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Mid.Tests
 {
-    /// The loan, deposit and share status that the jobs of issue 7 read, on a member with a
+    /// The loan, deposit and share status that the module jobs read, on a member with a
     /// loan, a savings deposit and shares whose vouchers are written here, and a self-help group;
     /// and the jobs themselves as their forms call them: the RCS/PACS return, voter lists, loan
     /// notices, the P20 return, pass books, account-close checks and saved voucher tracks

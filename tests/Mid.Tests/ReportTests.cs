@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Mid.Tests
 {
-    /// The reports (issue 10): the final accounts (FinalAc), report items (MidReportHelper), the
+    /// The reports: the final accounts (FinalAc), report items (MidReportHelper), the
     /// BDP formats, progress, DCB, loan transactions and fluid resources (BDPReports) and the RBI
     /// returns (RBIReports), on a year of vouchers posted here through VoucherMidWF at branch LR
     /// in the financial year 2021-22, which no other test posts in: shares 1 000, deposits 8 000

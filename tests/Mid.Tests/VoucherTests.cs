@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Mid.Tests
 {
-    /// The voucher jobs (issue 6): receipts, payments and transfers with their deposit and loan
+    /// The voucher jobs: receipts, payments and transfers with their deposit and loan
     /// lines entered, changed, deleted and read back through VoucherMidWF and VoucherMid as the
     /// user interface calls them, on books opened here: cash, bank, income and expense ledgers, a
     /// savings deposit head with the accounts VSB1, VSB2 and a loan head with the loan VLN1.

@@ -10,7 +10,7 @@ using static Mid.Tests.VoucherTests;
 
 namespace Mid.Tests
 {
-    /// The voucher workflows (issue 8): bills and cheque collection, bank and branch
+    /// The voucher workflows: bills and cheque collection, bank and branch
     /// reconciliation, revoking a voucher, asset rectification, the core import, budgets and
     /// money transfers, on the books that VoucherTests opens.
     [Collection("Database")]
