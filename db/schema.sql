@@ -2114,7 +2114,7 @@ CREATE TABLE NoTrack (
     LastNo int NOT NULL DEFAULT 0
 );
 
--- Numbered masters (issue 4, branch masters): configuration values, general masters, the
+-- Numbered masters: configuration values, general masters, the
 -- company, and what the notices, reports, document issues, interest amendments, TDS documents
 -- and voucher transaction types read.
 
@@ -3151,7 +3151,7 @@ CREATE FUNCTION dbo.PmcSubAcBal(p_acsubid varchar, p_acparentid varchar, p_colle
       AND (p_collectorsubid IS NULL OR CollectorSubId = p_collectorsubid) AND Dt <= p_dt
 $$;
 
--- Customers as the TDS documents and other lists read them (issue 4, branch masters2).
+-- Customers as the TDS documents and other lists read them.
 -- The live customers with the number of their member (share) account: MemberNo and MemShortAc
 -- the member account, MemNoPfix/MemNoVcno/MemNoSfix its number's parts, MemHdPfix the prefix of
 -- its head.
@@ -3181,7 +3181,7 @@ FROM PartyList
     LEFT OUTER JOIN AllMast State ON State.AllMastId = District.AllParentId
     LEFT OUTER JOIN AllMast Country ON Country.AllMastId = State.AllParentId;
 
--- Day operations and data exchange (issue 11, branch dayops): the working dates of a location,
+-- Day operations and data exchange: the working dates of a location,
 -- the data received from the head office, counters, remote logins and the PDA (collection
 -- device) tables.
 
@@ -3382,7 +3382,7 @@ CREATE TABLE AppUser (
     LastLogSystem varchar(100)
 );
 
--- Sub-accounts, standing instructions and reminders (issue 5, branch accounts2).
+-- Sub-accounts, standing instructions and reminders.
 -- The salary of a customer pledged to an account: the pay demand (PaySalDmdMastId) of the
 -- customer's employer that recovers it (SubAccountDS PledgeSalary).
 CREATE TABLE PledgeSalary (
@@ -3531,7 +3531,7 @@ CREATE TABLE IF NOT EXISTS VoSalDet (
     isSalDeduction int
 );
 
--- Vouchers (issue 6, branch vouchers): what entering, posting, listing and deleting a voucher
+-- Vouchers: what entering, posting, listing and deleting a voucher
 -- reads besides the voucher tables above; the GST of the charges; the cheque clearing totals
 -- of the day end.
 
@@ -3702,7 +3702,7 @@ CREATE TABLE CCTrMast (
     AcSubId varchar(50)
 );
 
--- Jobs of the loan, deposit and share status (issue 7, branch modules2): voter lists, notices,
+-- Jobs of the loan, deposit and share status: voter lists, notices,
 -- P20 returns, pass books and the miscellaneous annexures. Tables of other areas are created here
 -- only where their area has not created them.
 
@@ -3949,7 +3949,7 @@ CREATE TABLE IF NOT EXISTS TradeItConfig (
     AcMastId varchar(50)
 );
 
--- Automatic transactions (issue 9, branch autotran): wallet and pigmy collection sets, salary
+-- Automatic transactions: wallet and pigmy collection sets, salary
 -- deductions, TDS on deposit interest.
 
 -- Payments made through a digital channel (DS/DigiTranTables.cs): the voucher set posted for
@@ -4093,7 +4093,7 @@ WHERE Voucher.R = 0 AND Voucher.T = 0;
 -- (the PDA lists), made here too where theirs is not.
 CREATE OR REPLACE VIEW Deposit AS SELECT * FROM DepoMast;
 
--- Reports (issue 10, branch reports): the final accounts, the BDP formats and the RBI returns.
+-- Reports: the final accounts, the BDP formats and the RBI returns.
 
 -- Stock valued by hand (Common.Stock, BusinessRules.FinalAc): the value of the stock of an
 -- account at a branch and section as counted on a date.
@@ -4134,7 +4134,7 @@ CREATE TABLE ItTran (
 -- The priority type of a loan (LnDcB); Form IX sums the balances of the loans of type 0.
 ALTER TABLE LoanMast ADD COLUMN IF NOT EXISTS LnPriorityType smallint NOT NULL DEFAULT 0;
 
--- Voucher workflows (issue 8, branch workflows): bills and cheque collection, bank and branch
+-- Voucher workflows: bills and cheque collection, bank and branch
 -- reconciliation, money transfers, budgets, the core import.
 
 -- A bill or cheque sent for collection (DS/BcTranTables.cs): its closure (BcExtra: the proceeds
