@@ -3241,15 +3241,15 @@ namespace Mid
             // matching clearing summary amount. An empty summary counts as 0.
             if ((int)configMasterBs.getConfigNByID("#CM438") == 1)
             {
-                System.Data.DataSet acdsrtcsc;
-                decimal finalamt = 0;
-                decimal halfamt = 0;
+                System.Data.DataSet voucherSummaryDs;
+                decimal voucherAmt = 0;
+                decimal clearingAmt = 0;
                 Mid.VoucherMid voucherMidBs = new Mid.VoucherMid();
                 BIllsCollection.CcTrMast ccTrMastBS = new BIllsCollection.CcTrMast();
-                acdsrtcsc = voucherMidBs.getSummaryByVcTypeID("#CCICROPEN", strDt);
-                if (acdsrtcsc.Tables[0].Rows.Count > 0 && acdsrtcsc.Tables[0].Rows[0]["TotDr"].ToString() != string.Empty)
+                voucherSummaryDs = voucherMidBs.getSummaryByVcTypeID("#CCICROPEN", strDt);
+                if (voucherSummaryDs.Tables[0].Rows.Count > 0 && voucherSummaryDs.Tables[0].Rows[0]["TotDr"].ToString() != string.Empty)
                 {
-                    finalamt = decimal.Parse(acdsrtcsc.Tables[0].Rows[0]["TotDr"].ToString());
+                    voucherAmt = decimal.Parse(voucherSummaryDs.Tables[0].Rows[0]["TotDr"].ToString());
                 }
                 System.Data.DataSet ds;
                 ds = ccTrMastBS.getInWardOpenSummary(strDt);
@@ -3257,60 +3257,60 @@ namespace Mid
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     row = ds.Tables[0].Rows[0];
-                    halfamt = decimal.Parse(row["Amount"] == null || row["Amount"] == System.DBNull.Value ? "0" : row["Amount"].ToString());
+                    clearingAmt = decimal.Parse(row["Amount"] == null || row["Amount"] == System.DBNull.Value ? "0" : row["Amount"].ToString());
                 }
-                if (finalamt != halfamt)
+                if (voucherAmt != clearingAmt)
                 {
                     success = success & BusinessRules.BusinessHelper.logerror("#CCICROPEN", " PENDING ICROPEN CHEQUE DAY END VOUCHER ", errorData);
                 }
-                finalamt = 0;
-                halfamt = 0;
-                acdsrtcsc = voucherMidBs.getSummaryByVcTypeID("#CCICRCLOSE", strDt);
-                if (acdsrtcsc.Tables[0].Rows.Count > 0 && acdsrtcsc.Tables[0].Rows[0]["TotDr"].ToString() != string.Empty)
+                voucherAmt = 0;
+                clearingAmt = 0;
+                voucherSummaryDs = voucherMidBs.getSummaryByVcTypeID("#CCICRCLOSE", strDt);
+                if (voucherSummaryDs.Tables[0].Rows.Count > 0 && voucherSummaryDs.Tables[0].Rows[0]["TotDr"].ToString() != string.Empty)
                 {
-                    finalamt = decimal.Parse(acdsrtcsc.Tables[0].Rows[0]["TotDr"].ToString());
+                    voucherAmt = decimal.Parse(voucherSummaryDs.Tables[0].Rows[0]["TotDr"].ToString());
                 }
                 ds = ccTrMastBS.getInwardRealiseSummary(strDt);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     row = ds.Tables[0].Rows[0];
-                    halfamt = decimal.Parse(row["Amount"] == null || row["Amount"] == System.DBNull.Value ? "0" : row["Amount"].ToString());
+                    clearingAmt = decimal.Parse(row["Amount"] == null || row["Amount"] == System.DBNull.Value ? "0" : row["Amount"].ToString());
                 }
-                if (finalamt != halfamt)
+                if (voucherAmt != clearingAmt)
                 {
                     success = success & BusinessRules.BusinessHelper.logerror("#CCICRCLOSE", " PENDING ICRCLOSE CHEQUE DAY END VOUCHER ", errorData);
                 }
-                finalamt = 0;
-                halfamt = 0;
-                acdsrtcsc = voucherMidBs.getSummaryByVcTypeID("#CCOCCOPEN", strDt);
-                if (acdsrtcsc.Tables[0].Rows.Count > 0 && acdsrtcsc.Tables[0].Rows[0]["TotDr"].ToString() != string.Empty)
+                voucherAmt = 0;
+                clearingAmt = 0;
+                voucherSummaryDs = voucherMidBs.getSummaryByVcTypeID("#CCOCCOPEN", strDt);
+                if (voucherSummaryDs.Tables[0].Rows.Count > 0 && voucherSummaryDs.Tables[0].Rows[0]["TotDr"].ToString() != string.Empty)
                 {
-                    finalamt = decimal.Parse(acdsrtcsc.Tables[0].Rows[0]["TotDr"].ToString());
+                    voucherAmt = decimal.Parse(voucherSummaryDs.Tables[0].Rows[0]["TotDr"].ToString());
                 }
                 ds = ccTrMastBS.getOutwardOpenSummary(strDt);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     row = ds.Tables[0].Rows[0];
-                    halfamt = decimal.Parse(row["Amount"] == null || row["Amount"] == System.DBNull.Value ? "0" : row["Amount"].ToString());
+                    clearingAmt = decimal.Parse(row["Amount"] == null || row["Amount"] == System.DBNull.Value ? "0" : row["Amount"].ToString());
                 }
-                if (finalamt != halfamt)
+                if (voucherAmt != clearingAmt)
                 {
                     success = success & BusinessRules.BusinessHelper.logerror("#CCOCCOPEN", " PENDING OCCOPEN CHEQUE DAY END VOUCHER ", errorData);
                 }
-                finalamt = 0;
-                halfamt = 0;
-                acdsrtcsc = voucherMidBs.getSummaryByVcTypeID("#CCOCCCLOSE", strDt);
-                if (acdsrtcsc.Tables[0].Rows.Count > 0 && acdsrtcsc.Tables[0].Rows[0]["TotDr"].ToString() != string.Empty)
+                voucherAmt = 0;
+                clearingAmt = 0;
+                voucherSummaryDs = voucherMidBs.getSummaryByVcTypeID("#CCOCCCLOSE", strDt);
+                if (voucherSummaryDs.Tables[0].Rows.Count > 0 && voucherSummaryDs.Tables[0].Rows[0]["TotDr"].ToString() != string.Empty)
                 {
-                    finalamt = decimal.Parse(acdsrtcsc.Tables[0].Rows[0]["TotDr"].ToString());
+                    voucherAmt = decimal.Parse(voucherSummaryDs.Tables[0].Rows[0]["TotDr"].ToString());
                 }
                 ds = ccTrMastBS.getOutwardRealiseSummary(strDt);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     row = ds.Tables[0].Rows[0];
-                    halfamt = decimal.Parse(row["Amount"] == null || row["Amount"] == System.DBNull.Value ? "0" : row["Amount"].ToString());
+                    clearingAmt = decimal.Parse(row["Amount"] == null || row["Amount"] == System.DBNull.Value ? "0" : row["Amount"].ToString());
                 }
-                if (finalamt != halfamt)
+                if (voucherAmt != clearingAmt)
                 {
                     success = success & BusinessRules.BusinessHelper.logerror("#CCOCCCLOSE", " PENDING OCCCLOSE CHEQUE DAY END VOUCHER ", errorData);
                 }

@@ -15,17 +15,17 @@ namespace Mid.DAL
         public bool post(string cmdUpDtString)
         {
             DataBase oDataBase = new DataBase();
-            IDbTransaction isUpdated = null;
+            IDbTransaction oIDBT = null;
             try
             {
                 using (IDbConnection oIDBC = oDataBase.GetConnection())
                 {
 
-                    isUpdated = oIDBC.BeginTransaction(IsolationLevel.ReadCommitted);
+                    oIDBT = oIDBC.BeginTransaction(IsolationLevel.ReadCommitted);
 
-                    oDataBase.ExecuteNonQuery(isUpdated, CommandType.Text, cmdUpDtString);
+                    oDataBase.ExecuteNonQuery(oIDBT, CommandType.Text, cmdUpDtString);
 
-                    isUpdated.Commit();
+                    oIDBT.Commit();
                     return true;
                 }
             }
@@ -35,9 +35,9 @@ namespace Mid.DAL
             }
             finally
             {
-                if (isUpdated != null)
+                if (oIDBT != null)
                 {
-                    isUpdated.Dispose();
+                    oIDBT.Dispose();
                 }
             }
         }
