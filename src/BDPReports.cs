@@ -211,9 +211,10 @@ namespace Mid
                               curPercentageSum = new decimal(0);
                               break;
                           case "#REPDT524":
-                              object yrSum = tempDs.Tables[0].Compute("SUM(CurYrBudget)", null);
-                              object mnSum = tempDs.Tables[0].Compute("SUM(CurMnBudget)", null);
-                              object percentSum = tempDs.Tables[0].Compute("SUM(Percentage)", null);
+                              // The grand total sums the subtotal rows already written.
+                              object yrSum = tempDs.Tables[0].Compute("SUM(CurYrBudget)", "RepDetId IN('#REPDT505','#REPDT511','#REPDT515','#REPDT519','#REPDT523')");
+                              object mnSum = tempDs.Tables[0].Compute("SUM(CurMnBudget)", "RepDetId IN('#REPDT505','#REPDT511','#REPDT515','#REPDT519','#REPDT523')");
+                              object percentSum = tempDs.Tables[0].Compute("SUM(Percentage)", "RepDetId IN('#REPDT505','#REPDT511','#REPDT515','#REPDT519','#REPDT523')");
                               dr["CurYrBudget"] = yrSum == System.DBNull.Value ? new decimal(0) : decimal.Parse(yrSum.ToString());
                               dr["CurMnBudget"] = mnSum == System.DBNull.Value ? new decimal(0) : decimal.Parse(mnSum.ToString());
                               dr["Percentage"] = percentSum == System.DBNull.Value ? new decimal(0) : decimal.Parse(percentSum.ToString());
