@@ -103,7 +103,7 @@ namespace Mid
                 LnUsedTrackRow["LnToolName"] = myRow["LnToolName"];
                 LnUsedTrackRow["LnSourceId"] = myRow["LnSourceId"];
                 LnUsedTrackRow["LnSource"] = myRow["LnSource"];
-                LnUsedTrackRow["Balance"] = myRow["Cr"];
+                LnUsedTrackRow["Balance"] = myRow.IsNull("Cr") ? 0 : myRow["Cr"];
                 pendingLnUsedTrackDs.Tables[0].Rows.Add(LnUsedTrackRow);
             }
 
@@ -133,7 +133,7 @@ namespace Mid
                 newRow["AcSubId"] = acSubId;
                 newRow["Dr"] = 0;
                 
-                if (totPrTrackAmt >= totalPrincpAmount)
+                if (totPrTrackAmt >= totPrinceAmount)
                 {
                     newRow["Cr"] = totalPrincpAmount;
                 }
@@ -480,7 +480,7 @@ namespace Mid
                 {
                     foreach (DataRow myRow in dsCreditedOldAcDetForNewAc.Tables[0].Rows)
                     {
-                        if (paraSummerisedDepoDetTable.Select("AcmastId ='" + myRow["AcParentId"] + "' AND AcSubId ='"+myRow["AcmastId"]+"' AND Cr >0")
+                        if (paraSummerisedDepoDetTable != null && paraSummerisedDepoDetTable.Select("AcmastId ='" + myRow["AcParentId"] + "' AND AcSubId ='"+myRow["AcmastId"]+"' AND Cr >0")
                             .Length > 0)
                         {
                             isValid = true;                            

@@ -56,8 +56,7 @@ namespace Mid.DAL
             Boolean blFlag = true;
             String strMastId;
 
-            strMastId = getRcsMastID("RcsMastID ='" + quoteValue(rcsMastRow["RcsMastID"].ToString()) + "'" +
-                                     " AND Dt ='" + quoteValue(Utility.CleanDate(rcsMastRow["Dt"].ToString())) + "'" +
+            strMastId = getRcsMastID("Dt ='" + quoteValue(Utility.CleanDate(rcsMastRow["Dt"].ToString())) + "'" +
                                      " AND LocId ='" + quoteValue(rcsMastRow["LocId"].ToString()) + "'");
             if (strMastId != null && strMastId != String.Empty)
             {

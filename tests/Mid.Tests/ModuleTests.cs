@@ -643,6 +643,9 @@ namespace Mid.Tests
             valid = true;
             Assert.Empty(helper.depositAcCloseValidate(deposits, loans, "HFD", "FD8", "2024-05-01", 4000, 0, ref valid, "2024-04-01").Tables[0].Rows);
             Assert.True(valid);
+            // Without the voucher's lines the renewal is not found.
+            Assert.Contains("is Debited by renewal", helper.depositAcCloseValidate("HFD", "FD8", "2024-05-01", 4000, 0, ref valid, "2024-04-01").Tables[0].Rows[0]["Remark"].ToString());
+            Assert.False(valid);
             // Collections an agent has taken and not posted hold the account open.
             db.Execute("INSERT INTO PmcDet (PmcDetId, AcMastId, AcHeadId, AcSubId, Dt, Dr, Cr) VALUES ('PM8', 'HSB', 'HSB', 'SB8', '2024-05-01', 0, 200)");
             Assert.Equal(1, helper.validateCloseAc("HSB", "SB8", "2024-05-01", 2000, 0, ref valid, "L01", "2024-04-01", "2024-01-01").Tables[0].Rows[0]["Flag"]);
@@ -668,24 +671,29 @@ namespace Mid.Tests
             db.Execute("INSERT INTO LnUsedMast (LnUsedMastId, Name) VALUES ('US1', 'Seeds'), ('US2', 'Irrigation')");
             db.Execute("INSERT INTO LnToolMast (LnToolMastId, Name) VALUES ('TL1', 'Pump set')");
             db.Execute("INSERT INTO VoLnUsedDet (VoLnUsedDetId, VoMastId, LnUsedMastId, LnToolMastId, AcSubId, SlNo, Cr) VALUES"
-                + " ('LU1', 'B82M', 'US1', NULL, 'KC8', 1, 600), ('LU2', 'B82M', 'US1', NULL, 'KC8', 2, 400), ('LU3', 'B82M', 'US2', 'TL1', 'KC8', 3, 200)");
+                + " ('LU1', 'B82M', 'US1', NULL, 'KC8', 1, 600), ('LU2', 'B82M', 'US1', NULL, 'KC8', 2, 400), ('LU3', 'B82M', 'US2', 'TL1', 'KC8', 3, 200),"
+                + " ('LU4', 'B82M', 'US3', NULL, 'KC8', 4, NULL), ('LU5', 'B82M', 'US3', NULL, 'KC8', 5, 300)");
             DataSet usage = new DataSet();
             DataTable usageTable = usage.Tables.Add();
             foreach (string column in new[] { "LnUsedMastId", "LnToolMastId", "LnUsedMastName", "LnToolName", "LnSourceId", "LnSource" })
                 usageTable.Columns.Add(column);
             usageTable.Columns.Add("Balance", typeof(decimal));
             helper.getSavedLnUsedTrackData(EntryEnum.Edit, "B82M", usage);
-            Assert.Equal(2, usageTable.Rows.Count);
-            Assert.Equal(1000m, usageTable.Rows[0]["Balance"]);
+            Assert.Equal(3, usageTable.Rows.Count);
+            Assert.Equal(new[] { 1000m, 200m, 300m }, usageTable.Rows.Cast<DataRow>().Select(r => (decimal)r["Balance"]));
             Assert.Equal("Pump set", usageTable.Rows[1]["LnToolName"]);
 
-            // A receipt of 1 100 repays the seeds first, then 100 of the irrigation.
+            // A receipt of 1 100 repays the seeds first, then 100 of the irrigation; one of 1 250
+            // repays the seeds and the irrigation, then 50 of the last.
             DataTable lines = new MidDSCollection().getVoucherMidDS().Tables["VoLnUsedDet"];
             helper.autoAdjustLoanUsageWiseRcpt(usage, lines, "VR1", 1100, "HKC", "KC8");
             Assert.Equal(2, lines.Rows.Count);
             Assert.Equal(1000m, lines.Rows[0]["Cr"]);
             Assert.Equal(100m, lines.Rows[1]["Cr"]);
             Assert.Equal("US2", lines.Rows[1]["LnUsedMastId"]);
+            lines.Clear();
+            helper.autoAdjustLoanUsageWiseRcpt(usage, lines, "VR2", 1250, "HKC", "KC8");
+            Assert.Equal(new[] { 1000m, 200m, 50m }, lines.Rows.Cast<DataRow>().Select(r => (decimal)r["Cr"]));
 
             // The saved withdrawal used a leaf of the savings cheque book.
             db.Execute("INSERT INTO CqMast (CqMastId, AcMastId, CqDocNo, CqType) VALUES ('CQ8', 'SB8', 'CB-81', 1)");
@@ -830,6 +838,8 @@ namespace Mid.Tests
             RCSPacs rcs = new RCSPacs();
             Assert.True(rcs.insert(newReturn("RCS1", "2024-03-31"), new ErrorData()));
             Assert.Throws<Exception>(() => rcs.insert(newReturn("RCS1", "2024-03-31"), new ErrorData()));
+            // A second return of the same date and place is refused.
+            Assert.Equal("DUPLICATE ENTRY, ALREADY PROCESSED FOR THIS DATE", Assert.Throws<Exception>(() => rcs.insert(newReturn("RCS3", "2024-03-31"), new ErrorData())).Message);
 
             RCSPacsDS read = new RCSPacsDS();
             rcs.fillByID(read, "RCS1");
