@@ -641,25 +641,8 @@ namespace Mid
                      }
 
                      break;
-                 case "#REPDT577":// CASH ON HAND
-                     // Adds the previous-year and current manual stock values on top of the
-                     // account balances. Both #REPDT577 and #REPDT578 add the same stock sums.
-                     opSum = prvInvDs.Tables[0].Compute("SUM(AMOUNT)", null);
-
-                     strOp = opSum == System.DBNull.Value ? new decimal(0) : decimal.Parse(opSum.ToString());
-                     strOp += dr.IsNull("OpBal") ? new decimal(0) : decimal.Parse(dr["OpBal"].ToString());
-
-                     dr["OpBal"] = strOp;
-                     dr["OpBalRound"] = strOp == new decimal(0) ? new decimal(0) : System.Math.Round(strOp / roundVal, decimalRoundVal);
-
-                     opSum = currInvDs.Tables[0].Compute("SUM(AMOUNT)", null);
-
-                     strOp = opSum == System.DBNull.Value ? new decimal(0) : decimal.Parse(opSum.ToString());
-                     strOp += dr.IsNull("clbal") ? new decimal(0) : decimal.Parse(dr["ClBal"].ToString());
-
-                     dr["CLBal"] = strOp;
-                     dr["CLBalRound"] = strOp == new decimal(0) ? new decimal(0) : System.Math.Round(strOp / roundVal, decimalRoundVal);
-                     break;
+                 // Cash on hand (#REPDT577) keeps its account balances; the manual stock value
+                 // counts in the inventory alone.
                  case "#REPDT578"://INVENTORY
                      opSum = prvInvDs.Tables[0].Compute("SUM(AMOUNT)", null);
 

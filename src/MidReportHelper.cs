@@ -362,6 +362,7 @@ namespace Mid
             // are used, and the summed Balance column is not read.
             DataTable repDetSummaryDt = ds.SelectGroupByInto("repItAcSummary", repItAcBalDs.Tables[0], "RepItemDetID,RepItemCalcOperator,SUM(Balance) Balance", "RepItemMastId ='" + repItemMastID + "'", "RepItemDetID");
             DataRow[] repItAcDrs;
+            DataSet repItemDs = new RepItemMast().getRepItems(repItemMastID);
             foreach (DataRow repDetDr in repDetSummaryDt.Rows)
             {
                 // This selects by detail ID alone, without the master-ID filter. Rows from other
@@ -382,9 +383,11 @@ namespace Mid
                     totAmtRound = (decimal)Evaluate(arithCalcString);
                 }
 
-                // The line's operator is applied only when the detail has more than one row. A
-                // single-row detail is always added, whatever its RepItemCalcOperator.
-                if (repItAcDrs.Length > 1)
+                // The line's operator is applied when the detail has more than one row, or takes
+                // the accounts of another line. An account line is added, as its own operator was
+                // applied to its row above.
+                if (repItAcDrs.Length > 1 || repItemDs.Tables[0].Select("RepItemDetID ='" + repDetDr["RepItemDetId"] + "' AND RepSourceType = "
+                    + (int)RepMast.RepSourceType.enumRepositorySourceType.Report).Length > 0)
                 {
                     arithCalcString = finalAmt.ToString(CultureInfo.InvariantCulture) + repDetDr["RepItemCalcOperator"].ToString() + totAmt.ToString(CultureInfo.InvariantCulture);
                     finalAmt = (decimal)Evaluate(arithCalcString);

@@ -897,9 +897,8 @@ namespace Mid
                             mrhp.toDate = repDate1;
                             mrhp.sourceAcBalTbl = acBalDs1.Tables[0];
                             rh.setRepAmount(mrhp, ref bal, ref balRound);
-                            // For customer "28", column 1 subtracts the required CRR rather than
-                            // adding the excess. Columns 2 and 3 always add the excess, whatever
-                            // the customer.
+                            // For customer "28", each column subtracts the required CRR rather
+                            // than adding the excess.
                             if (r == "#REPDT1108")//14 Days Average Interest
                             { 
                                 if (aisCustomerID != "28")
@@ -949,11 +948,17 @@ namespace Mid
                             mrhp.toDate = repDate2;
                             mrhp.sourceAcBalTbl = acBalDs2.Tables[0]; 
                             rh.setRepAmount(mrhp, ref bal, ref balRound);
-                            if (r == "#REPDT1108")//14 Days Average Interest
+                            if (r == "#REPDT1108" && aisCustomerID != "28")//14 Days Average Interest
                             {
                                 itDrs = ds_Out.Tables[0].Select("RepDetID ='#REPDT1105'");
                                 bal += decimal.Parse(itDrs[0]["Bal2"].ToString());
                                 balRound += decimal.Parse(itDrs[0]["BalRound2"].ToString());
+                            }
+                            if (r == "#REPDT1108" && aisCustomerID == "28")
+                            {
+                                itDrs = ds_Out.Tables[0].Select("RepDetId = '#REPDT1100'");
+                                bal -= decimal.Parse(itDrs[0]["Bal2"].ToString());
+                                balRound -= decimal.Parse(itDrs[0]["BalRound2"].ToString());
                             }
                             break;
                     }
@@ -984,11 +989,17 @@ namespace Mid
                             mrhp.toDate = repDate3; 
                             mrhp.sourceAcBalTbl = acBalDs3.Tables[0];
                             rh.setRepAmount(mrhp, ref bal, ref balRound);
-                            if (r == "#REPDT1108")//14 Days Average Interest
+                            if (r == "#REPDT1108" && aisCustomerID != "28")//14 Days Average Interest
                             {
                                 itDrs = ds_Out.Tables[0].Select("RepDetID ='#REPDT1105'");
                                 bal += decimal.Parse(itDrs[0]["Bal3"].ToString());
                                 balRound += decimal.Parse(itDrs[0]["BalRound3"].ToString());
+                            }
+                            if (r == "#REPDT1108" && aisCustomerID == "28")
+                            {
+                                itDrs = ds_Out.Tables[0].Select("RepDetId = '#REPDT1100'");
+                                bal -= decimal.Parse(itDrs[0]["Bal3"].ToString());
+                                balRound -= decimal.Parse(itDrs[0]["BalRound3"].ToString());
                             }
                             break;
                     }

@@ -110,8 +110,8 @@ namespace Mid.Tests
         private static int printOrder;
 
         /// A line of a report format (RepDet) under its parent line; with an item (RepItemMast) of
-        /// the sources given: an account, "-" before it to take it away, "head/sub" a
-        /// sub-account, "=line" the accounts of another line.
+        /// the sources given: an account, "head/sub" a sub-account, "=line" the accounts of
+        /// another line, "-" before either to take it away.
         private static void rep(TestDatabase db, string repMastId, string repDetId, string parent, string item, params string[] sources)
         {
             db.Execute("INSERT INTO RepMast (RepMastID, Name) SELECT '" + repMastId + "', '" + repMastId + "' WHERE NOT EXISTS (SELECT 1 FROM RepMast WHERE RepMastID = '" + repMastId + "')");
@@ -126,7 +126,7 @@ namespace Mid.Tests
                 string source = sources[i].TrimStart('-', '=');
                 string[] ids = source.Split('/');
                 db.Execute("INSERT INTO RepItemDet (RepItemDetID, RepItemMastID, AcmastId, AcHeadId, AcSubId, CalcOperator, RepSourceType, CalcRepMastId, CalcRepDetId) VALUES ('"
-                    + item + "-" + i + "', '" + item + "', " + (sources[i].StartsWith("=") ? "NULL, NULL, NULL, '+', 2, '" + repMastId + "', '" + source + "')"
+                    + item + "-" + i + "', '" + item + "', " + (sources[i].Contains("=") ? "NULL, NULL, NULL, '" + (sources[i].StartsWith("-") ? "-" : "+") + "', 2, '" + repMastId + "', '" + source + "')"
                     : "'" + ids[0] + "', " + (ids.Length > 1 ? "'" + ids[0] + "', '" + ids[1] + "'" : "NULL, NULL") + ", '" + (sources[i].StartsWith("-") ? "-" : "+") + "', 1, NULL, NULL)"));
             }
         }
@@ -379,6 +379,11 @@ namespace Mid.Tests
             properties.repItemMastID = "RI802";
             helper.setRepAmount(properties, ref amount, ref rounded);
             Assert.Equal(5500m, amount);
+            // A line that takes away another line of one account: deposits 7 000 less shares 1 000.
+            rep(db, "#REPMTX", "#REPDTX1", null, "RIXNET", "RHSB", "-=#REPDT701");
+            properties.repItemMastID = "RIXNET";
+            helper.setRepAmount(properties, ref amount, ref rounded);
+            Assert.Equal(6000m, amount);
 
             // Without a balance table the ledger is read on the date.
             properties.repItemMastID = "RI702";
@@ -434,10 +439,10 @@ namespace Mid.Tests
 
             DataTable second = new BDPReports().getMonthlyProgress1("2022-03-31", Loc, "2021-04-01").Tables[0];
             // The loss of 580 shows on its line, the year before's profit of 50 (its stock) opens
-            // the profit line; cash and the total of the current assets carry the stock counted;
-            // the funds of 8 000 less the loss leave 7 420.
-            Assert.Equal(new[] { 0m, 580m, 1970m, 1970m, 7420m }, figures(second, "CLBAL", "#REPDT579", "#REPDT580", "#REPDT577", "#REPDT578", "#REPDT581"));
-            Assert.Equal(new[] { 50m, 0m, 50m, 50m, 50m }, figures(second, "OPBAL", "#REPDT579", "#REPDT580", "#REPDT577", "#REPDT578", "#REPDT581"));
+            // the profit line; the total of the current assets carries the stock counted, cash
+            // does not; the funds of 8 000 less the loss leave 7 420.
+            Assert.Equal(new[] { 0m, 580m, 1770m, 1970m, 7420m }, figures(second, "CLBAL", "#REPDT579", "#REPDT580", "#REPDT577", "#REPDT578", "#REPDT581"));
+            Assert.Equal(new[] { 50m, 0m, 0m, 50m, 50m }, figures(second, "OPBAL", "#REPDT579", "#REPDT580", "#REPDT577", "#REPDT578", "#REPDT581"));
             // The loan of own funds (#AC25) is on the asset lines, none on the other lines.
             Assert.Equal(new[] { 1500m, 1500m, 0m }, figures(second, "CLBAL", "#REPDT588", "#REPDT593", "#REPDT595"));
             Assert.Equal(new[] { 2000m, 1500m, 100m }, figures(line(second, "#REPDT593"), "CurYrBudget", "CurMnBudget", "Percentage"));
@@ -531,6 +536,10 @@ namespace Mid.Tests
                 // Form I: the first fortnight's CRR of 210 against cash 1 770 and bank 4 000.
                 DataTable formI = rbi.getFormIBRRAct("2022-03-31", "1").Tables[0];
                 Assert.Equal(new[] { 210m, 1770m, 4000m, 1750m, 5560m }, figures(formI, "BalRound1", "#REPDT1100", "#REPDT1101", "#REPDT197", "#REPDT1103", "#REPDT1105"));
+                // For customer 28 the interest line takes the required CRR away in each fortnight.
+                rep(db, "#REPMT2", "#REPDT1108", null, "RIXBK");
+                DataRow interest = line(rbi.getFormIBRRAct("2022-03-31", "28").Tables[0], "#REPDT1108");
+                Assert.Equal(new[] { 3790m, 3790m }, figures(interest, "BalRound1", "BalRound2"));
 
                 // Annexure I, day by day: the required CRR of 210 and the cash in hand.
                 DataTable daily = rbi.getAnnexureIDailyCash("2022-03-31").Tables[0];
