@@ -610,36 +610,37 @@ namespace Mid
                             DataBase db = new DataBase();
 
 
-                            // Each voucher gets its own connection, and its 21 updates run one
-                            // after another on it. The connection is disposed in finally whether
-                            // or not a statement throws.
+                            // Each voucher gets its own connection, and its 21 updates run in one
+                            // transaction on it. The connection is disposed in finally whether
+                            // or not a statement throws, which rolls back an uncommitted one.
                             try
                             {
                                 IDbConnection dbConn = db.GetConnection();
                                 try
                                 {
-                                    
-                                    db.ExecuteNonQuery(dbConn, CommandType.Text, billMastAuth);
-                                    db.ExecuteNonQuery(dbConn, CommandType.Text, acrefdetAuth);
-                                    db.ExecuteNonQuery(dbConn, CommandType.Text, voLoanDetAuth);
-                                    db.ExecuteNonQuery(dbConn, CommandType.Text, voDepoRefAuth);
-                                    db.ExecuteNonQuery(dbConn, CommandType.Text, billExtraAuth);                                   
-                                    db.ExecuteNonQuery(dbConn, CommandType.Text, voMastAuth);
-                                    db.ExecuteNonQuery(dbConn, CommandType.Text, voLnUsedDetAuth);
-                                    db.ExecuteNonQuery(dbConn, CommandType.Text, billMastDetAuth);
-                                    db.ExecuteNonQuery(dbConn, CommandType.Text, narratoinAuth);
-                                    db.ExecuteNonQuery(dbConn, CommandType.Text, voDepodetAuth);
-                                    db.ExecuteNonQuery(dbConn, CommandType.Text, brVoDetAuth);
-                                    db.ExecuteNonQuery(dbConn, CommandType.Text, voAssetDetAuth);
-                                    db.ExecuteNonQuery(dbConn, CommandType.Text, voucherAuth);
-                                    db.ExecuteNonQuery(dbConn, CommandType.Text, voInsuDetAuth);
-                                    db.ExecuteNonQuery(dbConn, CommandType.Text, cqTrackAuth);       
-                                    db.ExecuteNonQuery(dbConn, CommandType.Text, voAssetExtraAuth);
-                                    db.ExecuteNonQuery(dbConn, CommandType.Text, voRentDetAuth);
-                                    db.ExecuteNonQuery(dbConn, CommandType.Text, pmcDetAuth);
-                                    db.ExecuteNonQuery(dbConn, CommandType.Text, acRefMastAuth);
-                                    db.ExecuteNonQuery(dbConn, CommandType.Text, voShareDetAuth);
-                                    db.ExecuteNonQuery(dbConn, CommandType.Text, dispTrackAuth);
+                                    IDbTransaction tran = dbConn.BeginTransaction(IsolationLevel.ReadCommitted);
+                                    db.ExecuteNonQuery(tran, CommandType.Text, billMastAuth);
+                                    db.ExecuteNonQuery(tran, CommandType.Text, acrefdetAuth);
+                                    db.ExecuteNonQuery(tran, CommandType.Text, voLoanDetAuth);
+                                    db.ExecuteNonQuery(tran, CommandType.Text, voDepoRefAuth);
+                                    db.ExecuteNonQuery(tran, CommandType.Text, billExtraAuth);                                   
+                                    db.ExecuteNonQuery(tran, CommandType.Text, voMastAuth);
+                                    db.ExecuteNonQuery(tran, CommandType.Text, voLnUsedDetAuth);
+                                    db.ExecuteNonQuery(tran, CommandType.Text, billMastDetAuth);
+                                    db.ExecuteNonQuery(tran, CommandType.Text, narratoinAuth);
+                                    db.ExecuteNonQuery(tran, CommandType.Text, voDepodetAuth);
+                                    db.ExecuteNonQuery(tran, CommandType.Text, brVoDetAuth);
+                                    db.ExecuteNonQuery(tran, CommandType.Text, voAssetDetAuth);
+                                    db.ExecuteNonQuery(tran, CommandType.Text, voucherAuth);
+                                    db.ExecuteNonQuery(tran, CommandType.Text, voInsuDetAuth);
+                                    db.ExecuteNonQuery(tran, CommandType.Text, cqTrackAuth);       
+                                    db.ExecuteNonQuery(tran, CommandType.Text, voAssetExtraAuth);
+                                    db.ExecuteNonQuery(tran, CommandType.Text, voRentDetAuth);
+                                    db.ExecuteNonQuery(tran, CommandType.Text, pmcDetAuth);
+                                    db.ExecuteNonQuery(tran, CommandType.Text, acRefMastAuth);
+                                    db.ExecuteNonQuery(tran, CommandType.Text, voShareDetAuth);
+                                    db.ExecuteNonQuery(tran, CommandType.Text, dispTrackAuth);
+                                    tran.Commit();
                                 }
 
                                 finally

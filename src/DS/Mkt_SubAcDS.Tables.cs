@@ -218,6 +218,31 @@ namespace Mid.DS
             {
                 return typeof(AcmastKRow);
             }
+
+            /// Each raises the typed event after the untyped one, when a handler is attached.
+            protected override void OnRowChanged(DataRowChangeEventArgs e)
+            {
+                base.OnRowChanged(e);
+                if (AcmastKRowChanged != null) AcmastKRowChanged(this, new AcmastKRowChangeEvent((AcmastKRow)e.Row, e.Action));
+            }
+
+            protected override void OnRowChanging(DataRowChangeEventArgs e)
+            {
+                base.OnRowChanging(e);
+                if (AcmastKRowChanging != null) AcmastKRowChanging(this, new AcmastKRowChangeEvent((AcmastKRow)e.Row, e.Action));
+            }
+
+            protected override void OnRowDeleted(DataRowChangeEventArgs e)
+            {
+                base.OnRowDeleted(e);
+                if (AcmastKRowDeleted != null) AcmastKRowDeleted(this, new AcmastKRowChangeEvent((AcmastKRow)e.Row, e.Action));
+            }
+
+            protected override void OnRowDeleting(DataRowChangeEventArgs e)
+            {
+                base.OnRowDeleting(e);
+                if (AcmastKRowDeleting != null) AcmastKRowDeleting(this, new AcmastKRowChangeEvent((AcmastKRow)e.Row, e.Action));
+            }
         }
 
         public partial class AcMastRow : DataRow

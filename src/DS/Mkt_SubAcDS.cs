@@ -584,16 +584,15 @@ namespace Mid.DS {
             private global::System.Data.DataColumn columnSaluteK;
 
             /// <summary>
-            /// The typed events are stored as private delegate fields. The On* overrides check them
-            /// for null before raising them.
+            /// The typed events. The On* overrides check them for null before raising them.
             /// </summary>
-            private AcmastKRowChangeEventHandler AcmastKRowChanging;
+            public event AcmastKRowChangeEventHandler AcmastKRowChanging;
 
-            private AcmastKRowChangeEventHandler AcmastKRowChanged;
+            public event AcmastKRowChangeEventHandler AcmastKRowChanged;
 
-            private AcmastKRowChangeEventHandler AcmastKRowDeleting;
+            public event AcmastKRowChangeEventHandler AcmastKRowDeleting;
 
-            private AcmastKRowChangeEventHandler AcmastKRowDeleted;
+            public event AcmastKRowChangeEventHandler AcmastKRowDeleted;
 
             /// <summary>
             /// The public constructor builds a standalone table with its own columns.

@@ -141,6 +141,12 @@ namespace Mid.Tests
             account("AT_MKT", "Market customers", 2, null, "#ACMASSUNDRYDEBTORS", "#MKT", 1, 1);
             db.Execute("INSERT INTO NoMast (NoMastId, NoEntryType, Pfix, Sfix) VALUES ('AT_MKT', 0, 'M', '')");
             db.Execute("INSERT INTO PartyMast (PartyMastId, Name, Add1, PanNo) VALUES ('AT_P1', 'Meera Traders', 'Main Road', 'ABCDE1234F')");
+            // A handler of the typed AcmastK table hears a row added.
+            Mkt_SubAcDS.AcmastKDataTable kTable = (Mkt_SubAcDS.AcmastKDataTable)new Mkt_SubAcDS().Tables["AcmastK"];
+            string heard = null;
+            kTable.AcmastKRowChanged += (sender, e) => heard = e.Row["AcMastKId"] + " " + e.Action;
+            kTable.Rows.Add("AT_K0");
+            Assert.Equal("AT_K0 Add", heard);
             Mkt_SubAc mkt = new Mkt_SubAc();
             Mkt_SubAcDS ds = newMktAccount("AT_P1");
             Assert.True(mkt.insert(ds, new ErrorData()));
