@@ -194,7 +194,7 @@ namespace Mid
             }
             ifscMastds.Tables["IFSCMast"].Columns["BankName"].ReadOnly = true;
             // Reduces the imported rows to one row per BankName and bank key pair. If one key
-            // appears with two spellings of the name, both rows remain.
+            // appears with two spellings of the name, the first is kept below.
             DataTable distinctDt = getDistinctRecords(ifscMastds.Tables["IfSCmast"], new string[] { "BankName", "IFSCBKMastID"});
             IFSCBKMastDS ifscBKMastds = new IFSCBKMastDS();
             ifscBKMastds.Clear();
@@ -206,9 +206,10 @@ namespace Mid
             DataSet dsbkMast = iFsCBKMastDB.getIFSBankNames();
             foreach (DataRow drSource in distinctDt.Rows)
             {
-                // A bank is added only when its key is not already among the existing bank names,
-                // so no duplicate is created for a known bank.
-                if (dsbkMast.Tables[0].Select("IFSCBKMastID ='" + drSource["IFSCBKMastID"] + "'").Length == 0)
+                // A bank is added only when its key is not already among the existing bank names
+                // or the banks added by this import, so no duplicate is created for a known bank.
+                if (dsbkMast.Tables[0].Select("IFSCBKMastID ='" + drSource["IFSCBKMastID"] + "'").Length == 0
+                    && ifscBKMastds.Tables["IFSCBKMast"].Select("IFSCBKMastID ='" + drSource["IFSCBKMastID"] + "'").Length == 0)
                 {
                     drNew = ifscBKMastds.Tables["IFSCBKMast"].NewRow();
                     drNew["IFSCBKMastId"] = drSource["IFSCBKMastID"];

@@ -197,13 +197,15 @@ namespace Mid.Tests
                 source.Columns.Add(column);
             source.Rows.Add("Known Bank", "KNOW0000100", "111", "Known Main", "Road 1", "1", "Palakkad", "Palakkad", "Kerala");
             source.Rows.Add("New Bank", "NEWB0000200", "222", "New Main", "Road 2", "2", "Kannur", "Kannur", "Kerala");
+            source.Rows.Add("NEW BANK LTD", "NEWB0000201", "223", "New Town", "Road 3", "3", "Kannur", "Kannur", "Kerala");
             source.Rows.Add("New Bank", "", "333", "No code", "", "", "", "", "");
             DataSet sourceDS = new DataSet();
             sourceDS.Tables.Add(source);
 
             Assert.True(new IFSCMast().importIFSCCodeList(sourceDS, TestDatabase.LocID, "PH01", "U01", "tester"));
             Assert.Equal("MIFSC", db.Scalar("SELECT MID FROM IFSCMast WHERE IFSCMastID = 'NEWB0000200'"));
-            Assert.Equal(2L, db.Scalar("SELECT count(*) FROM IFSCMast WHERE IFSCMastID IN ('KNOW0000100', 'NEWB0000200')"));
+            Assert.Equal(3L, db.Scalar("SELECT count(*) FROM IFSCMast WHERE IFSCMastID IN ('KNOW0000100', 'NEWB0000200', 'NEWB0000201')"));
+            // The bank's second spelling is not added again.
             Assert.Equal("New Bank", new IFSCBKMast().getBkName("NEWB"));
             Assert.Equal(1L, db.Scalar("SELECT count(*) FROM IFSCBKMast WHERE IFSCBKMastID = 'KNOW'"));
         }
