@@ -129,9 +129,8 @@ namespace Mid
             DataRow dr = intAmendDS.Tables["IntAmend"].Rows[0];
             if (dr["Dt"].ToString() == string.Empty)
                 isValidated &= BusinessHelper.logerror(string.Empty, "Enter Reference Date", errorData);
-            // The row count includes rows marked deleted by setData, since Rows.Count counts them
-            // too.
-            if (intAmendDS.Tables["IntTran"].Rows.Count == 0)
+            // Rows marked deleted by setData do not count.
+            if (intAmendDS.Tables["IntTran"].Select(null, null, DataViewRowState.CurrentRows).Length == 0)
                 isValidated &= BusinessHelper.logerror(string.Empty, "Interest Amendment not found,Verify", errorData);
 
             return isValidated;

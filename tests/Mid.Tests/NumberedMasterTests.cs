@@ -358,7 +358,13 @@ namespace Mid.Tests
             Assert.Equal(4.5m, Convert.ToDecimal(crr["IntRate"]));
             Assert.Equal(1L, db.Scalar("SELECT count(*) FROM IntTran WHERE IntAmendId = 'IA2' AND AcMastId IS NULL"));
 
+            // A change that blanks every line leaves no amendment.
             IntAmendDS ds = new IntAmendDS();
+            amend.fillByID(ds, "IA1");
+            foreach (DataRow tran in ds.Tables["IntTran"].Rows)
+                tran["AcMastId"] = "";
+            Assert.False(amend.update(ds, new ErrorData()));
+            ds = new IntAmendDS();
             amend.fillByID(ds, "IA1");
             ds.Tables["IntTran"].Select("AcMastId = 'LN-2'")[0]["IntRate"] = 12.25m;
             Assert.True(amend.update(ds, new ErrorData()));
