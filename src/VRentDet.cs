@@ -356,14 +356,11 @@ namespace Mid
             List.Add(vRentDetChild);
         }
 
-        /// <summary>
-        /// The indexer casts to VShareDetChild even though Add stores VRentDetChild objects.
-        /// </summary>
-        public virtual VShareDetChild this[int Index]
+        public virtual VRentDetChild this[int Index]
         {
             get
             {
-                return (VShareDetChild)List[Index];
+                return (VRentDetChild)List[Index];
             }
         }
     }

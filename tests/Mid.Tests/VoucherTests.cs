@@ -469,6 +469,7 @@ namespace Mid.Tests
             rebate.drcrType = 1;
             rent.vRentDetChildRows.Add(rebate);
             rent.prepareVoRentDet(ds, rent);
+            Assert.Same(rebate, rent.vRentDetChildRows[1]);
 
             VShareDet share = new VShareDet();
             share.voMastID = master(ds, "VHSH", "VSH1", "#SHRCPT", 2, 150);
