@@ -329,8 +329,6 @@ namespace Mid
                                     foundRows[0]["DrIntRate"] = intSlabRow["DrIntRate"];
                                     foundRows[0]["CrIntRate"] = intSlabRow["CrIntRate"];
                                     foundRows[0]["BalIntRate"] = intSlabRow["IntRate"];
-                                    foundRows[0]["Cr"] = 0;
-                                    foundRows[0]["Dr"] = 0;
                                     entryDone = true;
                                 }
                             }

@@ -659,6 +659,18 @@ namespace Mid.Tests
             Assert.Equal("Head office account", total["BranchName"]);
             Assert.Equal(36.17m, total["IntAmount"]);
             Assert.Equal(0m, total["DrIntAmount"]);
+
+            // A branch under the branch division takes 10 000 on the first day: 30 days at 6%.
+            db.Execute("INSERT INTO AcMast (AcMastId, LocID, Account, Name, Type, AcActId, AcSuperId, AcParentId, BalSheet, HasSubAc, IsClosed) VALUES"
+                + " ('WBRD', 'L01', 'Branches', 'Branches', 2, '#BRDIV', '#ACMASBRANCH', NULL, 1, 1, 0),"
+                + " ('WBR1', 'L01', 'BR-1', 'Town branch', 3, '#BRDIV', '#ACMASBRANCH', 'WBRD', 0, 0, 0)");
+            db.Execute("INSERT INTO IntSlab (IntSlabId, AcMastId, Dt, DrIntRate, CrIntRate, IntRate) VALUES ('WIS2', 'WBRD', '2024-04-01', 9, 6, 6)");
+            VoucherMidDS toBranch = newVoucher("#7", "VADJ", "2024-06-01");
+            subLine(toBranch, "WBRD", "WBR1", "#GENERAL", 0, 10000);
+            line(toBranch, "WBANK", 10000, 0);
+            ErrorData errors = new ErrorData();
+            Assert.True(post(toBranch, errors), errorText(errors));
+            Assert.Equal(49.32m, new BReconcilTran().getHoBranchIntStatus("WBRD", "2024-06-01", "2024-06-30").Tables["HoBrTable"].Rows[0]["IntAmount"]);
         }
 
         /// A line of a sub-account under its head, with its VoMast row of the transaction type.
