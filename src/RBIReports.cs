@@ -948,17 +948,20 @@ namespace Mid
                             mrhp.toDate = repDate2;
                             mrhp.sourceAcBalTbl = acBalDs2.Tables[0]; 
                             rh.setRepAmount(mrhp, ref bal, ref balRound);
-                            if (r == "#REPDT1108" && aisCustomerID != "28")//14 Days Average Interest
+                            if (r == "#REPDT1108")//14 Days Average Interest
                             {
-                                itDrs = ds_Out.Tables[0].Select("RepDetID ='#REPDT1105'");
-                                bal += decimal.Parse(itDrs[0]["Bal2"].ToString());
-                                balRound += decimal.Parse(itDrs[0]["BalRound2"].ToString());
-                            }
-                            if (r == "#REPDT1108" && aisCustomerID == "28")
-                            {
-                                itDrs = ds_Out.Tables[0].Select("RepDetId = '#REPDT1100'");
-                                bal -= decimal.Parse(itDrs[0]["Bal2"].ToString());
-                                balRound -= decimal.Parse(itDrs[0]["BalRound2"].ToString());
+                                if (aisCustomerID != "28")
+                                {
+                                    itDrs = ds_Out.Tables[0].Select("RepDetID ='#REPDT1105'");
+                                    bal += decimal.Parse(itDrs[0]["Bal2"].ToString());
+                                    balRound += decimal.Parse(itDrs[0]["BalRound2"].ToString());
+                                }
+                                else
+                                {
+                                    itDrs = ds_Out.Tables[0].Select("RepDetId = '#REPDT1100'");
+                                    bal -= decimal.Parse(itDrs[0]["Bal2"].ToString());
+                                    balRound -= decimal.Parse(itDrs[0]["BalRound2"].ToString());
+                                }
                             }
                             break;
                     }
@@ -989,17 +992,20 @@ namespace Mid
                             mrhp.toDate = repDate3; 
                             mrhp.sourceAcBalTbl = acBalDs3.Tables[0];
                             rh.setRepAmount(mrhp, ref bal, ref balRound);
-                            if (r == "#REPDT1108" && aisCustomerID != "28")//14 Days Average Interest
+                            if (r == "#REPDT1108")//14 Days Average Interest
                             {
-                                itDrs = ds_Out.Tables[0].Select("RepDetID ='#REPDT1105'");
-                                bal += decimal.Parse(itDrs[0]["Bal3"].ToString());
-                                balRound += decimal.Parse(itDrs[0]["BalRound3"].ToString());
-                            }
-                            if (r == "#REPDT1108" && aisCustomerID == "28")
-                            {
-                                itDrs = ds_Out.Tables[0].Select("RepDetId = '#REPDT1100'");
-                                bal -= decimal.Parse(itDrs[0]["Bal3"].ToString());
-                                balRound -= decimal.Parse(itDrs[0]["BalRound3"].ToString());
+                                if (aisCustomerID != "28")
+                                {
+                                    itDrs = ds_Out.Tables[0].Select("RepDetID ='#REPDT1105'");
+                                    bal += decimal.Parse(itDrs[0]["Bal3"].ToString());
+                                    balRound += decimal.Parse(itDrs[0]["BalRound3"].ToString());
+                                }
+                                else
+                                {
+                                    itDrs = ds_Out.Tables[0].Select("RepDetId = '#REPDT1100'");
+                                    bal -= decimal.Parse(itDrs[0]["Bal3"].ToString());
+                                    balRound -= decimal.Parse(itDrs[0]["BalRound3"].ToString());
+                                }
                             }
                             break;
                     }
